@@ -1,0 +1,70 @@
+using Android.App;
+using Cirrious.CrossCore;
+using ALVETRA.Xamarin.Core.Services.Interfaces;
+using Java.IO;
+using StreamReader = System.IO.StreamReader;
+using Stream = System.IO.Stream;
+
+namespace ALVETRA.Xamarin.Android.Services
+{
+    public class FileService : IFileService
+    {
+        public FileService()
+        {
+        }
+
+        /// <summary>
+        /// Stores the file in the app's private files directory, reading the whole stream as text.
+        /// </summary>
+        public void SaveFile(string fileName, Stream source)
+        {
+            var file = Application.Context.GetFileStreamPath(fileName);
+            // CreateNewFile leaves an existing file in place, and the writer then overwrites its
+            // content.
+            file.CreateNewFile();
+
+            using (var writer = new FileWriter(file))
+            {
+                using (var content = new StreamReader(source))
+                {
+                    writer.Write(content.ReadToEnd());
+                    writer.Flush();
+                }
+            }
+        }
+
+        public void DeleteFile(string fileName)
+        {
+            // A missing file is not an error; the call simply returns.
+            if (!IsFileExists(fileName))
+                return;
+
+            var file = Application.Context.GetFileStreamPath(fileName);
+            if (!file.Delete())
+            {
+                // A failed delete is only traced, not thrown.
+                Mvx.TaggedTrace("FS", $"Failed to delete {fileName} file");
+            }
+        }
+
+        public bool IsFileExists(string fileName)
+        {
+            var file = Application.Context.GetFileStreamPath(fileName);
+            return file.Exists();
+        }
+
+        public string GetAbsolutePath(string fileName)
+        {
+            var file = Application.Context.GetFileStreamPath(fileName);
+            // Returns a file URL string rather than a plain filesystem path.
+            return file.ToURL().ToString();
+        }
+
+        public string[] GetFilesInPackage()
+        {
+            // Lists only names in the app's private files directory.
+            var files = Application.Context.FileList();
+            return files;
+        }
+    }
+}

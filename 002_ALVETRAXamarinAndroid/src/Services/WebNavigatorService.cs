@@ -1,0 +1,22 @@
+using Android.Content;
+using Android.Net;
+using ALVETRA.Xamarin.Core.Services.Interfaces;
+
+namespace ALVETRA.Xamarin.Android.Services
+{
+    public class WebNavigatorService : IWebNavigatorService
+    {
+        public void Navigate(string url, string title = null)
+        {
+            if (ActivityContext.Current == null)
+                return;
+
+            if (!url.StartsWith("https://") && !url.StartsWith("http://"))
+                url = string.Format("http://{0}", url);
+
+            var uri = Uri.Parse(url);
+            var intent = new Intent(Intent.ActionView, uri);
+            ActivityContext.Current.StartActivity(intent);
+        }
+    }
+}

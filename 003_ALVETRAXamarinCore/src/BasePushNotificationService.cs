@@ -1,0 +1,55 @@
+namespace ALVETRA.Xamarin.Core
+{
+    using System;
+    using System.Threading.Tasks;
+    using Cirrious.CrossCore;
+    using Cirrious.CrossCore.Platform;
+    using Services.Interfaces;
+
+    public abstract class BasePushNotificationService : IPushNotificationService
+    {
+        protected BasePushNotificationService()
+        {
+        }
+
+        public string PushToken { get; private set; }
+
+        /// <summary>
+        /// Stores the token before submitting it, so PushToken is set even when submission fails.
+        /// </summary>
+        public virtual async Task HandleRegistration(string token)
+        {
+            if (string.IsNullOrEmpty(token))
+            {
+                throw new ArgumentNullException("token");
+            }
+
+            PushToken = token;
+            Mvx.TaggedTrace(MvxTraceLevel.Default, "[PNS]", String.Format("Push Notifications Registration Id Received: {0}", token));
+
+            await SubmitPushToken();
+        }
+
+        public virtual void HandleRegistrationFailure(string error)
+        {
+            Mvx.TaggedTrace(MvxTraceLevel.Default, "[PNS]", string.Format("Failed to register for remote notifications: [{0}]", error));
+        }
+
+        /// <summary>
+        /// Throws unless overridden, and HandleRegistration calls it, so subclasses that receive
+        /// registrations must override it.
+        /// </summary>
+        public virtual Task SubmitPushToken()
+        {
+            throw new NotImplementedException("Do not call me");
+        }
+
+        public virtual void ClearNotifications()
+        {
+        }
+
+        public virtual void RegisterForPushes()
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace ALVETRA.Xamarin.Core
+{
+    using System.Net.Http;
+
+    /// <summary>
+    /// Fallback used when no IHttpClientHandlerFactory is registered; its handler has default
+    /// settings.
+    /// </summary>
+    public class DefaultHttpClientHandlerFactory : IHttpClientHandlerFactory
+    {
+        public HttpClientHandler CreateHandler()
+        {
+            var result = new HttpClientHandler();
+            return result;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.IO;
+
+namespace ALVETRA.Xamarin.Core.Services.Interfaces
+{
+    public interface IFileService
+    {
+        /// <summary>
+        /// Writes the source stream to the given file name.
+        /// </summary>
+        void SaveFile(string fileName, Stream source);
+
+        void DeleteFile(string fileName);
+
+        bool IsFileExists(string fileName);
+
+        string GetAbsolutePath(string fileName);
+
+        /// <summary>
+        /// Lists the files shipped in the package.
+        /// </summary>
+        string[] GetFilesInPackage();
+    }
+}

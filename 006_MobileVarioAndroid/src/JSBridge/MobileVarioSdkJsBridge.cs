@@ -1,0 +1,7 @@
+using Android.Content;
+
+namespace MobileVario.Android.JSBridge;
+
+public sealed partial class MobileVarioSdkJsBridge
+{
+}

@@ -1,0 +1,7 @@
+using Object = Java.Lang.Object;
+
+namespace MobileVario.Android.Models;
+
+public sealed partial class VirtualCard
+{
+}

@@ -1,0 +1,28 @@
+using CoreGraphics;
+using Foundation;
+using UIKit;
+using SytaRio.Core.Misc;
+using SytaRio.Core.Models;
+
+namespace SytaRio.iOS.Views
+{
+    /// <summary>
+    /// Hosts a search bar and sizes it to fill the container on every layout pass.
+    /// </summary>
+    public class SearchBarContainerView : UIView
+    {
+        private UISearchBar _searchBar;
+
+        public SearchBarContainerView(UISearchBar searchBar)
+        {
+            _searchBar = searchBar;
+            AddSubview(_searchBar);
+        }
+
+        public override void LayoutSubviews()
+        {
+            base.LayoutSubviews();
+            _searchBar.Frame = Bounds;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace SytaRio.Core
+{
+    using MvvmCross.Plugins.Messenger;
+    
+    /// <summary>
+    /// Signals that the selected service item providers changed; carries no data.
+    /// </summary>
+    public class ChangeServiceItemProvidersMessage : MvxMessage
+    {
+        public ChangeServiceItemProvidersMessage(object sender) : base(sender)
+        {
+        }
+    }
+}

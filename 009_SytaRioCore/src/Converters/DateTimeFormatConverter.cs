@@ -1,0 +1,24 @@
+using System;
+using System.Globalization;
+using Cirrious.CrossCore.Converters;
+
+namespace SytaRio.Core.Converters
+{
+    public class DateTimeFormatConverter : MvxValueConverter<DateTime, string>
+    {
+        /// <summary>
+        /// A string parameter is used as a format string; anything else falls back to default
+        /// ToString under the current culture.
+        /// </summary>
+        protected override string Convert(DateTime value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (parameter != null && parameter is string)
+            {
+                var format = (string)parameter;
+                return value.ToString(format);
+            }
+
+            return value.ToString();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using MvvmCross.Plugins.Messenger;
+using SytaRio.Core.Entities;
+
+namespace SytaRio.Core
+{
+	/// <summary>
+	/// Carries the service items for a screen to show; subscribers read the list from SeviceItems.
+	/// </summary>
+	public class DisplayServiceItemsMessage : MvxMessage
+	{
+		public DisplayServiceItemsMessage(object sender) : base(sender) { }
+
+		public List<ServiceItem> SeviceItems { get; set; }
+	}
+}

@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Cirrious.CrossCore;
+using Cirrious.MvvmCross.Plugins.Location;
+using Cirrious.MvvmCross.Plugins.Messenger;
+using ALVETRA.Xamarin.Core.Helpers;
+using ALVETRA.Xamarin.Core.Services;
+using SytaRio.Core.Data;
+using SytaRio.Core.Helpers;
+using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Services;
+using SytaRio.Core.ViewModels.Items;
+using ALVETRA.Xamarin.Core.Services.Interfaces;
+
+namespace SytaRio.Core
+{
+    /// <summary>
+    /// Loads nearby route arrivals, orders them by most recently viewed, and publishes the list,
+    /// optionally re-polling on a timer.
+    /// </summary>
+    public class NearbyArrivalsService
+    {
+        private ITimerService _timerService = null;
+        private ILocationService _locationService = null;
+        private ISytaRioApiService _apiService = null;
+        private ILatestViewedDataService _lastViewedDataService = null;
+
+        bool _isRefreshInProgress = false;
+
+        public NearbyArrivalsService()
+        {
+
+
+        }
+
+        ISytaRioApiService ApiService
+        {
+            // Resolved lazily on first use, so construction needs no registered services.
+            get { return _apiService ?? (_apiService = Mvx.Resolve<ISytaRioApiService>()); }
+        }
+
+        ILocationService LocationService
+        {
+            get { return _locationService ?? (_locationService = Mvx.Resolve<ILocationService>()); }
+        }
+
+        ILatestViewedDataService LastViewedDataService
+        {
+            get { return _lastViewedDataService ?? (_lastViewedDataService = Mvx.Resolve<ILatestViewedDataService>()); }
+        }
+
+        ITimerService TimerService
+        {
+            get { return _timerService ?? ( _timerService = Mvx.Resolve<ITimerService>()); }
+        }
+
+        public async Task RefreshRoutes(MvxCoordinates defaultLocation = null)
+        {
+            // Jobs traced under this scope are what report the refresh as in progress.
+            var scope = TracedJobsScope.Create();
+
+            // The platform location wins; the default is used only when none is known. If both are
+            // null the coordinate access below throws.
+            var currentLocation = LocationService.CurrentLocation ?? defaultLocation;
+
+
+            var routes = new List<RouteInfoItemViewModel>();
+            using (new TracedJobsScope(scope, "GetLocationRoutes"))
+            {
+                var res = await ApiService.Arrivals(currentLocation.Latitude, currentLocation.Longitude);
+
+
+                // Keeps each route's expanded state across refreshes, keyed by route id. A
+                // duplicate route id in the previous list would throw on Add.
+                var restoredRoutes = new Dictionary<string, bool>();
+                if (CurrentRoutes != null)
+                    foreach (var r in CurrentRoutes)
+                    {
+                        restoredRoutes.Add(r.Route.RouteId, r.IsExpanded);
+                    }
+
+                //LatestViewed 
+                res.Sort((p1, p2) => {
+                    var l1 = LastViewedDataService.Get(l => l.RouteId == p1.RouteId).FirstOrDefault();
+                    var l2 = LastViewedDataService.Get(l => l.RouteId == p2.RouteId).FirstOrDefault();
+                    if (l1 != null && l2 !=null)
+                    {
+                        return l2.DateUtc.CompareTo(l1.DateUtc);
+                    }
+                    if (l1 == null && l2 == null)
+                    {
+                        return p1.RouteName.CompareTo(p2.RouteName);
+                    }
+                    // Exactly one side was viewed: the viewed one sorts ahead.
+                    return l1 == null && l2 != null ? 1 : -1;
+                });
+
+                foreach (var item in res)
+                {
+                    routes.Add(new RouteInfoItemViewModel(item)
+                    {
+                        IsExpanded =
+                            restoredRoutes.ContainsKey(item.RouteId) ? restoredRoutes[item.RouteId] : false
+                    });
+                }
+
+                RouteArrival aselected = null;
+
+                CurrentRoutes = routes;
+
+                if (CurrentRoutes.Count > 0 && aselected == null)
+                    aselected = CurrentRoutes[0].Route;
+                // The top route is auto-expanded when it is the only one or its arrival is
+                // real-time; with no routes, nothing is touched.
+                if (CurrentRoutes.Count == 1 || (aselected != null && aselected.Arrival.IsRealtime))
+                {
+                    if(!routes[0].IsExpanded)
+                        routes[0].IsExpanded = true;
+                }
+
+                // Subscribers receive the same list instance that CurrentRoutes holds.
+                Mvx.Resolve<IMvxMessenger>().Publish(new NearbyArrivalsUpdatedMessage(this) { Routes = CurrentRoutes });
+            }
+        }
+        public void StartAutoRefresh()
+        {
+            // Guarded so repeated calls do not attach the tick handler twice.
+            if (!TimerService.IsEnabled)
+            {
+                TimerService.Tick += TimerService_Tick;
+                // Half a minute, that is a 30-second poll.
+                TimerService.Timeout = TimeSpan.FromMinutes(0.5);
+                TimerService.Start();
+            }
+        }
+
+        void TimerService_Tick(object sender, EventArgs e)
+        {
+            // Skips a tick while a refresh is flagged as running, so refreshes do not overlap.
+            if (!_isRefreshInProgress)
+            {
+                // Runs without the default location, so it relies on the location service having a
+                // position.
+                ActionHelper.SafeExecute(async () => await RefreshRoutes());
+            }
+        }
+
+        public void StopAutoRefresh()
+        {
+            if (TimerService.IsEnabled)
+            {
+                TimerService.Tick -= TimerService_Tick;
+                TimerService.Stop();
+            }
+        }
+
+        public bool IsAutoRefreshEnabled { get; private set; }
+
+        public class NearbyArrivalsUpdatedMessage : MvxMessage
+        {
+            public NearbyArrivalsUpdatedMessage(object sender) : base(sender) { }
+            public List<RouteInfoItemViewModel> Routes;
+        }
+
+
+        public List<RouteInfoItemViewModel> CurrentRoutes { get; private set; }
+    }
+}

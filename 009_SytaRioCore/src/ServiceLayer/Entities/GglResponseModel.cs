@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace SytaRio.Core.ServiceLayer.Entities
+{
+    public class GglResponseModel
+    {
+        public GglResponseModel()
+        {
+        }
+
+        /// <summary>
+        /// Lowercase names match the JSON keys of the response.
+        /// </summary>
+        public List<ResultModel> results { get; set; }
+        public String status { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace SytaRio.Core
+{
+	using ALVETRA.Xamarin.Core.Enumarations;
+
+	/// <summary>
+	/// Explicit values, so stored or sent numbers stay stable.
+	/// </summary>
+	public enum ThirdPartyApp : int
+	{
+		None = 0,
+		LandmarkDirections = 1
+	}
+}

@@ -1,0 +1,174 @@
+using ALVETRA.Xamarin.Core.Helpers;
+
+using ALVETRA.Xamarin.Core.Services.Interfaces;
+using ALVETRA.Xamarin.Core.Services;
+using System.Linq;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using Cirrious.MvvmCross.Plugins.Sqlite;
+using Cirrious.MvvmCross.Plugins.Location;
+using System;
+using SytaRio.Core.Messenger;
+using Cirrious.MvvmCross.ViewModels;
+using System.Threading.Tasks;
+using SytaRio.Core.Services;
+using SytaRio.Core.ServiceLayer.Entities;
+using Cirrious.CrossCore;
+
+namespace SytaRio.Core.ViewModels
+{
+    /// <summary>
+    /// Address search used to pick a trip start or end point.
+    /// </summary>
+    public class AddressChooseViewModel : BaseViewModel
+    {
+        string _currentSearchQuery;
+
+        private readonly ISytaRioApiService _apiService;
+        private readonly ISettingsService<AppSettings> _settingsService;
+
+        public AddressChooseViewModel(ISytaRioApiService apiService, ISettingsService<AppSettings> settingsService)
+        {
+            _apiService = apiService;
+            _settingsService = settingsService;
+
+            SearchCommand = new MvxCommand<string>(OnSearchCommandExecute);
+
+            ClearSearchCommand = new MvxCommand(OnClearSearchCommandExecute);
+
+            SelectItemCommand = new MvxCommand<SearchResultItemViewModel>(async (m) => await OnSelectItemCommandExecute(m));
+        }
+
+        bool _isFrom;
+
+        public void Init(string fromTo)
+        {
+            // Any value other than "from" is treated as the destination side.
+            _isFrom = fromTo == "from";
+        }
+
+        ObservableCollection<SearchResultItemViewModel> _results;
+        public ObservableCollection<SearchResultItemViewModel> Results
+        {
+            get { return _results; }
+            set
+            {
+                _results = value;
+                // SearchIsEmpty is derived from Results, so it is raised alongside it.
+                RaisePropertyChanged(() => SearchIsEmpty);
+                RaisePropertyChanged(() => Results);
+            }
+        }
+
+        SearchResultItemViewModel _selectedItem;
+
+        public SearchResultItemViewModel SelectedItem
+        {
+            get { return _selectedItem; }
+            set
+            {
+                _selectedItem = value;
+                RaisePropertyChanged(() => SelectedItem);
+            }
+        }
+
+        string _searchQuery;
+        public string SearchQuery
+        {
+            get { return _searchQuery; }
+            set
+            {
+                _searchQuery = value;
+                // Records the latest query so results for an older, slower search can be
+                // discarded.
+                _currentSearchQuery = value;
+                RaisePropertyChanged(() => SearchQuery);
+                RaisePropertyChanged(() => IconImage);
+
+                // Every edit triggers a search, including clearing to null.
+                OnSearchCommandExecute(_searchQuery);
+            }
+        }
+
+        public string IconImage
+        {
+            get
+            {
+                // An empty box offers voice input; otherwise the icon clears the text.
+                return string.IsNullOrWhiteSpace(SearchQuery) ? "ic_action_mic" : "ic_action_clear";
+            }
+        }
+
+        public bool IsSearchLoading
+        {
+            get { return JobsScope.IsJobActive("Search"); }
+        }
+
+        /// <summary>
+        /// False while Results is null, so "no results" shows only after a search has completed.
+        /// </summary>
+        public bool SearchIsEmpty { get { return Results != null && Results.Count == 0; } }
+
+        void OnClearSearchCommandExecute()
+        {
+            SearchQuery = null;
+            Results = null;
+        }
+
+        public MvxCommand<string> SearchCommand { get; set; }
+
+        public MvxCommand ClearSearchCommand { get; set; }
+
+        void OnSearchCommandExecute(string query)
+        {
+            ActionHelper.SafeExecute(async () =>
+            {
+                var scope = TracedJobsScope.Create();
+
+                var currentMapView = CurrentMapView;
+
+                using (new TracedJobsScope(scope, "Search"))
+                {
+                    var addresses = await _apiService.GetAutocompleteAddress(query, currentMapView.Center.Latitude, currentMapView.Center.Longitude);
+
+                    var res = new List<SearchResultItemViewModel>();
+                    // Results are kept only if the scope is still active and the query is still
+                    // the latest; otherwise an empty list replaces them.
+                    if (addresses != null && scope.IsActive && _currentSearchQuery == query)
+                    {
+                        var locations = addresses.Addresses.Select(r => new AddressResultItemViewModel(r)).ToList();
+                        res.AddRange(locations);
+                    }
+
+                    Results = new ObservableCollection<SearchResultItemViewModel>(res);
+
+
+                }
+
+            });
+        }
+
+        async Task OnSelectItemCommandExecute(SearchResultItemViewModel item)
+        {
+            //navigate to place
+            if (item == null)
+                return;
+            // Only address items are acted on; other types are ignored.
+            if (item.Type == SearchResultItemType.Address)
+            {
+                // Closes before publishing, so the receiver gets the choice after this screen is
+                // dismissed.
+                Close(this);
+
+                MessengerService.Publish(new SelectPlaceMessage(this, item, _isFrom));
+
+                return;
+            }
+        }
+
+
+        public MvxCommand<SearchResultItemViewModel> SelectItemCommand { get; set; }
+
+
+    }
+}

@@ -1,0 +1,11 @@
+using Cirrious.MvvmCross.ViewModels;
+
+namespace SytaRio.Core.ViewModels.Items
+{
+    /// <summary>
+    /// Common base for list and row view-models; it adds no members.
+    /// </summary>
+    public class BaseItemViewModel : BaseViewModel
+    {
+    }
+}

@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using System.Linq;
+using Cirrious.MvvmCross.Plugins.Messenger;
+using Cirrious.MvvmCross.ViewModels;
+using ALVETRA.Xamarin.Core.Services;
+using SytaRio.Core.Messenger;
+using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.ViewModels.Items;
+
+namespace SytaRio.Core.ViewModels
+{
+    /// <summary>
+    /// Shows upcoming nearby departures. Data comes from NearbyArrivalsService, and the list is
+    /// rebuilt on every update message while the view is active.
+    /// </summary>
+    public class NextTransportViewModel : BaseViewModel
+    {
+        private readonly NearbyArrivalsService _nearbyArrivalsService;
+        private MvxSubscriptionToken _arrivalsMessageToken;
+		List<RouteInfoItemViewModel> _routes;
+
+		public NextTransportViewModel(NearbyArrivalsService nearbyArrivalsService)
+        {
+            Directions = new ObservableRangeCollection<DirectionInfoItemViewModel>();
+            ShowDirectionOnMap = new MvxCommand<DirectionInfoItemViewModel>(OnShowDirectionOnMapExecuted);
+            _nearbyArrivalsService = nearbyArrivalsService;
+        }
+
+        public override void Activate()
+        {
+            base.Activate();
+
+			// The list is filled from the cached routes first, so the screen shows data before the
+			// next refresh message arrives.
+			UpdateNearbyArrivals();
+			// The null check keeps repeated activations from subscribing twice, which would
+			// rebuild the list twice per update.
+			if(_arrivalsMessageToken == null)
+			{
+				_arrivalsMessageToken = MessengerService.SubscribeOnMainThread<NearbyArrivalsService.NearbyArrivalsUpdatedMessage>(OnArrivalsUpdated);
+			}
+            _nearbyArrivalsService.StartAutoRefresh();
+
+        }
+
+        /// <summary>
+        /// Auto-refresh is stopped and the subscription is dropped, so updates are not processed
+        /// while the view is inactive.
+        /// </summary>
+        public override void Deactivate()
+        {
+            base.Deactivate();
+            _nearbyArrivalsService.StopAutoRefresh();
+
+			if (_arrivalsMessageToken != null) 
+			{
+				MessengerService.Unsubscribe<NearbyArrivalsService.NearbyArrivalsUpdatedMessage>(_arrivalsMessageToken);
+				_arrivalsMessageToken = null;
+			}
+        }
+
+		public List<RouteInfoItemViewModel> Routes { 
+			get
+			{
+				return _routes; 
+			}
+			set
+			{
+				SetProperty(ref _routes, value);
+			}
+		}
+
+        public ObservableRangeCollection<DirectionInfoItemViewModel> Directions
+        {
+            get;
+            set;
+        }
+
+        public MvxCommand<DirectionInfoItemViewModel> ShowDirectionOnMap
+        {
+            get;
+            set;
+        }
+
+		private void UpdateNearbyArrivals()
+		{
+			// CurrentRoutes may be null before the first load. In that case Directions is left
+			// unchanged.
+			Routes = _nearbyArrivalsService.CurrentRoutes;
+
+			if (Routes != null)
+			{
+				var selectedStop = AppStateService.AppState.SelectedStop;
+				Directions.Clear();
+				var DirectionsTmp = new List<DirectionInfoItemViewModel>();
+
+				foreach(var route in Routes){
+					foreach (var direction in route.Directions)
+					{
+						// With a stop selected, only directions whose first arrival is at that
+						// stop are kept. Directions with no arrivals are skipped.
+						if (selectedStop != null && (!(direction?.Arrivals?.Count > 0) || direction?.Arrivals[0]?.OnStop?.Stop?.StopId != selectedStop.StopId))
+						{
+							continue;
+						}
+						// Arrivals are refreshed before filtering so that FirstArrival reflects
+						// current data.
+						direction.UpdateArrivals();
+						DirectionsTmp.Add(direction);
+					}
+				}
+
+				// Directions without a first arrival are dropped, and the rest are sorted
+				// ascending by real-time arrival. A null real-time value sorts first.
+				Directions.AddRange(DirectionsTmp
+					.Where(d => d?.FirstArrival != null)
+					.OrderBy(d => d?.FirstArrival?.OnStop?.RealTimeUtc));
+			}
+		}
+
+		private void OnArrivalsUpdated(NearbyArrivalsService.NearbyArrivalsUpdatedMessage obj)
+        {
+			UpdateNearbyArrivals();
+		}
+
+        private void OnShowDirectionOnMapExecuted(DirectionInfoItemViewModel direction)
+        {
+			// The screen closes before the message is published, so the receiver handles the
+			// chosen direction after navigation back.
+			Close(this);
+			MessengerService.Publish(new SelectRouteMessage(this, direction));
+        }
+    }
+}

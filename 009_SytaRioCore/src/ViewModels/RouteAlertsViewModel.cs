@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Cirrious.MvvmCross.ViewModels;
+using ALVETRA.Xamarin.Core.Helpers;
+using ALVETRA.Xamarin.Core.Services;
+using ALVETRA.Xamarin.Core.ViewModels;
+using ALVETRA.Xamarin.Core.ViewModels.Base;
+using SytaRio.Core.Services;
+using SytaRio.Core.ServiceLayer.Entities;
+
+namespace SytaRio.Core.ViewModels
+{
+    /// <summary>
+    /// Route alerts view model
+    /// </summary>
+    public class RouteAlertsViewModel : BaseViewModel
+    {
+        #region  Data members
+
+        private readonly ISytaRioApiService _apiService;
+        /// <summary>
+        /// Set by Init before Start loads the alerts.
+        /// </summary>
+        private string _currentRouteId;
+
+        private bool _noData;
+
+        private ObservableRangeCollection<IncidentSimple> _incidents;
+			
+		#endregion
+
+        #region  Constructors
+
+        public RouteAlertsViewModel(ISytaRioApiService apiService)
+        {
+            _apiService = apiService;
+
+			// Created once and refilled in place, so bindings to Incidents stay attached.
+			_incidents = new ObservableRangeCollection<IncidentSimple>();
+        }
+
+        #endregion
+
+        #region  Properties
+
+		public bool NoData
+		{
+			get { return _noData; }
+			set
+            {
+                SetProperty(ref _noData, value);
+			}
+		}
+
+        public bool IsBusy
+        {
+            // True while the "RouteAlerts" job begun in Start is active.
+            get { return JobsScope.IsJobActive("RouteAlerts"); }
+        }
+
+
+        public ObservableRangeCollection<IncidentSimple> Incidents
+        {
+            get { return _incidents; }
+        }
+
+        #endregion
+
+        #region  Methods
+			
+        public void Init(string routeId)
+        {
+            _currentRouteId = routeId;
+        }
+
+        /// <summary>
+        /// async void: the caller does not await the load, and base.Start runs only after it
+        /// completes.
+        /// </summary>
+        public override async void Start()
+        {
+            using (JobsScope.BeginJob("RouteAlerts"))
+            {
+                List<IncidentSimple> items = await _apiService.GetRouteIncidents(_currentRouteId);
+                // A null result leaves the previous incidents and NoData unchanged.
+                if (items != null)
+                {
+                    Incidents.Clear();
+                    Incidents.AddMany(items);
+                    // NoData is true only when the API returned an empty list.
+                    NoData = !Incidents.Any();
+                }
+            }
+            base.Start();
+        }
+			
+
+        #endregion
+
+    }
+}

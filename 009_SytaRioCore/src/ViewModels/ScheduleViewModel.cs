@@ -1,0 +1,347 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Cirrious.MvvmCross.Plugins.Location;
+using Cirrious.MvvmCross.ViewModels;
+using ALVETRA.Xamarin.Core.Helpers;
+using ALVETRA.Xamarin.Core.Services;
+using SytaRio.Core.Messenger;
+using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Services;
+using System.ComponentModel;
+
+namespace SytaRio.Core.ViewModels
+{
+    /// <summary>
+    /// Schedule
+    /// </summary>
+    public class ScheduleViewModel:BaseViewModel
+    {
+        private readonly ISytaRioApiService _apiService;
+        private MvxCommand<OnStop> _loadScheduleCommand;
+        private MvxCommand _showRouteCommand;
+        private ObservableRangeCollection<Agency> _agencies;
+        private ObservableRangeCollection<Route> _routes;
+        private ObservableRangeCollection<DirectionVariantSimple> _directions;
+        private ObservableRangeCollection<DateTime> _scheduleTimes;
+        private DateTime _serviceDate;
+        private Agency _selectedAgency;
+        private Route _selectedRoute;
+        private DirectionVariantSimple _selectedDirection;
+        private OnStop _selectedStop;
+        private bool _isLoading;
+        private MvxCoordinates _currentPosition;
+        private string _routeId;
+        private string _directionId;
+
+        public ScheduleViewModel(ISytaRioApiService apiService)
+        {
+            _apiService = apiService;
+
+            _agencies = new ObservableRangeCollection<Agency>();
+            _routes = new ObservableRangeCollection<Route>();
+            _directions = new ObservableRangeCollection<DirectionVariantSimple>();
+            _scheduleTimes = new ObservableRangeCollection<DateTime>();
+            // The service date starts as the device's local time at construction.
+            _serviceDate = DateTime.Now;
+            _loadScheduleCommand = new MvxCommand<OnStop>(OnLoadScheduleCommandExecute, LoadScheduleCommandCanexecute);
+            _showRouteCommand = new MvxCommand(OnShowRouteCommandExecute, ShowRouteCommandCanExecute);
+        }
+
+        /// <summary>
+        /// загружает расписание для остановки
+        /// </summary>
+        public MvxCommand<OnStop> LoadScheduleCommand
+        {
+            get { return _loadScheduleCommand; }
+        }
+
+        /// <summary>
+        /// Команда прорисовки выбранного направления маршрута
+        /// </summary>
+        public MvxCommand ShowRouteCommand
+        {
+            get { return _showRouteCommand; }
+        }
+
+        /// <summary>
+        /// Операторы
+        /// </summary>
+        public ObservableRangeCollection<Agency> Agencies
+        {
+            get { return _agencies; }
+        }
+
+        /// <summary>
+        /// маршруты
+        /// </summary>
+        public ObservableRangeCollection<Route> Routes
+        {
+            get { return _routes; }
+        }
+
+
+        public ObservableRangeCollection<DirectionVariantSimple> Directions
+        {
+            get { return _directions; }
+        }
+
+        /// <summary>
+        /// время прибытия транспорта
+        /// </summary>
+        public ObservableRangeCollection<DateTime> ScheduleTimes
+        {
+            get { return _scheduleTimes; }
+        }
+
+        public DateTime ServiceDate
+        {
+            get { return _serviceDate; }
+            set { SetProperty(ref _serviceDate, value); }
+        }
+
+        /// <summary>
+        /// выбранный оператор
+        /// </summary>
+        public Agency SelectedAgency
+        {
+            get { return _selectedAgency; }
+            set { SetProperty(ref _selectedAgency, value); }
+        }
+
+        /// <summary>
+        /// выбранный маршрут
+        /// </summary>
+        public Route SelectedRoute
+        {
+            get { return _selectedRoute; }
+            set { SetProperty(ref _selectedRoute, value); }
+        }
+
+        /// <summary>
+        /// выбранное направление
+        /// </summary>
+        public DirectionVariantSimple SelectedDirection
+        {
+            get { return _selectedDirection; }
+            set { SetProperty(ref _selectedDirection, value); }
+        }
+
+        /// <summary>
+        /// ближайшая выбранная остановка
+        /// </summary>
+        public OnStop SelectedStop
+        {
+            get { return _selectedStop; }
+            set { SetProperty(ref _selectedStop, value); }
+        }
+
+
+        public bool IsLoadAgency
+        {
+            get { return JobsScope.IsJobActive("ScheduleLoadAgency"); }
+        }
+
+        public bool IsLoadRoutes
+        {
+            get { return JobsScope.IsJobActive("ScheduleLoadRoutes"); }
+        }
+
+        public bool IsLoadSchedule
+        {
+            get { return JobsScope.IsJobActive("ScheduleLoad"); }
+        }
+
+        public bool IsLoading
+        {
+            get { return _isLoading; }
+            set { SetProperty(ref _isLoading, value); }
+        }
+
+
+        public void Init(double latitude, double longitude, string routeId, string directionId)
+        {
+            // A coordinate that is exactly zero in either axis counts as "no position", and the
+            // fixed default below is used instead.
+            _currentPosition = latitude != 0 && longitude != 0
+                ? new MvxCoordinates
+                {
+                    Latitude = latitude,
+                    Longitude = longitude
+                }
+                : new MvxCoordinates
+                {
+                    Latitude = 38.905843,
+                    Longitude = -77.061005,
+                };
+
+            // Route and direction ids are only stored here. Selection below is driven by the
+            // agency list, not by these ids.
+            _routeId = routeId;
+            _directionId = directionId;
+        }
+
+        /// <summary>
+        /// The order matters: agencies are loaded first, then the handler is attached, then
+        /// SelectedAgency is set. That assignment must happen after the subscription so it triggers
+        /// the route reload.
+        /// </summary>
+        public override async void Start()
+        {
+            base.Start();
+            _agencies.Clear();
+            var agencies = await _apiService.GetAgencies(_currentPosition.Latitude, _currentPosition.Longitude);
+            _agencies.AddRange(agencies);
+
+            PropertyChanged += OnPropertyChanged;
+
+            // A remembered agency that is not in the freshly loaded list gives a null selection,
+            // so no routes are loaded.
+            if (SelectedAgency == null)
+            {
+                var agency = AppStateService.AppState.Agency;
+                SelectedAgency = agency != null
+                    ? _agencies.FirstOrDefault(a => a.OrgId == agency.OrgId)
+                    : _agencies.FirstOrDefault();
+            }
+        }
+
+        private void OnShowRouteCommandExecute()
+        {
+            ActionHelper.SafeExecute(async () =>
+            {
+                using (var scope = new TracedJobsScope("ScheduleRouteLoad"))
+                {
+                    var info = await _apiService.FullRouteInfo(SelectedRoute.RouteId);
+                    // Stop coordinates come from the first direction of the first org route. The
+                    // polyline comes from the selected direction.
+                    Direction d = info.OrgRoutes[0].Directions[0];
+                    // The second stop's coordinate is sent only when the direction has more than
+                    // one stop; otherwise null is passed.
+                    MessengerService.Publish(new DisplayRouteMessage(this, SelectedDirection.Polyline, d.PrimaryStopCoordinate, d.Stops.Count() > 1 ? d.Stops[1].StopCoordinate : null));
+                }
+            }, null, "OnShowRouteCommandExecute");
+        }
+
+        /// <summary>
+        /// The job check keeps a second route load from starting while one is still in flight. All
+        /// three selections must be set, because the execute path dereferences them.
+        /// </summary>
+        private bool ShowRouteCommandCanExecute()
+        {
+            return !JobsScope.IsJobActive("ScheduleRouteLoad") && SelectedAgency != null && SelectedRoute != null && SelectedDirection != null;
+        }
+
+        private void OnLoadScheduleCommandExecute(OnStop obj)
+        {
+            ActionHelper.SafeExecute(async () =>
+            {
+                using (var jobsScope = new TracedJobsScope("ScheduleLoad"))
+                {
+                    var stop = obj.Stop;
+                    string stopId = stop.StopId;
+                    string routeId = SelectedRoute.RouteId;
+                    string cardinalDirection = SelectedDirection.CardinalDirection;
+                    // The request time is UTC. The returned times are converted to device local
+                    // time only for display.
+                    var list = await _apiService.GetStopSchedule(stopId, routeId, cardinalDirection, DateTime.UtcNow, false);
+
+                    // ScheduledTimeUtc is treated as UTC, so ToLocalTime shifts it by the device
+                    // offset. For example, 14:00 UTC shows as 10:00 at UTC-4.
+                    var schedule = list.Select(a => a.OnStop.ScheduledTimeUtc.ToLocalTime());
+                    // The old times are cleared only after the request succeeds, so a failed load
+                    // leaves the previous schedule visible.
+                    ScheduleTimes.Clear();
+                    ScheduleTimes.AddRange(schedule);
+                }
+            }, null, "OnLoadScheduleCommandExecute");
+        }
+
+        private bool LoadScheduleCommandCanexecute(OnStop arg)
+        {
+            // This disallows a new load while the "ScheduleLoad" job is active and when no stop is
+            // given.
+            return !IsLoadSchedule && arg != null;
+        }
+
+        private void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            ActionHelper.SafeExecute(async () =>
+            {
+                switch (e.PropertyName)
+                {
+                    // Changing the agency resets the whole chain. The map is sent an empty
+                    // DisplayRouteMessage, and the route and direction lists are emptied. Setting
+                    // SelectedRoute to null re-enters this handler through the "SelectedRoute"
+                    // case.
+                    case "SelectedAgency":
+                        {
+                            MessengerService.Publish(new DisplayRouteMessage(this));
+                            _routes.Clear();
+                            _directions.Clear();
+                            SelectedRoute = null;
+                            SelectedDirection = null;
+                            await ReloadAllRoutes();
+                            // The first route is auto-selected, which cascades into loading its
+                            // directions. An empty route list leaves the selection null.
+                            SelectedRoute = _routes.FirstOrDefault();
+                            ShowRouteCommand.RaiseCanExecuteChanged();
+                            break;
+                        }
+                    // Directions come from the route object itself, so no request is made here.
+                    case "SelectedRoute":
+                        {
+                            await ReloadDirections();
+                            SelectedDirection = _directions.FirstOrDefault();
+                            ShowRouteCommand.RaiseCanExecuteChanged();
+                            SelectedDirection = _directions.FirstOrDefault();
+                            break;
+                        }
+                    case "SelectedDirection":
+                        {
+                            ShowRouteCommand.RaiseCanExecuteChanged();
+                            break;
+                        }
+                }
+            }, null, "OnPropertyChanged");
+        }
+
+        /// <summary>
+        /// The fetch completes before Clear, so the old list stays until new data arrives.
+        /// </summary>
+        private async Task ReloadAgencies()
+        {
+            using (var scope = new TracedJobsScope("ScheduleLoadAgency"))
+            {
+                var agencies = await _apiService.GetAgencies(_currentPosition.Latitude, _currentPosition.Longitude);
+                _agencies.Clear();
+                _agencies.AddRange(agencies);
+            }
+        }
+
+        private async Task ReloadAllRoutes()
+        {
+            using (var jobsScope = new TracedJobsScope("ScheduleLoadRoutes"))
+            {
+                // This requires SelectedAgency to be non-null. Callers reach it only after an
+                // agency has been selected.
+                var routes = await _apiService.GetActiveRoutes(SelectedAgency.OrgId);
+                _routes.Clear();
+                _routes.AddRange(routes);
+            }
+        }
+
+        private async Task ReloadDirections()
+        {
+            // The list is cleared and an empty DisplayRouteMessage is published even when
+            // SelectedRoute is null, so deselecting a route empties both the list and the map.
+            _directions.Clear();
+            MessengerService.Publish(new DisplayRouteMessage(this));
+            if (SelectedRoute != null)
+            {
+                var dirs = SelectedRoute.DirectionVariants;
+                _directions.AddRange(dirs);
+            }
+        }
+    }
+}
