@@ -2,8 +2,8 @@ namespace ALVETRA.Xamarin.Core
 {
     using System;
     using System.Threading.Tasks;
-    using Cirrious.CrossCore;
-    using Cirrious.CrossCore.Platform;
+    using Microsoft.Extensions.Logging;
+    using MvvmCross;
     using Services.Interfaces;
 
     public abstract class BasePushNotificationService : IPushNotificationService
@@ -25,14 +25,14 @@ namespace ALVETRA.Xamarin.Core
             }
 
             PushToken = token;
-            Mvx.TaggedTrace(MvxTraceLevel.Default, "[PNS]", String.Format("Push Notifications Registration Id Received: {0}", token));
+            Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger("[PNS]").LogInformation(String.Format("Push Notifications Registration Id Received: {0}", token));
 
             await SubmitPushToken();
         }
 
         public virtual void HandleRegistrationFailure(string error)
         {
-            Mvx.TaggedTrace(MvxTraceLevel.Default, "[PNS]", string.Format("Failed to register for remote notifications: [{0}]", error));
+            Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger("[PNS]").LogInformation(string.Format("Failed to register for remote notifications: [{0}]", error));
         }
 
         /// <summary>

@@ -3,7 +3,8 @@ namespace ALVETRA.Xamarin.Core
     using System;
     using System.Diagnostics;
     using System.Runtime.CompilerServices;
-    using Cirrious.CrossCore;
+    using Microsoft.Extensions.Logging;
+    using MvvmCross;
 
     /// <summary>
     /// Times the calling member by default, since the caller's name is filled in when no
@@ -39,7 +40,7 @@ namespace ALVETRA.Xamarin.Core
             }
 
             Int64 ticks = _stopwatch.ElapsedMilliseconds;
-            Mvx.TaggedTrace("MAO", "Action [{0}] took {1}ms", _description, ticks);
+            Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger("MAO").LogInformation("Action [{0}] took {1}ms", _description, ticks);
         }
     }
 }

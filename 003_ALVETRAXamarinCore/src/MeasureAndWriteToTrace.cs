@@ -2,8 +2,8 @@ namespace ALVETRA.Xamarin.Core
 {
     using System;
     using System.Diagnostics;
-    using Cirrious.CrossCore;
-    using Cirrious.CrossCore.Platform;
+    using Microsoft.Extensions.Logging;
+    using MvvmCross;
 
     /// <summary>
     /// Traces how long a block took, from construction until Dispose, in milliseconds.
@@ -27,7 +27,7 @@ namespace ALVETRA.Xamarin.Core
             // The stopwatch is cleared, so calling Dispose a second time throws.
             _stopwatch = null;
 
-            Mvx.Trace(MvxTraceLevel.Default, "{0} took {1}ms", _actionDetails, milliseconds);
+            Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger(nameof(MeasureAndWriteToTrace)).LogInformation("{0} took {1}ms", _actionDetails, milliseconds);
         }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using Cirrious.CrossCore.Platform;
+using Microsoft.Extensions.Logging;
 
 namespace ALVETRA.Xamarin.Core
 {
@@ -10,7 +10,7 @@ namespace ALVETRA.Xamarin.Core
     /// The aim here is to be able to request the buffer from anywhere and to always have 
     /// the most recent few thoughts available. Particularly useful when reporting errors :D
     /// </summary>
-    public class RollingTrace : IMvxTrace
+    public class RollingTrace : ILogger
     {
         /// <summary>
         /// Gets or sets the size of the static log buffer.
@@ -38,7 +38,7 @@ namespace ALVETRA.Xamarin.Core
         /// <param name='message'>
         /// Message.
         /// </param>
-        public void Trace(MvxTraceLevel level, string tag, Func<string> message)
+        public void Trace(LogLevel level, string tag, Func<string> message)
         {
             // The message delegate is always invoked here, even when the level would not be shown.
             Trace(level, tag, message.Invoke());
@@ -50,16 +50,16 @@ namespace ALVETRA.Xamarin.Core
         /// <param name="level"></param>
         /// <param name="tag"></param>
         /// <param name="message"></param>
-        public void Trace(MvxTraceLevel level, string tag, string message)
+        public void Trace(LogLevel level, string tag, string message)
         {
             switch (level) {
-                case MvxTraceLevel.Diagnostic:
+                case LogLevel.Debug:
                     LogDebug(tag, message);
                     break;
-                case MvxTraceLevel.Warning:
+                case LogLevel.Warning:
                     LogWarn(tag, message);
                     break;
-                case MvxTraceLevel.Error:
+                case LogLevel.Error:
                     LogError(tag, message);
                     break;
                 // Any level other than Diagnostic, Warning or Error is written with the "I"
@@ -123,7 +123,7 @@ namespace ALVETRA.Xamarin.Core
         /// <param name="tag"></param>
         /// <param name="message"></param>
         /// <param name="args"></param>
-        public void Trace(MvxTraceLevel level, string tag, string message, params object[] args)
+        public void Trace(LogLevel level, string tag, string message, params object[] args)
         {
             // A message whose placeholders do not match args throws FormatException; it is caught
             // so tracing never breaks the caller.
@@ -132,8 +132,23 @@ namespace ALVETRA.Xamarin.Core
             } catch (FormatException) {
                 // The fallback message has two placeholders and two args, so it cannot throw
                 // FormatException again.
-                Trace(MvxTraceLevel.Error, tag, "Exception during trace of {0} {1}", level, message);
+                Trace(LogLevel.Error, tag, "Exception during trace of {0} {1}", level, message);
             }
+        }
+
+        public void Log<TState>(LogLevel logLevel, EventId eventId, TState state, Exception exception, Func<TState, Exception, string> formatter)
+        {
+            Trace(logLevel, eventId.Name, formatter(state, exception));
+        }
+
+        public bool IsEnabled(LogLevel logLevel)
+        {
+            return logLevel != LogLevel.None;
+        }
+
+        public IDisposable BeginScope<TState>(TState state) where TState : notnull
+        {
+            return null;
         }
 
         /// <summary>

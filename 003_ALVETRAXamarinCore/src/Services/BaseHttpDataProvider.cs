@@ -7,8 +7,8 @@ namespace ALVETRA.Xamarin.Core.Services
     using System.Net.Http.Headers;
     using System.Threading;
     using System.Threading.Tasks;
-    using Cirrious.CrossCore;
-    using Cirrious.CrossCore.Platform;
+    using Microsoft.Extensions.Logging;
+    using MvvmCross;
     using Entities;
     using Interfaces;
     using Newtonsoft.Json;
@@ -21,7 +21,7 @@ namespace ALVETRA.Xamarin.Core.Services
     /// </summary>
     public abstract class BaseHttpDataProvider
     {
-        private readonly IAnalyticsService _analytics = Mvx.Resolve<IAnalyticsService>();
+        private readonly IAnalyticsService _analytics = Mvx.IoCProvider.Resolve<IAnalyticsService>();
         private IHttpClientHandlerFactory _httpClientHandlerFactory;
 
         protected BaseHttpDataProvider()
@@ -36,7 +36,7 @@ namespace ALVETRA.Xamarin.Core.Services
                 // still picked up; without a registration the default factory is used.
                 if (_httpClientHandlerFactory == null)
                 {
-                    if (!Mvx.TryResolve(out _httpClientHandlerFactory))
+                    if (!Mvx.IoCProvider.TryResolve(out _httpClientHandlerFactory))
                     {
                         _httpClientHandlerFactory = new DefaultHttpClientHandlerFactory();
                     }
@@ -103,7 +103,7 @@ namespace ALVETRA.Xamarin.Core.Services
                 }
 
                 var request = string.Format("URL: '{0}', Method: '{1}'", uri, method);
-                Mvx.TaggedTrace(MvxTraceLevel.Default, "BaseHttpDataProvider", "{0} - Body: '{1}'", request, body);
+                Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger("BaseHttpDataProvider").LogInformation("{0} - Body: '{1}'", request, body);
 
                 // The request body goes into both the trace and analytics, so anything sent in it
                 // is logged.
@@ -158,7 +158,7 @@ namespace ALVETRA.Xamarin.Core.Services
             if ((handler.AutomaticDecompression&DecompressionMethods.GZip) == DecompressionMethods.GZip)
             {
                 result.DefaultRequestHeaders.AcceptEncoding.Add(new StringWithQualityHeaderValue("gzip"));
-                Mvx.TaggedTrace(MvxTraceLevel.Default, "BaseHttpDataProvider", "automatic decompression enabled");
+                Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger("BaseHttpDataProvider").LogInformation("automatic decompression enabled");
             }
 
             return result;
@@ -190,7 +190,7 @@ namespace ALVETRA.Xamarin.Core.Services
                             responseText = "[empty response]";
                         else
                             responseText = responseText.Length > 1000 ? responseText.Substring(0, 1000) : responseText;
-                        Mvx.TaggedTrace(MvxTraceLevel.Default, "BaseHttpDataProvider", "{0} HTTP500 response content [{1}]", response.RequestMessage.RequestUri, responseText);
+                        Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger("BaseHttpDataProvider").LogInformation("{0} HTTP500 response content [{1}]", response.RequestMessage.RequestUri, responseText);
                     }
                     catch
                     { }

@@ -2,7 +2,7 @@ namespace ALVETRA.Xamarin.Core.Services
 {
     using System;
     using System.Threading.Tasks;
-    using Cirrious.CrossCore;
+    using MvvmCross;
     using Entities;
     using Helpers;
     using Interfaces;
@@ -21,7 +21,7 @@ namespace ALVETRA.Xamarin.Core.Services
 
         protected SettingsService()
         {
-            _analyticsService = Mvx.Resolve<IAnalyticsService>();
+            _analyticsService = Mvx.IoCProvider.Resolve<IAnalyticsService>();
             _appSettings = CreateAppSettings();
         }
 

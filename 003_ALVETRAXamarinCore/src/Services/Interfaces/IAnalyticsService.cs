@@ -53,5 +53,20 @@ namespace ALVETRA.Xamarin.Core.Services.Interfaces
         /// <returns>The event timing.</returns>
         /// <param name="eventName">Event name.</param>
         ITrackable TrackEventTime(string eventName);
+
+        /// <summary>
+        /// Writes a line to the analytics log.
+        /// </summary>
+        void Log(string tag, string message);
+
+        /// <summary>
+        /// Tracks an event with a numeric value.
+        /// </summary>
+        void TrackEvent(string category, string action, string label, int value);
+
+        /// <summary>
+        /// Starts timing an event; the time is reported when the handle is stopped or disposed.
+        /// </summary>
+        ITrackable CreateTrackableEvent(string category, string action, string label);
     }
 }

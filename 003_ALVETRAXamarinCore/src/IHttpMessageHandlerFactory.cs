@@ -1,0 +1,9 @@
+using System.Net.Http;
+
+namespace ALVETRA.Xamarin.Core
+{
+    public interface IHttpMessageHandlerFactory
+    {
+        HttpMessageHandler CreateHandler();
+    }
+}
