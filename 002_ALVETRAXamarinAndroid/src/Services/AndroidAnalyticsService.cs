@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Android.App;
-using Cirrious.CrossCore;
+using MvvmCross;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Xamarin;
@@ -56,7 +56,7 @@ namespace ALVETRA.Xamarin.Android.Services
         public override void Identify()
         {
             base.Identify();
-            var _platform = Mvx.Resolve<IPlatformService>();
+            var _platform = Mvx.IoCProvider.Resolve<IPlatformService>();
 
             var appVersion = _platform.AppVersion;
             // Users without an id are all reported under the single client id "Anonymous".

@@ -3,8 +3,8 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Views;
 using Android.Widget;
-using Cirrious.CrossCore;
-using Cirrious.CrossCore.Core;
+using MvvmCross;
+using MvvmCross.Base;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Context = Android.Content.Context;
 
@@ -31,7 +31,7 @@ namespace ALVETRA.Xamarin.Android.Services
             {
                 if (_dispatcher == null)
                 {
-                    _dispatcher = Mvx.Resolve<IMvxMainThreadDispatcher>();
+                    _dispatcher = Mvx.IoCProvider.Resolve<IMvxMainThreadDispatcher>();
                 }
                 return _dispatcher;
             }

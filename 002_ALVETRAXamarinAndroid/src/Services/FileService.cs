@@ -1,5 +1,6 @@
 using Android.App;
-using Cirrious.CrossCore;
+using Microsoft.Extensions.Logging;
+using MvvmCross;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Java.IO;
 using StreamReader = System.IO.StreamReader;
@@ -43,7 +44,7 @@ namespace ALVETRA.Xamarin.Android.Services
             if (!file.Delete())
             {
                 // A failed delete is only traced, not thrown.
-                Mvx.TaggedTrace("FS", $"Failed to delete {fileName} file");
+                Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger("FS").LogDebug($"Failed to delete {fileName} file");
             }
         }
 

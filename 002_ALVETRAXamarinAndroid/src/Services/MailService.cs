@@ -2,7 +2,7 @@ using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using System;
 using System.Text;
-using Cirrious.CrossCore;
+using MvvmCross;
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -26,8 +26,8 @@ namespace ALVETRA.Xamarin.Android.Services
         /// </summary>
         public void SendFeedback(string body = null)
         {
-            var appVersion = Mvx.Resolve<IPlatformService>().AppVersion;
-            var currentEnv = Mvx.Resolve<IBaseSettingsService>().BaseSettings.CurrentEnvironment;
+            var appVersion = Mvx.IoCProvider.Resolve<IPlatformService>().AppVersion;
+            var currentEnv = Mvx.IoCProvider.Resolve<IBaseSettingsService>().BaseSettings.CurrentEnvironment;
             UserContext sessionManager = UserContext.Current;
 
             var model = global::Android.OS.Build.Model;

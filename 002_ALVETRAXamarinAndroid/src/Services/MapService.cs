@@ -1,6 +1,6 @@
 using Android.Content;
 using Android.Net;
-using Cirrious.CrossCore;
+using MvvmCross;
 using ALVETRA.Xamarin.Core.Entities;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using System.Globalization;
@@ -38,7 +38,7 @@ namespace ALVETRA.Xamarin.Android.Services
 
         public static async Task InstallMaps()
         {
-            var dialogService = Mvx.Resolve<IDialogService>();
+            var dialogService = Mvx.IoCProvider.Resolve<IDialogService>();
             var result = await dialogService.Confirm("Do you want to install Google Maps?", "Question", null, null);
             if (result)
             {
