@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross.Navigation and the view presenter it hands requests to. The navigation
-// service builds the view model through the IoC container, runs Prepare and Initialize, and asks
+// service builds the view model through the IoC container, runs Init, Start, Prepare and Initialize, and asks
 // the presenter to show it; closing asks the presenter to close it and completes a waiting result.
 using MvvmCross.Presenters;
 using MvvmCross.Presenters.Hints;
@@ -128,6 +128,8 @@ namespace MvvmCross.Navigation
 
         private static void RunLifecycle(IMvxViewModel viewModel, Action prepare)
         {
+            viewModel.Init(new MvxBundle());
+            viewModel.Start();
             viewModel.Prepare();
             prepare?.Invoke();
             viewModel.InitializeTask = MvxNotifyTask.Create(viewModel.Initialize);
