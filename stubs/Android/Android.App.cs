@@ -171,6 +171,10 @@ namespace Android.App
         }
     }
 
+    public class Notification : Java.Lang.Object
+    {
+    }
+
     /// <summary>This host posts no notification, so there is none to cancel.</summary>
     public class NotificationManager : Java.Lang.Object
     {

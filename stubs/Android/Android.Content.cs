@@ -107,6 +107,10 @@ namespace Android.Content
         public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new TypedArray(attrs);
     }
 
+    public interface IServiceConnection : IJavaObject
+    {
+    }
+
     public enum FileCreationMode
     {
         Private = 0,

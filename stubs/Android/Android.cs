@@ -1,6 +1,6 @@
 // Stand-in for the small Mono.Android namespaces the code calls: Android (framework resource
 // ids), Android.OS (device facts; the device here is this machine), Android.Runtime (Java
-// interop), Android.Graphics and Android.Util.
+// interop), Android.Graphics, Android.Util and Android.Bluetooth.
 namespace Android
 {
     public static class Resource
@@ -70,6 +70,13 @@ namespace Android.Graphics
 namespace Android.Util
 {
     public interface IAttributeSet : Android.Runtime.IJavaObject
+    {
+    }
+}
+
+namespace Android.Bluetooth
+{
+    public class BluetoothDevice : Java.Lang.Object
     {
     }
 }

@@ -3,21 +3,77 @@
 namespace Java.Lang
 {
     using Android.Runtime;
+    using Java.Interop;
 
-    public class Object : IJavaObject, IDisposable
+    /// <summary>
+    /// A Java peer. It keeps the handle it was given; no Java runs here, so what it asks of Java
+    /// through the JNI stand-in comes back as null.
+    /// </summary>
+    public class Object : IJavaObject, IJavaPeerable, IDisposable
     {
+        private static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Object", typeof(Object));
+        private static readonly Dictionary<IntPtr, WeakReference<Object>> Peers = new();
+
+        private IntPtr _handle;
+
         public Object()
         {
         }
 
         public Object(IntPtr handle, JniHandleOwnership transfer)
         {
+            SetHandle(handle, transfer);
         }
 
-        public IntPtr Handle => IntPtr.Zero;
+        public IntPtr Handle => _handle;
 
-        public virtual void Dispose()
+        public JniObjectReference PeerReference => new JniObjectReference(_handle);
+
+        public virtual JniPeerMembers JniPeerMembers => _members;
+
+        protected virtual IntPtr ThresholdClass => JniPeerMembers.JniPeerType.PeerReference.Handle;
+
+        protected virtual Type ThresholdType => JniPeerMembers.ManagedPeerType;
+
+        /// <summary>The Java class of this object, asked of Java through JNI.</summary>
+        public Class Class => GetObject<Class>(JNIEnv.GetObjectClass(_handle), JniHandleOwnership.TransferLocalRef);
+
+        protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
         {
+            _handle = value;
+            if (value == IntPtr.Zero)
+                return;
+            lock (Peers)
+                Peers[value] = new WeakReference<Object>(this);
+        }
+
+        /// <summary>The peer that holds this handle; null for a null handle or one no peer holds.</summary>
+        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+        {
+            if (handle == IntPtr.Zero)
+                return null;
+            lock (Peers)
+                return Peers.TryGetValue(handle, out var peer) && peer.TryGetTarget(out var target) ? target as T : null;
+        }
+
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+        {
+            return GetObject<T>(handle, transfer);
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (_handle == IntPtr.Zero)
+                return;
+            lock (Peers)
+                Peers.Remove(_handle);
+            _handle = IntPtr.Zero;
         }
     }
 }
@@ -69,7 +125,11 @@ namespace Java.IO
 
         public void Flush() => _writer.Flush();
 
-        public override void Dispose() => _writer.Dispose();
+        protected override void Dispose(bool disposing)
+        {
+            _writer.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }
 

@@ -1,0 +1,268 @@
+// Stand-in for the Java.Interop and Android.Runtime JNI members that generated bindings call:
+// peer member tables, JNI references and argument values, the JNIEnv calls, the Register
+// attribute and the runtime hooks. No Java runs here: a call into Java does nothing and answers
+// the default (zero, false, a null handle), so a bound Java method returns null or 0.
+namespace Java.Interop
+{
+    public interface IJavaPeerable : IDisposable
+    {
+        JniObjectReference PeerReference { get; }
+    }
+
+    public readonly struct JniObjectReference
+    {
+        public JniObjectReference(IntPtr handle)
+        {
+            Handle = handle;
+        }
+
+        public IntPtr Handle { get; }
+    }
+
+    /// <summary>An argument of a Java call; no Java reads it here.</summary>
+    public readonly struct JniArgumentValue
+    {
+        private readonly long _value;
+
+        public JniArgumentValue(bool value) => _value = value ? 1 : 0;
+
+        public JniArgumentValue(int value) => _value = value;
+
+        public JniArgumentValue(long value) => _value = value;
+
+        public JniArgumentValue(float value) => _value = BitConverter.SingleToInt32Bits(value);
+
+        public JniArgumentValue(double value) => _value = BitConverter.DoubleToInt64Bits(value);
+
+        public JniArgumentValue(IntPtr value) => _value = value;
+    }
+
+    public class JniType
+    {
+        public JniType(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        /// <summary>The Java class; none is loaded here.</summary>
+        public JniObjectReference PeerReference => default;
+    }
+
+    /// <summary>The Java members of one bound type, found by "name.signature".</summary>
+    public class JniPeerMembers
+    {
+        public JniPeerMembers(string jniPeerTypeName, Type managedPeerType)
+        {
+            JniPeerType = new JniType(jniPeerTypeName);
+            ManagedPeerType = managedPeerType;
+            InstanceMethods = new JniInstanceMethods();
+            StaticMethods = new JniStaticMethods();
+        }
+
+        public JniType JniPeerType { get; }
+
+        public Type ManagedPeerType { get; }
+
+        public JniInstanceMethods InstanceMethods { get; }
+
+        public JniStaticMethods StaticMethods { get; }
+
+        public unsafe sealed class JniInstanceMethods
+        {
+            /// <summary>Creates the Java object; none is made here, so the reference is null.</summary>
+            public JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters) => default;
+
+            public void FinishCreateInstance(string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters)
+            {
+            }
+
+            public void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+            {
+            }
+
+            public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
+
+            public bool InvokeVirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
+
+            public int InvokeVirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+
+            public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+            {
+            }
+
+            public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
+
+            public bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
+
+            public double InvokeNonvirtualDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+        }
+
+        public unsafe sealed class JniStaticMethods
+        {
+            public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters) => default;
+        }
+    }
+}
+
+namespace Android.Runtime
+{
+    using Java.Interop;
+
+    /// <summary>Names the Java type or member a managed one stands for, and its callback connector.</summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Constructor
+                    | AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
+    public sealed class RegisterAttribute : Attribute
+    {
+        public RegisterAttribute(string name)
+        {
+            Name = name;
+        }
+
+        public RegisterAttribute(string name, string signature, string connector)
+        {
+            Name = name;
+            Signature = signature;
+            Connector = connector;
+        }
+
+        public string Name { get; }
+
+        public string Signature { get; set; }
+
+        public string Connector { get; set; }
+
+        public bool DoNotGenerateAcw { get; set; }
+    }
+
+    public class XAPeerMembers : JniPeerMembers
+    {
+        public XAPeerMembers(string jniPeerTypeName, Type managedPeerType) : base(jniPeerTypeName, managedPeerType)
+        {
+        }
+    }
+
+    /// <summary>An argument of a JNIEnv call; no Java reads it here.</summary>
+    public readonly struct JValue
+    {
+        private readonly long _value;
+
+        public JValue(bool value) => _value = value ? 1 : 0;
+
+        public JValue(int value) => _value = value;
+
+        public JValue(long value) => _value = value;
+
+        public JValue(float value) => _value = BitConverter.SingleToInt32Bits(value);
+
+        public JValue(double value) => _value = BitConverter.DoubleToInt64Bits(value);
+
+        public JValue(IntPtr value) => _value = value;
+
+        public JValue(IJavaObject value) => _value = value?.Handle ?? IntPtr.Zero;
+    }
+
+    /// <summary>The JNI calls. No Java runs here: ids and references are null, calls do nothing.</summary>
+    public static unsafe class JNIEnv
+    {
+        public static IntPtr FindClass(string classname) => IntPtr.Zero;
+
+        public static IntPtr GetObjectClass(IntPtr jobject) => IntPtr.Zero;
+
+        public static string GetClassNameFromInstance(IntPtr jobject) => null;
+
+        public static bool IsInstanceOf(IntPtr obj, IntPtr clazz) => false;
+
+        public static IntPtr NewGlobalRef(IntPtr jobject) => jobject;
+
+        public static void DeleteGlobalRef(IntPtr jobject)
+        {
+        }
+
+        public static void DeleteLocalRef(IntPtr jobject)
+        {
+        }
+
+        public static IntPtr ToLocalJniHandle(IJavaObject value) => value?.Handle ?? IntPtr.Zero;
+
+        public static IntPtr NewString(string text) => IntPtr.Zero;
+
+        public static string GetString(IntPtr value, JniHandleOwnership transfer) => null;
+
+        public static IntPtr GetMethodID(IntPtr kls, string name, string signature) => IntPtr.Zero;
+
+        public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod)
+        {
+        }
+
+        public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, JValue* parms)
+        {
+        }
+
+        public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms)
+        {
+        }
+
+        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod) => IntPtr.Zero;
+
+        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => IntPtr.Zero;
+
+        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => IntPtr.Zero;
+
+        public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod) => false;
+
+        public static double CallDoubleMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
+
+        public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => false;
+
+        public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => false;
+
+        public static IntPtr NewArray(byte[] array) => IntPtr.Zero;
+
+        public static Array GetArray(IntPtr array_ptr, JniHandleOwnership transfer, Type element_type) => null;
+
+        public static void CopyArray(byte[] src, IntPtr dest)
+        {
+        }
+
+        public static void CopyArray(IntPtr src, byte[] dest)
+        {
+        }
+    }
+
+    /// <summary>A Java collection seen as a .NET one; none comes from Java here.</summary>
+    public static class JavaCollection<T>
+    {
+        public static ICollection<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
+
+        public static IntPtr ToLocalJniHandle(ICollection<T> items) => IntPtr.Zero;
+    }
+
+    /// <summary>A Java list seen as a .NET one; none comes from Java here.</summary>
+    public static class JavaList<T>
+    {
+        public static IList<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
+
+        public static IntPtr ToLocalJniHandle(IList<T> items) => IntPtr.Zero;
+    }
+
+    public static class JNINativeWrapper
+    {
+        /// <summary>The callback Java would call; nothing calls it here, so it is handed back as is.</summary>
+        public static Delegate CreateDelegate(Delegate dlg) => dlg;
+    }
+
+    public static class AndroidRuntimeInternal
+    {
+        public static void WaitForBridgeProcessing()
+        {
+        }
+    }
+
+    public static class AndroidEnvironmentInternal
+    {
+        /// <summary>An exception that leaves a Java callback is raised again to the caller.</summary>
+        public static void UnhandledException(Exception e) => System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e).Throw();
+    }
+}
