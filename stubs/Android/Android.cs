@@ -53,6 +53,24 @@ namespace Android.Runtime
 
 namespace Android.Graphics
 {
+    public sealed class Bitmap : Java.Lang.Object
+    {
+        /// <summary>How each pixel is stored.</summary>
+        public sealed class Config : Java.Lang.Object
+        {
+            private Config(string name)
+            {
+                Name = name;
+            }
+
+            public static Config Argb8888 { get; } = new Config("ARGB_8888");
+
+            public string Name { get; }
+
+            public override string ToString() => Name;
+        }
+    }
+
     public class Point : Java.Lang.Object
     {
         public Point(int x, int y)
