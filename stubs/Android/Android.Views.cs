@@ -1,5 +1,5 @@
-// Stand-in for Android.Views and Android.Widget (Mono.Android): views keep their id, text and
-// layout parameters; the window manager knows one display. Nothing is drawn.
+// Stand-in for Android.Views, Android.Widget (Mono.Android) and AndroidX.AppCompat.Widget: views
+// keep their id, text and layout parameters; the window manager knows one display. Nothing is drawn.
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -11,6 +11,10 @@ namespace Android.Views
         public View(Context context)
         {
             Context = context;
+        }
+
+        protected View(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
         }
 
         public Context Context { get; }
@@ -119,6 +123,13 @@ namespace Android.Widget
         }
     }
 
+    public class Toolbar : ViewGroup
+    {
+        public Toolbar(Context context) : base(context)
+        {
+        }
+    }
+
     public class FrameLayout : ViewGroup
     {
         public FrameLayout(Context context) : base(context)
@@ -130,6 +141,18 @@ namespace Android.Widget
             public LayoutParams(int width, int height) : base(width, height)
             {
             }
+        }
+    }
+}
+
+namespace AndroidX.AppCompat.Widget
+{
+    using Android.Views;
+
+    public class Toolbar : ViewGroup
+    {
+        public Toolbar(Context context) : base(context)
+        {
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the small Mono.Android namespaces the code calls: Android (framework resource
 // ids), Android.OS (device facts; the device here is this machine), Android.Runtime (Java
-// interop), Android.Graphics, Android.Util and Android.Bluetooth.
+// interop), Android.Graphics(.Drawables), Android.Util and Android.Bluetooth.
 namespace Android
 {
     public static class Resource
@@ -53,6 +53,14 @@ namespace Android.Runtime
 
 namespace Android.Graphics
 {
+    public class Rect : Java.Lang.Object
+    {
+    }
+
+    public class Typeface : Java.Lang.Object
+    {
+    }
+
     public sealed class Bitmap : Java.Lang.Object
     {
         /// <summary>How each pixel is stored.</summary>
@@ -95,6 +103,13 @@ namespace Android.Util
 namespace Android.Bluetooth
 {
     public class BluetoothDevice : Java.Lang.Object
+    {
+    }
+}
+
+namespace Android.Graphics.Drawables
+{
+    public class Drawable : Java.Lang.Object
     {
     }
 }

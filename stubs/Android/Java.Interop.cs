@@ -233,6 +233,11 @@ namespace Android.Runtime
         }
     }
 
+    public static class CharSequence
+    {
+        public static IntPtr ToLocalJniHandle(Java.Lang.ICharSequence value) => JNIEnv.ToLocalJniHandle(value);
+    }
+
     /// <summary>A Java collection seen as a .NET one; none comes from Java here.</summary>
     public static class JavaCollection<T>
     {

@@ -1,4 +1,4 @@
-// Stand-in for the Java.Lang and Java.Lang.Reflect types of Mono.Android that the bindings call:
+// Stand-in for the Java.Lang, Java.Lang.Reflect and Java.Util types of Mono.Android that the bindings call:
 // boxed values keep their value; what only Java knows (a class's name and fields) comes back
 // null, as every call through the JNI stand-in does.
 namespace Java.Lang
@@ -44,7 +44,16 @@ namespace Java.Lang
         public override string ToString() => _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
-    public sealed class String : Object
+    public interface ICharSequence : IJavaObject
+    {
+    }
+
+    public interface IRunnable : IJavaObject
+    {
+        void Run();
+    }
+
+    public sealed class String : Object, ICharSequence
     {
         private readonly string _value;
 
@@ -93,6 +102,21 @@ namespace Java.Lang
         public Exception(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
+    }
+
+    public class RuntimeException : Exception
+    {
+    }
+
+    public class SecurityException : RuntimeException
+    {
+    }
+}
+
+namespace Java.Util
+{
+    public class ConcurrentModificationException : Java.Lang.RuntimeException
+    {
     }
 }
 

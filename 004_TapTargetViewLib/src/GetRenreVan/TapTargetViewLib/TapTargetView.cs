@@ -8,7 +8,7 @@ namespace GetRenreVan.TapTargetViewLib {
 	/// the Java class itself must be present at runtime.
 	/// </summary>
 	[global::Android.Runtime.Register ("com/getrenrevan/taptargetview/TapTargetView", DoNotGenerateAcw=true)]
-	public class TapTargetView : global::Android.Views.View {
+	public partial class TapTargetView : global::Android.Views.View {
 		/// <summary>
 		/// One member table per binding type; every JNI method lookup below goes through it by its
 		/// name-and-signature key.
@@ -284,7 +284,7 @@ namespace GetRenreVan.TapTargetViewLib {
 		/// overlay events.
 		/// </summary>
 		[global::Android.Runtime.Register ("com/getrenrevan/taptargetview/TapTargetView$Listener", DoNotGenerateAcw=true)]
-		public class Listener : global::Java.Lang.Object {
+		public partial class Listener : global::Java.Lang.Object {
 			static readonly global::Java.Interop.JniPeerMembers _members = new XAPeerMembers ("com/getrenrevan/taptargetview/TapTargetView$Listener", typeof (Listener));
 
 			internal static new IntPtr class_ref {
