@@ -171,6 +171,13 @@ namespace Android.App
         }
     }
 
+    public class DialogFragment : Java.Lang.Object
+    {
+        protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+    }
+
     public class Notification : Java.Lang.Object
     {
     }

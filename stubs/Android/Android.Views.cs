@@ -1,4 +1,4 @@
-// Stand-in for Android.Views, Android.Widget (Mono.Android) and AndroidX.AppCompat.Widget: views
+// Stand-in for Android.Views(.Animations), Android.Widget (Mono.Android) and AndroidX.AppCompat.Widget: views
 // keep their id, text and layout parameters; the window manager knows one display. Nothing is drawn.
 using Android.Content;
 using Android.Graphics;
@@ -17,6 +17,11 @@ namespace Android.Views
         {
         }
 
+        public interface IOnTouchListener : IJavaObject
+        {
+            bool OnTouch(View v, MotionEvent e);
+        }
+
         public Context Context { get; }
 
         public int Id { get; set; }
@@ -24,9 +29,17 @@ namespace Android.Views
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
     }
 
+    public class MotionEvent : Java.Lang.Object
+    {
+    }
+
     public class ViewGroup : View
     {
         public ViewGroup(Context context) : base(context)
+        {
+        }
+
+        protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -105,6 +118,10 @@ namespace Android.Widget
         {
         }
 
+        protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
         public string Text { get; set; }
     }
 
@@ -136,12 +153,85 @@ namespace Android.Widget
         {
         }
 
+        protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height)
             {
             }
         }
+    }
+}
+
+namespace Android.Widget
+{
+    using Android.Views;
+
+    public class AdapterView : ViewGroup
+    {
+        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        /// <summary>The adapter the view shows, kept as set.</summary>
+        protected virtual Java.Lang.Object RawAdapter { get; set; }
+
+        public interface IOnItemClickListener : IJavaObject
+        {
+            void OnItemClick(AdapterView parent, View view, int position, long id);
+        }
+    }
+
+    public class AbsListView : AdapterView
+    {
+        protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public interface IOnScrollListener : IJavaObject
+        {
+            void OnScroll(AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount);
+
+            void OnScrollStateChanged(AbsListView view, ScrollState scrollState);
+        }
+    }
+
+    public enum ScrollState
+    {
+        Idle = 0,
+        TouchScroll = 1,
+        Fling = 2,
+    }
+
+    public class ListView : AbsListView
+    {
+        protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+    }
+
+    public class BaseAdapter : Java.Lang.Object
+    {
+        protected BaseAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+    }
+
+    public class ArrayAdapter : BaseAdapter
+    {
+        protected ArrayAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+    }
+}
+
+namespace Android.Views.Animations
+{
+    public class Animation : Java.Lang.Object
+    {
     }
 }
 

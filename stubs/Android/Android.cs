@@ -27,6 +27,13 @@ namespace Android.OS
     }
 }
 
+namespace Android.OS
+{
+    public class Handler : Java.Lang.Object
+    {
+    }
+}
+
 namespace Android.Runtime
 {
     public enum JniHandleOwnership
@@ -53,6 +60,14 @@ namespace Android.Runtime
 
 namespace Android.Graphics
 {
+    public class Canvas : Java.Lang.Object
+    {
+    }
+
+    public class Paint : Java.Lang.Object
+    {
+    }
+
     public class Rect : Java.Lang.Object
     {
     }

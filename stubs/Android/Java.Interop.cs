@@ -37,6 +37,59 @@ namespace Java.Interop
         public JniArgumentValue(IntPtr value) => _value = value;
     }
 
+    /// <summary>
+    /// Keeps the one listener object that carries a view's .NET event handlers: made and handed
+    /// to the view with the first handler, taken back from it when the last one is removed.
+    /// </summary>
+    public static class EventHelper
+    {
+        public static void AddEventHandler<TInterface, TImplementor>(ref WeakReference implementor, Func<TImplementor> creator,
+            Action<TInterface> setListener, Action<TImplementor> add)
+            where TImplementor : Java.Lang.Object, TInterface
+        {
+            if (implementor?.Target is not TImplementor current)
+            {
+                current = creator();
+                implementor = new WeakReference(current, true);
+                setListener(current);
+            }
+            add(current);
+        }
+
+        public static void RemoveEventHandler<TInterface, TImplementor>(ref WeakReference implementor, Func<TImplementor, bool> empty,
+            Action<TInterface> unsetListener, Action<TImplementor> remove)
+            where TImplementor : Java.Lang.Object, TInterface
+        {
+            if (implementor?.Target is not TImplementor current)
+                return;
+            remove(current);
+            if (!empty(current))
+                return;
+            unsetListener(current);
+            implementor = null;
+            current.Dispose();
+        }
+    }
+
+    /// <summary>The Java-to-.NET type names each binding assembly registers, as "java/Name:Managed.Name" entries.</summary>
+    public static class TypeManager
+    {
+        private static readonly List<string[]> Mappings = new();
+
+        public static void RegisterPackages(string[] packages, Converter<string, Type>[] lookups)
+        {
+            lock (Mappings)
+                Mappings.Add(packages);
+        }
+
+        /// <summary>The managed type name mapped to the Java type, or null.</summary>
+        public static string LookupTypeMapping(string[] mappings, string javaType)
+        {
+            var prefix = javaType + ":";
+            return mappings.FirstOrDefault(m => m.StartsWith(prefix, StringComparison.Ordinal))?.Substring(prefix.Length);
+        }
+    }
+
     public class JniType
     {
         public JniType(string name)
@@ -170,6 +223,14 @@ namespace Android.Runtime
     {
         public static IntPtr FindClass(string classname) => IntPtr.Zero;
 
+        /// <summary>Looks the class up once and keeps it in cachedJniClassHandle; none is found here.</summary>
+        public static IntPtr FindClass(string classname, ref IntPtr cachedJniClassHandle)
+        {
+            if (cachedJniClassHandle == IntPtr.Zero)
+                cachedJniClassHandle = FindClass(classname);
+            return cachedJniClassHandle;
+        }
+
         public static IntPtr GetObjectClass(IntPtr jobject) => IntPtr.Zero;
 
         public static string GetClassNameFromInstance(IntPtr jobject) => null;
@@ -220,7 +281,99 @@ namespace Android.Runtime
 
         public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => false;
 
+        public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms)
+        {
+        }
+
+        public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms)
+        {
+        }
+
+        public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => false;
+
+        public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => 0;
+
+        public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
+
+        public static int CallNonvirtualIntMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
+
+        public static void CallStaticVoidMethod(IntPtr jclass, IntPtr jmethod, JValue* parms)
+        {
+        }
+
+        public static int CallNonvirtualIntMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => 0;
+
+        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => IntPtr.Zero;
+
+        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => IntPtr.Zero;
+
+        public static IntPtr GetStaticMethodID(IntPtr jclass, string name, string signature) => IntPtr.Zero;
+
+        public static bool CallStaticBooleanMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => false;
+
+        public static IntPtr StartCreateInstance(Type type, string jniCtorSignature, params JValue[] constructorParameters) => IntPtr.Zero;
+
+        public static IntPtr StartCreateInstance(string jniClassName, string jniCtorSignature, params JValue[] constructorParameters) => IntPtr.Zero;
+
+        public static IntPtr StartCreateInstance(IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters) => IntPtr.Zero;
+
+        public static void FinishCreateInstance(IntPtr instance, string jniCtorSignature, params JValue[] constructorParameters)
+        {
+        }
+
+        public static void FinishCreateInstance(IntPtr instance, IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters)
+        {
+        }
+
+        public static IntPtr GetFieldID(IntPtr jclass, string name, string signature) => IntPtr.Zero;
+
+        public static IntPtr GetStaticFieldID(IntPtr jclass, string name, string signature) => IntPtr.Zero;
+
+        public static int GetIntField(IntPtr jobject, IntPtr jfieldID) => 0;
+
+        public static long GetLongField(IntPtr jobject, IntPtr jfieldID) => 0;
+
+        public static float GetFloatField(IntPtr jobject, IntPtr jfieldID) => 0;
+
+        public static bool GetBooleanField(IntPtr jobject, IntPtr jfieldID) => false;
+
+        public static IntPtr GetObjectField(IntPtr jobject, IntPtr jfieldID) => IntPtr.Zero;
+
+        public static int GetStaticIntField(IntPtr jclass, IntPtr jfieldID) => 0;
+
+        public static float GetStaticFloatField(IntPtr jclass, IntPtr jfieldID) => 0;
+
+        public static void SetField(IntPtr jobject, IntPtr jfieldID, int value)
+        {
+        }
+
+        public static void SetField(IntPtr jobject, IntPtr jfieldID, long value)
+        {
+        }
+
+        public static void SetField(IntPtr jobject, IntPtr jfieldID, float value)
+        {
+        }
+
+        public static void SetField(IntPtr jobject, IntPtr jfieldID, bool value)
+        {
+        }
+
+        public static void SetField(IntPtr jobject, IntPtr jfieldID, IntPtr value)
+        {
+        }
+
+        public static void SetStaticField(IntPtr jclass, IntPtr jfieldID, int value)
+        {
+        }
+
+        public static void SetStaticField(IntPtr jclass, IntPtr jfieldID, float value)
+        {
+        }
+
         public static IntPtr NewArray(byte[] array) => IntPtr.Zero;
+
+        public static IntPtr NewArray(IJavaObject[] array) => IntPtr.Zero;
 
         public static Array GetArray(IntPtr array_ptr, JniHandleOwnership transfer, Type element_type) => null;
 
@@ -246,12 +399,26 @@ namespace Android.Runtime
         public static IntPtr ToLocalJniHandle(ICollection<T> items) => IntPtr.Zero;
     }
 
+    /// <summary>A Java map seen as a .NET one; none comes from Java here.</summary>
+    public static class JavaDictionary<K, V>
+    {
+        public static IDictionary<K, V> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
+
+        public static IntPtr ToLocalJniHandle(IDictionary<K, V> items) => IntPtr.Zero;
+    }
+
     /// <summary>A Java list seen as a .NET one; none comes from Java here.</summary>
     public static class JavaList<T>
     {
         public static IList<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
 
         public static IntPtr ToLocalJniHandle(IList<T> items) => IntPtr.Zero;
+    }
+
+    /// <summary>Marks an int parameter or result that stands for a Java enum's value.</summary>
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
+    public sealed class GeneratedEnumAttribute : Attribute
+    {
     }
 
     public static class JNINativeWrapper

@@ -44,6 +44,13 @@ namespace Java.Lang
         public override string ToString() => _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
+    public abstract class Enum : Object
+    {
+        protected Enum(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
+        {
+        }
+    }
+
     public interface ICharSequence : IJavaObject
     {
     }
@@ -51,6 +58,20 @@ namespace Java.Lang
     public interface IRunnable : IJavaObject
     {
         void Run();
+    }
+
+    public sealed class Integer : Object
+    {
+        private readonly int _value;
+
+        public Integer(int value)
+        {
+            _value = value;
+        }
+
+        public int IntValue() => _value;
+
+        public override string ToString() => _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public sealed class String : Object, ICharSequence
@@ -115,6 +136,10 @@ namespace Java.Lang
 
 namespace Java.Util
 {
+    public class Calendar : Java.Lang.Object
+    {
+    }
+
     public class ConcurrentModificationException : Java.Lang.RuntimeException
     {
     }

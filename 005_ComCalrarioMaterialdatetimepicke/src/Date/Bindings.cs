@@ -4,7 +4,7 @@ using Android.Runtime;
 namespace Com.Calrario.Materialdatetimepicker.Date	{
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.calrario.materialdatetimepicker.date']/class[@name='MonthView']"
 	[global::Android.Runtime.Register ("com/calrario/materialdatetimepicker/date/MonthView", DoNotGenerateAcw=true)]
-	internal class MonthViewInvoker : MonthView {
+	internal partial class MonthViewInvoker : MonthView {
 		static IntPtr id_drawMonthDay_Landroid_graphics_Canvas_IIIIIIIII;
 		/// <summary>
 		/// The runtime uses this constructor to wrap Java instances of the abstract MonthView.

@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Com.Calrario.Materialdatetimepicker.Date
 {
     [global::Android.Runtime.Register ("com/calrario/materialdatetimepicker/date/DayPickerView", DoNotGenerateAcw=true)]
-    internal class DayPickerViewInvoker : DayPickerView
+    internal partial class DayPickerViewInvoker : DayPickerView
     {
         static IntPtr id_createMonthAdapter_Landroid_content_Context_Lcom_calrario_materialdatetimepicker_date_DatePickerController_;
         static IntPtr id_getAdapter;
