@@ -1,6 +1,6 @@
-// Stand-in for Android.App (Mono.Android): the application object, activities, alert dialogs
-// and the notification manager. Nothing is drawn: a shown dialog is listed in Dialog.Showing
-// with its title, message and buttons until it is dismissed.
+// Stand-in for Android.App (Mono.Android): the application object, activities, alert dialogs,
+// dialog fragments, notifications and the notification manager. Nothing is drawn: a shown
+// dialog is listed in Dialog.Showing with its title, message and buttons until it is dismissed.
 using Android.Content;
 using Android.Runtime;
 using Android.Views;

@@ -1,6 +1,6 @@
-// Stand-in for the Java.Lang, Java.Lang.Reflect and Java.Util types of Mono.Android that the bindings call:
-// boxed values keep their value; what only Java knows (a class's name and fields) comes back
-// null, as every call through the JNI stand-in does.
+// Stand-in for the Java.Lang, Java.Lang.Reflect and Java.Util types of Mono.Android that the
+// bindings call: boxed values keep their value; what only Java knows (a class's name and
+// fields) comes back null, as every call through the JNI stand-in does.
 namespace Java.Lang
 {
     using Android.Runtime;
