@@ -1,6 +1,6 @@
 // Stand-in for the small Mono.Android namespaces the code calls: Android (framework resource
 // ids), Android.OS (device facts; the device here is this machine), Android.Runtime (Java
-// interop), Android.Graphics and Android.Util.
+// interop), Android.Graphics(.Drawables), Android.Util and Android.Bluetooth.
 namespace Android
 {
     public static class Resource
@@ -24,6 +24,13 @@ namespace Android.OS
         {
             public static string Release { get; set; } = Environment.OSVersion.Version.ToString();
         }
+    }
+}
+
+namespace Android.OS
+{
+    public class Handler : Java.Lang.Object
+    {
     }
 }
 
@@ -53,6 +60,40 @@ namespace Android.Runtime
 
 namespace Android.Graphics
 {
+    public class Canvas : Java.Lang.Object
+    {
+    }
+
+    public class Paint : Java.Lang.Object
+    {
+    }
+
+    public class Rect : Java.Lang.Object
+    {
+    }
+
+    public class Typeface : Java.Lang.Object
+    {
+    }
+
+    public sealed class Bitmap : Java.Lang.Object
+    {
+        /// <summary>How each pixel is stored.</summary>
+        public sealed class Config : Java.Lang.Object
+        {
+            private Config(string name)
+            {
+                Name = name;
+            }
+
+            public static Config Argb8888 { get; } = new Config("ARGB_8888");
+
+            public string Name { get; }
+
+            public override string ToString() => Name;
+        }
+    }
+
     public class Point : Java.Lang.Object
     {
         public Point(int x, int y)
@@ -70,6 +111,20 @@ namespace Android.Graphics
 namespace Android.Util
 {
     public interface IAttributeSet : Android.Runtime.IJavaObject
+    {
+    }
+}
+
+namespace Android.Bluetooth
+{
+    public class BluetoothDevice : Java.Lang.Object
+    {
+    }
+}
+
+namespace Android.Graphics.Drawables
+{
+    public class Drawable : Java.Lang.Object
     {
     }
 }
