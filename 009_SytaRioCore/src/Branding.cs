@@ -1,4 +1,3 @@
-using Cirrious.MvvmCross.Plugins.Location;
 using SytaRio.Core.ViewModels;
 
 namespace SytaRio.Core
@@ -12,7 +11,7 @@ namespace SytaRio.Core
         /// <summary>
         /// Map position used when the device reports no location.
         /// </summary>
-        public static readonly MvxCoordinates DefaultLocation = new MvxCoordinates { Latitude = 38.91476, Longitude = -77.0544 };
+        public static readonly Coordinates DefaultLocation = new Coordinates { Latitude = 38.91476, Longitude = -77.0544 };
         public const bool ShowLandmarkNavigationOptions = false;
         /// <summary>
         /// Static readonly rather than const, unlike the other flags.

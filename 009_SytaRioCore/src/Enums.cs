@@ -1,10 +1,7 @@
 namespace SytaRio.Core;
 
-using ALVETRA.Xamarin.Core.Views;
 using SytaRio.Core.Entities;
-using ALVETRA.Xamarin.Core.Commands;
 using MvvmCross.Commands;
-using MvvmCross.Plugin.ResxLocalization;
 
 /// <summary>
 /// SytaRio platform type.

@@ -1,8 +1,6 @@
-using ALVETRA.Xamarin.Core.Common;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Plugin.Messenger;
-using SytaRio.Core.Common.Refit;
 using SytaRio.Core.Entities;
 using MvvmCross;
 using SytaRio.Core.Helpers;

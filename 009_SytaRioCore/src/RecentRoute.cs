@@ -1,6 +1,4 @@
 using System;
-using ALVETRA.Xamarin.Core.Attributes;
-using ALVETRA.Xamarin.Core.Database;
 
 namespace SytaRio.Core
 {

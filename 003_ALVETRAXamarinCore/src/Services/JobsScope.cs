@@ -27,6 +27,11 @@ namespace ALVETRA.Xamarin.Core.Services
             StartJob(jobId);
         }
 
+        public static JobsScope BeginJob(string jobId)
+        {
+            return new JobsScope(jobId);
+        }
+
         public static void StartJob(string jobId)
         {
             _jobsList.Add(jobId);

@@ -50,6 +50,7 @@ namespace SytaRio.Core.Common
             public static TimeSpan RefreshRouteTimeout = TimeSpan.FromMilliseconds(800);
             public static TimeSpan StopScheduleRefreshTimeout = TimeSpan.FromSeconds(30);
 			public static TimeSpan ApiRequestTimeout = TimeSpan.FromSeconds(10);
+			public static TimeSpan BeaconHealthTrackingTimeout = TimeSpan.FromSeconds(30);
 	    }
 
 	    public static class API
@@ -58,6 +59,11 @@ namespace SytaRio.Core.Common
 			/// Base address; each path below is appended to it.
 			/// </summary>
 			public const string URL = "https://api.sytario.com/";
+
+			/// <summary>
+			/// Active API endpoint; a setting may point it elsewhere.
+			/// </summary>
+			public static string Current { get; set; } = URL;
 
 			/// <summary>
 			/// Placeholders are filled with string.Format in order, so changing or reordering them
@@ -123,6 +129,11 @@ namespace SytaRio.Core.Common
 			public const string SearchKey = "Search";
 			public const string RouteAlertsKey = "RouteAlerts";
 
+			public const string UpdateRoutes = "UpdateRoutes";
+			public const string ShowDirection = "ShowDirection";
+			public const string ShowStop = "ShowStop";
+			public const string UpdateBusInfo = "UpdateBusInfo";
+
 			public const string Geocode = "Finding the address";
 
 			public const string AutoRefreshArrivals = "Refreshing arrivals";
@@ -163,6 +174,77 @@ namespace SytaRio.Core.Common
             public const string AppSchemeUrl = "hmetromobile://";
             public const string ApplicationName = "Q-Ticketing";
             public const string AndroidPackageId = "org.ridemetro.riderapp";
+        }
+
+        /// <summary>
+        /// Which brand this build is.
+        /// </summary>
+        public static class AppBrand
+        {
+            public const string Fenbedex = "Fenbedex";
+            public const string Houston = "Houston";
+
+            public static string Current = Fenbedex;
+            public static bool IsFenbedex => Current == Fenbedex;
+            public static bool IsHouston => Current == Houston;
+
+            public static string CompanyName => Branding.BrandCompanyName;
+            public static string ApplicationName => Branding.ApplicationName;
+            public static string OrganizationId = Organizations.CirculatorId;
+            public static string PrivacyPolicyUrl = SytaRioUrl + "privacy-policy";
+        }
+
+        /// <summary>
+        /// Which server environment the app talks to.
+        /// </summary>
+        public static class Environments
+        {
+            public const string Production = "Production";
+            public const string QA = "QA";
+
+            public static string Current = Production;
+            public static bool IsQA => Current == QA;
+
+            /// <summary>
+            /// Fare features (sign-in, tickets, localized web pages) are on.
+            /// </summary>
+            public static bool IsFare = true;
+        }
+
+        /// <summary>
+        /// Sign-in and the fare web pages; a setting may point WebUrl and TokenUrl elsewhere.
+        /// </summary>
+        public static class Init
+        {
+            public static string WebUrl = "https://fare.sytario.com/";
+            public static string TokenUrl => WebUrl + "connect/token";
+            public static string ClientId = "sytario.mobile";
+            public static string ClientSecret = "INIT_CLIENT_SECRET_PLACEHOLDER";
+
+            public static string ApiUrl => API.Current;
+            public static string ApiClientId = "API_CLIENT_ID_PLACEHOLDER";
+
+            public static string FareUrl => WebUrl + "fare";
+            public static string URpassUrl => WebUrl + "urpass";
+            public static string RegisterAccountUrl => WebUrl + "account/register";
+            public static string ForgotPasswordUrl => WebUrl + "account/forgot-password";
+            public static string PaymentsUrl => WebUrl + "payments";
+            public static string FeedbackUrl => WebUrl + "feedback";
+            public static string AccountUrl => WebUrl + "account";
+            public static string ChangePasswordUrl => WebUrl + "account/change-password";
+            public static string SecurityQuestionsUrl => WebUrl + "account/security-questions";
+            public static string DeleteAccountUrl => WebUrl + "account/delete";
+        }
+
+        public static class Localization
+        {
+            public static readonly CultureInfo EnglishCulture = new CultureInfo("en-US");
+            public static readonly CultureInfo[] SupportedCultures = { EnglishCulture, new CultureInfo("es-US") };
+
+            /// <summary>
+            /// Query string parameter that carries the language to web pages.
+            /// </summary>
+            public const string WebViewParameter = "lang";
         }
 
         public static class Strings

@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using Cirrious.CrossCore.Converters;
+using MvvmCross.Converters;
 using SytaRio.Core.ServiceLayer.Entities;
 
 namespace SytaRio.Core.Converters

@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using Cirrious.CrossCore.Converters;
+using MvvmCross.Converters;
 
 namespace SytaRio.Core.Converters
 {

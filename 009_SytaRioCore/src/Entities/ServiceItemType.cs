@@ -1,6 +1,5 @@
 namespace SytaRio.Core.Entities
 {
-	using ALVETRA.Xamarin.Core.Enumarations;
 
 	/// <summary>
 	/// Numeric values are fixed; do not reorder existing members.

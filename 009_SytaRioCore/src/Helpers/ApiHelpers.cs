@@ -9,7 +9,7 @@ using SytaRio.Core.ViewModels.Items;
 
 namespace SytaRio.Core.Helpers
 {
-	public static class ApiHelpers
+	public static partial class ApiHelpers
 	{
 		/// <summary>
 		/// Logs any exception and returns null instead of rethrowing; callers must handle a null
