@@ -1,6 +1,6 @@
 namespace SytaRio.Core
 {
-    using MvvmCross.Plugins.Messenger;
+    using MvvmCross.Plugin.Messenger;
     
     /// <summary>
     /// Signals that the selected service item providers changed; carries no data.

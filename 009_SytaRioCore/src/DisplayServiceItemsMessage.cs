@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using MvvmCross.Plugins.Messenger;
+using MvvmCross.Plugin.Messenger;
 using SytaRio.Core.Entities;
 
 namespace SytaRio.Core

@@ -2,7 +2,6 @@ namespace SytaRio.Core;
 
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using ALVETRA.Xamarin.Core.ViewModels.Items;
 using MvvmCross.Base;
 using MvvmCross.Commands;
 using SytaRio.Core.Entities;

@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 using Microsoft.Extensions.Logging;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 
 namespace SytaRio.Core
 {

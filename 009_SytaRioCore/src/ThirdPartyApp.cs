@@ -1,6 +1,5 @@
 namespace SytaRio.Core
 {
-	using ALVETRA.Xamarin.Core.Enumarations;
 
 	/// <summary>
 	/// Explicit values, so stored or sent numbers stay stable.

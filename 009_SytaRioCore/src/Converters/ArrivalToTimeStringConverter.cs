@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using MvvmCross.Converters;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.Converters
 {

@@ -1,5 +1,5 @@
-using Cirrious.MvvmCross.Plugins.Messenger;
-using SytaRio.Core.ServiceLayer.Entities;
+using MvvmCross.Plugin.Messenger;
+using SytaRio.Core.Entities;
 
 
 namespace SytaRio.Core.Messenger
@@ -14,6 +14,6 @@ namespace SytaRio.Core.Messenger
         /// <summary>
         /// Vehicle data for one direction, read by subscribers to this message.
         /// </summary>
-        public CurrentVehiclesOnDirection VehiclesOnDirection { get; set; }
+        public VehiclesOnDirection VehiclesOnDirection { get; set; }
     }
 }

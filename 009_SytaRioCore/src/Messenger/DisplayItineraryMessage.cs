@@ -1,4 +1,4 @@
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross.Plugin.Messenger;
 using SytaRio.Core.ViewModels;
 using SytaRio.Core.ViewModels.Items;
 

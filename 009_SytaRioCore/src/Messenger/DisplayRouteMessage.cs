@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Cirrious.MvvmCross.Plugins.Messenger;
-using SytaRio.Core.ServiceLayer.Entities;
+using MvvmCross.Plugin.Messenger;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.Messenger
 {

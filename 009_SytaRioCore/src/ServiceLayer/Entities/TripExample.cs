@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using SytaRio.Core.Entities;
 namespace SytaRio.Core.ServiceLayer.Entities
 {
     /// <summary>
