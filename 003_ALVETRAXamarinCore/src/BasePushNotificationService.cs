@@ -51,5 +51,32 @@ namespace ALVETRA.Xamarin.Core
         public virtual void RegisterForPushes()
         {
         }
+
+        public virtual void Register()
+        {
+        }
+
+        public virtual void Unregister()
+        {
+        }
+
+        /// <summary>
+        /// Keeps the token the platform issued; an empty token is kept too, and callers check it.
+        /// </summary>
+        public virtual Task OnRegistered(string token)
+        {
+            PushToken = token;
+            Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger("[PNS]").LogInformation(String.Format("Push Notifications Registration Id Received: {0}", token));
+            return Task.CompletedTask;
+        }
+
+        public virtual void OnRegistrationFailed(string error)
+        {
+            HandleRegistrationFailure(error);
+        }
+
+        public virtual void OnNotificationReceived(object notification)
+        {
+        }
     }
 }

@@ -4,7 +4,7 @@ namespace ALVETRA.Xamarin.Core.Services.Interfaces
 {
     public interface IDialogService
     {
-        Task Show(string message, string title = "Information");
+        Task Show(string message, string title = "Information", string okText = null);
 
         /// <summary>
         /// Resolves to a bool; button labels may be null.

@@ -19,5 +19,15 @@ namespace ALVETRA.Xamarin.Core.Services.Interfaces
         /// Lists the files shipped in the package.
         /// </summary>
         string[] GetFilesInPackage();
+
+        /// <summary>
+        /// Opens a saved file for reading; null when there is no such file.
+        /// </summary>
+        Stream OpenRead(string fileName);
+
+        /// <summary>
+        /// Full path of a saved file, for sharing it with other apps.
+        /// </summary>
+        string NativePath(string fileName);
     }
 }

@@ -12,5 +12,10 @@ namespace ALVETRA.Xamarin.Core.Services.Interfaces
         /// Opens the url outside the app.
         /// </summary>
         void LaunchUrl(string url);
+
+        /// <summary>
+        /// Lets the screen lock itself when idle (true) or keeps it on (false).
+        /// </summary>
+        void SetScreenLockIsEnabled(bool isEnabled);
     }
 }

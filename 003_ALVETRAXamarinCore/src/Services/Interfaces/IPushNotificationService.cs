@@ -21,5 +21,15 @@ namespace ALVETRA.Xamarin.Core.Services.Interfaces
         void ClearNotifications();
 
         Task SubmitPushToken();
+
+        void Register();
+
+        void Unregister();
+
+        Task OnRegistered(string token);
+
+        void OnRegistrationFailed(string error);
+
+        void OnNotificationReceived(object notification);
     }
 }

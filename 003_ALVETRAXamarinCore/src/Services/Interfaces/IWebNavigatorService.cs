@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+
 namespace ALVETRA.Xamarin.Core.Services.Interfaces
 {
     public interface IWebNavigatorService
@@ -5,6 +7,6 @@ namespace ALVETRA.Xamarin.Core.Services.Interfaces
         /// <summary>
         /// The title is optional and may be null.
         /// </summary>
-        void Navigate(string url, string title = null);
+        Task Navigate(string url, string title = null);
     }
 }
