@@ -4,7 +4,8 @@ namespace SytaRio.Core.Services
 	using System.Collections.Generic;
 	using System.Threading.Tasks;
 
-	using Core.ServiceLayer.Entities;
+	using Core.Entities;
+	using GglResponseModel = Core.ServiceLayer.Entities.GglResponseModel;
 
 	public interface ISytaRioApiService
 	{
@@ -12,7 +13,7 @@ namespace SytaRio.Core.Services
 
 		Task<FullRouteInfo> FullRouteInfo(string routeId);
 
-		Task<CurrentVehiclesOnDirection> CurrentVehiclesOnDirection(string directionId, bool shouldAskForScheduled = true);
+		Task<VehiclesOnDirection> CurrentVehiclesOnDirection(string directionId, bool shouldAskForScheduled = true);
 
 		Task<string> GetAddress(double latitude, double longitude);
 
@@ -61,5 +62,19 @@ namespace SytaRio.Core.Services
 		Task<List<CapitalBikeItem>> GetCapitalBikes();
 
 		Task<AutocompleteAddressResult> GetAutocompleteAddress(string query, double latitude, double longitude);
+
+		Task<List<Route>> GetRoutes(string orgId);
+
+		Task<List<Agency>> GetAgenciesByBranding();
+
+		Task<StopArrivals> GetStopArrivals(string stopId);
+
+		Task<ScheduleRouteInfo> GetScheduleRouteInfo(string routeId);
+
+		Task<VersionInfo> GetVersionInfo(string appId, string version, VersionPlatform platform, string osVersion);
+
+		Task<bool> RegisterOnNotificationHub(string installationId, string platform, string pushToken, List<string> tags);
+
+		Task<bool> SubmitBeaconHealthInfo(string orgId, List<BeaconHealth> readings);
 	}
 }
