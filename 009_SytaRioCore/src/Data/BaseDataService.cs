@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Cirrious.MvvmCross.Plugins.Sqlite;
+using SQLite;
 using SytaRio.Core.Common;
 
 namespace SytaRio.Core.Data

@@ -1,4 +1,4 @@
-using Cirrious.MvvmCross.Plugins.Sqlite;
+using SQLite;
 
 namespace SytaRio.Core.Data
 {

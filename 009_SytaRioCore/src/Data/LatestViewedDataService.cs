@@ -1,4 +1,4 @@
-using Cirrious.MvvmCross.Plugins.Sqlite;
+using SQLite;
 using SytaRio.Core.Data;
 
 namespace SytaRio.Core.Data
