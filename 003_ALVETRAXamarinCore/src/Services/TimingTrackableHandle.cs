@@ -21,6 +21,8 @@ namespace ALVETRA.Xamarin.Core.Services
             Start();
         }
 
+        public float? Value { get; set; }
+
         public void Start()
         {
             _stopwatch.Start();
@@ -34,7 +36,7 @@ namespace ALVETRA.Xamarin.Core.Services
             }
 
             _stopwatch.Stop();
-            _reportTime(_eventName, (int)_stopwatch.ElapsedMilliseconds);
+            _reportTime(_eventName, Value.HasValue ? (int)Value.Value : (int)_stopwatch.ElapsedMilliseconds);
         }
 
         public void Dispose()

@@ -1,8 +1,6 @@
 using System.Runtime.ConstrainedExecution;
 using MvvmCross;
-using SytaRio.Core.Common.Constants;
-using SytaRio.Core.Common.Enums;
-using SytaRio.Core.Platform;
+using static SytaRio.Core.Common.Constants;
 
 namespace SytaRio.Core.Helpers;
 

@@ -4,7 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
-using SytaRio.Core.Common.Constants;
+using SytaRio.Core.Common;
 
 namespace SytaRio.Core.Localization;
 

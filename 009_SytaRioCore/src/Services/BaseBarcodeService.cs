@@ -5,10 +5,8 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Microsoft.Extensions.Logging;
-using ALVETRA.Xamarin.Core.Extensions;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using SytaRio.Core.Localization;
-using SytaRio.Core.Contracts;
 using SytaRio.Core.ViewModels.Generic;
 
 namespace SytaRio.Core.Services;

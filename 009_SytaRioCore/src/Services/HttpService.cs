@@ -6,8 +6,9 @@ using ALVETRA.Xamarin.Core;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using Cirrious.CrossCore;
-using SytaRio.Core.Common.Constants;
+using Microsoft.Extensions.Logging;
+using MvvmCross;
+using static SytaRio.Core.Common.Constants;
 
 namespace SytaRio.Core.Services
 {
@@ -19,11 +20,26 @@ namespace SytaRio.Core.Services
 		public const string JsonMediaType = "application/json";
 		protected IHttpClientHandlerFactory _httpClientHandlerProvider;
 		protected IAnalyticsService _analyticsService;
+		protected HttpClient _httpClient;
+		private ILogger _logger;
+
+		protected ILogger Logger => _logger ??= Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger(GetType().Name);
 			
 		public HttpService(IHttpClientHandlerFactory httpClientHandlerProvider, IAnalyticsService analyticsService)
 		{
 			_httpClientHandlerProvider = httpClientHandlerProvider;
 			_analyticsService = analyticsService;
+		}
+
+		/// <summary>
+		/// For services that keep one client for all their requests.
+		/// </summary>
+		protected HttpService(IHttpMessageHandlerFactory httpMessageHandlerFactory)
+		{
+			_httpClient = new HttpClient(httpMessageHandlerFactory.CreateHandler())
+			{
+				Timeout = Settings.ApiRequestTimeout
+			};
 		}
 
 		protected HttpClient GetHttpClient()
@@ -47,11 +63,11 @@ namespace SytaRio.Core.Services
 				// that member at its default instead of failing the whole object.
 				var deserializedObject = JsonConvert.DeserializeObject<T>(json, new JsonSerializerSettings()
 					{
-						Error = delegate(object o, ErrorEventArgs e) 
+						Error = delegate(object o, Newtonsoft.Json.Serialization.ErrorEventArgs e) 
 						{
 							string errorMessage = e.ErrorContext.Error.Message; 
 
-							Mvx.TaggedTrace("JSON", "Failed to deserialize {0} from {1}", errorMessage, url);
+							Logger.LogTrace("JSON: Failed to deserialize {0} from {1}", errorMessage, url);
 							e.ErrorContext.Handled = true;
 						}
 					});
@@ -60,13 +76,13 @@ namespace SytaRio.Core.Services
 			}
 			catch(JsonException ex)
 			{
-				Mvx.TaggedError("JSON", "Could not deserialize response: {0}", ex);
+				Logger.LogError("JSON: Could not deserialize response: {0}", ex);
 
 				return default(T);
 			}
 		}
 
-		public void HandleDeserializationError(object sender, ErrorEventArgs errorArgs)
+		public void HandleDeserializationError(object sender, Newtonsoft.Json.Serialization.ErrorEventArgs errorArgs)
 		{
 			var currentError = errorArgs.ErrorContext.Error.Message;
 			errorArgs.ErrorContext.Handled = true;

@@ -15,7 +15,7 @@ using Microsoft.Maui.Storage;
 using MvvmCross;
 using ALVETRA.Xamarin.Core;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Services.Contracts;
 
 namespace SytaRio.Core.Services

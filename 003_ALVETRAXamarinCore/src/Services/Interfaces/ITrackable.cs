@@ -10,5 +10,10 @@ namespace ALVETRA.Xamarin.Core.Services.Interfaces
         void Start();
 
         void Stop();
+
+        /// <summary>
+        /// A value measured by the caller; when set, it is reported instead of the elapsed time.
+        /// </summary>
+        float? Value { get; set; }
     }
 }
