@@ -14,6 +14,10 @@ namespace ALVETRA.Xamarin.Core
 
         public string PushToken { get; private set; }
 
+        private ILogger _logger;
+
+        protected ILogger Logger => _logger ??= Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger(GetType().Name);
+
         /// <summary>
         /// Stores the token before submitting it, so PushToken is set even when submission fails.
         /// </summary>

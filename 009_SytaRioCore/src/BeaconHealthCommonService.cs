@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using MvvmCross;
 using SytaRio.Core.Services;
-using SytaRio.Core.Common.Refit;
 using Microsoft.Extensions.Logging;
-using ALVETRA.Xamarin.Core.Common;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 
 namespace SytaRio.Core

@@ -1,5 +1,3 @@
-using Cirrious.MvvmCross.Plugins.Location;
-
 namespace SytaRio.Core
 {
     public class ProxyLocationService : ILocationService
@@ -11,7 +9,7 @@ namespace SytaRio.Core
         /// <summary>
         /// Set by whoever owns this proxy; null until then.
         /// </summary>
-        public MvxCoordinates CurrentLocation
+        public Coordinates CurrentLocation
         {
             get;
             set;

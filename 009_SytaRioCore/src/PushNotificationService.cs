@@ -5,7 +5,7 @@ using MvvmCross;
 using MvvmCross.Base;
 using System;
 using System.Threading.Tasks;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Localization;
 using SytaRio.Core.Services;

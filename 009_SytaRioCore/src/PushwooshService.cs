@@ -4,7 +4,7 @@ namespace SytaRio.Core
 	using System.Linq;
 	using ALVETRA.Xamarin.Core.Services.Interfaces;
 	using SytaRio.Core.ViewModels;
-	using MvvmCross.Platform;
+	using MvvmCross;
 
 	public abstract class PushwooshService : IPushwooshService
 	{
@@ -17,7 +17,7 @@ namespace SytaRio.Core
         /// </summary>
         public List<string> GetRouteListForTag()
         {
-            var settingsService = Mvx.Resolve<ISettingsService<AppSettings>>();
+            var settingsService = Mvx.IoCProvider.Resolve<ISettingsService<AppSettings>>();
 
             // Ordering happens before Take, so the three newest are kept; null settings list
             // yields null.

@@ -10,7 +10,7 @@ using Microsoft.Maui.Networking;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Entities;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Localization;
