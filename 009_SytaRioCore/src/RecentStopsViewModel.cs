@@ -1,9 +1,11 @@
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using System.Collections.Generic;
 using System.Linq;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Messenger;
+using SytaRio.Core.ViewModels;
 
 namespace SytaRio.Core
 {

@@ -5,15 +5,14 @@ using ALVETRA.Xamarin.Core.Services;
 using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Cirrious.MvvmCross.Plugins.Sqlite;
-using Cirrious.MvvmCross.Plugins.Location;
 using System;
 using SytaRio.Core.Messenger;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using System.Threading.Tasks;
 using SytaRio.Core.Services;
 using SytaRio.Core.ServiceLayer.Entities;
-using Cirrious.CrossCore;
+using MvvmCross;
 
 namespace SytaRio.Core.ViewModels
 {

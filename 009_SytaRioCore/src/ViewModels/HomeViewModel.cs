@@ -6,10 +6,10 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Plugins.Location;
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
+using MvvmCross.Plugin.Messenger;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.ViewModels.Items;
@@ -67,13 +67,13 @@ namespace SytaRio.Core.ViewModels
         private bool _isScheduleExpanded;
         private bool _isBottomPanelVisible;
         private bool _showSelectDirectionsDialog;
-        private MvxCoordinates _currentChooseCoordinates;
+        private Coordinates _currentChooseCoordinates;
         private JourneyItemViewModel _selectedJourney;
         private StopSchedulePanelViewModel _stopSchedulePanel;
-        private MvxCoordinates _currentCoordinates;
+        private Coordinates _currentCoordinates;
         private double _currentZoom;
         private ServiceItemsViewModel _serviceItemsViewModel;
-        private MvxCoordinates _coordinatesForRefreshRoutes;
+        private Coordinates _coordinatesForRefreshRoutes;
         private MvxSubscriptionToken _selectRouteMessageToken;
         private MvxSubscriptionToken _searchRouteMessageToken;
         private MvxSubscriptionToken _showJourneyMessageToken;
@@ -331,7 +331,7 @@ namespace SytaRio.Core.ViewModels
             }
         }
 
-        public MvxCoordinates CurrentChooseCoordinates
+        public Coordinates CurrentChooseCoordinates
         {
             get { return _currentChooseCoordinates; }
             set
@@ -350,7 +350,7 @@ namespace SytaRio.Core.ViewModels
             }
         }
 
-        public MvxCoordinates UserLocation
+        public Coordinates UserLocation
         {
             get
             {
@@ -393,7 +393,7 @@ namespace SytaRio.Core.ViewModels
             }
         }
 
-        public MvxCoordinates CurrentCoordinates
+        public Coordinates CurrentCoordinates
         {
             get { return _currentCoordinates; }
             set
@@ -455,7 +455,7 @@ namespace SytaRio.Core.ViewModels
 
         #endregion Main page
 
-        private void MoveMapTo(MvxCoordinates value, bool disableUserLocationFollow=false, [CallerMemberName] string reason = null)
+        private void MoveMapTo(Coordinates value, bool disableUserLocationFollow=false, [CallerMemberName] string reason = null)
         {
             // Every programmatic move uses zoom 14; the caller name becomes the reason unless one
             // is passed.
@@ -493,7 +493,7 @@ namespace SytaRio.Core.ViewModels
             }
 		}
 
-        private void ReloadRoutes(MvxCoordinates coordinates)
+        private void ReloadRoutes(Coordinates coordinates)
         {
             // Only the latest coordinates are kept, so when several pans happen before the timer
             // fires, the refresh uses the last one.
@@ -511,7 +511,7 @@ namespace SytaRio.Core.ViewModels
             {
                 mapViewSettings = new MapViewSettings(Branding.DefaultLocation, 14);
             }
-            MessengerService.Publish(new MoveCameraMessage(this) { Center = new MvxCoordinates() { Latitude = mapViewSettings.Latitude, Longitude = mapViewSettings.Longitude }, Zoom = mapViewSettings.Zoom, Reason = "OnMapReady" });
+            MessengerService.Publish(new MoveCameraMessage(this) { Center = new Coordinates() { Latitude = mapViewSettings.Latitude, Longitude = mapViewSettings.Longitude }, Zoom = mapViewSettings.Zoom, Reason = "OnMapReady" });
             _serviceItemsViewModel.LoadServiceItems();
 
             // Runs after the initial camera move, so a trip started from a link is not overridden
@@ -532,7 +532,7 @@ namespace SytaRio.Core.ViewModels
             if (!IsDirectionsModeOn) OnToggleDirectionsModeExecute();
 
             // Missing latitude or longitude become 0.
-            var endLocationCoordinates = new MvxCoordinates
+            var endLocationCoordinates = new Coordinates
                 {
                     Latitude = scheme.EndLocation.Lat.GetValueOrDefault(),
                     Longitude = scheme.EndLocation.Lng.GetValueOrDefault()
@@ -542,7 +542,7 @@ namespace SytaRio.Core.ViewModels
 
             if (scheme.StartLocation != null)
             {
-                var startLocationCoordinates = new MvxCoordinates
+                var startLocationCoordinates = new Coordinates
                 {
                     Latitude = scheme.StartLocation.Lat.GetValueOrDefault(),
                     Longitude = scheme.StartLocation.Lng.GetValueOrDefault()
@@ -704,7 +704,7 @@ namespace SytaRio.Core.ViewModels
                 }, methodName: "RefreshRoutesTimerServiceTick");
         }
 
-        private async Task RefreshNearbyRoutes(MvxCoordinates location, bool partialUpdate = false)
+        private async Task RefreshNearbyRoutes(Coordinates location, bool partialUpdate = false)
         {
             // The selection is read after the area fetch completes, so it reflects any choice made
             // while the request was pending.

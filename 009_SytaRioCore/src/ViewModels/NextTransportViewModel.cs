@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Cirrious.MvvmCross.Plugins.Messenger;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Plugin.Messenger;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.ServiceLayer.Entities;

@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Cirrious.MvvmCross.Plugins.Location;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.Messenger;
@@ -30,7 +30,7 @@ namespace SytaRio.Core.ViewModels
         private DirectionVariantSimple _selectedDirection;
         private OnStop _selectedStop;
         private bool _isLoading;
-        private MvxCoordinates _currentPosition;
+        private Coordinates _currentPosition;
         private string _routeId;
         private string _directionId;
 
@@ -164,12 +164,12 @@ namespace SytaRio.Core.ViewModels
             // A coordinate that is exactly zero in either axis counts as "no position", and the
             // fixed default below is used instead.
             _currentPosition = latitude != 0 && longitude != 0
-                ? new MvxCoordinates
+                ? new Coordinates
                 {
                     Latitude = latitude,
                     Longitude = longitude
                 }
-                : new MvxCoordinates
+                : new Coordinates
                 {
                     Latitude = 38.905843,
                     Longitude = -77.061005,

@@ -1,4 +1,3 @@
-using Cirrious.MvvmCross.Plugins.Location;
 using SytaRio.Core.ServiceLayer.Entities;
 using SytaRio.Core.ViewModels.Items;
 
@@ -21,7 +20,7 @@ namespace SytaRio.Core.ViewModels
 
         public double Lat { get; set; }
 
-        public MvxCoordinates Coordinates { get; set; }
+        public Coordinates Coordinates { get; set; }
 
         /// <summary>
         /// Getter-only and unset in this class, so it stays null unless a subclass overrides it.
@@ -37,7 +36,7 @@ namespace SytaRio.Core.ViewModels
             Item = place;
             // The title joins name and address with " - ", for example "Library - 5 Main St".
             Title = $"{Item.Name} - {Item.Address}";
-            Coordinates = new MvxCoordinates { Latitude = place.Lat, Longitude = place.Lon };
+            Coordinates = new Coordinates { Latitude = place.Lat, Longitude = place.Lon };
         }
 
         public Place Item { get; set; }
@@ -50,7 +49,7 @@ namespace SytaRio.Core.ViewModels
             Item = stop;
             Type = SearchResultItemType.Stop;
             Title = stop.DisplayNameWithStopCode;
-            Coordinates = new MvxCoordinates {Latitude = stop.Lat, Longitude = stop.Lon};
+            Coordinates = new Coordinates {Latitude = stop.Lat, Longitude = stop.Lon};
         }
 
         public Stop Item { get; set; }
@@ -67,7 +66,7 @@ namespace SytaRio.Core.ViewModels
             Type = SearchResultItemType.Route;
             Title = $"{Item.RouteName} ({Item.OrgAbbr})";
             // Routes have no single point, so the map position uses the route's middle stop.
-            Coordinates = new MvxCoordinates { Latitude = route.MiddleStopLat, Longitude = route.MiddleStopLon };
+            Coordinates = new Coordinates { Latitude = route.MiddleStopLat, Longitude = route.MiddleStopLon };
         }
 
         public Route Item { get; set; }
@@ -84,7 +83,7 @@ namespace SytaRio.Core.ViewModels
             // Item stays unset.
             Type = SearchResultItemType.Place;
             Title = address.FullAddress;
-            Coordinates = new MvxCoordinates { Latitude = address.Lat, Longitude = address.Lon };
+            Coordinates = new Coordinates { Latitude = address.Lat, Longitude = address.Lon };
         }
 
         public override string AccessibleTitle => $"Place result. Address: {Title}";

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
@@ -8,7 +9,7 @@ using System.Linq;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.ServiceLayer.Entities;
 using System.Threading.Tasks;
-using Cirrious.CrossCore;
+using MvvmCross;
 using SytaRio.Core.Services;
 
 namespace SytaRio.Core.ViewModels

@@ -1,4 +1,5 @@
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 
 namespace SytaRio.Core.ViewModels

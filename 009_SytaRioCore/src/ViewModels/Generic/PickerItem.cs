@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MvvmCross.Core;
 using MvvmCross.ViewModels;
 using ALVETRA.Xamarin.Core.Extensions;
 

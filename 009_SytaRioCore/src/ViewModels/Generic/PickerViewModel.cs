@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using MvvmCross.Core;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using SytaRio.Core.Localization;

@@ -1,4 +1,5 @@
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 
 namespace SytaRio.Core.ViewModels.Items
 {

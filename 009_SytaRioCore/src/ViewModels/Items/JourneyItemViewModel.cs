@@ -1,5 +1,6 @@
 using System;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using SytaRio.Core.ServiceLayer.Entities;
 
 namespace SytaRio.Core.ViewModels.Items

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cirrious.MvvmCross.Plugins.Location;
+using System.Globalization;
+using SytaRio.Core.Converters;
 using SytaRio.Core.ServiceLayer.Entities;
 
 namespace SytaRio.Core.ViewModels.Items
@@ -11,16 +12,6 @@ namespace SytaRio.Core.ViewModels.Items
     /// </summary>
     public abstract class LegItemViewModel : BaseItemViewModel
     {
-        public enum TransportType
-        {
-            None = 0,
-            Walk,
-            Metro,
-            Bus,
-            Bicycle,
-            LightTrain
-        };
-
         /// <summary>
         /// These strings must match the transport type text from the service exactly, because the
         /// switch below compares them for equality.
@@ -61,11 +52,18 @@ namespace SytaRio.Core.ViewModels.Items
         /// </summary>
         public virtual string AccessibleText { get; }
 
-        public MvxCoordinates Position1 { get; set; }
+        /// <summary>
+        /// Null unless a subclass overrides it.
+        /// </summary>
+        public virtual string AccessibleShortText { get; }
 
-        public MvxCoordinates Position2 { get; set; }
+        public string DurationLabel => (string)new TimeSpanToTextConverter().Convert(Duration, typeof(string), null, CultureInfo.CurrentCulture);
 
-        public List<MvxCoordinates> Shape { get; set; }
+        public Coordinates Position1 { get; set; }
+
+        public Coordinates Position2 { get; set; }
+
+        public List<Coordinates> Shape { get; set; }
 
         public bool IsFirst { get; set; }
 
@@ -159,8 +157,8 @@ namespace SytaRio.Core.ViewModels.Items
                 return null;
             }
             // The shared fields are set only after a known type has produced an item.
-            item.Position1 = new MvxCoordinates { Latitude = model.Lat1, Longitude = model.Lon1 };
-            item.Position2 = new MvxCoordinates { Latitude = model.Lat2, Longitude = model.Lon2 };
+            item.Position1 = new Coordinates { Latitude = model.Lat1, Longitude = model.Lon1 };
+            item.Position2 = new Coordinates { Latitude = model.Lat2, Longitude = model.Lon2 };
             item.StartTimeUTC = model.StartTimeUTC;
             item.EndTimeUTC = model.EndTimeUTC;
             // Shape stays null when the model has no points; null points are skipped, not turned
@@ -168,7 +166,7 @@ namespace SytaRio.Core.ViewModels.Items
             if (model.Shape != null && model.Shape.Any())
             {
                 item.Shape = model.Shape.Where(s => s != null)
-                    .Select(s => new MvxCoordinates {Latitude = s.Lat, Longitude = s.Lon})
+                    .Select(s => new Coordinates {Latitude = s.Lat, Longitude = s.Lon})
                     .ToList();
             }
             return item;

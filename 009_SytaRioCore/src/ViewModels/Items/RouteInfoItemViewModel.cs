@@ -1,7 +1,8 @@
 using System.Collections.Generic;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.Plugins.Messenger;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross;
+using MvvmCross.Plugin.Messenger;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using SytaRio.Core.Messenger;
 
 namespace SytaRio.Core.ViewModels.Items

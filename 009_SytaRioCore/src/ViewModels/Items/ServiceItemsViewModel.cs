@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross.Plugin.Messenger;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using ALVETRA.Xamarin.Core.ViewModels;

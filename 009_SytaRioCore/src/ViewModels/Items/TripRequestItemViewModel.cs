@@ -1,15 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.Extensions;
 using SytaRio.Core.Services;
 using ALVETRA.Xamarin.Core.Diognostics;
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross.Plugin.Messenger;
 
 namespace SytaRio.Core.ViewModels.Items
 {
@@ -36,7 +37,7 @@ namespace SytaRio.Core.ViewModels.Items
             _messengerService = messengerService;
             _settingsService = settingsService;
 
-            ChooseFromTo = new MvxCommand<Cirrious.MvvmCross.Plugins.Location.MvxCoordinates>(
+            ChooseFromTo = new MvxCommand<Coordinates>(
                 async (c) =>
                 {
                     await OnChooseFromToExecute(c);
@@ -243,7 +244,7 @@ namespace SytaRio.Core.ViewModels.Items
             get { return JobsScope.IsJobActive("FindTrip"); }
         }
 
-        public MvxCommand<Cirrious.MvvmCross.Plugins.Location.MvxCoordinates> ChooseFromTo { get; set; }
+        public MvxCommand<Coordinates> ChooseFromTo { get; set; }
         public MvxCommand FindItineraryCommand { get; set; }
         public MvxCommand<string> ClearFromTo { get; set; }
         public MvxCommand<string> PickAddress { get; set; }
@@ -293,7 +294,7 @@ namespace SytaRio.Core.ViewModels.Items
                 FindItineraryCommand.Execute();
         }
 
-        private bool CanChooseFromToExecute(Cirrious.MvvmCross.Plugins.Location.MvxCoordinates arg)
+        private bool CanChooseFromToExecute(Coordinates arg)
         {
             return true;
         }
@@ -301,7 +302,7 @@ namespace SytaRio.Core.ViewModels.Items
         /// <summary>
         /// The generic marker is cleared because the chosen point now has its own To marker.
         /// </summary>
-        internal void SetToTripRequest(Cirrious.MvvmCross.Plugins.Location.MvxCoordinates coordinates, string addressName)
+        internal void SetToTripRequest(Coordinates coordinates, string addressName)
         {
             _messengerService.Publish(new ShowMarkerOnMapMessage(this) { Coordinates = coordinates, MarkerType = MarkerType.To });
             _messengerService.Publish(new ShowMarkerOnMapMessage(this) { Coordinates = null, MarkerType = MarkerType.Generic });
@@ -315,7 +316,7 @@ namespace SytaRio.Core.ViewModels.Items
             FindItineraryCommand.RaiseCanExecuteChanged();
         }
 
-        internal void SetFromTripRequest(Cirrious.MvvmCross.Plugins.Location.MvxCoordinates coordinates, string addressName)
+        internal void SetFromTripRequest(Coordinates coordinates, string addressName)
         {
             _messengerService.Publish(new ShowMarkerOnMapMessage(this) { Coordinates = coordinates, MarkerType = MarkerType.From });
             _messengerService.Publish(new ShowMarkerOnMapMessage(this) { Coordinates = null, MarkerType = MarkerType.Generic });
@@ -409,14 +410,14 @@ namespace SytaRio.Core.ViewModels.Items
             var isFromDefined = IsFromDefined;
             var isToDefined = IsToDefined;
 
-            var oldFromLocation = isFromDefined ? new Cirrious.MvvmCross.Plugins.Location.MvxCoordinates
+            var oldFromLocation = isFromDefined ? new Coordinates
             {
                 Latitude = Latitude1,
                 Longitude = Longitude1
             } : null;
             var oldFromName = isFromDefined ? From : null;
 
-            var oldToLocation = isToDefined ? new Cirrious.MvvmCross.Plugins.Location.MvxCoordinates
+            var oldToLocation = isToDefined ? new Coordinates
             {
                 Latitude = Latitude2,
                 Longitude = Longitude2
@@ -443,12 +444,12 @@ namespace SytaRio.Core.ViewModels.Items
         /// Builds a camera message centred on the bounding box of the locations. The buffer is
         /// subtracted from both sides of the map, in the same units as the map size.
         /// </summary>
-        private MoveCameraMessage CalculateBestViewForTrip(IList<Cirrious.MvvmCross.Plugins.Location.MvxCoordinates> locations, double mapWidth, double mapHeight, int buffer)
+        private MoveCameraMessage CalculateBestViewForTrip(IList<Coordinates> locations, double mapWidth, double mapHeight, int buffer)
         {
             MoveCameraMessage r;
 
             //Find centre point.
-            var center = new Cirrious.MvvmCross.Plugins.Location.MvxCoordinates();
+            var center = new Coordinates();
 
             var zoom = 0.0;
 

@@ -1,6 +1,7 @@
 using System;
-using Cirrious.CrossCore.Core;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Base;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.ViewModels;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Services;
