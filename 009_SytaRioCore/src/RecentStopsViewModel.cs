@@ -45,7 +45,7 @@ namespace SytaRio.Core
 
         void OnShowStopOnMapExecute(StopDetails obj)
         {
-            Close(this);
+            NavigationService.Close(this);
             // Published after closing so the receiver acts once this screen is gone.
             MessengerService.Publish(new ShowStopMessage(this, obj));
         }

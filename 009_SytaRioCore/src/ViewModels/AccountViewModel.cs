@@ -54,11 +54,11 @@ namespace SytaRio.Core.ViewModels
             ShowHelp = new MvxAsyncCommand(OnShowHelp);
             // Navigation commands allow concurrent execution, so a fast double tap can start two
             // navigations; log out and help do not allow this.
-            ShowAccount = new MvxAsyncCommand(OnShowAccount, allowConcurrentExecution: true);
-            ShowChangePassword = new MvxAsyncCommand(OnShowChangePassword, allowConcurrentExecution: true);
-            ShowSecurityQuestions = new MvxAsyncCommand(OnShowSecurityQuestions, allowConcurrentExecution: true);
-            ShowNotifications = new MvxAsyncCommand(OnShowNotifications, allowConcurrentExecution: true);
-            ShowDeleteAccount = new MvxAsyncCommand(OnShowDeleteAccount, allowConcurrentExecution: true);
+            ShowAccount = new MvxAsyncCommand(OnShowAccount, allowConcurrentExecutions: true);
+            ShowChangePassword = new MvxAsyncCommand(OnShowChangePassword, allowConcurrentExecutions: true);
+            ShowSecurityQuestions = new MvxAsyncCommand(OnShowSecurityQuestions, allowConcurrentExecutions: true);
+            ShowNotifications = new MvxAsyncCommand(OnShowNotifications, allowConcurrentExecutions: true);
+            ShowDeleteAccount = new MvxAsyncCommand(OnShowDeleteAccount, allowConcurrentExecutions: true);
         }
 
         private async Task OnLogOut()

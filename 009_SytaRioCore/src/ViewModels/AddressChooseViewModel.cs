@@ -11,7 +11,7 @@ using MvvmCross.ViewModels;
 using MvvmCross.Commands;
 using System.Threading.Tasks;
 using SytaRio.Core.Services;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using MvvmCross;
 
 namespace SytaRio.Core.ViewModels
@@ -157,7 +157,7 @@ namespace SytaRio.Core.ViewModels
             {
                 // Closes before publishing, so the receiver gets the choice after this screen is
                 // dismissed.
-                Close(this);
+                await NavigationService.Close(this);
 
                 MessengerService.Publish(new SelectPlaceMessage(this, item, _isFrom));
 

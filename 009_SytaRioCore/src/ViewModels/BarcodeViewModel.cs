@@ -285,7 +285,7 @@ namespace SytaRio.Core.ViewModels
                 _timerService.Stop();
                 IsLoading = true;
 
-                var refreshSuccessful = await  LoginService.RefreshTokensIfNeeded();
+                var refreshSuccessful = await  LoginService.RefreshTokensIfNeeded(false);
                 
                 // After a failed token refresh the timer stays stopped, so no more refreshes
                 // happen until the view appears again or another path restarts it.

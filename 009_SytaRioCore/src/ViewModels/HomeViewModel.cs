@@ -18,6 +18,7 @@ using SytaRio.Core.Data;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 

@@ -5,7 +5,7 @@ using MvvmCross.ViewModels;
 using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.Messenger;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using SytaRio.Core.ViewModels.Items;
 
 namespace SytaRio.Core.ViewModels
@@ -128,7 +128,7 @@ namespace SytaRio.Core.ViewModels
         {
 			// The screen closes before the message is published, so the receiver handles the
 			// chosen direction after navigation back.
-			Close(this);
+			NavigationService.Close(this);
 			MessengerService.Publish(new SelectRouteMessage(this, direction));
         }
     }

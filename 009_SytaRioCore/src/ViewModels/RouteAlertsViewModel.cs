@@ -8,7 +8,7 @@ using ALVETRA.Xamarin.Core.Services;
 using ALVETRA.Xamarin.Core.ViewModels;
 using ALVETRA.Xamarin.Core.ViewModels.Base;
 using SytaRio.Core.Services;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels
 {

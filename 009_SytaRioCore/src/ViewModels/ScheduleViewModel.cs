@@ -6,7 +6,7 @@ using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.Messenger;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
 using System.ComponentModel;
 

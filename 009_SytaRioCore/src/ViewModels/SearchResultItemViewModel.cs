@@ -1,4 +1,4 @@
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using SytaRio.Core.ViewModels.Items;
 
 namespace SytaRio.Core.ViewModels

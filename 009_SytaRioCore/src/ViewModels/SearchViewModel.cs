@@ -7,7 +7,7 @@ using ALVETRA.Xamarin.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using System.Linq;
 using SytaRio.Core.Messenger;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using System.Threading.Tasks;
 using MvvmCross;
 using SytaRio.Core.Services;
@@ -116,7 +116,7 @@ namespace SytaRio.Core.ViewModels
 		{
 			ActionHelper.SafeExecute(async () =>
 			{
-				var currentMapView = AppStateService.State.CurrentMapView;
+				var currentMapView = AppStateService.AppState.CurrentMapView;
 
 				using (var js = new TracedJobsScope("Search"))
 				{
@@ -154,15 +154,15 @@ namespace SytaRio.Core.ViewModels
 			// Routes skip the action dialog and always go straight to showing on the map.
 			if (item.Type == SearchResultItemType.Route)
 			{
-				Close(this);
-				MessengerService.Publish(new SearchRouteMessage(this, item, SearchRouteMessage.ActionType.ShowOnMap));
+				await NavigationService.Close(this);
+				MessengerService.Publish(new SearchRouteMessage(this, item, ActionType.ShowOnMap));
 				return;
 			}
 
-			var selectedIndex = await Mvx.Resolve<IDialogService>().Select(
+			var selectedIndex = await Mvx.IoCProvider.Resolve<IDialogService>().Select(
 				message: "What do you want to do?",
 				title: string.Format("{0} selected", item.Type),
-				cancel: false,
+				isCancel: false,
 				buttons: new[] {"See arrivals", "Show on map", "Use as 'to' point", "Use as 'from' point"});
 
 			// A negative index means nothing was picked, and no message is published then.
@@ -170,8 +170,8 @@ namespace SytaRio.Core.ViewModels
 			{
 				// The cast relies on ActionType values following the button order, from 0 for "See
 				// arrivals" to 3 for "Use as 'from' point".
-				SearchRouteMessage.ActionType action = (SearchRouteMessage.ActionType) selectedIndex;
-				Close(this);
+				ActionType action = (ActionType) selectedIndex;
+				await NavigationService.Close(this);
 				MessengerService.Publish(new SearchRouteMessage(this, item, action));
 			}
 		}

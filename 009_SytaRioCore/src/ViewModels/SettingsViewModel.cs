@@ -5,7 +5,7 @@ using ALVETRA.Xamarin.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using System.Threading.Tasks;
 using SytaRio.Core.Messenger;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels
 {

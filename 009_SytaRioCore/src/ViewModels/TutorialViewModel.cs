@@ -1,6 +1,7 @@
 using MvvmCross.ViewModels;
 using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
+using SytaRio.Core.Extensions;
 
 namespace SytaRio.Core.ViewModels
 {
@@ -38,11 +39,11 @@ namespace SytaRio.Core.ViewModels
             if (_appStart)
             {
                 // At launch, Home replaces the stack so back does not return to the tutorial.
-                NavigationService.ShowViewModelAndClearStack<HomeViewModel>(null);
+                NavigationService.NavigateAndClearStack<HomeViewModel>(null);
             }
             else
             {
-                Close(this);
+                NavigationService.Close(this);
             }
         }
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels.Items
 {

@@ -1,7 +1,7 @@
 using System;
 using MvvmCross.ViewModels;
 using MvvmCross.Commands;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels.Items
 {

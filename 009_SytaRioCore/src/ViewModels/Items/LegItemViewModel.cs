@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Globalization;
 using SytaRio.Core.Converters;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels.Items
 {

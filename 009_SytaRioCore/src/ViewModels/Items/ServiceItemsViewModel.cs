@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Messenger;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
 
 namespace SytaRio.Core.ViewModels.Items

@@ -5,7 +5,7 @@ using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.ViewModels;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Services;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels.Items
 {
