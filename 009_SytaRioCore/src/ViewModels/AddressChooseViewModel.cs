@@ -12,6 +12,7 @@ using MvvmCross.Commands;
 using System.Threading.Tasks;
 using SytaRio.Core.Services;
 using SytaRio.Core.Entities;
+using SytaRio.Core.Common;
 using MvvmCross;
 
 namespace SytaRio.Core.ViewModels
@@ -44,6 +45,12 @@ namespace SytaRio.Core.ViewModels
         {
             // Any value other than "from" is treated as the destination side.
             _isFrom = fromTo == "from";
+        }
+
+        public override void Prepare(object parameter)
+        {
+            base.Prepare(parameter);
+            Init(parameter as string);
         }
 
         ObservableCollection<SearchResultItemViewModel> _results;
@@ -124,7 +131,7 @@ namespace SytaRio.Core.ViewModels
             {
                 var scope = TracedJobsScope.Create();
 
-                var currentMapView = CurrentMapView;
+                var currentMapView = AppStateService.AppState.CurrentMapView;
 
                 using (new TracedJobsScope(scope, "Search"))
                 {
@@ -153,13 +160,20 @@ namespace SytaRio.Core.ViewModels
             if (item == null)
                 return;
             // Only address items are acted on; other types are ignored.
-            if (item.Type == SearchResultItemType.Address)
+            if (item.Type == SearchResultItemType.Place)
             {
                 // Closes before publishing, so the receiver gets the choice after this screen is
                 // dismissed.
                 await NavigationService.Close(this);
 
                 MessengerService.Publish(new SelectPlaceMessage(this, item, _isFrom));
+
+                // A screen that opened this one with a callback gets the chosen place through it.
+                var onCallback = GetParameter<CallbackParameter>()?.OnCallback;
+                if (onCallback != null)
+                {
+                    await onCallback(this, item);
+                }
 
                 return;
             }

@@ -446,7 +446,7 @@ namespace SytaRio.Core.ViewModels
 
         private void OnOpenSearchCommandExecute(string query)
         {
-            ShowViewModel<SearchViewModel>(new { query = query });
+            ShowViewModel<SearchViewModel>(query);
         }
 
         private void OnOpenRecentStopsPageCommandExecute()
@@ -572,7 +572,7 @@ namespace SytaRio.Core.ViewModels
         {
             // Counts directions over all nearby routes; with no routes loaded the value passed is
             // null.
-            ShowViewModel<AdditionalViewModel>(new { variantCount = CurrentRoutes?.Sum(r => r.Directions.Count).ToString() });
+            ShowViewModel<AdditionalViewModel>(CurrentRoutes?.Sum(r => r.Directions.Count).ToString());
         }
 
         private void OnOpenTutorialPageCommandExecute()
@@ -1191,21 +1191,21 @@ namespace SytaRio.Core.ViewModels
             var coordinates = CurrentCoordinates;
 
             // Without current coordinates the schedule page gets 0,0.
-            ShowViewModel<ScheduleViewModel>(new { lat = coordinates?.Latitude ?? 0, lng = coordinates?.Longitude ?? 0 });
+            ShowViewModel<ScheduleViewModel>(new ScheduleViewModel.Parameter { Latitude = coordinates?.Latitude ?? 0, Longitude = coordinates?.Longitude ?? 0 });
         }
 
         private void OnOpenScheduleCommandExecute()
         {
             var coordinates = CurrentCoordinates;
 
-            ShowViewModel<ScheduleViewModel>(new { lat = coordinates?.Latitude ?? 0, lng = coordinates?.Longitude ?? 0, selectedRouteId = SelectedRoute.Id, selectedRouteDirectionId = SelectedDirection.Id });
+            ShowViewModel<ScheduleViewModel>(new ScheduleViewModel.Parameter { Latitude = coordinates?.Latitude ?? 0, Longitude = coordinates?.Longitude ?? 0, RouteId = SelectedRoute.Id, DirectionId = SelectedDirection.Id });
         }
 
         private void OnShowAlertsSelectedRouteCommandExecute()
         {
             if (SelectedRoute != null)
             {
-                ShowViewModel<RouteAlertsViewModel>(new { routeId = SelectedRoute.Id });
+                ShowViewModel<RouteAlertsViewModel>(SelectedRoute.Id);
             }
         }
 

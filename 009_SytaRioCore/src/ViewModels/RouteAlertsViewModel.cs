@@ -75,6 +75,12 @@ namespace SytaRio.Core.ViewModels
             _currentRouteId = routeId;
         }
 
+        public override void Prepare(object parameter)
+        {
+            base.Prepare(parameter);
+            Init(parameter as string);
+        }
+
         /// <summary>
         /// async void: the caller does not await the load, and base.Start runs only after it
         /// completes.
@@ -88,7 +94,7 @@ namespace SytaRio.Core.ViewModels
                 if (items != null)
                 {
                     Incidents.Clear();
-                    Incidents.AddMany(items);
+                    Incidents.AddRange(items);
                     // NoData is true only when the API returned an empty list.
                     NoData = !Incidents.Any();
                 }

@@ -22,5 +22,6 @@ public class RouteWithDirectionsResultItemViewModel : SearchResultItemViewModel
         };
     }
     public Route Item { get; }
+    public string Subtitle { get; }
     public override string AccessibleTitle => string.Format(AppStrings.SearchResultRouteAccessibilityFormat, Item.RouteName, Item.OrgAbbr);
 }

@@ -8,6 +8,7 @@ using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
+using SytaRio.Core.Common;
 using System.ComponentModel;
 
 namespace SytaRio.Core.ViewModels
@@ -17,6 +18,24 @@ namespace SytaRio.Core.ViewModels
     /// </summary>
     public class ScheduleViewModel:BaseViewModel
     {
+        /// <summary>
+        /// The position and the route and direction to show; a route row of the route screen also
+        /// names its variant, service and the sheet mode.
+        /// </summary>
+        public class Parameter : CallbackParameter
+        {
+            public double Latitude { get; set; }
+            public double Longitude { get; set; }
+            public bool ShowAsSheet { get; set; }
+            public string RouteId { get; set; }
+            public string RouteName { get; set; }
+            public string DirectionId { get; set; }
+            public string DirectionVariantId { get; set; }
+            public string DirectionName { get; set; }
+            public string ServiceId { get; set; }
+            public string ServiceDays { get; set; }
+        }
+
         private readonly ISytaRioApiService _apiService;
         private MvxCommand<OnStop> _loadScheduleCommand;
         private MvxCommand _showRouteCommand;
@@ -188,6 +207,8 @@ namespace SytaRio.Core.ViewModels
         /// </summary>
         public override async void Start()
         {
+            var parameter = GetParameter<Parameter>();
+            Init(parameter?.Latitude ?? 0, parameter?.Longitude ?? 0, parameter?.RouteId, parameter?.DirectionId);
             base.Start();
             _agencies.Clear();
             var agencies = await _apiService.GetAgencies(_currentPosition.Latitude, _currentPosition.Longitude);

@@ -106,6 +106,12 @@ namespace SytaRio.Core.ViewModels
 			SearchQuery = query;
 		}
 
+		public override void Prepare(object parameter)
+		{
+			base.Prepare(parameter);
+			Init(parameter as string);
+		}
+
 		private void OnClearSearchCommandExecute()
 		{
 			SearchQuery = null;

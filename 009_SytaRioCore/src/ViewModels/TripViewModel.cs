@@ -1,4 +1,5 @@
 using ALVETRA.Xamarin.Core;
+using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using MvvmCross.ViewModels;
 using MvvmCross.Commands;
 using SytaRio.Core.Entities;
@@ -55,6 +56,13 @@ namespace SytaRio.Core.ViewModels.Items
             // Created lazily so Legs is never null, even before any leg is added.
             get { return _legs ?? (_legs = new ObservableRangeCollection<LegItemViewModel>()); }
         }
+
+        /// <summary>
+        /// Changes between vehicles: one fewer than the legs that are not walked.
+        /// </summary>
+        public int TransferCount => Math.Max(0, Legs.Count(l => l.Type != TransportType.Walk) - 1);
+
+        public double WalkDistance => Legs.Where(l => l.Type == TransportType.Walk).Sum(l => l.Distance);
 
         #endregion
 

@@ -77,6 +77,10 @@ namespace SytaRio.Core.ViewModels.Items
 
         public string Frequency { get; set; }
 
+        public string RouteId { get; set; }
+
+        public bool HasAlerts { get; set; }
+
         #endregion
 
         #region Methods
@@ -112,7 +116,7 @@ namespace SytaRio.Core.ViewModels.Items
                             RouteName = model.RouteName,
                             AgencyAbbreviation = model.AgencyAbbr,
                             AgencyName = model.AgencyName,
-                            Frequency = model.Frequency
+                            Frequency = FormatFrequency(model.FrequencyMinutes)
                         };
                         break;
                     case MetroType:
@@ -125,7 +129,7 @@ namespace SytaRio.Core.ViewModels.Items
                             RouteName = model.RouteName,
                             AgencyAbbreviation = model.AgencyAbbr,
                             AgencyName = model.AgencyName,
-                            Frequency = model.Frequency
+                            Frequency = FormatFrequency(model.FrequencyMinutes)
                         };
                         break;
                     case BusType:
@@ -136,7 +140,7 @@ namespace SytaRio.Core.ViewModels.Items
                             Stop1 = model.Stop1Name,
                             Stop2 = model.Stop2Name,
                             RouteName = model.RouteName,
-                            Frequency = model.Frequency,
+                            Frequency = FormatFrequency(model.FrequencyMinutes),
                             AgencyAbbreviation = model.AgencyAbbr,
                             AgencyName = model.AgencyName
                         };
@@ -161,6 +165,8 @@ namespace SytaRio.Core.ViewModels.Items
             item.Position2 = new Coordinates { Latitude = model.Lat2, Longitude = model.Lon2 };
             item.StartTimeUTC = model.StartTimeUTC;
             item.EndTimeUTC = model.EndTimeUTC;
+            item.RouteId = model.RouteId;
+            item.HasAlerts = model.HasAlerts;
             // Shape stays null when the model has no points; null points are skipped, not turned
             // into empty coordinates.
             if (model.Shape != null && model.Shape.Any())
@@ -170,6 +176,21 @@ namespace SytaRio.Core.ViewModels.Items
                     .ToList();
             }
             return item;
+        }
+
+        /// <summary>
+        /// The service gives the frequency as a range of minutes; a single value when there is no upper bound.
+        /// </summary>
+        private static string FormatFrequency(Frequency frequency)
+        {
+            if (frequency == null)
+            {
+                return null;
+            }
+
+            return frequency.Max.HasValue && frequency.Max.Value != frequency.Min
+                ? $"{frequency.Min}-{frequency.Max.Value} min"
+                : $"{frequency.Min} min";
         }
 
         #endregion

@@ -343,7 +343,7 @@ namespace SytaRio.Core.ViewModels.Items
 
         private void OnPickAddressExecuted(string parameter)
         {
-            ShowViewModel<AddressChooseViewModel>(new {param = parameter});
+            ShowViewModel<AddressChooseViewModel>(parameter);
         }
 
         /// <summary>
