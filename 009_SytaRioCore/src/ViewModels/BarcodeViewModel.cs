@@ -289,7 +289,7 @@ namespace SytaRio.Core.ViewModels
                 
                 // After a failed token refresh the timer stays stopped, so no more refreshes
                 // happen until the view appears again or another path restarts it.
-                if (!LoginService.IsRefreshSuccessful(refreshSuccessful))
+                if (!Services.LoginService.IsRefreshSuccessful(refreshSuccessful))
                 {
                     await DialogService.Show(AppStrings.BarcodeViewLoggedOutMessage, "Information", "OK");
                     return;

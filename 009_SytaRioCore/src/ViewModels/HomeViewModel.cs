@@ -119,15 +119,15 @@ namespace SytaRio.Core.ViewModels
 
             // Three independent timers: vehicle positions, a delayed nearby-routes refresh after a
             // pan, and the stop schedule.
-            _timerService = Mvx.Resolve<ITimerService>();
+            _timerService = Mvx.IoCProvider.Resolve<ITimerService>();
             _timerService.Timeout = Settings.BusUpdateTimeout;
             _timerService.Tick += TimerServiceTick;
 
-            _refreshRoutesTimerService = Mvx.Resolve<ITimerService>();
+            _refreshRoutesTimerService = Mvx.IoCProvider.Resolve<ITimerService>();
             _refreshRoutesTimerService.Timeout = Settings.RefreshRouteTimeout;
             _refreshRoutesTimerService.Tick += (sender, e) => RefreshRoutesTimerServiceTick();
 
-            _stopScheduleTimerService = Mvx.Resolve<ITimerService>();
+            _stopScheduleTimerService = Mvx.IoCProvider.Resolve<ITimerService>();
             _stopScheduleTimerService.Timeout = Settings.StopScheduleRefreshTimeout;
             _stopScheduleTimerService.Tick += (s, e) => RefreshStopSchedule();
 
@@ -522,7 +522,7 @@ namespace SytaRio.Core.ViewModels
 
         private void HandleUrlScheme()
         {
-            var urlScheme = Mvx.Resolve<IUrlSchemeService>();
+            var urlScheme = Mvx.IoCProvider.Resolve<IUrlSchemeService>();
 
             if (urlScheme.UrlScheme == null) return;
 
@@ -633,7 +633,7 @@ namespace SytaRio.Core.ViewModels
                 TripRequest.ClearFromTo.Execute("from");
                 TripRequest.ClearFromTo.Execute("to");
                 TripRequest.ClearFromTo.Execute();
-                MessengerService.Publish(new DisplayItineraryMessage(this));
+                MessengerService.Publish(new DisplayItineraryMessage(this, null));
                 IsBottomPanelVisible = false;
             }
         }
@@ -881,8 +881,8 @@ namespace SytaRio.Core.ViewModels
 
         private async Task OnShowStopMessage(ShowStopMessage message)
         {
-            AutoArrivalStop = message.Stop;
-            StopDetails stop = message.Stop;
+            AutoArrivalStop = message.StopDetails;
+            StopDetails stop = message.StopDetails;
             if (stop == null)
             {
                 Mvx.TaggedTrace("HVM", "OnShowStop - stop == null");
@@ -936,13 +936,13 @@ namespace SytaRio.Core.ViewModels
 
         private async Task OnSearchRouteMessage(SearchRouteMessage message)
         {
-            if (message.From != null)
+            if (message.Item != null)
             {
                 // The proxy location is set before refreshing so the next page works from the
                 // searched place.
-                Mvx.Resolve<ProxyLocationService>().CurrentLocation = message.From.Coordinates;
-                var fromResultItem = message.From as StopResultItemViewModel;
-                await RefreshNearbyRoutes(message.From.Coordinates);
+                Mvx.IoCProvider.Resolve<ProxyLocationService>().CurrentLocation = message.Item.Coordinates;
+                var fromResultItem = message.Item as StopResultItemViewModel;
+                await RefreshNearbyRoutes(message.Item.Coordinates);
                 if (fromResultItem == null) { OnOpenNextTransportPageCommandExecute(); }
                 else { OnOpenNextTransportPageCommandForSpecificStop(fromResultItem.Item); }
             }
@@ -950,7 +950,7 @@ namespace SytaRio.Core.ViewModels
 
 		private async Task OpenStopArrivals(SearchResultItemViewModel searchItem)
 		{
-			Mvx.Resolve<ProxyLocationService>().CurrentLocation = searchItem.Coordinates;
+			Mvx.IoCProvider.Resolve<ProxyLocationService>().CurrentLocation = searchItem.Coordinates;
 			var stopResultItem = searchItem as StopResultItemViewModel;
 			await RefreshNearbyRoutes(searchItem.Coordinates);
 			if (stopResultItem == null) { OnOpenNextTransportPageCommandExecute(); }
@@ -1168,7 +1168,7 @@ namespace SytaRio.Core.ViewModels
                     switch (thirdPartyJourney.AppType)
                     {
                         case ThirdPartyApp.LandmarkDirections:
-                            var urlService = Mvx.Resolve<ILandmarkAppActivationService>();
+                            var urlService = Mvx.IoCProvider.Resolve<ILandmarkAppActivationService>();
                             urlService.Activate(thirdPartyJourney);
                             break;
                         default:

@@ -170,7 +170,7 @@ namespace SytaRio.Core.ViewModels
                 var status = await LoginService.RefreshTokens();
                 // New tokens are pushed to the page only after a successful refresh; on failure
                 // the page keeps its old state and only a log entry is written.
-                if (LoginService.IsRefreshSuccessful(status) && AuthenticateInit != null)
+                if (Services.LoginService.IsRefreshSuccessful(status) && AuthenticateInit != null)
                 {
                     // Notify Core to refresh tokens again, so the init web content will get the new ones
                     await AuthenticateInit();

@@ -111,7 +111,7 @@ namespace SytaRio.Core.ViewModels.Items
         /// </summary>
         private void OnSelectRouteCommandExecuted()
         {
-            Mvx.Resolve<IMvxMessenger>().Publish(new SelectRouteMessage(this, this));
+            Mvx.IoCProvider.Resolve<IMvxMessenger>().Publish(new SelectRouteMessage(this, this));
         }
         #endregion
     }

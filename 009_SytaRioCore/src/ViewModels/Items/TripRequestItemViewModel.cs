@@ -257,7 +257,7 @@ namespace SytaRio.Core.ViewModels.Items
 
         private void OnGetTicketsCommandExecuted()
         {
-            var appLauncher = Mvx.Resolve<IQTicketingAppLauncherService>();
+            var appLauncher = Mvx.IoCProvider.Resolve<IQTicketingAppLauncherService>();
             appLauncher.LaunchApp();
         }
 
