@@ -4,6 +4,7 @@ using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 using MvvmCross.Commands;
 using SytaRio.Core.Messenger;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels.Items
 {
@@ -21,6 +22,7 @@ namespace SytaRio.Core.ViewModels.Items
         private List<DirectionInfoItemViewModel> _directions;
         private bool _isItemSelected;
         private bool _hasAlerts;
+        private bool _isExpanded;
 
         #endregion
 
@@ -29,6 +31,20 @@ namespace SytaRio.Core.ViewModels.Items
         public RouteInfoItemViewModel()
         {
             SelectRouteCommand = new MvxCommand(OnSelectRouteCommandExecuted);
+        }
+
+        /// <summary>
+        /// A nearby route with its arrivals, as the arrivals service lists it.
+        /// </summary>
+        public RouteInfoItemViewModel(RouteArrival route) : this()
+        {
+            Route = route;
+            Id = route.RouteId;
+            Name = route.RouteName;
+            NameLong = route.RouteNameLong;
+            OrganizationId = route.OrgId;
+            HasAlerts = route.HasAlerts;
+            RouteColor = route.RouteColor;
         }
 
         #endregion
@@ -96,6 +112,21 @@ namespace SytaRio.Core.ViewModels.Items
         public RouteInfoItemViewModel Self => this;
 
         public string OrganizationId { get; set; }
+
+        public RouteArrival Route { get; }
+
+        public bool IsExpanded
+        {
+            get { return _isExpanded; }
+            set { SetProperty(ref _isExpanded, value); }
+        }
+
+        /// <summary>
+        /// The route name without leading zeros, as the route entity gives its number.
+        /// </summary>
+        public string Number => Name?.TrimStart('0');
+
+        public string RouteColor { get; set; }
 
         public MvxCommand SelectRouteCommand { get; set; }
 
