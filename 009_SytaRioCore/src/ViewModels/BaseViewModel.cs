@@ -104,15 +104,6 @@ namespace SytaRio.Core.ViewModels
 		}
 
 		/// <summary>
-		/// Navigation runs no Start, so it runs here, after the parameter is prepared.
-		/// </summary>
-		public override async Task Initialize()
-		{
-			await base.Initialize();
-			Start();
-		}
-
-		/// <summary>
 		/// The tips of this screen are shown each time it appears; showing them does not hold up the view.
 		/// </summary>
 		public override void ViewAppeared()
