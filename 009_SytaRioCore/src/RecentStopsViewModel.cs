@@ -4,7 +4,8 @@ using ALVETRA.Xamarin.Core.Services.Interfaces;
 using System.Collections.Generic;
 using System.Linq;
 using SytaRio.Core.Helpers;
-using SytaRio.Core.Messenger;
+using SytaRio.Core.Entities;
+using SytaRio.Core.Localization;
 using SytaRio.Core.ViewModels;
 
 namespace SytaRio.Core
@@ -15,13 +16,17 @@ namespace SytaRio.Core
     public class RecentStopsViewModel : BaseViewModel
     {
         ISettingsService<AppSettings> _settingsService;
-        List<StopDetails> _stops = new List<StopDetails>();
+        List<RecentStopViewModel> _stops = new List<RecentStopViewModel>();
 
         public RecentStopsViewModel(ISettingsService<AppSettings> settingsService)
         {
-            ShowStopOnMap = new MvxCommand<StopDetails>(OnShowStopOnMapExecute);
+            ShowStopOnMap = new MvxCommand<RecentStopViewModel>(OnShowStopOnMapExecute);
+            RemoveStop = new MvxCommand<RecentStopViewModel>(OnRemoveStopExecute, s => s != null);
+            ClearRecent = new MvxCommand(OnClearRecentExecute);
             _settingsService = settingsService;
         }
+
+        public string Title => AppStrings.TabsViewRecent;
 
         public override void Start()
         {
@@ -30,7 +35,7 @@ namespace SytaRio.Core
             LoadStops();
         }
 
-        public List<StopDetails> Stops
+        public List<RecentStopViewModel> Stops
         {
             get { return _stops; }
             set { SetProperty(ref _stops, value); }
@@ -41,13 +46,31 @@ namespace SytaRio.Core
         /// </summary>
         public bool StopsAreEmpty { get { return _stops == null || _stops.Count == 0; } }
 
-        public MvxCommand<StopDetails> ShowStopOnMap { get; set; }
+        public MvxCommand<RecentStopViewModel> ShowStopOnMap { get; set; }
 
-        void OnShowStopOnMapExecute(StopDetails obj)
+        public MvxCommand<RecentStopViewModel> RemoveStop { get; set; }
+
+        public MvxCommand ClearRecent { get; set; }
+
+        void OnShowStopOnMapExecute(RecentStopViewModel obj)
         {
             NavigationService.Close(this);
             // Published after closing so the receiver acts once this screen is gone.
-            MessengerService.Publish(new ShowStopMessage(this, obj));
+            MessengerService.Publish(new ShowStopMessage(this, obj.StopDetails));
+        }
+
+        void OnRemoveStopExecute(RecentStopViewModel obj)
+        {
+            _settingsService.Settings.Recent20Stops?.Remove(obj.StopDetails);
+            _settingsService.Save();
+            LoadStops();
+        }
+
+        void OnClearRecentExecute()
+        {
+            _settingsService.Settings.Recent20Stops?.Clear();
+            _settingsService.Save();
+            LoadStops();
         }
 
         void LoadStops()
@@ -57,7 +80,7 @@ namespace SytaRio.Core
             if (s != null)
             {
                 // Copied so later changes to settings do not alter the displayed list.
-                Stops = s.ToList();
+                Stops = s.Select(stop => new RecentStopViewModel(stop, this)).ToList();
                 RaisePropertyChanged(() => StopsAreEmpty);
             }
         }
