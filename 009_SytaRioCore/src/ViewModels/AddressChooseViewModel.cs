@@ -5,15 +5,15 @@ using ALVETRA.Xamarin.Core.Services;
 using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Cirrious.MvvmCross.Plugins.Sqlite;
-using Cirrious.MvvmCross.Plugins.Location;
 using System;
 using SytaRio.Core.Messenger;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using System.Threading.Tasks;
 using SytaRio.Core.Services;
-using SytaRio.Core.ServiceLayer.Entities;
-using Cirrious.CrossCore;
+using SytaRio.Core.Entities;
+using SytaRio.Core.Common;
+using MvvmCross;
 
 namespace SytaRio.Core.ViewModels
 {
@@ -45,6 +45,12 @@ namespace SytaRio.Core.ViewModels
         {
             // Any value other than "from" is treated as the destination side.
             _isFrom = fromTo == "from";
+        }
+
+        public override void Prepare(object parameter)
+        {
+            base.Prepare(parameter);
+            Init(parameter as string);
         }
 
         ObservableCollection<SearchResultItemViewModel> _results;
@@ -125,7 +131,7 @@ namespace SytaRio.Core.ViewModels
             {
                 var scope = TracedJobsScope.Create();
 
-                var currentMapView = CurrentMapView;
+                var currentMapView = AppStateService.AppState.CurrentMapView;
 
                 using (new TracedJobsScope(scope, "Search"))
                 {
@@ -154,13 +160,20 @@ namespace SytaRio.Core.ViewModels
             if (item == null)
                 return;
             // Only address items are acted on; other types are ignored.
-            if (item.Type == SearchResultItemType.Address)
+            if (item.Type == SearchResultItemType.Place)
             {
                 // Closes before publishing, so the receiver gets the choice after this screen is
                 // dismissed.
-                Close(this);
+                await NavigationService.Close(this);
 
                 MessengerService.Publish(new SelectPlaceMessage(this, item, _isFrom));
+
+                // A screen that opened this one with a callback gets the chosen place through it.
+                var onCallback = GetParameter<CallbackParameter>()?.OnCallback;
+                if (onCallback != null)
+                {
+                    await onCallback(this, item);
+                }
 
                 return;
             }

@@ -6,10 +6,10 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Plugins.Location;
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
+using MvvmCross.Plugin.Messenger;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.ViewModels.Items;
@@ -18,6 +18,7 @@ using SytaRio.Core.Data;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 
@@ -67,13 +68,13 @@ namespace SytaRio.Core.ViewModels
         private bool _isScheduleExpanded;
         private bool _isBottomPanelVisible;
         private bool _showSelectDirectionsDialog;
-        private MvxCoordinates _currentChooseCoordinates;
+        private Coordinates _currentChooseCoordinates;
         private JourneyItemViewModel _selectedJourney;
         private StopSchedulePanelViewModel _stopSchedulePanel;
-        private MvxCoordinates _currentCoordinates;
+        private Coordinates _currentCoordinates;
         private double _currentZoom;
         private ServiceItemsViewModel _serviceItemsViewModel;
-        private MvxCoordinates _coordinatesForRefreshRoutes;
+        private Coordinates _coordinatesForRefreshRoutes;
         private MvxSubscriptionToken _selectRouteMessageToken;
         private MvxSubscriptionToken _searchRouteMessageToken;
         private MvxSubscriptionToken _showJourneyMessageToken;
@@ -118,15 +119,15 @@ namespace SytaRio.Core.ViewModels
 
             // Three independent timers: vehicle positions, a delayed nearby-routes refresh after a
             // pan, and the stop schedule.
-            _timerService = Mvx.Resolve<ITimerService>();
+            _timerService = Mvx.IoCProvider.Resolve<ITimerService>();
             _timerService.Timeout = Settings.BusUpdateTimeout;
             _timerService.Tick += TimerServiceTick;
 
-            _refreshRoutesTimerService = Mvx.Resolve<ITimerService>();
+            _refreshRoutesTimerService = Mvx.IoCProvider.Resolve<ITimerService>();
             _refreshRoutesTimerService.Timeout = Settings.RefreshRouteTimeout;
             _refreshRoutesTimerService.Tick += (sender, e) => RefreshRoutesTimerServiceTick();
 
-            _stopScheduleTimerService = Mvx.Resolve<ITimerService>();
+            _stopScheduleTimerService = Mvx.IoCProvider.Resolve<ITimerService>();
             _stopScheduleTimerService.Timeout = Settings.StopScheduleRefreshTimeout;
             _stopScheduleTimerService.Tick += (s, e) => RefreshStopSchedule();
 
@@ -331,7 +332,7 @@ namespace SytaRio.Core.ViewModels
             }
         }
 
-        public MvxCoordinates CurrentChooseCoordinates
+        public Coordinates CurrentChooseCoordinates
         {
             get { return _currentChooseCoordinates; }
             set
@@ -350,7 +351,7 @@ namespace SytaRio.Core.ViewModels
             }
         }
 
-        public MvxCoordinates UserLocation
+        public Coordinates UserLocation
         {
             get
             {
@@ -393,7 +394,7 @@ namespace SytaRio.Core.ViewModels
             }
         }
 
-        public MvxCoordinates CurrentCoordinates
+        public Coordinates CurrentCoordinates
         {
             get { return _currentCoordinates; }
             set
@@ -445,7 +446,7 @@ namespace SytaRio.Core.ViewModels
 
         private void OnOpenSearchCommandExecute(string query)
         {
-            ShowViewModel<SearchViewModel>(new { query = query });
+            ShowViewModel<SearchViewModel>(query);
         }
 
         private void OnOpenRecentStopsPageCommandExecute()
@@ -455,7 +456,7 @@ namespace SytaRio.Core.ViewModels
 
         #endregion Main page
 
-        private void MoveMapTo(MvxCoordinates value, bool disableUserLocationFollow=false, [CallerMemberName] string reason = null)
+        private void MoveMapTo(Coordinates value, bool disableUserLocationFollow=false, [CallerMemberName] string reason = null)
         {
             // Every programmatic move uses zoom 14; the caller name becomes the reason unless one
             // is passed.
@@ -493,7 +494,7 @@ namespace SytaRio.Core.ViewModels
             }
 		}
 
-        private void ReloadRoutes(MvxCoordinates coordinates)
+        private void ReloadRoutes(Coordinates coordinates)
         {
             // Only the latest coordinates are kept, so when several pans happen before the timer
             // fires, the refresh uses the last one.
@@ -511,7 +512,7 @@ namespace SytaRio.Core.ViewModels
             {
                 mapViewSettings = new MapViewSettings(Branding.DefaultLocation, 14);
             }
-            MessengerService.Publish(new MoveCameraMessage(this) { Center = new MvxCoordinates() { Latitude = mapViewSettings.Latitude, Longitude = mapViewSettings.Longitude }, Zoom = mapViewSettings.Zoom, Reason = "OnMapReady" });
+            MessengerService.Publish(new MoveCameraMessage(this) { Center = new Coordinates() { Latitude = mapViewSettings.Latitude, Longitude = mapViewSettings.Longitude }, Zoom = mapViewSettings.Zoom, Reason = "OnMapReady" });
             _serviceItemsViewModel.LoadServiceItems();
 
             // Runs after the initial camera move, so a trip started from a link is not overridden
@@ -521,7 +522,7 @@ namespace SytaRio.Core.ViewModels
 
         private void HandleUrlScheme()
         {
-            var urlScheme = Mvx.Resolve<IUrlSchemeService>();
+            var urlScheme = Mvx.IoCProvider.Resolve<IUrlSchemeService>();
 
             if (urlScheme.UrlScheme == null) return;
 
@@ -532,7 +533,7 @@ namespace SytaRio.Core.ViewModels
             if (!IsDirectionsModeOn) OnToggleDirectionsModeExecute();
 
             // Missing latitude or longitude become 0.
-            var endLocationCoordinates = new MvxCoordinates
+            var endLocationCoordinates = new Coordinates
                 {
                     Latitude = scheme.EndLocation.Lat.GetValueOrDefault(),
                     Longitude = scheme.EndLocation.Lng.GetValueOrDefault()
@@ -542,7 +543,7 @@ namespace SytaRio.Core.ViewModels
 
             if (scheme.StartLocation != null)
             {
-                var startLocationCoordinates = new MvxCoordinates
+                var startLocationCoordinates = new Coordinates
                 {
                     Latitude = scheme.StartLocation.Lat.GetValueOrDefault(),
                     Longitude = scheme.StartLocation.Lng.GetValueOrDefault()
@@ -571,7 +572,7 @@ namespace SytaRio.Core.ViewModels
         {
             // Counts directions over all nearby routes; with no routes loaded the value passed is
             // null.
-            ShowViewModel<AdditionalViewModel>(new { variantCount = CurrentRoutes?.Sum(r => r.Directions.Count).ToString() });
+            ShowViewModel<AdditionalViewModel>(CurrentRoutes?.Sum(r => r.Directions.Count).ToString());
         }
 
         private void OnOpenTutorialPageCommandExecute()
@@ -632,7 +633,7 @@ namespace SytaRio.Core.ViewModels
                 TripRequest.ClearFromTo.Execute("from");
                 TripRequest.ClearFromTo.Execute("to");
                 TripRequest.ClearFromTo.Execute();
-                MessengerService.Publish(new DisplayItineraryMessage(this));
+                MessengerService.Publish(new DisplayItineraryMessage(this, null));
                 IsBottomPanelVisible = false;
             }
         }
@@ -704,7 +705,7 @@ namespace SytaRio.Core.ViewModels
                 }, methodName: "RefreshRoutesTimerServiceTick");
         }
 
-        private async Task RefreshNearbyRoutes(MvxCoordinates location, bool partialUpdate = false)
+        private async Task RefreshNearbyRoutes(Coordinates location, bool partialUpdate = false)
         {
             // The selection is read after the area fetch completes, so it reflects any choice made
             // while the request was pending.
@@ -880,8 +881,8 @@ namespace SytaRio.Core.ViewModels
 
         private async Task OnShowStopMessage(ShowStopMessage message)
         {
-            AutoArrivalStop = message.Stop;
-            StopDetails stop = message.Stop;
+            AutoArrivalStop = message.StopDetails;
+            StopDetails stop = message.StopDetails;
             if (stop == null)
             {
                 Mvx.TaggedTrace("HVM", "OnShowStop - stop == null");
@@ -935,13 +936,13 @@ namespace SytaRio.Core.ViewModels
 
         private async Task OnSearchRouteMessage(SearchRouteMessage message)
         {
-            if (message.From != null)
+            if (message.Item != null)
             {
                 // The proxy location is set before refreshing so the next page works from the
                 // searched place.
-                Mvx.Resolve<ProxyLocationService>().CurrentLocation = message.From.Coordinates;
-                var fromResultItem = message.From as StopResultItemViewModel;
-                await RefreshNearbyRoutes(message.From.Coordinates);
+                Mvx.IoCProvider.Resolve<ProxyLocationService>().CurrentLocation = message.Item.Coordinates;
+                var fromResultItem = message.Item as StopResultItemViewModel;
+                await RefreshNearbyRoutes(message.Item.Coordinates);
                 if (fromResultItem == null) { OnOpenNextTransportPageCommandExecute(); }
                 else { OnOpenNextTransportPageCommandForSpecificStop(fromResultItem.Item); }
             }
@@ -949,7 +950,7 @@ namespace SytaRio.Core.ViewModels
 
 		private async Task OpenStopArrivals(SearchResultItemViewModel searchItem)
 		{
-			Mvx.Resolve<ProxyLocationService>().CurrentLocation = searchItem.Coordinates;
+			Mvx.IoCProvider.Resolve<ProxyLocationService>().CurrentLocation = searchItem.Coordinates;
 			var stopResultItem = searchItem as StopResultItemViewModel;
 			await RefreshNearbyRoutes(searchItem.Coordinates);
 			if (stopResultItem == null) { OnOpenNextTransportPageCommandExecute(); }
@@ -1167,7 +1168,7 @@ namespace SytaRio.Core.ViewModels
                     switch (thirdPartyJourney.AppType)
                     {
                         case ThirdPartyApp.LandmarkDirections:
-                            var urlService = Mvx.Resolve<ILandmarkAppActivationService>();
+                            var urlService = Mvx.IoCProvider.Resolve<ILandmarkAppActivationService>();
                             urlService.Activate(thirdPartyJourney);
                             break;
                         default:
@@ -1190,21 +1191,21 @@ namespace SytaRio.Core.ViewModels
             var coordinates = CurrentCoordinates;
 
             // Without current coordinates the schedule page gets 0,0.
-            ShowViewModel<ScheduleViewModel>(new { lat = coordinates?.Latitude ?? 0, lng = coordinates?.Longitude ?? 0 });
+            ShowViewModel<ScheduleViewModel>(new ScheduleViewModel.Parameter { Latitude = coordinates?.Latitude ?? 0, Longitude = coordinates?.Longitude ?? 0 });
         }
 
         private void OnOpenScheduleCommandExecute()
         {
             var coordinates = CurrentCoordinates;
 
-            ShowViewModel<ScheduleViewModel>(new { lat = coordinates?.Latitude ?? 0, lng = coordinates?.Longitude ?? 0, selectedRouteId = SelectedRoute.Id, selectedRouteDirectionId = SelectedDirection.Id });
+            ShowViewModel<ScheduleViewModel>(new ScheduleViewModel.Parameter { Latitude = coordinates?.Latitude ?? 0, Longitude = coordinates?.Longitude ?? 0, RouteId = SelectedRoute.Id, DirectionId = SelectedDirection.Id });
         }
 
         private void OnShowAlertsSelectedRouteCommandExecute()
         {
             if (SelectedRoute != null)
             {
-                ShowViewModel<RouteAlertsViewModel>(new { routeId = SelectedRoute.Id });
+                ShowViewModel<RouteAlertsViewModel>(SelectedRoute.Id);
             }
         }
 

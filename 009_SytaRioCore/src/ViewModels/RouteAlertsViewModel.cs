@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using ALVETRA.Xamarin.Core.ViewModels;
 using ALVETRA.Xamarin.Core.ViewModels.Base;
 using SytaRio.Core.Services;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels
 {
@@ -74,6 +75,12 @@ namespace SytaRio.Core.ViewModels
             _currentRouteId = routeId;
         }
 
+        public override void Prepare(object parameter)
+        {
+            base.Prepare(parameter);
+            Init(parameter as string);
+        }
+
         /// <summary>
         /// async void: the caller does not await the load, and base.Start runs only after it
         /// completes.
@@ -87,7 +94,7 @@ namespace SytaRio.Core.ViewModels
                 if (items != null)
                 {
                     Incidents.Clear();
-                    Incidents.AddMany(items);
+                    Incidents.AddRange(items);
                     // NoData is true only when the API returned an empty list.
                     NoData = !Incidents.Any();
                 }

@@ -1,10 +1,11 @@
 using System;
-using Cirrious.CrossCore.Core;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross.Base;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.ViewModels;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Services;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels.Items
 {
