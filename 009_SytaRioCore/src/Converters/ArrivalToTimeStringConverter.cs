@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
-using Cirrious.CrossCore.Converters;
-using SytaRio.Core.ServiceLayer.Entities;
+using MvvmCross.Converters;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.Converters
 {

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.Plugins.Messenger;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross;
+using MvvmCross.Plugin.Messenger;
+using MvvmCross.ViewModels;
+using MvvmCross.Commands;
 using SytaRio.Core.Messenger;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Core.ViewModels.Items
 {
@@ -20,6 +22,7 @@ namespace SytaRio.Core.ViewModels.Items
         private List<DirectionInfoItemViewModel> _directions;
         private bool _isItemSelected;
         private bool _hasAlerts;
+        private bool _isExpanded;
 
         #endregion
 
@@ -28,6 +31,20 @@ namespace SytaRio.Core.ViewModels.Items
         public RouteInfoItemViewModel()
         {
             SelectRouteCommand = new MvxCommand(OnSelectRouteCommandExecuted);
+        }
+
+        /// <summary>
+        /// A nearby route with its arrivals, as the arrivals service lists it.
+        /// </summary>
+        public RouteInfoItemViewModel(RouteArrival route) : this()
+        {
+            Route = route;
+            Id = route.RouteId;
+            Name = route.RouteName;
+            NameLong = route.RouteNameLong;
+            OrganizationId = route.OrgId;
+            HasAlerts = route.HasAlerts;
+            RouteColor = route.RouteColor;
         }
 
         #endregion
@@ -96,6 +113,21 @@ namespace SytaRio.Core.ViewModels.Items
 
         public string OrganizationId { get; set; }
 
+        public RouteArrival Route { get; }
+
+        public bool IsExpanded
+        {
+            get { return _isExpanded; }
+            set { SetProperty(ref _isExpanded, value); }
+        }
+
+        /// <summary>
+        /// The route name without leading zeros, as the route entity gives its number.
+        /// </summary>
+        public string Number => Name?.TrimStart('0');
+
+        public string RouteColor { get; set; }
+
         public MvxCommand SelectRouteCommand { get; set; }
 
         public string RouteType { get; set; }
@@ -110,7 +142,7 @@ namespace SytaRio.Core.ViewModels.Items
         /// </summary>
         private void OnSelectRouteCommandExecuted()
         {
-            Mvx.Resolve<IMvxMessenger>().Publish(new SelectRouteMessage(this, this));
+            Mvx.IoCProvider.Resolve<IMvxMessenger>().Publish(new SelectRouteMessage(this, this));
         }
         #endregion
     }

@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross.Plugin.Messenger;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using ALVETRA.Xamarin.Core.ViewModels;
@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Messenger;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
 
 namespace SytaRio.Core.ViewModels.Items
