@@ -39,6 +39,7 @@ namespace Android.App
 
     public class Activity : Context
     {
+        public Android.Views.Window Window { get; } = new Android.Views.Window();
     }
 
     public class Dialog : Java.Lang.Object

@@ -84,6 +84,22 @@ namespace Android.Views
     }
 
     /// <summary>The screen; this host has none drawn, so its size is 0x0 until the host sets one.</summary>
+    [Flags]
+    public enum WindowManagerFlags
+    {
+        KeepScreenOn = 0x80,
+    }
+
+    /// <summary>An activity's window: keeps its flags.</summary>
+    public class Window : Java.Lang.Object
+    {
+        public WindowManagerFlags Flags { get; private set; }
+
+        public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
+
+        public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
+    }
+
     public class Display : Java.Lang.Object
     {
         public int Width { get; set; }

@@ -61,6 +61,19 @@ namespace ALVETRA.Xamarin.Android.Services
             return file.ToURL().ToString();
         }
 
+        public Stream OpenRead(string fileName)
+        {
+            if (!IsFileExists(fileName))
+                return null;
+
+            return System.IO.File.OpenRead(NativePath(fileName));
+        }
+
+        public string NativePath(string fileName)
+        {
+            return Application.Context.GetFileStreamPath(fileName).AbsolutePath;
+        }
+
         public string[] GetFilesInPackage()
         {
             // Lists only names in the app's private files directory.

@@ -1,6 +1,7 @@
 using Android.Content;
 using Android.Content.PM;
 using Android.Net;
+using Android.Views;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 
 namespace ALVETRA.Xamarin.Android.Services
@@ -54,6 +55,20 @@ namespace ALVETRA.Xamarin.Android.Services
                 intent.SetFlags(ActivityFlags.NewTask);
                 context.StartActivity(intent);
             }
+        }
+
+        public void SetScreenLockIsEnabled(bool isEnabled)
+        {
+            // The screen is kept on through the current activity's window, so without an activity
+            // nothing changes.
+            var window = ActivityContext.Current?.Window;
+            if (window == null)
+                return;
+
+            if (isEnabled)
+                window.ClearFlags(WindowManagerFlags.KeepScreenOn);
+            else
+                window.AddFlags(WindowManagerFlags.KeepScreenOn);
         }
     }
 }
