@@ -1,6 +1,6 @@
 // Stand-in for the servers the app talks to, which can't be had here: the transit API (the paths of
 // SytaRio.Core.Common.Constants.API under Service.svc/ and TechDataService.svc/), the sign-in
-// token endpoint the LoginService calls (connect/token), and the fare web pages (init/...).
+// token endpoint the LoginService calls (connect/token), and the fare web pages (the Init page paths: fare, account, ...).
 // Answers are computed from transit.json beside the program and from the request.
 // Start: dotnet run --project stubs/Server -- --port 5080   (or SYTARIO_SERVER_PORT; default 5080)
 using System.Collections.Concurrent;
@@ -441,7 +441,7 @@ tech.MapGet("/FindAddress", (string region, string query) =>
 // ---- sign-in and fare pages ----
 
 app.MapPost("/connect/token", (HttpRequest request) => SignIn.Token(request, data));
-app.MapGet("/init/{page?}", (string page) => FarePages.Page(page ?? "", data));
+app.MapGet("/{**page}", (string page) => FarePages.Page(page ?? "", data));
 
 app.Run();
 

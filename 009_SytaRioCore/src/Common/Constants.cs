@@ -61,9 +61,9 @@ namespace SytaRio.Core.Common
 			public const string URL = "https://api.sytario.com/";
 
 			/// <summary>
-			/// Active API endpoint; a setting may point it elsewhere.
+			/// Active API endpoint: the SYTARIO_API_URL setting when the environment gives one.
 			/// </summary>
-			public static string Current { get; set; } = URL;
+			public static string Current { get; set; } = Environment.GetEnvironmentVariable("SYTARIO_API_URL") ?? URL;
 
 			/// <summary>
 			/// Placeholders are filled with string.Format in order, so changing or reordering them
@@ -103,6 +103,14 @@ namespace SytaRio.Core.Common
 			public const string GetGetCapitalBikes = "Service.svc/BicycleStations";
 
 			public const string GetAutocompleteAddress = "Service.svc/AutocompleteAddress?address={0}&lat={1}&lon={2}";
+
+			public const string GetRoutes = "Service.svc/Routes?orgId={0}";
+			public const string GetStopArrivals = "Service.svc/StopArrivals?stopId={0}";
+			public const string GetScheduleRouteInfo = "Service.svc/ScheduleRouteInfo?routeId={0}";
+			public const string GetAgenciesByBranding = "Service.svc/AgenciesByBranding";
+			public const string GetVersionInfo = "Service.svc/VersionInfo?appId={0}&version={1}&platform={2}&osVersion={3}";
+			public const string RegisterOnNotificationHub = "Service.svc/RegisterOnNotificationHub";
+			public const string SubmitBeaconHealthInfo = "Service.svc/SubmitBeaconHealthInfo?orgId={0}";
 		}
 
 	    public static class Analytics
@@ -216,7 +224,7 @@ namespace SytaRio.Core.Common
         /// </summary>
         public static class Init
         {
-            public static string WebUrl = "https://fare.sytario.com/";
+            public static string WebUrl = Environment.GetEnvironmentVariable("SYTARIO_INIT_URL") ?? "https://fare.sytario.com/";
             public static string TokenUrl => WebUrl + "connect/token";
             public static string ClientId = "sytario.mobile";
             public static string ClientSecret = "INIT_CLIENT_SECRET_PLACEHOLDER";

@@ -1,0 +1,105 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using ALVETRA.Xamarin.Core;
+using ALVETRA.Xamarin.Core.Services;
+using ALVETRA.Xamarin.Core.Services.Interfaces;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
+using MvvmCross;
+using MvvmCross.IoC;
+using SytaRio.Core.Common;
+using Xunit;
+
+namespace SytaRio.Core.Tests;
+
+/// <summary>
+/// Starts the server stand-in (stubs/Server) on a free loopback port for the tests that need it,
+/// and points the API setting at it.
+/// </summary>
+public sealed class ApiServer : IDisposable
+{
+    private readonly Process _process;
+
+    public ApiServer()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+
+        var output = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+        var root = output;
+        while (!File.Exists(Path.Combine(root.FullName, "SytaRio.sln")))
+        {
+            root = root.Parent;
+        }
+
+        var server = Path.Combine(root.FullName, "stubs", "Server", "bin", output.Parent!.Name, output.Name, "SytaRio.Server.dll");
+        _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{server}\" --port {Port}") { UseShellExecute = false, RedirectStandardOutput = true })!;
+        _process.BeginOutputReadLine();
+
+        Url = $"http://127.0.0.1:{Port}/";
+        using var client = new HttpClient();
+        var until = DateTime.UtcNow.AddSeconds(60);
+        while (true)
+        {
+            try
+            {
+                client.GetAsync(Url + "Service.svc/ZipCars").GetAwaiter().GetResult();
+                break;
+            }
+            catch (HttpRequestException) when (DateTime.UtcNow < until)
+            {
+                Thread.Sleep(200);
+            }
+        }
+    }
+
+    public int Port { get; }
+
+    public string Url { get; }
+
+    public void Dispose()
+    {
+        _process.Kill(true);
+        _process.Dispose();
+    }
+}
+
+[CollectionDefinition("Mvx")]
+public class MvxCollection : ICollectionFixture<ApiServer>
+{
+}
+
+/// <summary>
+/// What the platform hands the core: the services its Setup registers that the core doesn't make.
+/// </summary>
+public class TestAnalytics : AnalyticsService
+{
+}
+
+public class TestConnectivity : IConnectivityService
+{
+    public bool IsOnline => true;
+
+    public Dictionary<string, object> GetConnectivityInfo() => new() { ["IsOnline"] = true };
+}
+
+public static class Platform
+{
+    /// <summary>
+    /// A fresh container with the platform's part registered, and the API setting pointed at the
+    /// server stand-in.
+    /// </summary>
+    public static IMvxIoCProvider Start(ApiServer server)
+    {
+        Constants.API.Current = server.Url;
+        var ioc = Mvx.IoCProvider = new MvxIoCProvider();
+        ioc.RegisterSingleton<ILoggerFactory>(NullLoggerFactory.Instance);
+        ioc.RegisterSingleton<IAnalyticsService>(new TestAnalytics());
+        ioc.RegisterSingleton<IConnectivityService>(new TestConnectivity());
+        ioc.RegisterType<IHttpClientHandlerFactory, DefaultHttpClientHandlerFactory>();
+        return ioc;
+    }
+}
