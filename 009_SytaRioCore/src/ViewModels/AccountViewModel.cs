@@ -1,7 +1,7 @@
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using MvvmCross;
 using MvvmCross.Commands;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Entities;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Localization;

@@ -4,7 +4,7 @@ using ALVETRA.Xamarin.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using MvvmCross;
 using MvvmCross.Commands;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Localization;
 using SytaRio.Core.Services;
 using SytaRio.Core.Services.Interfaces;

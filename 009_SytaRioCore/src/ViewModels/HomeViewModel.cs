@@ -13,7 +13,7 @@ using MvvmCross.Plugin.Messenger;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.ViewModels.Items;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Data;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Messenger;

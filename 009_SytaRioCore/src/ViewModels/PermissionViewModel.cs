@@ -1,4 +1,4 @@
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 
 using System.Collections.Generic;
 using System.Threading.Tasks;

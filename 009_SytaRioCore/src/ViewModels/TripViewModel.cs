@@ -4,7 +4,7 @@ using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Newtonsoft.Json;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Entities;
 using SytaRio.Core.Extensions;
 using SytaRio.Core.Helpers;

@@ -1,5 +1,5 @@
 using ALVETRA.Xamarin.Core;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using System;
 using System.Threading.Tasks;
 
