@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.Plugins.Location;
-using Cirrious.MvvmCross.Plugins.Messenger;
+using MvvmCross;
+using MvvmCross.Plugin.Messenger;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.Data;
 using SytaRio.Core.Helpers;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
 using SytaRio.Core.ViewModels.Items;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
@@ -38,25 +37,25 @@ namespace SytaRio.Core
         ISytaRioApiService ApiService
         {
             // Resolved lazily on first use, so construction needs no registered services.
-            get { return _apiService ?? (_apiService = Mvx.Resolve<ISytaRioApiService>()); }
+            get { return _apiService ?? (_apiService = Mvx.IoCProvider.Resolve<ISytaRioApiService>()); }
         }
 
         ILocationService LocationService
         {
-            get { return _locationService ?? (_locationService = Mvx.Resolve<ILocationService>()); }
+            get { return _locationService ?? (_locationService = Mvx.IoCProvider.Resolve<ILocationService>()); }
         }
 
         ILatestViewedDataService LastViewedDataService
         {
-            get { return _lastViewedDataService ?? (_lastViewedDataService = Mvx.Resolve<ILatestViewedDataService>()); }
+            get { return _lastViewedDataService ?? (_lastViewedDataService = Mvx.IoCProvider.Resolve<ILatestViewedDataService>()); }
         }
 
         ITimerService TimerService
         {
-            get { return _timerService ?? ( _timerService = Mvx.Resolve<ITimerService>()); }
+            get { return _timerService ?? ( _timerService = Mvx.IoCProvider.Resolve<ITimerService>()); }
         }
 
-        public async Task RefreshRoutes(MvxCoordinates defaultLocation = null)
+        public async Task RefreshRoutes(Coordinates defaultLocation = null)
         {
             // Jobs traced under this scope are what report the refresh as in progress.
             var scope = TracedJobsScope.Create();
@@ -114,14 +113,14 @@ namespace SytaRio.Core
                     aselected = CurrentRoutes[0].Route;
                 // The top route is auto-expanded when it is the only one or its arrival is
                 // real-time; with no routes, nothing is touched.
-                if (CurrentRoutes.Count == 1 || (aselected != null && aselected.Arrival.IsRealtime))
+                if (CurrentRoutes.Count == 1 || (aselected != null && aselected.Arrival.OnStop.IsRealtime))
                 {
                     if(!routes[0].IsExpanded)
                         routes[0].IsExpanded = true;
                 }
 
                 // Subscribers receive the same list instance that CurrentRoutes holds.
-                Mvx.Resolve<IMvxMessenger>().Publish(new NearbyArrivalsUpdatedMessage(this) { Routes = CurrentRoutes });
+                Mvx.IoCProvider.Resolve<IMvxMessenger>().Publish(new NearbyArrivalsUpdatedMessage(this) { Routes = CurrentRoutes });
             }
         }
         public void StartAutoRefresh()
@@ -157,6 +156,34 @@ namespace SytaRio.Core
         }
 
         public bool IsAutoRefreshEnabled { get; private set; }
+
+        /// <summary>
+        /// The routes serving the given stops, one entry per route, in the order the stops list
+        /// them.
+        /// </summary>
+        public static async Task<List<RouteInfoItemViewModel>> ConvertArrivals(List<Stop> stops)
+        {
+            if (stops == null)
+            {
+                return null;
+            }
+
+            var apiService = Mvx.IoCProvider.Resolve<ISytaRioApiService>();
+            var routes = new List<RouteInfoItemViewModel>();
+            foreach (var stop in stops)
+            {
+                var stopArrivals = await apiService.GetStopArrivals(stop.StopId);
+                foreach (var routeInfo in stopArrivals?.Routes ?? new List<FullRouteInfo>())
+                {
+                    if (routes.All(r => r.Id != routeInfo.RouteId))
+                    {
+                        routes.Add(ApiHelpers.ConvertFullRouteInfo(routeInfo));
+                    }
+                }
+            }
+
+            return routes;
+        }
 
         public class NearbyArrivalsUpdatedMessage : MvxMessage
         {

@@ -58,4 +58,10 @@ public class RouteArrival
     /// Color is derived from the route name once and cached.
     /// </summary>
     public string RouteColor => this._routeColor ??= ApiHelpers.RouteNameToColor(this.RouteName);
+
+    /// <summary>
+    /// The next arrival of the first listed direction; null when there is none.
+    /// </summary>
+    [JsonIgnore]
+    public Arrival Arrival => this.DirectionArrivals?.FirstOrDefault()?.Arrivals?.FirstOrDefault();
 }

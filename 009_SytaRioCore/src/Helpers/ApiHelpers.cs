@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Cirrious.CrossCore;
+using Microsoft.Extensions.Logging;
+using MvvmCross;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 using SytaRio.Core.ViewModels.Items;
 
 namespace SytaRio.Core.Helpers
@@ -12,12 +13,12 @@ namespace SytaRio.Core.Helpers
 	public static partial class ApiHelpers
 	{
 		/// <summary>
-		/// Logs any exception and returns null instead of rethrowing; callers must handle a null
-		/// result. When handleExceptions is true the user also sees a connection error dialog.
+		/// Logs any exception and returns the default (null for classes) instead of rethrowing;
+		/// callers must handle it. When handleExceptions is true the user also sees a connection error dialog.
 		/// </summary>
-		public async static Task<T> ProcessApiRequest<T>(Func<Task<T>> action, bool handleExceptions = false) where T : class
+		public async static Task<T> ProcessApiRequest<T>(Func<Task<T>> action, bool handleExceptions = false)
 		{
-			T result = null;
+			T result = default;
 			bool exceptionHasBeenThrown = false;
 
 			try
@@ -27,13 +28,13 @@ namespace SytaRio.Core.Helpers
 			catch (Exception ex)
 			{
 				exceptionHasBeenThrown = true;
-				Mvx.TaggedError("API", ex.ToString());
+				Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger("API").LogError(ex.ToString());
 			}
 
 			// The dialog is awaited outside the catch block.
 			if (exceptionHasBeenThrown && handleExceptions)
 			{
-				var dialogService = Cirrious.CrossCore.Mvx.Resolve<IDialogService>();
+				var dialogService = Mvx.IoCProvider.Resolve<IDialogService>();
 				await dialogService.Show("Please check your internet connection", "Error");
 			}
 
