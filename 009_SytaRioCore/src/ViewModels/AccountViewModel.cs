@@ -6,7 +6,6 @@ using SytaRio.Core.Entities;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Localization;
 using SytaRio.Core.Services;
-using SytaRio.Core.Services.Interfaces;
 
 namespace SytaRio.Core.ViewModels
 {

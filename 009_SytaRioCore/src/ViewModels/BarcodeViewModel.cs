@@ -7,7 +7,6 @@ using MvvmCross.Commands;
 using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Localization;
 using SytaRio.Core.Services;
-using SytaRio.Core.Services.Interfaces;
 
 namespace SytaRio.Core.ViewModels
 {

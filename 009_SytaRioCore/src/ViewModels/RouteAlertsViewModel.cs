@@ -5,8 +5,6 @@ using MvvmCross.ViewModels;
 using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
-using ALVETRA.Xamarin.Core.ViewModels;
-using ALVETRA.Xamarin.Core.ViewModels.Base;
 using SytaRio.Core.Services;
 using SytaRio.Core.Entities;
 

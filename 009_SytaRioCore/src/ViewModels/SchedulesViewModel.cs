@@ -1,7 +1,6 @@
 using ALVETRA.Xamarin.Core.Entities;
 using MvvmCross.Commands;
 using SytaRio.Core.Entities;
-using SytaRio.Core.Handlers;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Localization;
 

@@ -12,7 +12,6 @@ using SytaRio.Core.Helpers;
 using SytaRio.Core.Localization;
 using SytaRio.Core.Services;
 using SytaRio.Core.ViewModels.Items;
-using ALVETRA.Xamarin.Core.ViewModels;
 using Microsoft.Maui.Devices;
 
 namespace SytaRio.Core.ViewModels;

@@ -4,8 +4,6 @@ using MvvmCross.Commands;
 using SytaRio.Core.Services;
 using MvvmCross.Plugin.Messenger;
 using System.Threading.Tasks;
-using SytaRio.Core.Messages;
-using ALVETRA.Xamarin.Core.Helper;
 using ALVETRA.Xamarin.Core;
 using MvvmCross.ViewModels;
 using SytaRio.Core.Common;

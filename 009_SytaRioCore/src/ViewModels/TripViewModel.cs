@@ -9,7 +9,6 @@ using SytaRio.Core.Entities;
 using SytaRio.Core.Extensions;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Localization;
-using SytaRio.Core.Repositories;
 using SytaRio.Core.Services;
 using SytaRio.Core.ViewModels.Items;
 using static SytaRio.Core.Entities.StopDetails;

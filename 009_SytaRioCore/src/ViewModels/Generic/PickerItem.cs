@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MvvmCross.ViewModels;
-using ALVETRA.Xamarin.Core.Extensions;
 
 namespace SytaRio.Core.ViewModels.Generic
 {

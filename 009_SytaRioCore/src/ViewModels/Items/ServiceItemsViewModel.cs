@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using MvvmCross.Plugin.Messenger;
 using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
-using ALVETRA.Xamarin.Core.ViewModels;
 using System.Collections.Generic;
 using System.Linq;
 using SytaRio.Core.Helpers;

@@ -9,7 +9,6 @@ using ALVETRA.Xamarin.Core.Services.Interfaces;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.Extensions;
 using SytaRio.Core.Services;
-using ALVETRA.Xamarin.Core.Diognostics;
 using MvvmCross.Plugin.Messenger;
 
 namespace SytaRio.Core.ViewModels.Items

@@ -2,7 +2,6 @@ using System;
 using MvvmCross.Base;
 using MvvmCross.ViewModels;
 using MvvmCross.Commands;
-using ALVETRA.Xamarin.Core.ViewModels;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.Services;
 using SytaRio.Core.Entities;
