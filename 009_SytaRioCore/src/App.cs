@@ -1,5 +1,7 @@
-using Cirrious.CrossCore.IoC;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross;
+using MvvmCross.IoC;
+using MvvmCross.ViewModels;
+using SytaRio.Core.Data;
 
 
 namespace SytaRio.Core
@@ -19,22 +21,23 @@ namespace SytaRio.Core
 				.AsInterfaces()
 				.RegisterAsLazySingleton();
 
-            Cirrious.CrossCore.Mvx.RegisterType<ALVETRA.Xamarin.Core.IHttpClientHandlerFactory, ALVETRA.Xamarin.Core.DefaultHttpClientHandlerFactory>();
-			Cirrious.CrossCore.Mvx.RegisterType<IRoutingService, RoutingService>();
-			Cirrious.CrossCore.Mvx.RegisterType<ILandmarkAppActivationService, DefaultLandmarkAppActivationService>();
+            Mvx.IoCProvider.RegisterType<ALVETRA.Xamarin.Core.IHttpClientHandlerFactory, ALVETRA.Xamarin.Core.DefaultHttpClientHandlerFactory>();
+			Mvx.IoCProvider.RegisterType<IRoutingService, RoutingService>();
+			Mvx.IoCProvider.RegisterType<ILandmarkAppActivationService, DefaultLandmarkAppActivationService>();
 			// One instance is registered under both the interface and the concrete type, so both
 			// resolve to the same object.
 			var locationService = new ProxyLocationService();
-			Cirrious.CrossCore.Mvx.RegisterSingleton<ILocationService>(locationService);
-			Cirrious.CrossCore.Mvx.RegisterSingleton<ProxyLocationService>(locationService);
+			Mvx.IoCProvider.RegisterSingleton<ILocationService>(locationService);
+			Mvx.IoCProvider.RegisterSingleton<ProxyLocationService>(locationService);
+			Mvx.IoCProvider.RegisterSingleton<ISQLiteConnectionFactory>(new SQLiteConnectionFactory());
 			// RegisterType creates a new instance on each resolve, and each one runs CreateTable
 			// and opens its own connection.
-			Cirrious.CrossCore.Mvx.RegisterType<SytaRio.Core.Data.IFavouriteDirectionDataService, SytaRio.Core.Data.FavouriteDirectionDataService>();
-			Cirrious.CrossCore.Mvx.RegisterType<SytaRio.Core.Data.ILatestViewedDataService, SytaRio.Core.Data.LatestViewedDataService>();
-			Cirrious.CrossCore.Mvx.LazyConstructAndRegisterSingleton<NearbyArrivalsService, NearbyArrivalsService>();
+			Mvx.IoCProvider.RegisterType<SytaRio.Core.Data.IFavouriteDirectionDataService, SytaRio.Core.Data.FavouriteDirectionDataService>();
+			Mvx.IoCProvider.RegisterType<SytaRio.Core.Data.ILatestViewedDataService, SytaRio.Core.Data.LatestViewedDataService>();
+			Mvx.IoCProvider.LazyConstructAndRegisterSingleton<NearbyArrivalsService, NearbyArrivalsService>();
 
 			// register our start navigation
-			Cirrious.CrossCore.Mvx.LazyConstructAndRegisterSingleton<IMvxAppStart, SytaRio.Core.ViewModels.AppStart>();
+			RegisterCustomAppStart<AppStart>();
 		}
 	}
 }
