@@ -16,6 +16,12 @@ namespace SytaRio.Core.Entities
         public string Headsign { get; set; }
         public int Offset { get; set; }
         public OnStop OnStop { get; set; }
+
+        /// <summary>
+        /// The stop this arrival is at.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public Stop NextStop => this.OnStop?.Stop;
         public string OrgAbbr { get; set; }
         public string OrgId { get; set; }
 

@@ -59,5 +59,16 @@ namespace SytaRio.Core.Entities
             // Shares the same Beacon instance with the source stop.
             this.Beacon = stop.Beacon;
         }
+
+        /// <summary>
+        /// A stop as served by one route direction.
+        /// </summary>
+        public StopDetails(Stop stop, string routeId, string routeDirectionId, string cardinal)
+            : this(stop)
+        {
+            this.RouteId = routeId;
+            this.RouteDirectionId = routeDirectionId;
+            this.Cardinal = cardinal;
+        }
     }
 }
