@@ -107,7 +107,8 @@ namespace SytaRio.Core.Helpers
 					RouteId = routeInfo.RouteId,
 					Title = variation.CardinalDirection,
 					RouteReference = route,
-					Cardinal = variation.CardinalDirection
+					Cardinal = variation.CardinalDirection,
+					DirectionVariants = direction.DirectionVariants
 				});
 			}
 

@@ -21,6 +21,7 @@ using SytaRio.Core.ServiceLayer.Entities;
 using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
+using Microsoft.Extensions.Logging;
 
 namespace SytaRio.Core.ViewModels
 {
@@ -437,7 +438,7 @@ namespace SytaRio.Core.ViewModels
                 if (_isTracking != value)
                 {
                     _isTracking = value;
-                    Mvx.TaggedTrace("HVM", "Tracking {0}", value);
+                    Logger.LogDebug("Tracking {0}", value);
                 }
             }
         }
@@ -499,7 +500,7 @@ namespace SytaRio.Core.ViewModels
             // Only the latest coordinates are kept, so when several pans happen before the timer
             // fires, the refresh uses the last one.
             _coordinatesForRefreshRoutes = coordinates;
-            Mvx.TaggedTrace("HVM", "RoutesTimerService start, coordinates {0},{1}", coordinates.Latitude, coordinates.Longitude);
+            Logger.LogDebug("RoutesTimerService start, coordinates {0},{1}", coordinates.Latitude, coordinates.Longitude);
             _refreshRoutesTimerService.Start();
         }
 
@@ -696,7 +697,7 @@ namespace SytaRio.Core.ViewModels
         {
             ALVETRA.Xamarin.Core.Helpers.ActionHelper.SafeExecute(async () =>
                 {
-                    Mvx.TaggedTrace("HVM", "RoutesTimerService Stop, coordinates {0},{1}", _coordinatesForRefreshRoutes.Latitude, _coordinatesForRefreshRoutes.Longitude);
+                    Logger.LogDebug("RoutesTimerService Stop, coordinates {0},{1}", _coordinatesForRefreshRoutes.Latitude, _coordinatesForRefreshRoutes.Longitude);
                     // The timer is stopped before the fetch so each pan yields a single refresh
                     // rather than one per timeout period.
                     _refreshRoutesTimerService.Stop();
@@ -769,7 +770,7 @@ namespace SytaRio.Core.ViewModels
                                 CurrentRoutes = nearbyRoutes;
                             }
 
-                            Mvx.TaggedTrace("HVM", "2 routes not found and CurrentRoutes is now: ");
+                            Logger.LogDebug("2 routes not found and CurrentRoutes is now: ");
                         }
 
                         // Reapplies the highlighted route by Id, because replaced route objects do
@@ -885,7 +886,7 @@ namespace SytaRio.Core.ViewModels
             StopDetails stop = message.StopDetails;
             if (stop == null)
             {
-                Mvx.TaggedTrace("HVM", "OnShowStop - stop == null");
+                Logger.LogDebug("OnShowStop - stop == null");
                 return;
             }
             using (new TracedJobsScope(Jobs.ShowStop))
@@ -904,24 +905,24 @@ namespace SytaRio.Core.ViewModels
 
                 // The panel and schedule are filled only when the direction exists and the stop
                 // lies on one of its variants.
-                var direction = routeInfo.Directions.FirstOrDefault(d => d.Id == directionId);
+                var direction = routeInfo.Directions.FirstOrDefault(d => d.DirectionId == directionId);
                 if (direction != null) // If we find the direction
                 {
                     var stops = direction.DirectionVariants.SelectMany(d => d.Stops);
                     var stopDetails = stops.FirstOrDefault(s => s.Stop != null && s.Stop.StopId == stopId);
                     if (stopDetails != null)
                     {
-                        RouteInfoItemViewModel routeInfoModel = new RouteInfoItemViewModel(routeInfo);
+                        RouteInfoItemViewModel routeInfoModel = ApiHelpers.ConvertFullRouteInfo(routeInfo);
                         DirectionInfoItemViewModel directionModel = new DirectionInfoItemViewModel(direction);
                         var upcomingArrivals = await ApiHelpers.ProcessApiRequest(() =>
-                            _apiService.GetStopSchedule(stopId, routeId, direction.Cardinal,
+                            _apiService.GetStopSchedule(stopId, routeId, directionModel.Cardinal,
                                                         DateTime.Now.Date, true));
 
                         // this is same as OnSelectRouteMessage(), but let's wait on server
                         SelectedRoute = routeInfoModel;
                         SelectedDirection = directionModel;
                         AutoArrivalStop = stopDetails.Stop;
-                        PrepareDataForStopSchedule(stopId, routeId, direction.Cardinal);
+                        PrepareDataForStopSchedule(stopId, routeId, directionModel.Cardinal);
 
                         IsBottomPanelVisible = true;
                     }
@@ -1094,7 +1095,7 @@ namespace SytaRio.Core.ViewModels
                         var direction = route.Directions.FirstOrDefault();
                         if (direction != null)
                         {
-                            SelectedRoute = new RouteInfoItemViewModel(route);
+                            SelectedRoute = ApiHelpers.ConvertFullRouteInfo(route);
                             SelectedDirection = new DirectionInfoItemViewModel(direction);
                             // Assigned to the field directly, so no change notification is raised
                             // for the temporary selection.

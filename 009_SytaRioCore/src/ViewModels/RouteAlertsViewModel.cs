@@ -80,10 +80,10 @@ namespace SytaRio.Core.ViewModels
         }
 
         /// <summary>
-        /// async void: the caller does not await the load, and base.Start runs only after it
+        /// Runs after Prepare has given the route; base.Initialize runs only after the load
         /// completes.
         /// </summary>
-        public override async void Start()
+        public override async Task Initialize()
         {
             using (JobsScope.BeginJob("RouteAlerts"))
             {
@@ -97,7 +97,7 @@ namespace SytaRio.Core.ViewModels
                     NoData = !Incidents.Any();
                 }
             }
-            base.Start();
+            await base.Initialize();
         }
 			
 

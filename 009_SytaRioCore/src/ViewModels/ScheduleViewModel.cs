@@ -203,13 +203,13 @@ namespace SytaRio.Core.ViewModels
         /// <summary>
         /// The order matters: agencies are loaded first, then the handler is attached, then
         /// SelectedAgency is set. That assignment must happen after the subscription so it triggers
-        /// the route reload.
+        /// the route reload. Runs after Prepare has given the parameter.
         /// </summary>
-        public override async void Start()
+        public override async Task Initialize()
         {
             var parameter = GetParameter<Parameter>();
             Init(parameter?.Latitude ?? 0, parameter?.Longitude ?? 0, parameter?.RouteId, parameter?.DirectionId);
-            base.Start();
+            await base.Initialize();
             _agencies.Clear();
             var agencies = await _apiService.GetAgencies(_currentPosition.Latitude, _currentPosition.Longitude);
             _agencies.AddRange(agencies);

@@ -29,6 +29,19 @@ namespace SytaRio.Core.ViewModels.Items
         {      
         }
 
+        /// <summary>
+        /// A direction of a full route with its variants; title and cardinal come from the first
+        /// variant, as ApiHelpers.ConvertFullRouteInfo takes them.
+        /// </summary>
+        public DirectionInfoItemViewModel(Direction direction)
+        {
+            var variation = direction.DirectionVariants?.FirstOrDefault();
+            Id = direction.DirectionId;
+            Title = variation?.CardinalDirection;
+            Cardinal = variation?.CardinalDirection;
+            DirectionVariants = direction.DirectionVariants;
+        }
+
         #endregion
 
         #region Public properties
@@ -98,6 +111,8 @@ namespace SytaRio.Core.ViewModels.Items
         }
 
         public RouteInfoItemViewModel RouteReference { get; set; }
+
+        public List<DirectionVariant> DirectionVariants { get; set; }
 
         #endregion
 

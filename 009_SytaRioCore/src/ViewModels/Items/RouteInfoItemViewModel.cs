@@ -23,6 +23,7 @@ namespace SytaRio.Core.ViewModels.Items
         private bool _isItemSelected;
         private bool _hasAlerts;
         private bool _isExpanded;
+        private List<Arrival> _arrivals;
 
         #endregion
 
@@ -127,6 +128,14 @@ namespace SytaRio.Core.ViewModels.Items
         public string Number => Name?.TrimStart('0');
 
         public string RouteColor { get; set; }
+
+        public List<Arrival> Arrivals
+        {
+            get { return _arrivals; }
+            set { SetProperty(ref _arrivals, value); }
+        }
+
+        public bool Favorite { get; set; }
 
         public MvxCommand SelectRouteCommand { get; set; }
 

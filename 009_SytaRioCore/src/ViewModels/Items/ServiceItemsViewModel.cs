@@ -143,28 +143,28 @@ namespace SytaRio.Core.ViewModels.Items
             // A disabled provider returns null without calling the API; request exceptions are
             // suppressed.
             return _settingsService.Settings.IsZipCarsEnabled
-                ? await ApiHelpers.ProcessApiRequest(() => _apiService.GetZipCars(), suppressExceptions: true)
+                ? await ApiHelpers.ProcessApiRequest(() => _apiService.GetZipCars())
                 : null;
         }
 
         private async Task<List<RentalCarItem>> LoadHertzCarsAsync()
         {
             return _settingsService.Settings.IsHertzCarsEnabled
-                ? await ApiHelpers.ProcessApiRequest(() => _apiService.GetHertzCars(), suppressExceptions: true)
+                ? await ApiHelpers.ProcessApiRequest(() => _apiService.GetHertzCars())
                 : null;
         }
 
         private async Task<List<Car2GoItem>> LoadCars2GoAsync()
         {
             return _settingsService.Settings.IsCars2GoEnabled
-                ? await ApiHelpers.ProcessApiRequest(() => _apiService.GetCars2Go(), suppressExceptions: true)
+                ? await ApiHelpers.ProcessApiRequest(() => _apiService.GetCars2Go())
                 : null;
         }
 
         private async Task<List<CapitalBikeItem>> LoadCapitalBikesAsync()
         {
             return _settingsService.Settings.IsCapitalBikesEnabled
-                ? await ApiHelpers.ProcessApiRequest(() => _apiService.GetCapitalBikes(), suppressExceptions: true)
+                ? await ApiHelpers.ProcessApiRequest(() => _apiService.GetCapitalBikes())
                 : null;
         }
 
