@@ -114,22 +114,22 @@ namespace SytaRio.Core.ViewModels
         private async Task OnShowHelp()
         {
             // Only the help page asks for camera permission.
-            await ShowInitWebViewModel(AppStrings.AccountViewGetHelp, Init.FeedbackUrl, true);
+            await ShowInitWebViewModel(AppStrings.AccountViewGetHelp, Common.Constants.Init.FeedbackUrl, true);
         }
 
         private async Task OnShowAccount()
         {
-            await ShowInitWebViewModel(AccountDetails, Init.AccountUrl);
+            await ShowInitWebViewModel(AccountDetails, Common.Constants.Init.AccountUrl);
         }
 
         private async Task OnShowChangePassword()
         {
-            await ShowInitWebViewModel(ChangePassword, Init.ChangePasswordUrl);
+            await ShowInitWebViewModel(ChangePassword, Common.Constants.Init.ChangePasswordUrl);
         }
 
         private async Task OnShowSecurityQuestions()
         {
-            await ShowInitWebViewModel(SecurityQuestions, Init.SecurityQuestionsUrl);
+            await ShowInitWebViewModel(SecurityQuestions, Common.Constants.Init.SecurityQuestionsUrl);
         }
 
         private async Task OnShowNotifications()
@@ -139,7 +139,7 @@ namespace SytaRio.Core.ViewModels
 
         private async Task OnShowDeleteAccount()
         {
-            await ShowInitWebViewModel(DeleteAccount, Init.DeleteAccountUrl);
+            await ShowInitWebViewModel(DeleteAccount, Common.Constants.Init.DeleteAccountUrl);
         }
 
         /// <summary>

@@ -180,7 +180,7 @@ namespace SytaRio.Core.ViewModels
             {
                 WithInitAuthentication = true,
                 RequestsCameraPermission = true,
-                Url = Init.FeedbackUrl,
+                Url = Common.Constants.Init.FeedbackUrl,
                 Title = AppStrings.AccountViewGetHelp,
             });
         }

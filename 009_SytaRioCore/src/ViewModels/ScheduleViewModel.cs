@@ -234,12 +234,10 @@ namespace SytaRio.Core.ViewModels
                 using (var scope = new TracedJobsScope("ScheduleRouteLoad"))
                 {
                     var info = await _apiService.FullRouteInfo(SelectedRoute.RouteId);
-                    // Stop coordinates come from the first direction of the first org route. The
-                    // polyline comes from the selected direction.
-                    Direction d = info.OrgRoutes[0].Directions[0];
-                    // The second stop's coordinate is sent only when the direction has more than
-                    // one stop; otherwise null is passed.
-                    MessengerService.Publish(new DisplayRouteMessage(this, SelectedDirection.Polyline, d.PrimaryStopCoordinate, d.Stops.Count() > 1 ? d.Stops[1].StopCoordinate : null));
+                    // The selected variant is drawn with its shape and stops, in the route's type and colour.
+                    var variants = info.Directions.Where(x => x.DirectionId == SelectedDirection.DirectionId)
+                        .SelectMany(x => x.DirectionVariants).Where(v => v.DirectionVariantId == SelectedDirection.DirectionVariantId).ToList();
+                    MessengerService.Publish(new DisplayRouteMessage(this) { RouteType = info.Type, RouteColor = info.RouteColor, DirectionVariants = variants });
                 }
             }, null, "OnShowRouteCommandExecute");
         }
