@@ -39,6 +39,7 @@ namespace Android.App
 
     public class Activity : Context
     {
+        public Window Window { get; } = new Window();
     }
 
     public class Dialog : Java.Lang.Object

@@ -1,5 +1,6 @@
 // Stand-in for Android.Views and Android.Widget (Mono.Android): views keep their id, text and
-// layout parameters; the window manager knows one display. Nothing is drawn.
+// layout parameters; the window manager knows one display; a window keeps its flags. Nothing is
+// drawn.
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -88,6 +89,24 @@ namespace Android.Views
     public class WindowManager : Java.Lang.Object, IWindowManager
     {
         public Display DefaultDisplay { get; } = new Display();
+    }
+
+    [System.Flags]
+    public enum WindowManagerFlags
+    {
+        KeepScreenOn = 0x80,
+    }
+
+    /// <summary>
+    /// An activity's window; it keeps the flags set on it.
+    /// </summary>
+    public class Window : Java.Lang.Object
+    {
+        public WindowManagerFlags Flags { get; private set; }
+
+        public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
+
+        public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
     }
 }
 

@@ -65,7 +65,7 @@ namespace ALVETRA.Xamarin.Android.Services
         /// </summary>
         /// <param name="message">The dialog message.</param>
         /// <param name="title">The dialog title.</param>
-        public async Task Show(string message, string title = "Information")
+        public async Task Show(string message, string title = "Information", string okText = null)
         {
             // Get active activity
             var activity = ActivityContext.Current;
@@ -80,7 +80,7 @@ namespace ALVETRA.Xamarin.Android.Services
                 var dialog = new AlertDialog.Builder(activity)
                     .SetTitle(title)
                     .SetMessage(message)
-                    .SetPositiveButton(OkButtonText, (sender, args) => tcs.TrySetResult(true))
+                    .SetPositiveButton(okText ?? OkButtonText, (sender, args) => tcs.TrySetResult(true))
                     .Show();
 
                 // Back press or tapping outside also completes the task, so the caller is never

@@ -61,6 +61,16 @@ namespace ALVETRA.Xamarin.Android.Services
             return file.ToURL().ToString();
         }
 
+        public Stream OpenRead(string fileName)
+        {
+            return IsFileExists(fileName) ? System.IO.File.OpenRead(Application.Context.GetFileStreamPath(fileName).AbsolutePath) : null;
+        }
+
+        public string NativePath(string fileName)
+        {
+            return Application.Context.GetFileStreamPath(fileName).AbsolutePath;
+        }
+
         public string[] GetFilesInPackage()
         {
             // Lists only names in the app's private files directory.

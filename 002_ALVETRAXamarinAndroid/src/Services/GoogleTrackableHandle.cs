@@ -26,6 +26,8 @@ namespace ALVETRA.Xamarin.Android.Services
             Start();
         }
 
+        public float? Value { get; set; }
+
         public void Start()
         {
             _stopwatch.Start();
@@ -39,7 +41,7 @@ namespace ALVETRA.Xamarin.Android.Services
         {
             _stopwatch.Stop();
 
-            HitBuilders.TimingBuilder hitBuilder = new HitBuilders.TimingBuilder(_eventCategory, _eventName, _stopwatch.ElapsedMilliseconds);
+            HitBuilders.TimingBuilder hitBuilder = new HitBuilders.TimingBuilder(_eventCategory, _eventName, Value.HasValue ? (long)Value.Value : _stopwatch.ElapsedMilliseconds);
 
             _gaTracker.Send(hitBuilder.Build());
         }

@@ -55,5 +55,20 @@ namespace ALVETRA.Xamarin.Android.Services
                 context.StartActivity(intent);
             }
         }
+
+        /// <summary>
+        /// Keeps the current activity's screen on while the lock is disabled.
+        /// </summary>
+        public void SetScreenLockIsEnabled(bool isEnabled)
+        {
+            var window = ActivityContext.Current?.Window;
+            if (window == null)
+                return;
+
+            if (isEnabled)
+                window.ClearFlags(global::Android.Views.WindowManagerFlags.KeepScreenOn);
+            else
+                window.AddFlags(global::Android.Views.WindowManagerFlags.KeepScreenOn);
+        }
     }
 }

@@ -1,15 +1,16 @@
 using Android.Content;
 using Android.Net;
+using System.Threading.Tasks;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 
 namespace ALVETRA.Xamarin.Android.Services
 {
     public class WebNavigatorService : IWebNavigatorService
     {
-        public void Navigate(string url, string title = null)
+        public Task Navigate(string url, string title = null)
         {
             if (ActivityContext.Current == null)
-                return;
+                return Task.CompletedTask;
 
             if (!url.StartsWith("https://") && !url.StartsWith("http://"))
                 url = string.Format("http://{0}", url);
@@ -17,6 +18,7 @@ namespace ALVETRA.Xamarin.Android.Services
             var uri = Uri.Parse(url);
             var intent = new Intent(Intent.ActionView, uri);
             ActivityContext.Current.StartActivity(intent);
+            return Task.CompletedTask;
         }
     }
 }
