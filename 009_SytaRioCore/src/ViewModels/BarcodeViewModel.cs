@@ -4,10 +4,9 @@ using ALVETRA.Xamarin.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using MvvmCross;
 using MvvmCross.Commands;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Localization;
 using SytaRio.Core.Services;
-using SytaRio.Core.Services.Interfaces;
 
 namespace SytaRio.Core.ViewModels
 {
@@ -181,7 +180,7 @@ namespace SytaRio.Core.ViewModels
             {
                 WithInitAuthentication = true,
                 RequestsCameraPermission = true,
-                Url = Init.FeedbackUrl,
+                Url = Common.Constants.Init.FeedbackUrl,
                 Title = AppStrings.AccountViewGetHelp,
             });
         }
