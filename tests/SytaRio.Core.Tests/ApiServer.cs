@@ -1,14 +1,6 @@
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
-using ALVETRA.Xamarin.Core;
-using ALVETRA.Xamarin.Core.Services;
-using ALVETRA.Xamarin.Core.Services.Interfaces;
-using Microsoft.Extensions.Logging;
-using Microsoft.Extensions.Logging.Abstractions;
-using MvvmCross;
-using MvvmCross.IoC;
-using SytaRio.Core.Common;
 using Xunit;
 
 namespace SytaRio.Core.Tests;
@@ -70,36 +62,4 @@ public sealed class ApiServer : IDisposable
 [CollectionDefinition("Mvx")]
 public class MvxCollection : ICollectionFixture<ApiServer>
 {
-}
-
-/// <summary>
-/// What the platform hands the core: the services its Setup registers that the core doesn't make.
-/// </summary>
-public class TestAnalytics : AnalyticsService
-{
-}
-
-public class TestConnectivity : IConnectivityService
-{
-    public bool IsOnline => true;
-
-    public Dictionary<string, object> GetConnectivityInfo() => new() { ["IsOnline"] = true };
-}
-
-public static class Platform
-{
-    /// <summary>
-    /// A fresh container with the platform's part registered, and the API setting pointed at the
-    /// server stand-in.
-    /// </summary>
-    public static IMvxIoCProvider Start(ApiServer server)
-    {
-        Constants.API.Current = server.Url;
-        var ioc = Mvx.IoCProvider = new MvxIoCProvider();
-        ioc.RegisterSingleton<ILoggerFactory>(NullLoggerFactory.Instance);
-        ioc.RegisterSingleton<IAnalyticsService>(new TestAnalytics());
-        ioc.RegisterSingleton<IConnectivityService>(new TestConnectivity());
-        ioc.RegisterType<IHttpClientHandlerFactory, DefaultHttpClientHandlerFactory>();
-        return ioc;
-    }
 }

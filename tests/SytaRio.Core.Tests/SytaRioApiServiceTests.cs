@@ -15,7 +15,7 @@ public class SytaRioApiServiceTests
 
     public SytaRioApiServiceTests(ApiServer server)
     {
-        _api = Platform.Start(server).IoCConstruct<SytaRioApiService>();
+        _api = TestPlatform.Start(server, new App()).Resolve<ISytaRioApiService>();
     }
 
     [Fact]

@@ -1,0 +1,127 @@
+using ALVETRA.Xamarin.Core;
+using ALVETRA.Xamarin.Core.Services;
+using ALVETRA.Xamarin.Core.Services.Interfaces;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
+using MvvmCross;
+using MvvmCross.IoC;
+using MvvmCross.Navigation;
+using MvvmCross.Plugin.Messenger;
+using MvvmCross.Presenters;
+using MvvmCross.ViewModels;
+using SytaRio.Core.Common;
+using SytaRio.Core.Services;
+using SytaRio.Core.Services.Contracts;
+
+namespace SytaRio.Core.Tests;
+
+/// <summary>
+/// The platform's part, as a Setup hands it to the core: the services the core calls and doesn't
+/// make itself, in their plainest form.
+/// </summary>
+public static class TestPlatform
+{
+    public static readonly Dictionary<string, string> Store = new();
+
+    public static MvxStackViewPresenter Presenter { get; private set; }
+
+    public static TestDialogs Dialogs { get; private set; }
+
+    /// <summary>
+    /// A fresh container with the platform's part registered and the API setting pointed at the
+    /// server stand-in; with <paramref name="app"/>, the app is initialized as Setup does.
+    /// </summary>
+    public static IMvxIoCProvider Start(ApiServer server, App app = null)
+    {
+        Constants.API.Current = server.Url;
+        Store.Clear();
+        var ioc = Mvx.IoCProvider = new MvxIoCProvider();
+        ioc.RegisterSingleton<ILoggerFactory>(NullLoggerFactory.Instance);
+        ioc.RegisterSingleton<IAnalyticsService>(new TestAnalytics());
+        ioc.RegisterSingleton<IConnectivityService>(new TestConnectivity());
+        ioc.RegisterType<IHttpClientHandlerFactory, DefaultHttpClientHandlerFactory>();
+        ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
+        ioc.RegisterSingleton<IMvxViewPresenter>(Presenter = new MvxStackViewPresenter());
+        ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());
+        ioc.RegisterSingleton<IDialogService>(Dialogs = new TestDialogs());
+        ioc.RegisterSingleton<ISettingsService<AppSettings>>(new TestSettingsService());
+        ioc.RegisterSingleton<IAppStateService<AppState>>(new TestAppStateService());
+        ioc.RegisterSingleton<IFirebaseService>(new TestFirebase());
+        ioc.LazyConstructAndRegisterSingleton<IPermissionOrchestrator, PermissionOrchestrator>();
+        if (app != null)
+        {
+            ioc.RegisterSingleton<IMvxApplication>(app);
+            app.Initialize();
+        }
+
+        return ioc;
+    }
+}
+
+public class TestAnalytics : AnalyticsService
+{
+}
+
+public class TestConnectivity : IConnectivityService
+{
+    public bool IsOnline => true;
+
+    public Dictionary<string, object> GetConnectivityInfo() => new() { ["IsOnline"] = true };
+}
+
+public class TestFirebase : BaseFirebaseService
+{
+    public List<string> Events { get; } = new();
+
+    public override void LogEvent(string name, Dictionary<string, string> parameters = default) => Events.Add(name);
+}
+
+/// <summary>
+/// Records each message shown and answers every question with the first button.
+/// </summary>
+public class TestDialogs : IDialogService
+{
+    public List<string> Shown { get; } = new();
+
+    public Task Show(string message, string title = "Information", string okText = null)
+    {
+        Shown.Add(message);
+        return Task.CompletedTask;
+    }
+
+    public Task<bool> Confirm(string message, string title = "Question", string buttonOk = null, string buttonCancel = null)
+    {
+        Shown.Add(message);
+        return Task.FromResult(true);
+    }
+
+    public Task<int> Select(string message, string title, bool isCancel, params string[] buttons)
+    {
+        Shown.Add(message);
+        return Task.FromResult(0);
+    }
+
+    public Task<int> Select(string title, string cancel, string preferredAction = null, string destructiveAction = null, params string[] buttons)
+    {
+        Shown.Add(title);
+        return Task.FromResult(0);
+    }
+}
+
+public class TestSettingsService : SettingsService<AppSettings>
+{
+    protected override string AppSettingsKey => "settings";
+
+    protected override AppSettings CreateAppSettings() => AppSettings.Default();
+
+    protected override string LoadSettingsJson(string key) => TestPlatform.Store.TryGetValue(key, out var json) ? json : null;
+
+    protected override void SaveSettingsJson(string key, string settingsJson) => TestPlatform.Store[key] = settingsJson;
+}
+
+public class TestAppStateService : AppStateService<AppState>
+{
+    protected override string LoadAppStateJson(string key) => TestPlatform.Store.TryGetValue(key, out var json) ? json : null;
+
+    protected override void SaveAppStateJson(string key, string appStateJson) => TestPlatform.Store[key] = appStateJson;
+}
