@@ -27,6 +27,8 @@ public static class TestPlatform
 
     public static TestDialogs Dialogs { get; private set; }
 
+    public static TestDevice Device { get; private set; }
+
     /// <summary>
     /// A fresh container with the platform's part registered and the API setting pointed at the
     /// server stand-in; with <paramref name="app"/>, the app is initialized as Setup does.
@@ -34,12 +36,15 @@ public static class TestPlatform
     public static IMvxIoCProvider Start(ApiServer server, App app = null)
     {
         Constants.API.Current = server.Url;
+        Constants.Init.WebUrl = server.Url;
+        Device = TestDevice.Install();
         Store.Clear();
         var ioc = Mvx.IoCProvider = new MvxIoCProvider();
         ioc.RegisterSingleton<ILoggerFactory>(NullLoggerFactory.Instance);
         ioc.RegisterSingleton<IAnalyticsService>(new TestAnalytics());
         ioc.RegisterSingleton<IConnectivityService>(new TestConnectivity());
         ioc.RegisterType<IHttpClientHandlerFactory, DefaultHttpClientHandlerFactory>();
+        ioc.RegisterType<IHttpMessageHandlerFactory, HttpMessageHandlerFactory>();
         ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
         ioc.RegisterSingleton<IMvxViewPresenter>(Presenter = new MvxStackViewPresenter());
         ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());
@@ -47,6 +52,7 @@ public static class TestPlatform
         ioc.RegisterSingleton<ISettingsService<AppSettings>>(new TestSettingsService());
         ioc.RegisterSingleton<IAppStateService<AppState>>(new TestAppStateService());
         ioc.RegisterSingleton<IFirebaseService>(new TestFirebase());
+        ioc.RegisterSingleton<IPlatformService>(new TestPlatformService());
         ioc.LazyConstructAndRegisterSingleton<IPermissionOrchestrator, PermissionOrchestrator>();
         if (app != null)
         {
@@ -67,6 +73,23 @@ public class TestConnectivity : IConnectivityService
     public bool IsOnline => true;
 
     public Dictionary<string, object> GetConnectivityInfo() => new() { ["IsOnline"] = true };
+}
+
+public class TestPlatformService : IPlatformService
+{
+    public List<string> Launched { get; } = new();
+
+    public string AppVersion => TestPlatform.Device.AppVersion;
+
+    public string AppName => "SytaRio";
+
+    public string BuildNumber => "1";
+
+    public void LaunchUrl(string url) => Launched.Add(url);
+
+    public void SetScreenLockIsEnabled(bool isEnabled)
+    {
+    }
 }
 
 public class TestFirebase : BaseFirebaseService
