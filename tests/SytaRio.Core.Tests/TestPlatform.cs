@@ -53,6 +53,8 @@ public static class TestPlatform
         ioc.RegisterSingleton<IAppStateService<AppState>>(new TestAppStateService());
         ioc.RegisterSingleton<IFirebaseService>(new TestFirebase());
         ioc.RegisterSingleton<IPlatformService>(new TestPlatformService());
+        ioc.RegisterSingleton<IPlatformDetectionService>(new TestPlatformService());
+        ioc.RegisterSingleton<IPersistentDialogService>(Dialogs);
         ioc.LazyConstructAndRegisterSingleton<IPermissionOrchestrator, PermissionOrchestrator>();
         if (app != null)
         {
@@ -75,8 +77,16 @@ public class TestConnectivity : IConnectivityService
     public Dictionary<string, object> GetConnectivityInfo() => new() { ["IsOnline"] = true };
 }
 
-public class TestPlatformService : IPlatformService
+public class TestPlatformService : IPlatformService, IPlatformDetectionService
 {
+    public VersionPlatform Platform => VersionPlatform.Android;
+
+    public string AppId => "com.solderio.dallefen";
+
+    public string UriToAppDetails => "market://details?id=" + AppId;
+
+    public Task TerminateApp() => Task.CompletedTask;
+
     public List<string> Launched { get; } = new();
 
     public string AppVersion => TestPlatform.Device.AppVersion;
@@ -102,8 +112,16 @@ public class TestFirebase : BaseFirebaseService
 /// <summary>
 /// Records each message shown and answers every question with the first button.
 /// </summary>
-public class TestDialogs : IDialogService
+public class TestDialogs : IDialogService, IPersistentDialogService
 {
+    public Task Select(string message, string title, bool isCancel, Func<int, bool, Task> buttonClicked, params string[] buttons)
+    {
+        Shown.Add(message);
+        return Task.CompletedTask;
+    }
+
+    public Task CloseSelect() => Task.CompletedTask;
+
     public List<string> Shown { get; } = new();
 
     public Task Show(string message, string title = "Information", string okText = null)
