@@ -38,6 +38,8 @@ public static class TestPlatform
         Constants.API.Current = server.Url;
         Constants.Init.WebUrl = server.Url;
         Device = TestDevice.Install();
+        // The app's local data folder, where the SQLite database lives: a fresh one per start.
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("sytario").FullName);
         Store.Clear();
         var ioc = Mvx.IoCProvider = new MvxIoCProvider();
         ioc.RegisterSingleton<ILoggerFactory>(NullLoggerFactory.Instance);
