@@ -195,7 +195,7 @@ public class SchedulesViewModel : ScheduleBaseViewModel
             if (!string.IsNullOrEmpty(SearchText?.Trim()))
             {
                 // only search
-                routes = AllRoutes.Where(i => i.Route.RouteDisplayName.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
+                routes = AllRoutes.Where(i => i.Name.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
             }
             else
             {
@@ -206,13 +206,13 @@ public class SchedulesViewModel : ScheduleBaseViewModel
         else
         {
             // get routes with selected chips
-            var tmp = AllRoutes.Where(i => _serviceTypes.Contains(i.Route.ServiceType)).ToList();
+            var tmp = AllRoutes.Where(i => _serviceTypes.ToApiValues().Contains(i.Route.ServiceType)).ToList();
 
             // only search
             if (!string.IsNullOrEmpty(SearchText?.Trim()))
             {
                 // search within the filtered routes
-                routes = tmp.Where(i => i.Route.RouteDisplayName.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
+                routes = tmp.Where(i => i.Name.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
             }
             else
             {
