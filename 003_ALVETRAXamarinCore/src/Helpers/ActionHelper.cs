@@ -10,7 +10,10 @@ namespace ALVETRA.Xamarin.Core.Helpers
     /// </summary>
     public static class ActionHelper
     {
-        public static async Task SafeExecute(Func<Task> action)
+        /// <summary>
+        /// A failure is logged under the method name, then handed to the error handler if given.
+        /// </summary>
+        public static async Task SafeExecute(Func<Task> action, Action<Exception> errorHandler = null, string methodName = null)
         {
             try
             {
@@ -18,13 +21,14 @@ namespace ALVETRA.Xamarin.Core.Helpers
             }
             catch (Exception ex)
             {
-                HandleError(ex);
+                HandleError(ex, methodName);
+                errorHandler?.Invoke(ex);
             }
         }
 
-        public static void HandleError(Exception ex)
+        public static void HandleError(Exception ex, string methodName = null)
         {
-            Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger(nameof(ActionHelper)).LogError(ex, ex.Message);
+            Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger(nameof(ActionHelper)).LogError(ex, "{0}: {1}", methodName, ex.Message);
         }
     }
 }

@@ -30,8 +30,8 @@ namespace SytaRio.Core.Services
 		/// </summary>
 		Task<List<JourneyModel>> BuildTripStartingAt(double latitude1, double longitude1,
 		                                             double latitude2, double longitude2,
-		                                             DateTime startTime,
-		                                             DateTime endTime, bool useMetro = true, bool useBuses = true);
+		                                             DateTime? startTime,
+		                                             DateTime? endTime, bool useMetro = true, bool useBuses = true);
 
 		Task<List<Agency>> GetAgencies(double latitude, double longitude);
 
