@@ -1142,7 +1142,7 @@ namespace SytaRio.Core.ViewModels
             ALVETRA.Xamarin.Core.Helpers.ActionHelper.SafeExecute(async () =>
                 { 
                     var journey = await _apiService.GetItinerary(obj.ItineraryId);
-                    MessengerService.Publish(new DisplayItineraryMessage(this, journey));
+                    MessengerService.Publish(new DisplayItineraryMessage(this, JourneyItemViewModel.GetObject(journey)));
                 }, methodName: "OnShowJourneyOnMapCommandExecute");
         }
 
@@ -1227,14 +1227,14 @@ namespace SytaRio.Core.ViewModels
                     var direction = SelectedDirection;// arrivals are per-direction
                     if (direction != null)
                     {
-                        CurrentVehiclesOnDirection result;
+                        VehiclesOnDirection result;
                         using (new TracedJobsScope(Jobs.UpdateBusInfo))
                         {
                             result = await ApiHelpers.ProcessApiRequest(() => _apiService.CurrentVehiclesOnDirection(direction.Id, true));
                         }
                         direction.Vehicles = result;
 
-                        MessengerService.Publish(new DisplayBusMessage(this, direction.Vehicles, true));
+                        MessengerService.Publish(new DisplayBusMessage(this) { VehiclesOnDirection = direction.Vehicles });
                     }
                 }, methodName: "TimerServiceTick");
         }

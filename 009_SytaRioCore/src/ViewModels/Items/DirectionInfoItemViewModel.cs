@@ -114,6 +114,11 @@ namespace SytaRio.Core.ViewModels.Items
 
         public List<DirectionVariant> DirectionVariants { get; set; }
 
+        /// <summary>
+        /// The vehicles last fetched for this direction.
+        /// </summary>
+        public VehiclesOnDirection Vehicles { get; set; }
+
         #endregion
 
         #region Public methods
