@@ -65,7 +65,7 @@ public class SytaRioApiServiceTests
     [Fact]
     public async Task TripBetweenTwoStopsOfOneRouteRidesThatRoute()
     {
-        var journeys = await _api.BuildTripStartingAt(38.8967, -77.0544, 38.9327, -77.0544, DateTime.Now, default);
+        var journeys = await _api.BuildTripStartingAt(38.8967, -77.0544, 38.9327, -77.0544, DateTime.Now, null);
 
         var ride = journeys.SelectMany(j => j.Legs).First(l => !string.IsNullOrEmpty(l.RouteId));
         Assert.Equal("Ho414_10", ride.RouteId);

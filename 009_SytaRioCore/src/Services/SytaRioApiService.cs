@@ -79,7 +79,7 @@ namespace SytaRio.Core.Services
 		public Task<JourneyModel> GetItinerary(string itineraryId) => Get<JourneyModel>(API.GetItinerary, itineraryId);
 
 		public Task<List<JourneyModel>> BuildTripStartingAt(double latitude1, double longitude1, double latitude2, double longitude2,
-			DateTime startTime, DateTime endTime, bool useMetro = true, bool useBuses = true)
+			DateTime? startTime, DateTime? endTime, bool useMetro = true, bool useBuses = true)
 			=> Get<List<JourneyModel>>(API.BuildTripStartingAt, latitude1, longitude1, latitude2, longitude2, startTime, endTime, useMetro, useBuses);
 
 		public Task<List<Agency>> GetAgencies(double latitude, double longitude) => Get<List<Agency>>(API.GetAgencies, latitude, longitude);

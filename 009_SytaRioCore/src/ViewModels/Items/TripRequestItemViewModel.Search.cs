@@ -64,7 +64,7 @@ namespace SytaRio.Core.ViewModels.Items
 
                 var result = await ApiHelpers.ProcessApiRequest(() => _apiService.BuildTripStartingAt(
                     from.Latitude, from.Longitude, to.Latitude, to.Longitude,
-                    StartTime ?? DateTime.Now, EndTime, IsMetroOptionEnabled, IsBusOptionEnabled), true);
+                    StartTime ?? DateTime.Now, EndTime == default ? null : EndTime, IsMetroOptionEnabled, IsBusOptionEnabled), true);
                 journeys = result?.Select(JourneyItemViewModel.GetObject).ToList() ?? new List<JourneyItemViewModel>();
             }
             RaisePropertyChanged(() => IsTripLoading);
