@@ -1,6 +1,7 @@
 using MvvmCross.ViewModels;
 using SytaRio.Core.Services;
 using SytaRio.Core.Services.Contracts;
+using SytaRio.Core.ViewModels;
 using Xunit;
 
 namespace SytaRio.Core.Tests;
@@ -28,5 +29,24 @@ public class AppTests
         Assert.Same(ioc.Resolve<ProxyLocationService>(), ioc.Resolve<ILocationService>());
         Assert.IsType<RoutingService>(ioc.Resolve<IRoutingService>());
         Assert.Same(ioc.Resolve<NearbyArrivalsService>(), ioc.Resolve<NearbyArrivalsService>());
+    }
+
+    [Fact]
+    public async Task StartOpensTheTabsAndAsksForUndeterminedPermissions()
+    {
+        var ioc = TestPlatform.Start(_server, new App());
+        ioc.RegisterSingleton<IPermissionService>(new UndeterminedPermissions());
+
+        await ioc.Resolve<IMvxAppStart>().StartAsync();
+
+        Assert.IsType<TabsViewModel>(TestPlatform.Presenter.Stack[0]);
+        Assert.IsType<PermissionViewModel>(TestPlatform.Presenter.Stack[^1]);
+    }
+
+    private class UndeterminedPermissions : IPermissionService
+    {
+        public Task<AppPermissionStatus> CheckAsync(AppPermissionType permission) => Task.FromResult(AppPermissionStatus.NotDetermined);
+
+        public Task<AppPermissionStatus> RequestAsync(AppPermissionType permission) => Task.FromResult(AppPermissionStatus.NotDetermined);
     }
 }
