@@ -47,6 +47,7 @@ public static class TestPlatform
         ioc.RegisterSingleton<IConnectivityService>(new TestConnectivity());
         ioc.RegisterType<IHttpClientHandlerFactory, DefaultHttpClientHandlerFactory>();
         ioc.RegisterType<IHttpMessageHandlerFactory, HttpMessageHandlerFactory>();
+        ioc.RegisterType<ITimerService, ALVETRA.Xamarin.Android.TimerService>();
         ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
         ioc.RegisterSingleton<IMvxViewPresenter>(Presenter = new MvxStackViewPresenter());
         ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());

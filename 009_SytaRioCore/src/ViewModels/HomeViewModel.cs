@@ -478,7 +478,7 @@ namespace SytaRio.Core.ViewModels
             // restores the last camera position.
             if (e.PropertyName == "CurrentZoom" || e.PropertyName == "CurrentCoordinates")
             {
-                SettingsService.Settings.LastMapView = new MapViewSettings(CurrentCoordinates, CurrentZoom);
+                AppStateService.AppState.CurrentMapView = SettingsService.Settings.LastMapView = new MapViewSettings(CurrentCoordinates, CurrentZoom);
             }
             // A centre change does not fetch routes directly; it goes through the refresh timer so
             // a pan produces one request after the map settles.
