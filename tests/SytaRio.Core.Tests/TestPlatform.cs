@@ -29,6 +29,8 @@ public static class TestPlatform
 
     public static TestDevice Device { get; private set; }
 
+    public static TestWebNavigator Web { get; private set; }
+
     /// <summary>
     /// A fresh container with the platform's part registered and the API setting pointed at the
     /// server stand-in; with <paramref name="app"/>, the app is initialized as Setup does.
@@ -56,6 +58,7 @@ public static class TestPlatform
         ioc.RegisterSingleton<IAppStateService<AppState>>(new TestAppStateService());
         ioc.RegisterSingleton<IFirebaseService>(new TestFirebase());
         ioc.RegisterSingleton<IPlatformService>(new TestPlatformService());
+        ioc.RegisterSingleton<IWebNavigatorService>(Web = new TestWebNavigator());
         ioc.RegisterSingleton<IPlatformDetectionService>(new TestPlatformService());
         ioc.RegisterSingleton<IPersistentDialogService>(Dialogs);
         ioc.LazyConstructAndRegisterSingleton<IPermissionOrchestrator, PermissionOrchestrator>();
@@ -102,6 +105,17 @@ public class TestPlatformService : IPlatformService, IPlatformDetectionService
 
     public void SetScreenLockIsEnabled(bool isEnabled)
     {
+    }
+}
+
+public class TestWebNavigator : IWebNavigatorService
+{
+    public List<string> Opened { get; } = new();
+
+    public Task Navigate(string url, string title = null)
+    {
+        Opened.Add(url);
+        return Task.CompletedTask;
     }
 }
 
