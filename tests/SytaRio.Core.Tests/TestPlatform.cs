@@ -50,6 +50,7 @@ public static class TestPlatform
         ioc.RegisterType<IHttpClientHandlerFactory, DefaultHttpClientHandlerFactory>();
         ioc.RegisterType<IHttpMessageHandlerFactory, HttpMessageHandlerFactory>();
         ioc.RegisterType<ITimerService, ALVETRA.Xamarin.Android.TimerService>();
+        ioc.RegisterType<IFileService, ALVETRA.Xamarin.Android.Services.FileService>();
         ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
         ioc.RegisterSingleton<IMvxViewPresenter>(Presenter = new MvxStackViewPresenter());
         ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());

@@ -1,0 +1,43 @@
+using ALVETRA.Xamarin.Core.Services.Interfaces;
+using MvvmCross.Navigation;
+using SytaRio.Core.ViewModels;
+using Xunit;
+
+namespace SytaRio.Core.Tests;
+
+[Collection("Mvx")]
+public class DiagnosticViewModelTests
+{
+    private readonly ApiServer _server;
+
+    public DiagnosticViewModelTests(ApiServer server)
+    {
+        _server = server;
+    }
+
+    [Fact]
+    public async Task TodaysLogIsListedNewestFirstAndFilteredByTypeSkippingBadLines()
+    {
+        var ioc = TestPlatform.Start(_server, new App());
+        var log = string.Join("\n",
+            """{"Level":2,"Timestamp":"2026-01-01T08:00:00Z","Properties":{"Type":"Authentication","Event":"Started"}}""",
+            "not json",
+            """{"Level":4,"Timestamp":"2026-01-01T09:00:00Z","Properties":{"Type":"Error","Report":"Timeout"}}""");
+        using (var text = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(log)))
+        {
+            ioc.Resolve<IFileService>().SaveFile($"info-log{DateTime.Today:yyyyMMdd}", text);
+        }
+
+        await ioc.Resolve<IMvxNavigationService>().Navigate<MenuViewModel>();
+        await ((MenuViewModel)TestPlatform.Presenter.Stack[^1]).ShowDiagnostic.ExecuteAsync();
+        var diagnostic = Assert.IsType<DiagnosticViewModel>(TestPlatform.Presenter.Stack[^1]);
+        for (var i = 0; i < 100 && diagnostic.FilteredLog == null; i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.Equal(new[] { "Error", "Authentication" }, diagnostic.FilteredLog.Select(l => l.PrimaryInfo));
+        await diagnostic.FilterCommand.ExecuteAsync(LocalLogType.Authentication.GetStringValue());
+        Assert.Equal("Started", Assert.Single(diagnostic.FilteredLog).SecondaryInfo);
+    }
+}
