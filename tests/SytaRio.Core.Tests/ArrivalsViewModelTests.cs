@@ -1,0 +1,33 @@
+using MvvmCross.Navigation;
+using SytaRio.Core.ViewModels;
+using Xunit;
+
+namespace SytaRio.Core.Tests;
+
+[Collection("Mvx")]
+public class ArrivalsViewModelTests
+{
+    private readonly ApiServer _server;
+
+    public ArrivalsViewModelTests(ApiServer server)
+    {
+        _server = server;
+    }
+
+    [Fact]
+    public async Task ReviewedStopsArrivalsAreListedInTimeOrderGroupedByHour()
+    {
+        var ioc = TestPlatform.Start(_server, new App());
+
+        // What the tracking service stores and opens when the user reviews a stop's arrivals.
+        ioc.Resolve<ALVETRA.Xamarin.Core.Services.Interfaces.ISettingsService<AppSettings>>().Settings.StopScheduleMeta =
+            new StopScheduleMeta { StopId = "1005", RouteId = "Ho414_10", Cardinal = "Northbound" };
+        await ioc.Resolve<IMvxNavigationService>().Navigate<ArrivalsViewModel>();
+        var arrivals = Assert.IsType<ArrivalsViewModel>(TestPlatform.Presenter.Stack[^1]);
+        await arrivals.InitializeTask.Task;
+
+        Assert.NotEmpty(arrivals.Arrivals);
+        Assert.All(arrivals.Arrivals, row => Assert.All(row.Times, t => Assert.Equal(row.Time.Hour, t.Time.Hour)));
+        Assert.Equal(arrivals.Arrivals.SelectMany(r => r.Times).OrderBy(t => t.Time).Select(t => t.Time), arrivals.Arrivals.SelectMany(r => r.Times).Select(t => t.Time));
+    }
+}
