@@ -19,8 +19,7 @@ namespace SytaRio.Core.Data
     {
         public ISQLiteConnection Create(string fileName)
         {
-            var folder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            Directory.CreateDirectory(folder);
+            var folder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             return new SQLiteConnection(Path.Combine(folder, fileName));
         }
     }
