@@ -29,6 +29,21 @@ public static class TestPlatform
 
     public static TestDevice Device { get; private set; }
 
+    public static TestWebNavigator WebNavigator { get; private set; }
+
+    /// <summary>
+    /// Waits for work the program starts without awaiting it.
+    /// </summary>
+    public static async Task Until(Func<bool> condition)
+    {
+        for (var i = 0; i < 200 && !condition(); i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Xunit.Assert.True(condition());
+    }
+
     /// <summary>
     /// A fresh container with the platform's part registered and the API setting pointed at the
     /// server stand-in; with <paramref name="app"/>, the app is initialized as Setup does.
@@ -58,6 +73,7 @@ public static class TestPlatform
         ioc.RegisterSingleton<IPlatformDetectionService>(new TestPlatformService());
         ioc.RegisterSingleton<IPersistentDialogService>(Dialogs);
         ioc.LazyConstructAndRegisterSingleton<IPermissionOrchestrator, PermissionOrchestrator>();
+        ioc.RegisterSingleton<IWebNavigatorService>(WebNavigator = new TestWebNavigator());
         if (app != null)
         {
             ioc.RegisterSingleton<IMvxApplication>(app);
@@ -101,6 +117,17 @@ public class TestPlatformService : IPlatformService, IPlatformDetectionService
 
     public void SetScreenLockIsEnabled(bool isEnabled)
     {
+    }
+}
+
+public class TestWebNavigator : IWebNavigatorService
+{
+    public List<string> Opened { get; } = new();
+
+    public Task Navigate(string url, string title = null)
+    {
+        Opened.Add(url);
+        return Task.CompletedTask;
     }
 }
 
