@@ -4,6 +4,7 @@ using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using MvvmCross;
+using MvvmCross.Base;
 using MvvmCross.IoC;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
@@ -74,6 +75,8 @@ public static class TestPlatform
         ioc.RegisterSingleton<IPersistentDialogService>(Dialogs);
         ioc.LazyConstructAndRegisterSingleton<IPermissionOrchestrator, PermissionOrchestrator>();
         ioc.RegisterSingleton<IWebNavigatorService>(WebNavigator = new TestWebNavigator());
+        ioc.RegisterSingleton<IMvxMainThreadAsyncDispatcher>(new MvxMainThreadAsyncDispatcher());
+        ioc.LazyConstructAndRegisterSingleton<IPushNotificationService, TestPushNotificationService>();
         if (app != null)
         {
             ioc.RegisterSingleton<IMvxApplication>(app);
@@ -129,6 +132,13 @@ public class TestWebNavigator : IWebNavigatorService
         Opened.Add(url);
         return Task.CompletedTask;
     }
+}
+
+/// <summary>
+/// The push messages service takes the token and the messages as the device hands them in.
+/// </summary>
+public class TestPushNotificationService : PushNotificationService
+{
 }
 
 public class TestFirebase : BaseFirebaseService
