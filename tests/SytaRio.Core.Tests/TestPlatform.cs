@@ -77,6 +77,7 @@ public static class TestPlatform
         ioc.RegisterSingleton<IWebNavigatorService>(WebNavigator = new TestWebNavigator());
         ioc.RegisterSingleton<IMvxMainThreadAsyncDispatcher>(new MvxMainThreadAsyncDispatcher());
         ioc.LazyConstructAndRegisterSingleton<IPushNotificationService, TestPushNotificationService>();
+        ioc.LazyConstructAndRegisterSingleton<ITrackingService, TestTrackingService>();
         if (app != null)
         {
             ioc.RegisterSingleton<IMvxApplication>(app);
@@ -139,6 +140,49 @@ public class TestWebNavigator : IWebNavigatorService
 /// </summary>
 public class TestPushNotificationService : PushNotificationService
 {
+}
+
+/// <summary>
+/// The device's part of tracking: no radio or vibrator here; it keeps whether its watch runs and
+/// the notifications it would post.
+/// </summary>
+public class TestTrackingService : TrackingService
+{
+    public bool IsItineraryWatchRunning { get; private set; }
+
+    public List<Notification> Posted { get; } = new();
+
+    public override bool IsPlatformForRecentStopTrackingSupported => false;
+
+    public override bool IsBackgroundLocationGranted => false;
+
+    public override void SetupNotificationSettings()
+    {
+    }
+
+    protected override Task Vibrate(VibrationType vibration) => Task.CompletedTask;
+
+    protected override void StartItineraryTrackingService() => IsItineraryWatchRunning = true;
+
+    protected override void StopItineraryTrackingService() => IsItineraryWatchRunning = false;
+
+    protected override void ShowOutOfAppNotification(Notification data) => Posted.Add(data);
+
+    protected override void StartBusStopTrackingService()
+    {
+    }
+
+    protected override void StopBusStopTrackingService()
+    {
+    }
+
+    protected override void RestartRecentStopsMonitoringService(bool force)
+    {
+    }
+
+    protected override void StopRecentStopsTrackingService()
+    {
+    }
 }
 
 public class TestFirebase : BaseFirebaseService
