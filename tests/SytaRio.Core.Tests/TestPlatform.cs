@@ -78,6 +78,8 @@ public static class TestPlatform
         ioc.RegisterSingleton<IMvxMainThreadAsyncDispatcher>(new MvxMainThreadAsyncDispatcher());
         ioc.LazyConstructAndRegisterSingleton<IPushNotificationService, TestPushNotificationService>();
         ioc.LazyConstructAndRegisterSingleton<ITrackingService, TestTrackingService>();
+        ioc.LazyConstructAndRegisterSingleton<IUrlSchemeService, TestUrlSchemeService>();
+        ioc.RegisterType<ITimerService, TestTimerService>();
         if (app != null)
         {
             ioc.RegisterSingleton<IMvxApplication>(app);
@@ -183,6 +185,45 @@ public class TestTrackingService : TrackingService
     protected override void StopRecentStopsTrackingService()
     {
     }
+}
+
+/// <summary>
+/// Links come in as a <see cref="Uri"/>; their query holds the trip.
+/// </summary>
+public class TestUrlSchemeService : UrlSchemeService
+{
+    public override Dictionary<string, string> ParseUrlParameters(object schemeData)
+        => schemeData is Uri uri ? ParseQuery(uri.Query) : null;
+}
+
+public class TestTimerService : ITimerService
+{
+    private readonly System.Timers.Timer _timer = new();
+
+    public TestTimerService()
+    {
+        _timer.Elapsed += (sender, e) => Tick?.Invoke(this, EventArgs.Empty);
+    }
+
+    public event EventHandler Tick;
+
+    public TimeSpan Timeout { get; set; }
+
+    public bool IsEnabled => _timer.Enabled;
+
+    public void Start()
+    {
+        _timer.Interval = Timeout.TotalMilliseconds;
+        _timer.Start();
+    }
+
+    public void StartForce()
+    {
+        Tick?.Invoke(this, EventArgs.Empty);
+        Start();
+    }
+
+    public void Stop() => _timer.Stop();
 }
 
 public class TestFirebase : BaseFirebaseService
