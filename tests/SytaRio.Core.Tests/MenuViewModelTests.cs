@@ -26,7 +26,7 @@ public class MenuViewModelTests
         await menu.OpenFeedbackUrl.ExecuteAsync();
         await menu.ShowSettings.ExecuteAsync();
 
-        Assert.Equal(new[] { MenuViewModel.ServiceAlertsUrl + "&lang=en", MenuViewModel.FeedbackUrl }, TestPlatform.Web.Opened);
+        Assert.Equal(new[] { MenuViewModel.ServiceAlertsUrl + "&lang=en", MenuViewModel.FeedbackUrl }, TestPlatform.WebNavigator.Opened);
         Assert.IsType<SettingsViewModel>(TestPlatform.Presenter.Stack[^1]);
         Assert.Equal(3, ((TestFirebase)ioc.Resolve<IFirebaseService>()).Events.Count(e => e == "menu_item_click"));
     }

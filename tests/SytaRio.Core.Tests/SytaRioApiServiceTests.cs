@@ -38,7 +38,7 @@ public class SytaRioApiServiceTests
         var arrivals = await _api.GetStopSchedule("1005", "Ho414_10", "Northbound", from);
 
         Assert.NotEmpty(arrivals);
-        Assert.All(arrivals, a => Assert.True(a.OnStop.ScheduledTimeUtc >= from.ToUniversalTime().AddMinutes(-1)));
+        Assert.All(arrivals, a => Assert.True(a.OnStop.RealTimeUtc >= from.ToUniversalTime().AddMinutes(-1)));
     }
 
     [Fact]

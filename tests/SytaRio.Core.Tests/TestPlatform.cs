@@ -4,6 +4,7 @@ using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using MvvmCross;
+using MvvmCross.Base;
 using MvvmCross.IoC;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
@@ -29,7 +30,20 @@ public static class TestPlatform
 
     public static TestDevice Device { get; private set; }
 
-    public static TestWebNavigator Web { get; private set; }
+    public static TestWebNavigator WebNavigator { get; private set; }
+
+    /// <summary>
+    /// Waits for work the program starts without awaiting it.
+    /// </summary>
+    public static async Task Until(Func<bool> condition)
+    {
+        for (var i = 0; i < 200 && !condition(); i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Xunit.Assert.True(condition());
+    }
 
     /// <summary>
     /// A fresh container with the platform's part registered and the API setting pointed at the
@@ -59,10 +73,14 @@ public static class TestPlatform
         ioc.RegisterSingleton<IAppStateService<AppState>>(new TestAppStateService());
         ioc.RegisterSingleton<IFirebaseService>(new TestFirebase());
         ioc.RegisterSingleton<IPlatformService>(new TestPlatformService());
-        ioc.RegisterSingleton<IWebNavigatorService>(Web = new TestWebNavigator());
         ioc.RegisterSingleton<IPlatformDetectionService>(new TestPlatformService());
         ioc.RegisterSingleton<IPersistentDialogService>(Dialogs);
         ioc.LazyConstructAndRegisterSingleton<IPermissionOrchestrator, PermissionOrchestrator>();
+        ioc.RegisterSingleton<IWebNavigatorService>(WebNavigator = new TestWebNavigator());
+        ioc.RegisterSingleton<IMvxMainThreadAsyncDispatcher>(new MvxMainThreadAsyncDispatcher());
+        ioc.LazyConstructAndRegisterSingleton<IPushNotificationService, TestPushNotificationService>();
+        ioc.LazyConstructAndRegisterSingleton<ITrackingService, TestTrackingService>();
+        ioc.LazyConstructAndRegisterSingleton<IUrlSchemeService, TestUrlSchemeService>();
         if (app != null)
         {
             ioc.RegisterSingleton<IMvxApplication>(app);
@@ -119,6 +137,66 @@ public class TestWebNavigator : IWebNavigatorService
         return Task.CompletedTask;
     }
 }
+
+/// <summary>
+/// The push messages service takes the token and the messages as the device hands them in.
+/// </summary>
+public class TestPushNotificationService : PushNotificationService
+{
+}
+
+/// <summary>
+/// The device's part of tracking: no radio or vibrator here; it keeps whether its watch runs and
+/// the notifications it would post.
+/// </summary>
+public class TestTrackingService : TrackingService
+{
+    public bool IsItineraryWatchRunning { get; private set; }
+
+    public List<Notification> Posted { get; } = new();
+
+    public override bool IsPlatformForRecentStopTrackingSupported => false;
+
+    public override bool IsBackgroundLocationGranted => false;
+
+    public override void SetupNotificationSettings()
+    {
+    }
+
+    protected override Task Vibrate(VibrationType vibration) => Task.CompletedTask;
+
+    protected override void StartItineraryTrackingService() => IsItineraryWatchRunning = true;
+
+    protected override void StopItineraryTrackingService() => IsItineraryWatchRunning = false;
+
+    protected override void ShowOutOfAppNotification(Notification data) => Posted.Add(data);
+
+    protected override void StartBusStopTrackingService()
+    {
+    }
+
+    protected override void StopBusStopTrackingService()
+    {
+    }
+
+    protected override void RestartRecentStopsMonitoringService(bool force)
+    {
+    }
+
+    protected override void StopRecentStopsTrackingService()
+    {
+    }
+}
+
+/// <summary>
+/// Links come in as a <see cref="Uri"/>; their query holds the trip.
+/// </summary>
+public class TestUrlSchemeService : UrlSchemeService
+{
+    public override Dictionary<string, string> ParseUrlParameters(object schemeData)
+        => schemeData is Uri uri ? ParseQuery(uri.Query) : null;
+}
+
 
 public class TestFirebase : BaseFirebaseService
 {
