@@ -1,6 +1,7 @@
 using System.Reflection;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices;
+using Microsoft.Maui.Networking;
 using Microsoft.Maui.Storage;
 
 namespace SytaRio.Core.Tests;
@@ -9,7 +10,7 @@ namespace SytaRio.Core.Tests;
 /// The device's part of Microsoft.Maui.Essentials: its net10.0 build has no implementation for
 /// this platform, so the device's answers are handed to it here, as a host would.
 /// </summary>
-public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage
+public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage, IConnectivity
 {
     private readonly Dictionary<string, string> _secure = new();
 
@@ -21,6 +22,7 @@ public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage
         Hand(typeof(AppInfo), "SetCurrent", device);
         Hand(typeof(DeviceInfo), "SetCurrent", device);
         Hand(typeof(SecureStorage), "SetDefault", device);
+        Hand(typeof(Connectivity), "SetCurrent", device);
         return device;
     }
 
@@ -45,6 +47,10 @@ public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage
     DevicePlatform IDeviceInfo.Platform => DevicePlatform.Android;
     DeviceIdiom IDeviceInfo.Idiom => DeviceIdiom.Phone;
     DeviceType IDeviceInfo.DeviceType => DeviceType.Virtual;
+
+    NetworkAccess IConnectivity.NetworkAccess => NetworkAccess.Internet;
+    IEnumerable<ConnectionProfile> IConnectivity.ConnectionProfiles => new[] { ConnectionProfile.WiFi };
+    event EventHandler<ConnectivityChangedEventArgs> IConnectivity.ConnectivityChanged { add { } remove { } }
 
     public Task<string> GetAsync(string key) => Task.FromResult(_secure.TryGetValue(key, out var value) ? value : null);
 

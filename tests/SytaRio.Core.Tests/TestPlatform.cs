@@ -81,6 +81,8 @@ public static class TestPlatform
         ioc.LazyConstructAndRegisterSingleton<IPushNotificationService, TestPushNotificationService>();
         ioc.LazyConstructAndRegisterSingleton<ITrackingService, TestTrackingService>();
         ioc.LazyConstructAndRegisterSingleton<IUrlSchemeService, TestUrlSchemeService>();
+        ioc.LazyConstructAndRegisterSingleton<IBarcodeService, TestBarcodeService>();
+        ioc.RegisterSingleton<IPermissionService>(new TestPermissions());
         if (app != null)
         {
             ioc.RegisterSingleton<IMvxApplication>(app);
@@ -125,6 +127,26 @@ public class TestPlatformService : IPlatformService, IPlatformDetectionService
     public void SetScreenLockIsEnabled(bool isEnabled)
     {
     }
+}
+
+/// <summary>
+/// The fare card SDK's part: this device holds no virtual card.
+/// </summary>
+public class TestBarcodeService : BaseBarcodeService
+{
+    public override Task<bool?> HasVirtualCard() => Task.FromResult<bool?>(false);
+
+    public override Task<Tuple<object, TimeSpan>> GetVirtualCard(bool transferOrCreate) => Task.FromResult<Tuple<object, TimeSpan>>(null);
+}
+
+/// <summary>
+/// The user has granted every permission.
+/// </summary>
+public class TestPermissions : IPermissionService
+{
+    public Task<AppPermissionStatus> CheckAsync(AppPermissionType permission) => Task.FromResult(AppPermissionStatus.Granted);
+
+    public Task<AppPermissionStatus> RequestAsync(AppPermissionType permission) => Task.FromResult(AppPermissionStatus.Granted);
 }
 
 public class TestWebNavigator : IWebNavigatorService

@@ -22,8 +22,8 @@ public class LoginViewModel : BaseViewModel
     public MvxAsyncCommand ForgotPassword { get; }
     public MvxAsyncCommand Register { get; }
     public bool IsLoggingIn { get => _isLoggingIn; private set => SetProperty(ref _isLoggingIn, value); }
-    public string? Email => _email;
-    public string? Password => _password;
+    public string? Email { get => _email; set { SetProperty(ref _email, value); Login.RaiseCanExecuteChanged(); } }
+    public string? Password { get => _password; set { SetProperty(ref _password, value); Login.RaiseCanExecuteChanged(); } }
     public LoginViewModel()
     {
         // CanLogin reads the backing fields directly, so the button state changes only when
