@@ -28,6 +28,6 @@ public class ArrivalsViewModelTests
 
         Assert.NotEmpty(arrivals.Arrivals);
         Assert.All(arrivals.Arrivals, row => Assert.All(row.Times, t => Assert.Equal(row.Time.Hour, t.Time.Hour)));
-        Assert.Equal(arrivals.Arrivals.SelectMany(r => r.Times).OrderBy(t => t.Time).Select(t => t.Time), arrivals.Arrivals.SelectMany(r => r.Times).Select(t => t.Time));
+        Assert.Equal(arrivals.Arrivals.Select(r => r.Time).Order(), arrivals.Arrivals.Select(r => r.Time));
     }
 }
