@@ -8,6 +8,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using Microsoft.Extensions.Logging;
 using MvvmCross;
+using Refit;
 using static SytaRio.Core.Common.Constants;
 
 namespace SytaRio.Core.Services
@@ -154,8 +155,12 @@ namespace SytaRio.Core.Services
 					_analyticsService.TrackEvent("TimeToLoadRouteScreen", "duration", analyticsString, 
 						(int)timeElapsed.TotalSeconds);
 
-					// The body is read whatever the status code, so an error page or empty body
-					// reaches callers as ordinary content.
+					// An error status reaches callers as HttpServiceException with that status.
+					if (!httpResponseMessage.IsSuccessStatusCode)
+					{
+						throw new HttpServiceException(await ApiException.Create(request, method, httpResponseMessage, new RefitSettings()).ConfigureAwait(false));
+					}
+
 					responseContent = await httpResponseMessage
 						.Content
 						.ReadAsStringAsync()

@@ -3,21 +3,16 @@ namespace SytaRio.Core.Services
 	using System;
 	using System.Collections.Generic;
 	using System.Globalization;
-	using System.Net.Http;
-	using System.Text;
 	using System.Threading.Tasks;
 	using ALVETRA.Xamarin.Core;
 	using ALVETRA.Xamarin.Core.Services.Interfaces;
-	using Newtonsoft.Json;
-	using Refit;
 	using Core.Entities;
 	using API = Common.Constants.API;
 	using GglResponseModel = Core.ServiceLayer.Entities.GglResponseModel;
 
 	/// <summary>
 	/// Transit API client: fills the paths of Constants.API and reads the answers as the Entities
-	/// types. A call the server answers with an error status throws HttpServiceException with that
-	/// status.
+	/// types through HttpService, which throws HttpServiceException on an error status.
 	/// </summary>
 	public class SytaRioApiService : HttpService, ISytaRioApiService
 	{
@@ -40,30 +35,7 @@ namespace SytaRio.Core.Services
 			return API.Current + string.Format(CultureInfo.InvariantCulture, format, values);
 		}
 
-		private async Task<T> Send<T>(HttpMethod method, string url, object body = null)
-		{
-			using (var httpClient = GetHttpClient())
-			using (var request = new HttpRequestMessage(method, url))
-			{
-				if (body != null)
-				{
-					request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, JsonMediaType);
-				}
-
-				using (var response = await httpClient.SendAsync(request).ConfigureAwait(false))
-				{
-					if (!response.IsSuccessStatusCode)
-					{
-						throw new HttpServiceException(await ApiException.Create(request, method, response, new RefitSettings()).ConfigureAwait(false));
-					}
-
-					var json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-					return JsonConvert.DeserializeObject<T>(json);
-				}
-			}
-		}
-
-		private Task<T> Get<T>(string format, params object[] args) => Send<T>(HttpMethod.Get, Path(format, args));
+		private Task<T> Get<T>(string format, params object[] args) => GetJsonAsync<T>(Path(format, args));
 
 		public Task<List<RouteArrival>> Arrivals(double latitude, double longitude) => Get<List<RouteArrival>>(API.Arrivals, latitude, longitude);
 
@@ -121,9 +93,9 @@ namespace SytaRio.Core.Services
 			=> Get<VersionInfo>(API.GetVersionInfo, appId, version, platform.ToString(), osVersion);
 
 		public Task<bool> RegisterOnNotificationHub(string installationId, string platform, string pushToken, List<string> tags)
-			=> Send<bool>(HttpMethod.Post, Path(API.RegisterOnNotificationHub), new { InstallationId = installationId, Platform = platform, PushToken = pushToken, Tags = tags });
+			=> PostJsonAsync<bool>(Path(API.RegisterOnNotificationHub), new { InstallationId = installationId, Platform = platform, PushToken = pushToken, Tags = tags });
 
 		public Task<bool> SubmitBeaconHealthInfo(string orgId, List<BeaconHealth> readings)
-			=> Send<bool>(HttpMethod.Post, Path(API.SubmitBeaconHealthInfo, orgId), readings);
+			=> PostJsonAsync<bool>(Path(API.SubmitBeaconHealthInfo, orgId), readings);
 	}
 }
