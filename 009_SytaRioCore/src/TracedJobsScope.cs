@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.Threading.Tasks;
+using ALVETRA.Xamarin.Core;
 using ALVETRA.Xamarin.Core.Services;
-using Microsoft.Extensions.Logging;
-using MvvmCross;
 
 namespace SytaRio.Core
 {
@@ -15,7 +13,7 @@ namespace SytaRio.Core
     {
         private readonly string _jobKey;
         private readonly TracedJobsScope _parent;
-        private readonly Stopwatch _stopwatch = Stopwatch.StartNew();
+        private readonly MeasureAndWriteToTrace _measure;
 
         private TracedJobsScope()
         {
@@ -32,6 +30,7 @@ namespace SytaRio.Core
             _parent = parent;
             _jobKey = jobKey;
             IsActive = true;
+            _measure = new MeasureAndWriteToTrace(string.Format("Job [{0}]", jobKey));
             JobsScope.StartJob(jobKey);
         }
 
@@ -69,8 +68,7 @@ namespace SytaRio.Core
             }
 
             JobsScope.StopJob(_jobKey);
-            Mvx.IoCProvider.Resolve<ILoggerFactory>().CreateLogger(nameof(TracedJobsScope))
-                .LogTrace("Job [{0}] took {1}ms", _jobKey, _stopwatch.ElapsedMilliseconds);
+            _measure.Dispose();
         }
     }
 }
