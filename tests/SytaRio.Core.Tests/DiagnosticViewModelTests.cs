@@ -31,10 +31,7 @@ public class DiagnosticViewModelTests
         await ioc.Resolve<IMvxNavigationService>().Navigate<MenuViewModel>();
         await ((MenuViewModel)TestPlatform.Presenter.Stack[^1]).ShowDiagnostic.ExecuteAsync();
         var diagnostic = Assert.IsType<DiagnosticViewModel>(TestPlatform.Presenter.Stack[^1]);
-        for (var i = 0; i < 100 && diagnostic.FilteredLog == null; i++)
-        {
-            await Task.Delay(50);
-        }
+        await TestPlatform.Until(() => diagnostic.FilteredLog != null);
 
         Assert.Equal(new[] { "Error", "Authentication" }, diagnostic.FilteredLog.Select(l => l.PrimaryInfo));
         await diagnostic.FilterCommand.ExecuteAsync(LocalLogType.Authentication.GetStringValue());

@@ -26,16 +26,8 @@ public class SearchViewModelTests
         var search = Assert.IsType<SearchViewModel>(TestPlatform.Presenter.Stack[^1]);
         Assert.Equal("Market", search.SearchQuery);
         search.SearchCommand.Execute(search.SearchQuery);
-        await WaitFor(() => search.Results?.Count > 0);
+        await TestPlatform.Until(() => search.Results?.Count > 0);
 
         Assert.Contains(search.Results, r => r is StopResultItemViewModel stop && stop.Item.StopId == "1005");
-    }
-
-    private static async Task WaitFor(Func<bool> done)
-    {
-        for (var i = 0; i < 100 && !done(); i++)
-        {
-            await Task.Delay(50);
-        }
     }
 }
