@@ -1,7 +1,11 @@
-// Stand-in for Android.App (Mono.Android): the application object, activities, alert dialogs,
-// dialog fragments, notifications and the notification manager. Nothing is drawn: a shown
-// dialog is listed in Dialog.Showing with its title, message and buttons until it is dismissed.
+// Stand-in for Android.App (Mono.Android): the application object and its activity lifecycle
+// callbacks, activities and services (the host creates them and drives their lifecycle through the
+// Perform* calls, as the Android system does), alert dialogs, dialog fragments, pending intents,
+// notifications and the notification manager. Nothing is drawn: a shown dialog is listed in
+// Dialog.Showing with its title, message and buttons until it is dismissed; a posted notification
+// is kept by the manager until it is cancelled.
 using Android.Content;
+using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
@@ -11,6 +15,7 @@ namespace Android.App
     public class Application : Context
     {
         private static Context _context;
+        private readonly List<IActivityLifecycleCallbacks> _lifecycleCallbacks = new();
 
         public Application()
         {
@@ -28,6 +33,46 @@ namespace Android.App
         /// </summary>
         public static Context Context => _context ??= new Application();
 
+        public override Context ApplicationContext => this;
+
+        public interface IActivityLifecycleCallbacks : IJavaObject
+        {
+            void OnActivityCreated(Activity activity, Bundle savedInstanceState);
+
+            void OnActivityStarted(Activity activity);
+
+            void OnActivityResumed(Activity activity);
+
+            void OnActivityPaused(Activity activity);
+
+            void OnActivityStopped(Activity activity);
+
+            void OnActivitySaveInstanceState(Activity activity, Bundle outState);
+
+            void OnActivityDestroyed(Activity activity);
+        }
+
+        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback)
+        {
+            lock (_lifecycleCallbacks)
+                _lifecycleCallbacks.Add(callback);
+        }
+
+        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback)
+        {
+            lock (_lifecycleCallbacks)
+                _lifecycleCallbacks.Remove(callback);
+        }
+
+        internal void Dispatch(Action<IActivityLifecycleCallbacks> call)
+        {
+            List<IActivityLifecycleCallbacks> callbacks;
+            lock (_lifecycleCallbacks)
+                callbacks = _lifecycleCallbacks.ToList();
+            foreach (var callback in callbacks)
+                call(callback);
+        }
+
         public virtual void OnCreate()
         {
         }
@@ -37,15 +82,204 @@ namespace Android.App
         }
     }
 
-    public class Activity : Context
+    public enum Result
     {
-        public Android.Views.Window Window { get; } = new Android.Views.Window();
+        Canceled = 0,
+        Ok = -1,
+        FirstUser = 1,
     }
 
-    public class Dialog : Java.Lang.Object
+    /// <summary>
+    /// An activity: keeps its intent, content view, title and state. Its lifecycle methods tell the
+    /// application's lifecycle callbacks, as on a device.
+    /// </summary>
+    public class Activity : Context
+    {
+        private IWindowManager _windowManager;
+
+        public Activity()
+        {
+        }
+
+        protected Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public Android.Views.Window Window { get; } = new Android.Views.Window();
+
+        public Application Application => Application.Context as Application;
+
+        public Intent Intent { get; set; }
+
+        public string Title { get; set; }
+
+        public View ContentView { get; private set; }
+
+        public bool IsFinishing { get; private set; }
+
+        public bool IsDestroyed { get; private set; }
+
+        /// <summary>The requests this activity started for a result, with their codes, oldest first.</summary>
+        public IReadOnlyList<(Intent Intent, int RequestCode)> StartedForResult => _startedForResult;
+
+        private readonly List<(Intent Intent, int RequestCode)> _startedForResult = new();
+
+        public IWindowManager WindowManager => _windowManager ??= (IWindowManager)GetSystemService(WindowService);
+
+        public LayoutInflater LayoutInflater => LayoutInflater.From(this);
+
+        public virtual void SetContentView(int layoutResID) => ContentView = LayoutInflater.Inflate(layoutResID, null);
+
+        public virtual void SetContentView(View view) => ContentView = view;
+
+        public View FindViewById(int id) => ContentView?.FindViewById(id);
+
+        public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
+
+        public void StartActivityForResult(Intent intent, int requestCode)
+        {
+            _startedForResult.Add((intent, requestCode));
+            StartActivity(intent);
+        }
+
+        public virtual void Finish() => IsFinishing = true;
+
+        public void FinishAndRemoveTask() => Finish();
+
+        public void PerformCreate(Bundle savedInstanceState) => OnCreate(savedInstanceState);
+
+        public void PerformStart() => OnStart();
+
+        public void PerformResume() => OnResume();
+
+        public void PerformPause() => OnPause();
+
+        public void PerformStop() => OnStop();
+
+        public void PerformDestroy() => OnDestroy();
+
+        /// <summary>The answer of an activity this one started for a result.</summary>
+        public void DispatchActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+
+        protected virtual void OnCreate(Bundle savedInstanceState) => Application?.Dispatch(c => c.OnActivityCreated(this, savedInstanceState));
+
+        protected virtual void OnStart() => Application?.Dispatch(c => c.OnActivityStarted(this));
+
+        protected virtual void OnResume() => Application?.Dispatch(c => c.OnActivityResumed(this));
+
+        protected virtual void OnPause() => Application?.Dispatch(c => c.OnActivityPaused(this));
+
+        protected virtual void OnStop() => Application?.Dispatch(c => c.OnActivityStopped(this));
+
+        protected virtual void OnDestroy()
+        {
+            IsDestroyed = true;
+            Application?.Dispatch(c => c.OnActivityDestroyed(this));
+        }
+
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+        }
+
+        /// <summary>A back press: the activity finishes.</summary>
+        public virtual void OnBackPressed() => Finish();
+    }
+
+    public enum StartCommandResult
+    {
+        NotSticky = 2,
+        Sticky = 1,
+        RedeliverIntent = 3,
+    }
+
+    [Flags]
+    public enum StartCommandFlags
+    {
+        Redelivery = 1,
+        Retry = 2,
+    }
+
+    /// <summary>A service: the host creates it and drives its lifecycle, as the Android system does.</summary>
+    public abstract class Service : Context
+    {
+        protected Service()
+        {
+        }
+
+        protected Service(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public bool IsStopped { get; private set; }
+
+        public virtual void OnCreate()
+        {
+        }
+
+        public abstract Android.OS.IBinder OnBind(Intent intent);
+
+        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
+
+        public virtual void OnTaskRemoved(Intent rootIntent)
+        {
+        }
+
+        public virtual void OnDestroy()
+        {
+        }
+
+        /// <summary>Stops this service: it leaves the running services.</summary>
+        public void StopSelf()
+        {
+            IsStopped = true;
+            StopService(new Intent(this, GetType()));
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ApplicationAttribute : Attribute
+    {
+        public string Name { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ActivityAttribute : Attribute
+    {
+        public string Name { get; set; }
+
+        public string Label { get; set; }
+
+        public bool MainLauncher { get; set; }
+
+        public bool ExcludeFromRecents { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ServiceAttribute : Attribute
+    {
+        public string Name { get; set; }
+
+        public bool Exported { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions)
+        {
+            Actions = actions;
+        }
+
+        public string[] Actions { get; }
+
+        public string[] Categories { get; set; }
+    }
+
+    public class Dialog : Java.Lang.Object, IDialogInterface
     {
         private static readonly List<Dialog> ShowingDialogs = new();
         private readonly List<View> _views = new();
+        private IDialogInterfaceOnShowListener _onShowListener;
 
         public Dialog(Context context)
         {
@@ -66,29 +300,60 @@ namespace Android.App
 
         public bool IsShowing { get; private set; }
 
+        /// <summary>Whether a back press closes the dialog.</summary>
+        public bool Cancelable { get; private set; } = true;
+
+        /// <summary>Whether a tap outside closes the dialog.</summary>
+        public bool CanceledOnTouchOutside { get; private set; } = true;
+
         public event EventHandler CancelEvent;
 
-        public View FindViewById(int id) => _views.FirstOrDefault(v => v.Id == id);
+        public event EventHandler DismissEvent;
+
+        public View FindViewById(int id) => _views.Select(v => v.FindViewById(id)).FirstOrDefault(v => v != null);
+
+        public void SetCancelable(bool flag)
+        {
+            Cancelable = flag;
+            CanceledOnTouchOutside &= flag;
+        }
+
+        public void SetCanceledOnTouchOutside(bool cancel) => CanceledOnTouchOutside = cancel;
+
+        public void SetOnShowListener(IDialogInterfaceOnShowListener listener) => _onShowListener = listener;
 
         public void Show()
         {
+            if (IsShowing)
+                return;
             IsShowing = true;
             lock (ShowingDialogs)
                 ShowingDialogs.Add(this);
+            _onShowListener?.OnShow(this);
         }
 
         public void Dismiss()
         {
+            if (!IsShowing)
+                return;
             IsShowing = false;
             lock (ShowingDialogs)
                 ShowingDialogs.Remove(this);
+            DismissEvent?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>What a back press or a tap outside does.</summary>
+        /// <summary>Closes the dialog as a back press does: told to the cancel handlers, then dismissed.</summary>
         public void Cancel()
         {
-            Dismiss();
             CancelEvent?.Invoke(this, EventArgs.Empty);
+            Dismiss();
+        }
+
+        /// <summary>A back press: cancels the dialog unless it is not cancelable.</summary>
+        public void OnBackPressed()
+        {
+            if (Cancelable)
+                Cancel();
         }
 
         protected void AddView(View view) => _views.Add(view);
@@ -106,6 +371,9 @@ namespace Android.App
 
         public string Message { get; private set; }
 
+        /// <summary>The list of the dialog's items, when it was built with an adapter; else null.</summary>
+        public ListView ListView { get; private set; }
+
         /// <summary>The button of a DialogButtonType, or null when the dialog has none.</summary>
         public Button GetButton(int whichButton) => _buttons.TryGetValue(whichButton, out var button) ? button : null;
 
@@ -115,10 +383,17 @@ namespace Android.App
             private readonly List<(DialogButtonType Which, string Text, EventHandler<DialogClickEventArgs> Handler)> _buttons = new();
             private string _title;
             private string _message;
+            private IListAdapter _adapter;
+            private EventHandler<DialogClickEventArgs> _itemHandler;
 
             public Builder(Context context)
             {
                 _context = context;
+            }
+
+            /// <summary>The theme only changes how the dialog looks, and nothing is drawn here.</summary>
+            public Builder(Context context, int themeResId) : this(context)
+            {
             }
 
             public Builder SetTitle(string title)
@@ -145,9 +420,21 @@ namespace Android.App
                 return this;
             }
 
+            /// <summary>The dialog lists the adapter's items; a tap on one tells the handler its position and closes the dialog.</summary>
+            public Builder SetAdapter(IListAdapter adapter, EventHandler<DialogClickEventArgs> handler)
+            {
+                _adapter = adapter;
+                _itemHandler = handler;
+                return this;
+            }
+
+            protected virtual AlertDialog NewDialog(Context context) => new(context);
+
             public AlertDialog Create()
             {
-                var dialog = new AlertDialog(_context) { Title = _title, Message = _message };
+                var dialog = NewDialog(_context);
+                dialog.Title = _title;
+                dialog.Message = _message;
                 dialog.AddView(new TextView(_context) { Id = Android.Resource.Id.Message, Text = _message });
                 foreach (var (which, text, handler) in _buttons)
                 {
@@ -159,6 +446,17 @@ namespace Android.App
                         dialog.Dismiss();
                     };
                     dialog._buttons[(int)which] = button;
+                }
+                if (_adapter != null)
+                {
+                    var itemHandler = _itemHandler;
+                    dialog.ListView = new ListView(_context) { Adapter = _adapter };
+                    dialog.ListView.ItemClick += (sender, e) =>
+                    {
+                        itemHandler?.Invoke(dialog, new DialogClickEventArgs(e.Position));
+                        dialog.Dismiss();
+                    };
+                    dialog.AddView(dialog.ListView);
                 }
                 return dialog;
             }
@@ -179,15 +477,220 @@ namespace Android.App
         }
     }
 
-    public class Notification : Java.Lang.Object
+    [Flags]
+    public enum PendingIntentFlags
     {
+        UpdateCurrent = 0x08000000,
+        Immutable = 0x04000000,
     }
 
-    /// <summary>This host posts no notification, so there is none to cancel.</summary>
+    /// <summary>An intent to be sent later on the app's behalf: to start an activity or to a broadcast receiver.</summary>
+    public sealed class PendingIntent : Java.Lang.Object
+    {
+        private PendingIntent(Intent intent, int requestCode, bool broadcast)
+        {
+            Intent = intent;
+            RequestCode = requestCode;
+            IsBroadcast = broadcast;
+        }
+
+        public Intent Intent { get; }
+
+        public int RequestCode { get; }
+
+        public bool IsBroadcast { get; }
+
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(intent, requestCode, false);
+
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(intent, requestCode, true);
+    }
+
+    [Flags]
+    public enum NotificationFlags
+    {
+        OngoingEvent = 0x2,
+        NoClear = 0x20,
+    }
+
+    [Flags]
+    public enum NotificationDefaults
+    {
+        Sound = 1,
+        Vibrate = 2,
+    }
+
+    public enum NotificationImportance
+    {
+        Low = 2,
+        Default = 3,
+        High = 4,
+    }
+
+    public enum NotificationVisibility
+    {
+        Secret = -1,
+        Private = 0,
+        Public = 1,
+    }
+
+    /// <summary>A notification: keeps what it shows, its actions and what a tap on it starts.</summary>
+    public class Notification : Java.Lang.Object
+    {
+        public NotificationFlags Flags { get; set; }
+
+        public string ChannelId { get; set; }
+
+        public string Title { get; set; }
+
+        public string Text { get; set; }
+
+        public int SmallIcon { get; set; }
+
+        public PendingIntent ContentIntent { get; set; }
+
+        public IList<Action> Actions { get; } = new List<Action>();
+
+        public class Action : Java.Lang.Object
+        {
+            public Action(int icon, string title, PendingIntent intent)
+            {
+                Icon = icon;
+                Title = title;
+                ActionIntent = intent;
+            }
+
+            public int Icon { get; }
+
+            public string Title { get; }
+
+            public PendingIntent ActionIntent { get; }
+        }
+
+        public class Style : Java.Lang.Object
+        {
+        }
+
+        public class BigTextStyle : Style
+        {
+            public string Text { get; private set; }
+
+            public BigTextStyle BigText(string cs)
+            {
+                Text = cs;
+                return this;
+            }
+        }
+
+        public class Builder
+        {
+            private readonly Notification _notification;
+
+            public Builder(Context context, string channelId)
+            {
+                _notification = new Notification { ChannelId = channelId };
+            }
+
+            public Builder SetDefaults(NotificationDefaults defaults) => this;
+
+            public Builder SetAutoCancel(bool autoCancel) => this;
+
+            public Builder SetSmallIcon(int icon)
+            {
+                _notification.SmallIcon = icon;
+                return this;
+            }
+
+            public Builder SetStyle(Style style) => this;
+
+            public Builder SetContentText(string text)
+            {
+                _notification.Text = text;
+                return this;
+            }
+
+            public Builder SetContentTitle(string title)
+            {
+                _notification.Title = title;
+                return this;
+            }
+
+            public Builder SetContentIntent(PendingIntent intent)
+            {
+                _notification.ContentIntent = intent;
+                return this;
+            }
+
+            public Builder AddAction(Action action)
+            {
+                _notification.Actions.Add(action);
+                return this;
+            }
+
+            public Notification Build() => _notification;
+        }
+    }
+
+    public class NotificationChannel : Java.Lang.Object
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance)
+        {
+            Id = id;
+            Name = name;
+            Importance = importance;
+        }
+
+        public string Id { get; }
+
+        public string Name { get; }
+
+        public NotificationImportance Importance { get; }
+
+        public int LightColor { get; set; }
+
+        public NotificationVisibility LockscreenVisibility { get; set; }
+    }
+
+    /// <summary>Keeps the channels created and the notifications posted, by id, until they are cancelled.</summary>
     public class NotificationManager : Java.Lang.Object
     {
+        private readonly Dictionary<string, NotificationChannel> _channels = new();
+        private readonly Dictionary<int, Notification> _posted = new();
+
+        public IReadOnlyDictionary<string, NotificationChannel> Channels
+        {
+            get
+            {
+                lock (_channels)
+                    return new Dictionary<string, NotificationChannel>(_channels);
+            }
+        }
+
+        public IReadOnlyDictionary<int, Notification> Posted
+        {
+            get
+            {
+                lock (_posted)
+                    return new Dictionary<int, Notification>(_posted);
+            }
+        }
+
+        public void CreateNotificationChannel(NotificationChannel channel)
+        {
+            lock (_channels)
+                _channels[channel.Id] = channel;
+        }
+
+        /// <summary>Posts the notification under the id; one posted before under it is replaced.</summary>
+        public void Notify(int id, Notification notification)
+        {
+            lock (_posted)
+                _posted[id] = notification;
+        }
+
         public void CancelAll()
         {
+            lock (_posted)
+                _posted.Clear();
         }
     }
 }

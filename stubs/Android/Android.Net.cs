@@ -1,5 +1,5 @@
 // Stand-in for Android.Net (Mono.Android): URIs and the connectivity manager. The manager knows
-// the networks the host tells it of, none at first (offline).
+// the networks the host tells it of, none at first (offline), and their capabilities.
 namespace Android.Net
 {
     public class Uri : Java.Lang.Object
@@ -15,6 +15,19 @@ namespace Android.Net
 
         /// <summary>The part before the first colon, or null when there is none.</summary>
         public string Scheme => _text.IndexOf(':') is var i && i > 0 ? _text.Substring(0, i) : null;
+
+        /// <summary>The encoded query after '?' and before any '#', or null when there is none.</summary>
+        public string Query
+        {
+            get
+            {
+                var start = _text.IndexOf('?');
+                if (start < 0)
+                    return null;
+                var end = _text.IndexOf('#', start);
+                return end < 0 ? _text.Substring(start + 1) : _text.Substring(start + 1, end - start - 1);
+            }
+        }
 
         public override string ToString() => _text;
     }
@@ -48,9 +61,61 @@ namespace Android.Net
         }
     }
 
+    public enum NetCapability
+    {
+        Mms = 0,
+        Internet = 12,
+        NotMetered = 11,
+        Validated = 16,
+    }
+
+    /// <summary>A network the device is on.</summary>
+    public class Network : Java.Lang.Object
+    {
+        public Network(ConnectivityType type)
+        {
+            Type = type;
+        }
+
+        public ConnectivityType Type { get; }
+    }
+
+    /// <summary>What a network can do, as the host tells it, and its signal strength.</summary>
+    public class NetworkCapabilities : Java.Lang.Object
+    {
+        private readonly HashSet<NetCapability> _capabilities;
+
+        public NetworkCapabilities(int signalStrength, params NetCapability[] capabilities)
+        {
+            SignalStrength = signalStrength;
+            _capabilities = new HashSet<NetCapability>(capabilities);
+        }
+
+        public int SignalStrength { get; }
+
+        public bool HasCapability(NetCapability capability) => _capabilities.Contains(capability);
+    }
+
     public class ConnectivityManager : Java.Lang.Object
     {
         private readonly Dictionary<ConnectivityType, NetworkInfo> _networks = new();
+        private readonly Dictionary<ConnectivityType, NetworkCapabilities> _capabilities = new();
+
+        public void SetNetworkCapabilities(ConnectivityType type, NetworkCapabilities capabilities)
+        {
+            lock (_networks)
+                _capabilities[type] = capabilities;
+        }
+
+        /// <summary>The network in use, Wi-Fi first; null when offline.</summary>
+        public Network ActiveNetwork => ActiveNetworkInfo is { } info ? new Network(info.Type) : null;
+
+        /// <summary>Null for no network, or one whose capabilities the host has not told.</summary>
+        public NetworkCapabilities GetNetworkCapabilities(Network network)
+        {
+            lock (_networks)
+                return network != null && _capabilities.TryGetValue(network.Type, out var capabilities) ? capabilities : null;
+        }
 
         public void SetNetworkInfo(NetworkInfo network)
         {

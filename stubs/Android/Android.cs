@@ -1,6 +1,6 @@
-// Stand-in for the small Mono.Android namespaces the code calls: Android (framework resource
-// ids), Android.OS (device facts; the device here is this machine), Android.Runtime (Java
-// interop), Android.Graphics(.Drawables), Android.Util and Android.Bluetooth.
+// Stand-in for the small Mono.Android namespaces the code calls: Android (framework resource ids
+// and permission names), Android.Runtime (Java interop), Android.Util (sizes, the log) and
+// Android.Bluetooth (an adapter the host turns on or off; none at first).
 namespace Android
 {
     public static class Resource
@@ -8,29 +8,15 @@ namespace Android
         public static class Id
         {
             public const int Message = 0x0102000b;
+            public const int Text1 = 0x01020014;
         }
-    }
-}
 
-namespace Android.OS
-{
-    public static class Build
-    {
-        public static string Manufacturer { get; set; } = string.Empty;
-
-        public static string Model { get; set; } = Environment.MachineName;
-
-        public static class VERSION
+        public static class Attribute
         {
-            public static string Release { get; set; } = Environment.OSVersion.Version.ToString();
+            public const int TextColorPrimary = 0x01010036;
+            public const int TextColorTertiary = 0x01010038;
+            public const int SelectableItemBackground = 0x0101030e;
         }
-    }
-}
-
-namespace Android.OS
-{
-    public class Handler : Java.Lang.Object
-    {
     }
 }
 
@@ -58,53 +44,17 @@ namespace Android.Runtime
     }
 }
 
-namespace Android.Graphics
+namespace Android
 {
-    public class Canvas : Java.Lang.Object
+    public static class Manifest
     {
-    }
-
-    public class Paint : Java.Lang.Object
-    {
-    }
-
-    public class Rect : Java.Lang.Object
-    {
-    }
-
-    public class Typeface : Java.Lang.Object
-    {
-    }
-
-    public sealed class Bitmap : Java.Lang.Object
-    {
-        /// <summary>How each pixel is stored.</summary>
-        public sealed class Config : Java.Lang.Object
+        public static class Permission
         {
-            private Config(string name)
-            {
-                Name = name;
-            }
-
-            public static Config Argb8888 { get; } = new Config("ARGB_8888");
-
-            public string Name { get; }
-
-            public override string ToString() => Name;
+            public const string BluetoothScan = "android.permission.BLUETOOTH_SCAN";
+            public const string BluetoothConnect = "android.permission.BLUETOOTH_CONNECT";
+            public const string PostNotifications = "android.permission.POST_NOTIFICATIONS";
+            public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
         }
-    }
-
-    public class Point : Java.Lang.Object
-    {
-        public Point(int x, int y)
-        {
-            X = x;
-            Y = y;
-        }
-
-        public int X { get; set; }
-
-        public int Y { get; set; }
     }
 }
 
@@ -113,6 +63,74 @@ namespace Android.Util
     public interface IAttributeSet : Android.Runtime.IJavaObject
     {
     }
+
+    /// <summary>The screen's density and size; 1.0 (160 dpi) and 0x0 until the host sets them.</summary>
+    public class DisplayMetrics : Java.Lang.Object
+    {
+        public float Density { get; set; } = 1f;
+
+        public int WidthPixels { get; set; }
+
+        public int HeightPixels { get; set; }
+    }
+
+    public enum ComplexUnitType
+    {
+        Px = 0,
+        Dip = 1,
+        Sp = 2,
+    }
+
+    /// <summary>A resolved attribute value: its resource id and data.</summary>
+    public class TypedValue : Java.Lang.Object
+    {
+        public int ResourceId { get; set; }
+
+        public int Data { get; set; }
+
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit == ComplexUnitType.Px ? value : value * metrics.Density;
+    }
+
+    /// <summary>A named property of a class, read and written through reflection on the .NET type.</summary>
+    public class Property : Java.Lang.Object
+    {
+        private Property(Type type, string name)
+        {
+            Type = type;
+            Name = name;
+        }
+
+        public Type Type { get; }
+
+        public string Name { get; }
+
+        public static Property Of(Java.Lang.Class type, Java.Lang.Class valueType, string name) => new(type.Type, name);
+
+        public object Get(object target) => Type.GetProperty(Name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase)?.GetValue(target);
+
+        public void Set(object target, object value) => Type.GetProperty(Name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase)?.SetValue(target, value);
+    }
+
+    public enum LogPriority
+    {
+        Verbose = 2,
+        Debug = 3,
+        Info = 4,
+        Warn = 5,
+        Error = 6,
+        Assert = 7,
+    }
+
+    /// <summary>The system log (logcat): each line goes to the standard error of this process.</summary>
+    public static class Log
+    {
+        public static int WriteLine(LogPriority priority, string tag, string msg)
+        {
+            var line = $"{priority.ToString()[0]}/{tag}: {msg}";
+            Console.Error.WriteLine(line);
+            return line.Length;
+        }
+    }
 }
 
 namespace Android.Bluetooth
@@ -120,11 +138,17 @@ namespace Android.Bluetooth
     public class BluetoothDevice : Java.Lang.Object
     {
     }
-}
 
-namespace Android.Graphics.Drawables
-{
-    public class Drawable : Java.Lang.Object
+    public class BluetoothAdapter : Java.Lang.Object
     {
+        public const string ActionRequestEnable = "android.bluetooth.adapter.action.REQUEST_ENABLE";
+
+        public bool IsEnabled { get; set; }
+    }
+
+    /// <summary>The device's Bluetooth; null adapter means the device has none, as this host at first.</summary>
+    public class BluetoothManager : Java.Lang.Object
+    {
+        public BluetoothAdapter Adapter { get; set; }
     }
 }

@@ -11,9 +11,49 @@ namespace Java.Lang
         {
         }
 
+        private Class(System.Type type)
+        {
+            Type = type;
+        }
+
+        /// <summary>The .NET type this class stands for, when it was made from one.</summary>
+        public System.Type Type { get; }
+
+        public static Class FromType(System.Type type) => new(type);
+
         public string CanonicalName => null;
 
+        /// <summary>The superclass, asked of Java; none is known here.</summary>
+        public Class Superclass => null;
+
         public Java.Lang.Reflect.Field[] GetDeclaredFields() => null;
+
+        /// <summary>The field of that name, asked of Java; none is known here, so the answer is null.</summary>
+        public Java.Lang.Reflect.Field GetDeclaredField(string name) => null;
+    }
+
+    /// <summary>Java's Math where it differs from System.Math: Signum, and Round rounding half up.</summary>
+    public static class Math
+    {
+        public static double Abs(double a) => System.Math.Abs(a);
+
+        public static double Signum(double d) => double.IsNaN(d) ? d : System.Math.Sign(d);
+
+        public static long Round(double a) => (long)System.Math.Floor(a + 0.5d);
+
+        public static int Round(float a) => (int)System.Math.Floor(a + 0.5f);
+    }
+
+    public sealed class Runnable : Object, IRunnable
+    {
+        private readonly Action _handler;
+
+        public Runnable(Action handler)
+        {
+            _handler = handler;
+        }
+
+        public void Run() => _handler();
     }
 
     public sealed class Boolean : Object
@@ -24,6 +64,10 @@ namespace Java.Lang
         {
             _value = value;
         }
+
+        public static Boolean True { get; } = new(true);
+
+        public static Boolean False { get; } = new(false);
 
         public bool BooleanValue() => _value;
 
@@ -70,6 +114,20 @@ namespace Java.Lang
         }
 
         public int IntValue() => _value;
+
+        public override string ToString() => _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    public sealed class Long : Object
+    {
+        private readonly long _value;
+
+        public Long(long value)
+        {
+            _value = value;
+        }
+
+        public long LongValue() => _value;
 
         public override string ToString() => _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
@@ -127,6 +185,34 @@ namespace Java.Lang
 
     public class RuntimeException : Exception
     {
+        public RuntimeException()
+        {
+        }
+
+        public RuntimeException(string message) : base(message)
+        {
+        }
+    }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message)
+        {
+        }
+    }
+
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException(string message) : base(message)
+        {
+        }
+    }
+
+    public class NoSuchFieldException : Exception
+    {
+        public NoSuchFieldException(string message) : base(message)
+        {
+        }
     }
 
     public class SecurityException : RuntimeException

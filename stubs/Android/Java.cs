@@ -61,6 +61,9 @@ namespace Java.Lang
             return GetObject<T>(handle, transfer);
         }
 
+        /// <summary>A .NET string is a Java string on the Java side.</summary>
+        public static implicit operator Object(string value) => value == null ? null : new Java.Lang.String(value);
+
         public void Dispose()
         {
             Dispose(true);

@@ -1,0 +1,88 @@
+// Stand-in for Android.OS (Mono.Android): device facts (the device here is this machine, at the API
+// level the host sets, 34 at first), bundles that keep their values, the vibrator (keeps what it
+// was asked to play) and the process.
+namespace Android.OS
+{
+    public enum BuildVersionCodes
+    {
+        Oreo = 26,
+        R = 30,
+        S = 31,
+        Tiramisu = 33,
+        UpsideDownCake = 34,
+    }
+
+    public static class Build
+    {
+        public static string Manufacturer { get; set; } = string.Empty;
+
+        public static string Model { get; set; } = Environment.MachineName;
+
+        public static class VERSION
+        {
+            public static string Release { get; set; } = Environment.OSVersion.Version.ToString();
+
+            public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.UpsideDownCake;
+        }
+    }
+
+    public class Handler : Java.Lang.Object
+    {
+    }
+
+    public interface IBinder : Android.Runtime.IJavaObject
+    {
+    }
+
+    /// <summary>Keeps values by key, in the order they were put.</summary>
+    public class Bundle : Java.Lang.Object
+    {
+        private readonly Dictionary<string, object> _values = new();
+
+        public bool IsEmpty => _values.Count == 0;
+
+        public ICollection<string> KeySet() => _values.Keys.ToList();
+
+        public bool ContainsKey(string key) => _values.ContainsKey(key);
+
+        public void PutString(string key, string value) => _values[key] = value;
+
+        public void PutInt(string key, int value) => _values[key] = value;
+
+        public void PutBoolean(string key, bool value) => _values[key] = value;
+
+        /// <summary>Null for a missing key or one that does not hold a string.</summary>
+        public string GetString(string key) => _values.TryGetValue(key, out var value) ? value as string : null;
+
+        public int GetInt(string key, int defaultValue = 0) => _values.TryGetValue(key, out var value) && value is int i ? i : defaultValue;
+
+        public bool GetBoolean(string key, bool defaultValue = false) => _values.TryGetValue(key, out var value) && value is bool b ? b : defaultValue;
+
+        internal object Get(string key) => _values.TryGetValue(key, out var value) ? value : null;
+
+        internal void Put(string key, object value) => _values[key] = value;
+    }
+
+    /// <summary>This device plays no vibration; the vibrator keeps the last one asked for, in milliseconds.</summary>
+    public class Vibrator : Java.Lang.Object
+    {
+        public long[] LastPattern { get; private set; }
+
+        public void Vibrate(long milliseconds) => LastPattern = new[] { 0L, milliseconds };
+
+        public void Vibrate(long[] pattern, int repeat) => LastPattern = pattern;
+    }
+
+    public static class Process
+    {
+        public static int MyPid() => Environment.ProcessId;
+
+        /// <summary>Ends the process of that id; killing the app's own process ends it at once.</summary>
+        public static void KillProcess(int pid)
+        {
+            if (pid == Environment.ProcessId)
+                Environment.Exit(0);
+            System.Diagnostics.Process.GetProcessById(pid).Kill();
+        }
+    }
+}
