@@ -1,4 +1,3 @@
-using System.Reflection;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Networking;
@@ -7,8 +6,8 @@ using Microsoft.Maui.Storage;
 namespace SytaRio.Core.Tests;
 
 /// <summary>
-/// The device's part of Microsoft.Maui.Essentials: its net10.0 build has no implementation for
-/// this platform, so the device's answers are handed to it here, as a host would.
+/// The device's answers that the core asks Microsoft.Maui.Essentials for, handed to its stand-in
+/// as a host would.
 /// </summary>
 public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage, IConnectivity
 {
@@ -19,34 +18,19 @@ public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage, IConnectivity
     public static TestDevice Install()
     {
         var device = new TestDevice();
-        Hand(typeof(AppInfo), "SetCurrent", device);
-        Hand(typeof(DeviceInfo), "SetCurrent", device);
-        Hand(typeof(SecureStorage), "SetDefault", device);
-        Hand(typeof(Connectivity), "SetCurrent", device);
+        AppInfo.SetCurrent(device);
+        DeviceInfo.SetCurrent(device);
+        SecureStorage.SetDefault(device);
+        Connectivity.SetCurrent(device);
         return device;
     }
 
-    private static void Hand(Type type, string method, object implementation)
-        => type.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, new[] { implementation });
-
-    string IAppInfo.PackageName => "com.solderio.dallefen";
-    string IAppInfo.Name => "SytaRio";
     string IAppInfo.VersionString => AppVersion;
-    Version IAppInfo.Version => Version.Parse(AppVersion);
-    string IAppInfo.BuildString => "1";
-    AppTheme IAppInfo.RequestedTheme => AppTheme.Light;
-    AppPackagingModel IAppInfo.PackagingModel => AppPackagingModel.Packaged;
-    LayoutDirection IAppInfo.RequestedLayoutDirection => LayoutDirection.LeftToRight;
-    void IAppInfo.ShowSettingsUI() { }
 
     string IDeviceInfo.Model => "Test";
     string IDeviceInfo.Manufacturer => "Test";
-    string IDeviceInfo.Name => "Test";
     string IDeviceInfo.VersionString => "14";
-    Version IDeviceInfo.Version => new(14, 0);
     DevicePlatform IDeviceInfo.Platform => DevicePlatform.Android;
-    DeviceIdiom IDeviceInfo.Idiom => DeviceIdiom.Phone;
-    DeviceType IDeviceInfo.DeviceType => DeviceType.Virtual;
 
     NetworkAccess IConnectivity.NetworkAccess => NetworkAccess.Internet;
     IEnumerable<ConnectionProfile> IConnectivity.ConnectionProfiles => new[] { ConnectionProfile.WiFi };
@@ -61,6 +45,4 @@ public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage, IConnectivity
     }
 
     public bool Remove(string key) => _secure.Remove(key);
-
-    public void RemoveAll() => _secure.Clear();
 }
