@@ -108,14 +108,14 @@ public class AndroidTrackingService : TrackingService
         var vibrator = (Vibrator?)Application.Context.GetSystemService(Context.VibratorService);
         switch (vibration)
         {
-            case VibrationType.Boarded:
-            case VibrationType.InResidence:
+            case VibrationType.SlowPulse:
+            case VibrationType.FasterPulse:
                 vibrator!.Vibrate(400);
                 // The delay matches the vibration length so the caller's await ends when the
                 // vibration stops. Other VibrationType values do nothing.
                 await Task.Delay(400);
                 break;
-            case VibrationType.BoardingDown:
+            case VibrationType.FinalPulse:
                 // The first entry is the wait before starting, and the rest alternate on and off:
                 // 200 + 7 × 400 = 3000 ms, matching the delay below. -1 means no repeat.
                 var pattern = new long[] { 200L, 400L, 400L, 400L, 400L, 400L, 400L, 400L };

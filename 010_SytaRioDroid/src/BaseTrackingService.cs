@@ -23,7 +23,7 @@ namespace SytaRio.Droid
     /// Base for the tracking service: subclasses supply the switches, filters, beacon list and
     /// UUID, and receive position updates and beacon sightings through the abstract callbacks.
     /// </summary>
-    public abstract class BaseTrackingService : Service
+    public abstract class BaseTrackingService : Android.App.Service
     {
         private LocationManager _locationManager;
         private LocationTrackingListener _locationListener;
@@ -514,7 +514,7 @@ namespace SytaRio.Droid
 
                 return false;
             }
-            else if (Mvx.IoCProvider.Resolve<IPermissionService>().CheckAsync(AppPermissionType.BluetoothScan).Result != AppPermissionStatus.Granted)
+            else if (Mvx.IoCProvider.Resolve<IPermissionService>().CheckAsync(AppPermissionType.Bluetooth).Result != AppPermissionStatus.Granted)
             {
                 Log("ShouldBeaconMonitoringContinue.NO - BluetoothScanPermission Not Granted");
 

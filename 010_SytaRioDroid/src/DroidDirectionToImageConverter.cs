@@ -1,5 +1,4 @@
 using MvvmCross.Converters;
-using MvvmCross.UI;
 using System;
 using System.Globalization;
 

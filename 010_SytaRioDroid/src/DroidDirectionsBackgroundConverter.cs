@@ -1,5 +1,5 @@
 using Android.Graphics;
-using Cirrious.CrossCore.Converters;
+using MvvmCross.Converters;
 using System;
 using System.Globalization;
 

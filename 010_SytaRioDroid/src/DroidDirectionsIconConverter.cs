@@ -1,5 +1,5 @@
 using Android.Views;
-using Cirrious.CrossCore.Converters;
+using MvvmCross.Converters;
 using System;
 using System.Globalization;
 

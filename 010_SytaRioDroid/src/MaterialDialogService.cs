@@ -2,11 +2,11 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.Content;
-using Android.Support.V7.App;
+using AndroidX.AppCompat.App;
 using Android.Widget;
-using Cirrious.CrossCore;
-using Cirrious.CrossCore.Core;
-using Cirrious.CrossCore.Droid.Platform;
+using MvvmCross;
+using MvvmCross.Base;
+using MvvmCross.Platforms.Android;
 using ALVETRA.Xamarin.Android.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 
@@ -20,25 +20,33 @@ namespace SytaRio.Droid
     {
         private readonly IMvxMainThreadDispatcher _dispatcher;
 
+        /// <summary>
+        /// Set by Setup before the service is made: the text of the Cancel buttons, the dialog
+        /// style and the layout of a list item.
+        /// </summary>
+        public static string CancelButtonText { get; set; } = "Cancel";
+        public static int AlertDialogStyleId { get; set; }
+        public static int AlertDialogItemLayoutId { get; set; }
+
         public MaterialDialogService(IMvxMainThreadDispatcher dispatcher)
         {
             _dispatcher = dispatcher;
         }
 
-        public async Task Show(string message, string title = "Information")
+        public async Task Show(string message, string title = "Information", string okText = null)
         {
             // The dialog attaches to whichever activity is on top now, not when the dispatched
             // action runs.
-            var currentActivity = Mvx.Resolve<IMvxAndroidCurrentTopActivity>();
+            var currentActivity = Mvx.IoCProvider.Resolve<IMvxAndroidCurrentTopActivity>();
             var context = currentActivity.Activity;
             var taskCompletionSource = new TaskCompletionSource<bool>();
 
             _dispatcher.RequestMainThreadAction(() =>
             {
-                AlertDialog.Builder builder = new AlertDialog.Builder(context, Resource.Style.BaseMaterialDialogTheme);
+                AlertDialog.Builder builder = new AlertDialog.Builder(context, AlertDialogStyleId);
                 builder.SetMessage(message);
                 builder.SetTitle(title);
-                builder.SetPositiveButton("Ok", (s, e) =>
+                builder.SetPositiveButton(okText ?? "Ok", (s, e) =>
                 {
                     taskCompletionSource.TrySetResult(true);
                 });
@@ -55,20 +63,20 @@ namespace SytaRio.Droid
 
         public async Task<bool> Confirm(string message, string title = "Question", string okButton = null, string cancelButton = null)
         {
-            var currentActivity = Mvx.Resolve<IMvxAndroidCurrentTopActivity>();
+            var currentActivity = Mvx.IoCProvider.Resolve<IMvxAndroidCurrentTopActivity>();
             var context = currentActivity.Activity;
             var taskCompletionSource = new TaskCompletionSource<bool>();
 
             _dispatcher.RequestMainThreadAction(() =>
             {
-                AlertDialog.Builder builder = new AlertDialog.Builder(context, Resource.Style.BaseMaterialDialogTheme);
+                AlertDialog.Builder builder = new AlertDialog.Builder(context, AlertDialogStyleId);
                 builder.SetMessage(message);
                 builder.SetTitle(title);
                 builder.SetPositiveButton(okButton ?? DialogService.OkButtonText, (s, e) =>
                 {
                     taskCompletionSource.TrySetResult(true);
                 });
-                builder.SetNegativeButton(cancelButton ?? DialogService.CancelButtonText, (s, e) =>
+                builder.SetNegativeButton(cancelButton ?? CancelButtonText, (s, e) =>
                 {
                     taskCompletionSource.TrySetResult(false);
                 });
@@ -87,17 +95,17 @@ namespace SytaRio.Droid
         /// </summary>
         public async Task<int> Select(string message, string title, bool isCancel, params string[] buttons)
         {
-            var currentActivity = Mvx.Resolve<IMvxAndroidCurrentTopActivity>();
+            var currentActivity = Mvx.IoCProvider.Resolve<IMvxAndroidCurrentTopActivity>();
             var context = currentActivity.Activity;
             var taskCompletionSource = new TaskCompletionSource<int>();
 
             _dispatcher.RequestMainThreadAction(() =>
             {
-                AlertDialog.Builder builder = new AlertDialog.Builder(context, Resource.Style.BaseMaterialDialogTheme);
+                AlertDialog.Builder builder = new AlertDialog.Builder(context, AlertDialogStyleId);
                 builder.SetTitle(message);
 
                 AlertDialog dialog = null;
-                builder.SetAdapter(new MaterialDialogAdapter(context, Resource.Layout.material_dialog_select_item, buttons.ToList()), (s, e) =>
+                builder.SetAdapter(new MaterialDialogAdapter(context, AlertDialogItemLayoutId, buttons.ToList()), (s, e) =>
                 {
                     // Which is the zero-based position in the adapter, matching the order of
                     // buttons.
@@ -106,7 +114,7 @@ namespace SytaRio.Droid
                     d.Dismiss();
                     taskCompletionSource.SetResult(selected);
                 });
-                builder.SetNegativeButton("Cancel", (s, e) =>
+                builder.SetNegativeButton(CancelButtonText, (s, e) =>
                 {
                     taskCompletionSource.TrySetResult(-1);
                 });
@@ -118,17 +126,17 @@ namespace SytaRio.Droid
 
         public async Task<int> Select(string title, string cancel, string preferredAction = null, string destructiveAction = null, params string[] buttons)
         {
-            var currentActivity = Mvx.Resolve<IMvxAndroidCurrentTopActivity>();
+            var currentActivity = Mvx.IoCProvider.Resolve<IMvxAndroidCurrentTopActivity>();
             var context = currentActivity.Activity;
             var taskCompletionSource = new TaskCompletionSource<int>();
 
             _dispatcher.RequestMainThreadAction(() =>
             {
-                AlertDialog.Builder builder = new AlertDialog.Builder(context, Resource.Style.BaseMaterialDialogTheme);
+                AlertDialog.Builder builder = new AlertDialog.Builder(context, AlertDialogStyleId);
                 builder.SetTitle(title);
 
                 AlertDialog dialog = null;
-                var adapter = new MaterialDialogAdapter(context, Resource.Layout.material_dialog_select_item, buttons.ToList());
+                var adapter = new MaterialDialogAdapter(context, AlertDialogItemLayoutId, buttons.ToList());
                 builder.SetAdapter(adapter, (s, e) =>
                 {
                     var selected = (int)e.Which;

@@ -2,7 +2,6 @@ using Android.OS;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
-using ALVETRA.Xamarin.Core.Settings;
 using Microsoft.Extensions.Logging;
 using MvvmCross;
 using MvvmCross.Base;

@@ -18,7 +18,7 @@ namespace SytaRio.Droid
 
         public PlatformDetectionService()
         {
-            Platform = VersionPlatform.MobileApp;
+            Platform = VersionPlatform.Android;
 
             var appInfo = Application.Context.PackageManager!.GetPackageInfo(Application.Context.PackageName!, PackageInfoFlags.MetaData);
             AppId = appInfo.PackageName!;

@@ -18,7 +18,7 @@ using SytaRio.Droid.Views;
 namespace SytaRio.Droid
 {
     //https://github.com/AltBeacon/android-beacon-library
-    public class RecentStopsMonitoringService
+    public class RecentStopsMonitoringService : Java.Lang.Object, IMonitorNotifier
     {
         /// <summary>
         /// This is a lazily created singleton. The private constructor makes sure MvvmCross setup
@@ -280,9 +280,8 @@ namespace SytaRio.Droid
                     _beaconManager.EnableForegroundServiceScanning(notification, 456);
                 }
 
-                // The application receives the region callbacks and is expected to forward them to
-                // this service.
-                _beaconManager.AddMonitorNotifier(application);
+                // This service receives the region callbacks (see Event handlers).
+                _beaconManager.AddMonitorNotifier(this);
             }
         }
 

@@ -3,7 +3,6 @@ using System;
 using MvvmCross.Converters;
 using System.Globalization;
 using Android.Graphics;
-using Android.Content;
 using static Android.App.Application;
 
 namespace SytaRio.Droid

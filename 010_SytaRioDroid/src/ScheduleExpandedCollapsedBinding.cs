@@ -1,7 +1,6 @@
 using System;
 
 using Android.App;
-using Android.Content;
 using Android.Views;
 using Android.Widget;
 using MvvmCross.Platforms.Android.Binding.Target;

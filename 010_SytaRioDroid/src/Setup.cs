@@ -26,7 +26,7 @@ using Serilog;
 using Serilog.Events;
 using Serilog.Extensions.Logging;
 using SytaRio.Core;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Services;
 using SytaRio.Core.Services.Contracts;
 using SytaRio.Droid.Services;
@@ -95,6 +95,15 @@ namespace SytaRio.Droid
             base.InitializeLastChance(iocProvider);
             iocProvider.RegisterType<IHttpMessageHandlerFactory, HttpMessageHandlerFactory>();
 
+            // The settings service, the core's view models and the API client track through the
+            // analytics service, which is started with the app's analytics keys and registered
+            // before any of them is made.
+            AndroidAnalyticsService.GoogleAnalyticsPropertyId = GoogleAnalyticsKey;
+            AndroidAnalyticsService.XamarinInsightsKey = InsightsAnalyticsKey;
+            AndroidAnalyticsService.ApplicationName = AppName;
+            AndroidAnalyticsService.Instance.Init();
+            iocProvider.RegisterSingleton<IAnalyticsService>(AndroidAnalyticsService.Instance);
+
             // One instance is registered under both interfaces, so code resolving either one
             // shares the same settings state.
             var settingsService = new SettingsSerivce();
@@ -132,6 +141,7 @@ namespace SytaRio.Droid
             iocProvider.LazyConstructAndRegisterSingleton<ISentryService, AndroidSentryService>();
             iocProvider.LazyConstructAndRegisterSingleton<IPermissionService, AndroidPermissionService>();
             iocProvider.LazyConstructAndRegisterSingleton<IPermissionOrchestrator, PermissionOrchestrator>();
+            iocProvider.LazyConstructAndRegisterSingleton<IQTicketingAppLauncherService, AndroidQTicketingAppLauncherService>();
 
             // Resolving here builds the tracking service at start-up; any itinerary or bus stop
             // tracking left over from an earlier run is cancelled before the app is used.
@@ -155,9 +165,10 @@ namespace SytaRio.Droid
                 new LoggerConfiguration().MinimumLevel.Verbose().WriteTo.AndroidLog(
                     outputTemplate: "[{Level}] {Message:l}{NewLine:l}{Exception:l}");
 
-            // QA builds also write Information events, and only those, as JSON to a single
-            // "info-log" file under FileService.RootFolder. The size limit is 1073741824 bytes (1
-            // GiB) and only one file is kept. Writes are buffered and flushed every 10 seconds, so
+            // QA builds also write Information events, and only those, as JSON to the day's
+            // "info-log" file (info-logyyyyMMdd, the name the diagnostic screen reads) under
+            // FileService.RootFolder. The size limit is 1073741824 bytes (1 GiB) and only one file
+            // is kept. Writes are buffered and flushed every 10 seconds, so
             // up to about 10 seconds of entries can be lost if the process dies.
             if (Environments.IsQA)
             {
@@ -166,7 +177,7 @@ namespace SytaRio.Droid
                 {
                     configuration.Filter.ByIncludingOnly(e => e.Level == LogEventLevel.Information)
                         .WriteTo.File(new Serilog.Formatting.Json.JsonFormatter(), logPath, LogEventLevel.Verbose,
-                            fileSizeLimitBytes: 1073741824, buffered: true,
+                            fileSizeLimitBytes: 1073741824, buffered: true, rollingInterval: RollingInterval.Day,
                             flushToDiskInterval: TimeSpan.FromSeconds(10), retainedFileCountLimit: 1);
                 }, LogEventLevel.Verbose, null);
             }

@@ -122,6 +122,7 @@ namespace Android.Content
                         LayoutInflaterService => new Android.Views.LayoutInflater(this),
                         InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
                         BluetoothService => new Android.Bluetooth.BluetoothManager(),
+                        ClipboardService => new ClipboardManager(),
                         _ => null,
                     };
                     if (service != null)
@@ -241,6 +242,28 @@ namespace Android.Content
         public override bool Equals(object obj) => obj is ComponentName other && other.PackageName == PackageName && other.ClassName == ClassName;
 
         public override int GetHashCode() => HashCode.Combine(PackageName, ClassName);
+    }
+
+    /// <summary>Text on a clipboard, with its label.</summary>
+    public class ClipData : Java.Lang.Object
+    {
+        private ClipData(string label, string text)
+        {
+            Label = label;
+            Text = text;
+        }
+
+        public string Label { get; }
+
+        public string Text { get; }
+
+        public static ClipData NewPlainText(string label, string text) => new(label, text);
+    }
+
+    /// <summary>The device's clipboard: keeps the clip last put on it.</summary>
+    public class ClipboardManager : Java.Lang.Object
+    {
+        public ClipData PrimaryClip { get; set; }
     }
 
     public class ActivityNotFoundException : Java.Lang.RuntimeException

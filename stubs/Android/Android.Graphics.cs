@@ -321,6 +321,19 @@ namespace Android.Graphics.Drawables
 
     public class BitmapDrawable : Drawable
     {
+        public BitmapDrawable()
+        {
+        }
+
+        public BitmapDrawable(Bitmap bitmap)
+        {
+            Bitmap = bitmap;
+            IntrinsicWidth = bitmap.Width;
+            IntrinsicHeight = bitmap.Height;
+        }
+
+        public Bitmap Bitmap { get; }
+
         public Shader.TileMode TileModeX { get; private set; }
 
         public Shader.TileMode TileModeY { get; private set; }

@@ -16,14 +16,19 @@ namespace Android.OS
     {
         public static string Manufacturer { get; set; } = string.Empty;
 
-        public static string Model { get; set; } = Environment.MachineName;
+        public static string Model { get; set; } = System.Environment.MachineName;
 
         public static class VERSION
         {
-            public static string Release { get; set; } = Environment.OSVersion.Version.ToString();
+            public static string Release { get; set; } = System.Environment.OSVersion.Version.ToString();
 
             public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.UpsideDownCake;
         }
+    }
+
+    /// <summary>The device's storage folders; the app asks for none of them here.</summary>
+    public static class Environment
+    {
     }
 
     public class Handler : Java.Lang.Object
@@ -75,13 +80,13 @@ namespace Android.OS
 
     public static class Process
     {
-        public static int MyPid() => Environment.ProcessId;
+        public static int MyPid() => System.Environment.ProcessId;
 
         /// <summary>Ends the process of that id; killing the app's own process ends it at once.</summary>
         public static void KillProcess(int pid)
         {
-            if (pid == Environment.ProcessId)
-                Environment.Exit(0);
+            if (pid == System.Environment.ProcessId)
+                System.Environment.Exit(0);
             System.Diagnostics.Process.GetProcessById(pid).Kill();
         }
     }

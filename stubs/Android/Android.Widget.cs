@@ -150,6 +150,8 @@ namespace Android.Widget
 
         public void SetImageDrawable(Drawable drawable) => Drawable = drawable;
 
+        public void SetImageBitmap(Bitmap bm) => Drawable = bm == null ? null : new BitmapDrawable(bm);
+
         public void SetImageResource(int resId) => Drawable = Context.Resources.GetDrawable(resId, Context.Theme);
     }
 

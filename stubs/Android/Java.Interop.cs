@@ -4,6 +4,13 @@
 // the default (zero, false, a null handle), so a bound Java method returns null or 0.
 namespace Java.Interop
 {
+    public static class JavaObjectExtensions
+    {
+        /// <summary>Java objects are .NET objects here, so the cast is a plain cast.</summary>
+        public static TResult JavaCast<TResult>(this Android.Runtime.IJavaObject instance) where TResult : class, Android.Runtime.IJavaObject
+            => (TResult)instance;
+    }
+
     public interface IJavaPeerable : IDisposable
     {
         JniObjectReference PeerReference { get; }

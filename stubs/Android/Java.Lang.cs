@@ -222,6 +222,15 @@ namespace Java.Lang
 
 namespace Java.Util
 {
+    public interface IList : Android.Runtime.IJavaObject
+    {
+        int Size();
+
+        Java.Lang.Object Get(int index);
+
+        Java.Lang.Object Remove(int index);
+    }
+
     public class Calendar : Java.Lang.Object
     {
     }

@@ -147,6 +147,22 @@ namespace Java.Net
             _spec = spec;
         }
 
+        public URLConnection OpenConnection() => new(_spec);
+
         public override string ToString() => _spec;
+    }
+
+    /// <summary>A connection to the resource of a URL: its input stream is the resource's content, fetched when asked for.</summary>
+    public class URLConnection : Java.Lang.Object
+    {
+        private static readonly HttpClient Http = new();
+        private readonly string _spec;
+
+        internal URLConnection(string spec)
+        {
+            _spec = spec;
+        }
+
+        public Stream InputStream => Http.GetStreamAsync(_spec).GetAwaiter().GetResult();
     }
 }

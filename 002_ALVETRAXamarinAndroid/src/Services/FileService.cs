@@ -15,6 +15,11 @@ namespace ALVETRA.Xamarin.Android.Services
         }
 
         /// <summary>
+        /// The app's private files directory, where the files of this service are kept.
+        /// </summary>
+        public static string RootFolder => Application.Context.FilesDir.AbsolutePath;
+
+        /// <summary>
         /// Stores the file in the app's private files directory, reading the whole stream as text.
         /// </summary>
         public void SaveFile(string fileName, Stream source)

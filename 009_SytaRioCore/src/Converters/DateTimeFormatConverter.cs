@@ -11,6 +11,9 @@ namespace SytaRio.Core.Converters
         /// ToString under the current culture.
         /// </summary>
         protected override string Convert(DateTime value, Type targetType, object parameter, CultureInfo culture)
+            => ToDateTimeString(value, parameter);
+
+        public static string ToDateTimeString(DateTime value, object parameter)
         {
             if (parameter != null && parameter is string)
             {

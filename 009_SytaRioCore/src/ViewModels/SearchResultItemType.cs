@@ -8,6 +8,11 @@ namespace SytaRio.Core.ViewModels
 		/// </summary>
 		Place,
 		Stop,
-		Route
+		Route,
+
+		/// <summary>
+		/// A heading that groups the results below it.
+		/// </summary>
+		Group
 	}
 }

@@ -4,7 +4,6 @@ using System.Globalization;
 
 using MvvmCross.Converters;
 using SytaRio.Core;
-using SytaRio.Core.Abstractions;
 
 namespace SytaRio.Droid.Converters
 {

@@ -1,5 +1,6 @@
 using SytaRio.Core;
 using SytaRio.Core.ViewModels.Items;
+using SytaRio.Droid.Helpers;
 
 namespace SytaRio.Droid.Converters
 {

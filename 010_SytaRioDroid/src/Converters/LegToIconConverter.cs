@@ -4,9 +4,7 @@ using MvvmCross.Converters;
 
 using Serilog;
 using SytaRio.Core;
-using SytaRio.Core.Abstractions;
 using SytaRio.Core.Common;
-using SytaRio.Core.Network;
 using SytaRio.Core.ViewModels;
 using SytaRio.Core.ViewModels.Items;
 

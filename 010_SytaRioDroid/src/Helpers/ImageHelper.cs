@@ -17,6 +17,9 @@ public static class ImageHelper
     /// </summary>
     private const string ResourcePrefix = "res:";
 
+    /// <summary>The scheme name of BusToIconConverter's gray icons.</summary>
+    public const string GrayColorScheme = "gray";
+
     public static int ConvertLocalResourceNameToId(string resourceName)
     {
         return ConvertDrawableNameToId(resourceName.Substring(ResourcePrefix.Length));

@@ -13,7 +13,7 @@ namespace SytaRio.Droid.Services
 
         /// <summary>
         /// Background is reported as granted and needs no prompt; any other type that is not listed
-        /// reports NotRequested.
+        /// reports NotDetermined.
         /// </summary>
         public async Task<AppPermissionStatus> CheckAsync(AppPermissionType permission)
         {
@@ -32,12 +32,12 @@ namespace SytaRio.Droid.Services
                     return AppPermissionStatus.Granted;
 
                 default:
-                    return AppPermissionStatus.NotRequested;
+                    return AppPermissionStatus.NotDetermined;
             }
         }
 
         /// <summary>
-        /// Unlisted types are reported as Denied instead of NotRequested so that callers stop
+        /// Unlisted types are reported as Denied instead of NotDetermined so that callers stop
         /// asking for them.
         /// </summary>
         public async Task<AppPermissionStatus> RequestAsync(AppPermissionType permission)
@@ -75,7 +75,7 @@ namespace SytaRio.Droid.Services
 
             return SettingsService.Settings.LocationPermissionRequested
                 ? AppPermissionStatus.Denied
-                : AppPermissionStatus.NotRequested;
+                : AppPermissionStatus.NotDetermined;
         }
 
         private AppPermissionStatus CheckNotificationStatus()
@@ -95,7 +95,7 @@ namespace SytaRio.Droid.Services
 
             return SettingsService.Settings.NotificationPermissionRequested
                 ? AppPermissionStatus.Denied
-                : AppPermissionStatus.NotRequested;
+                : AppPermissionStatus.NotDetermined;
         }
 
         private AppPermissionStatus CheckBluetoothStatus()
@@ -114,7 +114,7 @@ namespace SytaRio.Droid.Services
 
             return SettingsService.Settings.BluetoothPermissionRequested
                 ? AppPermissionStatus.Denied
-                : AppPermissionStatus.NotRequested;
+                : AppPermissionStatus.NotDetermined;
         }
 
         private async Task<AppPermissionStatus> RequestLocationAsync()

@@ -5,7 +5,7 @@ using Microsoft.Extensions.Logging;
 using AndroidX.Core.Content;
 using Sentry;
 using Sentry.Android;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Services;
 
 namespace SytaRio.Droid.Services

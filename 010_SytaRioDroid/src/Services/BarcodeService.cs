@@ -8,7 +8,7 @@ using Android.Util;
 using Microsoft.Extensions.Logging;
 using MobileVario.Android;
 using MvvmCross;
-using SytaRio.Core.Common.Constants;
+using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Services;
 using Environment = Android.OS.Environment;
 

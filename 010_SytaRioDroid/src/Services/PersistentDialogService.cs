@@ -161,9 +161,9 @@ public class PersistentDialogService : Java.Lang.Object, IPersistentDialogServic
 
     public class PersistentDialogInterfaceOnShowListener : Java.Lang.Object, IDialogInterfaceOnShowListener
     {
-        private readonly IOnClickListener _clickListener;
+        private readonly View.IOnClickListener _clickListener;
 
-        public PersistentDialogInterfaceOnShowListener(IOnClickListener clickListener)
+        public PersistentDialogInterfaceOnShowListener(View.IOnClickListener clickListener)
         {
             _clickListener = clickListener;
         }

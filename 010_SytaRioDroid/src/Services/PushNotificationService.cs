@@ -9,7 +9,6 @@ using Microsoft.Extensions.Logging;
 using MvvmCross;
 using MvvmCross.Platforms.Android;
 using SytaRio.Core;
-using SytaRio.Core.Views.Main;
 using SytaRio.Droid.Views;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 

@@ -13,6 +13,11 @@ public enum AppPermissionType
     Notifications,
     Bluetooth,
     Camera,
+
+    /// <summary>
+    /// Location while the app is in the background, which the Android app reports as granted.
+    /// </summary>
+    Background,
 }
 
 /// <summary>
