@@ -1,5 +1,7 @@
 // Stand-in for Android.Animation (Mono.Android): no frames run here, so an animator that is
-// started sets its property to the end value at once, as the animation would when it ends.
+// started sets its property to the end value at once, as the animation would when it ends. A
+// property named by text is the target's .NET property of that name; a view's scrollX and scrollY
+// are set through its ScrollTo.
 using Android.Runtime;
 
 namespace Android.Animation
@@ -9,24 +11,44 @@ namespace Android.Animation
         Java.Lang.Object Evaluate(float fraction, Java.Lang.Object startValue, Java.Lang.Object endValue);
     }
 
+    public interface ITimeInterpolator : IJavaObject
+    {
+    }
+
     public class ObjectAnimator : Java.Lang.Object
     {
-        private readonly Java.Lang.Object _target;
-        private readonly Android.Util.Property _property;
-        private readonly ITypeEvaluator _evaluator;
-        private readonly Java.Lang.Object[] _values;
+        private readonly Action _setEndValue;
 
-        private ObjectAnimator(Java.Lang.Object target, Android.Util.Property property, ITypeEvaluator evaluator, Java.Lang.Object[] values)
+        private ObjectAnimator(Action setEndValue)
         {
-            _target = target;
-            _property = property;
-            _evaluator = evaluator;
-            _values = values;
+            _setEndValue = setEndValue;
         }
 
         public long Duration { get; private set; }
 
-        public static ObjectAnimator OfObject(Java.Lang.Object target, Android.Util.Property property, ITypeEvaluator evaluator, params Java.Lang.Object[] values) => new(target, property, evaluator, values);
+        public long StartDelay { get; set; }
+
+        public ITimeInterpolator Interpolator { get; private set; }
+
+        public static ObjectAnimator OfObject(Java.Lang.Object target, Android.Util.Property property, ITypeEvaluator evaluator, params Java.Lang.Object[] values)
+            => new(() =>
+            {
+                var start = values.Length > 1 ? values[0] : (Java.Lang.Object)property.Get(target);
+                property.Set(target, evaluator.Evaluate(1f, start, values[^1]));
+            });
+
+        public static ObjectAnimator OfInt(Java.Lang.Object target, string propertyName, params int[] values)
+            => new(() => SetIntProperty(target, propertyName, values[^1]));
+
+        private static void SetIntProperty(Java.Lang.Object target, string propertyName, int value)
+        {
+            if (target is Android.Views.View view && propertyName == "scrollX")
+                view.ScrollTo(value, view.ScrollY);
+            else if (target is Android.Views.View scrolled && propertyName == "scrollY")
+                scrolled.ScrollTo(scrolled.ScrollX, value);
+            else
+                target.GetType().GetProperty(char.ToUpperInvariant(propertyName[0]) + propertyName[1..]).SetValue(target, value);
+        }
 
         public ObjectAnimator SetDuration(long duration)
         {
@@ -34,10 +56,8 @@ namespace Android.Animation
             return this;
         }
 
-        public void Start()
-        {
-            var start = _values.Length > 1 ? _values[0] : (Java.Lang.Object)_property.Get(_target);
-            _property.Set(_target, _evaluator.Evaluate(1f, start, _values[^1]));
-        }
+        public void SetInterpolator(ITimeInterpolator value) => Interpolator = value;
+
+        public void Start() => _setEndValue();
     }
 }

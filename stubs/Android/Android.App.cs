@@ -1,9 +1,10 @@
 // Stand-in for Android.App (Mono.Android): the application object and its activity lifecycle
 // callbacks, activities and services (the host creates them and drives their lifecycle through the
-// Perform* calls, as the Android system does), alert dialogs, dialog fragments, pending intents,
-// notifications and the notification manager. Nothing is drawn: a shown dialog is listed in
-// Dialog.Showing with its title, message and buttons until it is dismissed; a posted notification
-// is kept by the manager until it is cancelled.
+// Perform* calls, as the Android system does), an activity's options menu (built when the activity
+// resumes or asks for it again; the host taps its items), alert dialogs, date and time pickers,
+// dialog fragments, pending intents, notifications and the notification manager. Nothing is drawn:
+// a shown dialog is listed in Dialog.Showing with its title, message and buttons until it is
+// dismissed; a posted notification is kept by the manager until it is cancelled.
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -136,6 +137,52 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
 
+        /// <summary>The view of the content that has the focus, or null.</summary>
+        public View CurrentFocus => ContentView?.FindFocus();
+
+        public MenuInflater MenuInflater => new(this);
+
+        /// <summary>The options menu as last built, or null before the activity resumed.</summary>
+        public IMenu OptionsMenu { get; private set; }
+
+        /// <summary>The display the activity is shown on.</summary>
+        public Display Display => WindowManager.DefaultDisplay;
+
+        public bool FinishOnTouchOutside { get; private set; }
+
+        public bool RequestWindowFeature(WindowFeatures featureId)
+        {
+            Window.Features.Add(featureId);
+            return true;
+        }
+
+        public void SetFinishOnTouchOutside(bool finish) => FinishOnTouchOutside = finish;
+
+        /// <summary>The host has one thread for the app here, so the action runs at once.</summary>
+        public void RunOnUiThread(Action action) => action();
+
+        /// <summary>Builds the options menu again: the activity creates it, then prepares it.</summary>
+        public void InvalidateOptionsMenu()
+        {
+            var menu = new AndroidX.AppCompat.View.Menu.MenuBuilder(this);
+            OptionsMenu = OnCreatePanelMenu(0, menu) && OnPreparePanel(0, null, menu) ? menu : null;
+        }
+
+        public virtual bool OnCreatePanelMenu(int featureId, IMenu menu) => OnCreateOptionsMenu(menu);
+
+        public virtual bool OnPreparePanel(int featureId, View view, IMenu menu) => OnPrepareOptionsMenu(menu);
+
+        public virtual bool OnMenuItemSelected(int featureId, IMenuItem item) => OnOptionsItemSelected(item);
+
+        public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
+
+        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
+
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+
+        /// <summary>A tap on an item of the options menu.</summary>
+        public bool PerformOptionsItemSelected(IMenuItem item) => OnMenuItemSelected(0, item);
+
         public void StartActivityForResult(Intent intent, int requestCode)
         {
             _startedForResult.Add((intent, requestCode));
@@ -150,7 +197,12 @@ namespace Android.App
 
         public void PerformStart() => OnStart();
 
-        public void PerformResume() => OnResume();
+        /// <summary>The activity resumes, then its options menu is built, as its action bar does.</summary>
+        public void PerformResume()
+        {
+            OnResume();
+            InvalidateOptionsMenu();
+        }
 
         public void PerformPause() => OnPause();
 
@@ -377,6 +429,18 @@ namespace Android.App
         /// <summary>The button of a DialogButtonType, or null when the dialog has none.</summary>
         public Button GetButton(int whichButton) => _buttons.TryGetValue(whichButton, out var button) ? button : null;
 
+        /// <summary>A button press answers the dialog, then closes it.</summary>
+        public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler)
+        {
+            var button = new Button(Context) { Text = text };
+            button.Click += (sender, e) =>
+            {
+                handler?.Invoke(this, new DialogClickEventArgs(whichButton));
+                Dismiss();
+            };
+            _buttons[whichButton] = button;
+        }
+
         public class Builder
         {
             private readonly Context _context;
@@ -437,16 +501,7 @@ namespace Android.App
                 dialog.Message = _message;
                 dialog.AddView(new TextView(_context) { Id = Android.Resource.Id.Message, Text = _message });
                 foreach (var (which, text, handler) in _buttons)
-                {
-                    var button = new Button(_context) { Text = text };
-                    // A button press answers the dialog, then closes it.
-                    button.Click += (sender, e) =>
-                    {
-                        handler?.Invoke(dialog, new DialogClickEventArgs((int)which));
-                        dialog.Dismiss();
-                    };
-                    dialog._buttons[(int)which] = button;
-                }
+                    dialog.SetButton((int)which, text, handler);
                 if (_adapter != null)
                 {
                     var itemHandler = _itemHandler;
@@ -467,6 +522,65 @@ namespace Android.App
                 dialog.Show();
                 return dialog;
             }
+        }
+    }
+
+    /// <summary>Picks a date (month 0 to 11), starting at the one given; its OK button tells the callback the date picked.</summary>
+    public class DatePickerDialog : AlertDialog
+    {
+        public DatePickerDialog(Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth) : base(context)
+        {
+            UpdateDate(year, monthOfYear, dayOfMonth);
+            SetButton((int)DialogButtonType.Positive, "OK", (sender, e) => callBack?.Invoke(this, new DateSetEventArgs(Date)));
+            SetButton((int)DialogButtonType.Negative, "Cancel", null);
+        }
+
+        public DateTime Date { get; private set; }
+
+        public void UpdateDate(int year, int month, int dayOfMonth) => Date = new DateTime(year, month + 1, dayOfMonth);
+
+        public class DateSetEventArgs : EventArgs
+        {
+            public DateSetEventArgs(DateTime date)
+            {
+                Date = date;
+            }
+
+            public DateTime Date { get; }
+        }
+    }
+
+    /// <summary>Picks a time of day, starting at the one given; its OK button tells the callback the time picked.</summary>
+    public class TimePickerDialog : AlertDialog
+    {
+        public TimePickerDialog(Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : base(context)
+        {
+            UpdateTime(hourOfDay, minute);
+            SetButton((int)DialogButtonType.Positive, "OK", (sender, e) => callBack?.Invoke(this, new TimeSetEventArgs(HourOfDay, Minute)));
+            SetButton((int)DialogButtonType.Negative, "Cancel", null);
+        }
+
+        public int HourOfDay { get; private set; }
+
+        public int Minute { get; private set; }
+
+        public void UpdateTime(int hourOfDay, int minuteOfHour)
+        {
+            HourOfDay = hourOfDay;
+            Minute = minuteOfHour;
+        }
+
+        public class TimeSetEventArgs : EventArgs
+        {
+            public TimeSetEventArgs(int hourOfDay, int minute)
+            {
+                HourOfDay = hourOfDay;
+                Minute = minute;
+            }
+
+            public int HourOfDay { get; }
+
+            public int Minute { get; }
         }
     }
 

@@ -305,6 +305,7 @@ namespace Android.Content
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionMyPackageReplaced = "android.intent.action.MY_PACKAGE_REPLACED";
         public const string ActionView = "android.intent.action.VIEW";
+        public const string ActionGetContent = "android.intent.action.GET_CONTENT";
         public const string ActionCall = "android.intent.action.CALL";
         public const string ActionEdit = "android.intent.action.EDIT";
         public const string ActionSend = "android.intent.action.SEND";
@@ -587,6 +588,9 @@ namespace Android.Content.Res
         /// <summary>Adds the layout of that id: how to build its views in a context.</summary>
         public void AddLayout(int id, Func<Context, Android.Views.View> build) => Add(id, build);
 
+        /// <summary>Adds the menu of that id: how to add its items to a menu.</summary>
+        public void AddMenu(int id, Action<Android.Views.IMenu> inflate) => Add(id, inflate);
+
         public void AddIdentifier(string type, string name, int id)
         {
             lock (_identifiers)
@@ -602,6 +606,10 @@ namespace Android.Content.Res
         public int GetDimensionPixelSize(int id) => Get<int>(id, "Dimension");
 
         public Func<Context, Android.Views.View> GetLayout(int id) => Get<Func<Context, Android.Views.View>>(id, "Layout");
+
+        public Action<Android.Views.IMenu> GetMenu(int id) => Get<Action<Android.Views.IMenu>>(id, "Menu");
+
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => GetDrawable(id, null);
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => new() { ResourceId = id };
 

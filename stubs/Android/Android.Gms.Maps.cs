@@ -122,10 +122,6 @@ namespace Com.Google.Maps.Android.Clustering
     public interface IClusterItem : IJavaObject
     {
         LatLng Position { get; }
-
-        string Title { get; }
-
-        string Snippet { get; }
     }
 }
 

@@ -38,6 +38,8 @@ namespace Android.Graphics
 
         public static Color Transparent => new(0);
 
+        public static Color Gray => new(unchecked((int)0xFF888888));
+
         /// <summary>"#RRGGBB" or "#AARRGGBB"; anything else throws, as on a device.</summary>
         public static Color ParseColor(string colorString)
         {
@@ -149,7 +151,10 @@ namespace Android.Graphics
         StrikeThruText = 0x10,
     }
 
-    /// <summary>Keeps its colour, text size, alignment and flags; measures text as if each character were half the text size wide.</summary>
+    /// <summary>
+    /// Keeps its colour, text size, alignment, style, typeface and flags; measures text as if each
+    /// character were half the text size wide, ascending 0.8 and descending 0.2 of the text size.
+    /// </summary>
     public class Paint : Java.Lang.Object
     {
         public Paint()
@@ -161,6 +166,16 @@ namespace Android.Graphics
             Flags = flags;
         }
 
+        public Paint(Paint paint)
+        {
+            Color = paint.Color;
+            TextSize = paint.TextSize;
+            TextAlign = paint.TextAlign;
+            Flags = paint.Flags;
+            PaintStyle = paint.PaintStyle;
+            Typeface = paint.Typeface;
+        }
+
         public Color Color { get; set; }
 
         public float TextSize { get; set; }
@@ -169,9 +184,43 @@ namespace Android.Graphics
 
         public PaintFlags Flags { get; set; }
 
+        public bool AntiAlias
+        {
+            get => Flags.HasFlag(PaintFlags.AntiAlias);
+            set => Flags = value ? Flags | PaintFlags.AntiAlias : Flags & ~PaintFlags.AntiAlias;
+        }
+
+        public Style PaintStyle { get; private set; } = Style.Fill;
+
+        public Typeface Typeface { get; private set; }
+
+        public void SetStyle(Style style) => PaintStyle = style;
+
+        public Typeface SetTypeface(Typeface typeface) => Typeface = typeface;
+
+        public float MeasureText(string text) => (text?.Length ?? 0) * TextSize / 2;
+
+        public FontMetrics GetFontMetrics() => new() { Ascent = -0.8f * TextSize, Descent = 0.2f * TextSize };
+
         public void GetTextBounds(string text, int start, int end, Rect bounds)
         {
             bounds.Set(0, (int)-TextSize, (int)((end - start) * TextSize / 2), 0);
+        }
+
+        public class FontMetrics : Java.Lang.Object
+        {
+            public float Ascent { get; set; }
+
+            public float Descent { get; set; }
+        }
+
+        public sealed class Style : Java.Lang.Object
+        {
+            private Style()
+            {
+            }
+
+            public static Style Fill { get; } = new();
         }
 
         public sealed class Align : Java.Lang.Object
@@ -188,8 +237,30 @@ namespace Android.Graphics
         }
     }
 
+    public enum TypefaceStyle
+    {
+        Normal = 0,
+        Bold = 1,
+    }
+
+    /// <summary>A font family in a style.</summary>
     public class Typeface : Java.Lang.Object
     {
+        private Typeface(string family, TypefaceStyle style)
+        {
+            Family = family;
+            Style = style;
+        }
+
+        public string Family { get; }
+
+        public TypefaceStyle Style { get; }
+
+        public static Typeface Default { get; } = new("sans-serif", TypefaceStyle.Normal);
+
+        public static Typeface SansSerif { get; } = new("sans-serif", TypefaceStyle.Normal);
+
+        public static Typeface Create(Typeface family, TypefaceStyle style) => new(family?.Family ?? Default.Family, style);
     }
 
     public class Shader : Java.Lang.Object
@@ -221,9 +292,24 @@ namespace Android.Graphics
 
         public int DrawCalls { get; private set; }
 
+        /// <summary>Where the origin has been moved to by Translate.</summary>
+        public float TranslationX { get; private set; }
+
+        public float TranslationY { get; private set; }
+
         public void DrawRect(RectF rect, Paint paint) => DrawCalls++;
 
+        public void DrawRect(float left, float top, float right, float bottom, Paint paint) => DrawCalls++;
+
+        public void DrawCircle(float cx, float cy, float radius, Paint paint) => DrawCalls++;
+
         public void DrawText(string text, float x, float y, Paint paint) => DrawCalls++;
+
+        public void Translate(float dx, float dy)
+        {
+            TranslationX += dx;
+            TranslationY += dy;
+        }
     }
 
     public sealed class Bitmap : Java.Lang.Object
@@ -273,8 +359,33 @@ namespace Android.Graphics
         public static Task<Bitmap> DecodeFileAsync(string pathName) => Task.FromResult<Bitmap>(null);
     }
 
-    public class PorterDuffColorFilter : Java.Lang.Object
+    public class ColorFilter : Java.Lang.Object
     {
+    }
+
+    public class PorterDuffColorFilter : ColorFilter
+    {
+        public PorterDuffColorFilter(Color color, PorterDuff.Mode mode)
+        {
+            Color = color;
+            Mode = mode;
+        }
+
+        public Color Color { get; }
+
+        public PorterDuff.Mode Mode { get; }
+    }
+
+    public class PorterDuff : Java.Lang.Object
+    {
+        public sealed class Mode : Java.Lang.Object
+        {
+            private Mode()
+            {
+            }
+
+            public static Mode SrcIn { get; } = new();
+        }
     }
 }
 
@@ -300,6 +411,10 @@ namespace Android.Graphics.Drawables
         }
 
         public Drawable Mutate() => this;
+
+        public ColorFilter ColorFilter { get; private set; }
+
+        public void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
     }
 
     public class ColorDrawable : Drawable
@@ -312,11 +427,24 @@ namespace Android.Graphics.Drawables
         public Color Color { get; set; }
     }
 
+    public enum ShapeType
+    {
+        Rectangle = 0,
+    }
+
     public class GradientDrawable : Drawable
     {
         public Color Color { get; private set; }
 
+        public ShapeType Shape { get; private set; }
+
+        public float CornerRadius { get; private set; }
+
         public void SetColor(int argb) => Color = new Color(argb);
+
+        public void SetShape(ShapeType shape) => Shape = shape;
+
+        public void SetCornerRadius(float radius) => CornerRadius = radius;
     }
 
     public class BitmapDrawable : Drawable
@@ -332,7 +460,23 @@ namespace Android.Graphics.Drawables
             IntrinsicHeight = bitmap.Height;
         }
 
+        /// <summary>A drawable of the bitmap; a null bitmap gives an empty drawable, as on a device.</summary>
+        public BitmapDrawable(Android.Content.Res.Resources res, Bitmap bitmap)
+        {
+            Bitmap = bitmap;
+            IntrinsicWidth = bitmap?.Width ?? 0;
+            IntrinsicHeight = bitmap?.Height ?? 0;
+        }
+
         public Bitmap Bitmap { get; }
+
+        public bool AntiAlias { get; private set; }
+
+        public bool FilterBitmap { get; private set; }
+
+        public void SetAntiAlias(bool aa) => AntiAlias = aa;
+
+        public void SetFilterBitmap(bool filter) => FilterBitmap = filter;
 
         public Shader.TileMode TileModeX { get; private set; }
 

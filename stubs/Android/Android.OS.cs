@@ -1,6 +1,7 @@
 // Stand-in for Android.OS (Mono.Android): device facts (the device here is this machine, at the API
 // level the host sets, 34 at first), bundles that keep their values, the vibrator (keeps what it
-// was asked to play) and the process.
+// was asked to play), the process, and handlers whose posted actions run after their delay on a
+// thread of the pool (the host has no looper thread).
 namespace Android.OS
 {
     public enum BuildVersionCodes
@@ -31,8 +32,29 @@ namespace Android.OS
     {
     }
 
+    public class Looper : Java.Lang.Object
+    {
+        public static Looper MainLooper { get; } = new();
+    }
+
     public class Handler : Java.Lang.Object
     {
+        public Handler()
+        {
+        }
+
+        public Handler(Looper looper)
+        {
+            Looper = looper;
+        }
+
+        public Looper Looper { get; }
+
+        public bool PostDelayed(Action action, long delayMillis)
+        {
+            _ = Task.Delay(TimeSpan.FromMilliseconds(delayMillis)).ContinueWith(_ => action(), TaskScheduler.Default);
+            return true;
+        }
     }
 
     public interface IBinder : Android.Runtime.IJavaObject

@@ -1,6 +1,7 @@
-// Stand-in for Android.Text (Mono.Android): HTML is read into styled text whose characters are the
-// text without its tags (entities decoded, <br> as a line break); the tags themselves are kept as
-// the source.
+// Stand-in for Android.Text(.Style) (Mono.Android): HTML is read into styled text whose characters
+// are the text without its tags (entities decoded, <br> as a line break); the tags themselves are
+// kept as the source. A spannable string keeps its spans. A static layout breaks text into lines of
+// the width given, at spaces where it can, by the paint's measure of the characters.
 using System.Net;
 using System.Text.RegularExpressions;
 
@@ -34,6 +35,87 @@ namespace Android.Text
     }
 
     [Flags]
+    public enum SpanTypes
+    {
+        ExclusiveExclusive = 33,
+    }
+
+    /// <summary>Text with spans: keeps each span with its range and flags.</summary>
+    public class SpannableString : SpannedString
+    {
+        private readonly List<(Java.Lang.Object Span, int Start, int End, SpanTypes Flags)> _spans = new();
+
+        public SpannableString(Java.Lang.ICharSequence source) : base(source?.ToString())
+        {
+        }
+
+        public IReadOnlyList<(Java.Lang.Object Span, int Start, int End, SpanTypes Flags)> Spans => _spans;
+
+        public int Length() => ToString()?.Length ?? 0;
+
+        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) => _spans.Add((what, start, end, flags));
+    }
+
+    public class TextPaint : Android.Graphics.Paint
+    {
+        public TextPaint(Android.Graphics.Paint p) : base(p)
+        {
+        }
+    }
+
+    public static class TextUtils
+    {
+        public enum TruncateAt
+        {
+            End = 3,
+        }
+    }
+
+    public abstract class Layout : Java.Lang.Object
+    {
+        public enum Alignment
+        {
+            AlignNormal = 0,
+        }
+    }
+
+    /// <summary>Text broken into lines no wider than the width, at the last space that fits or else where it must.</summary>
+    public class StaticLayout : Layout
+    {
+        private readonly List<int> _lineEnds = new();
+
+        public StaticLayout(string source, int bufstart, int bufend, TextPaint paint, int outerwidth, Alignment align, float spacingmult, float spacingadd, bool includepad, TextUtils.TruncateAt ellipsize, int ellipsizedWidth)
+        {
+            var charWidth = paint.MeasureText("x");
+            var perLine = charWidth <= 0 ? int.MaxValue : Math.Max(1, (int)(outerwidth / charWidth));
+            var start = bufstart;
+            while (start < bufend)
+            {
+                var end = Math.Min(bufend, start + perLine);
+                if (end < bufend)
+                {
+                    var space = source.LastIndexOf(' ', end - 1, end - start);
+                    if (space > start)
+                        end = space + 1;
+                }
+                _lineEnds.Add(end);
+                start = end;
+            }
+            if (_lineEnds.Count == 0)
+                _lineEnds.Add(bufend);
+        }
+
+        public int LineCount => _lineEnds.Count;
+
+        /// <summary>The offset after the last character of the line.</summary>
+        public int GetLineEnd(int line) => _lineEnds[line];
+
+        public void Draw(Android.Graphics.Canvas canvas)
+        {
+        }
+    }
+
+    [Flags]
     public enum FromHtmlOptions
     {
         ModeLegacy = 0,
@@ -62,5 +144,18 @@ namespace Android.Text
 
     public class AfterTextChangedEventArgs : EventArgs
     {
+    }
+}
+
+namespace Android.Text.Style
+{
+    public class ForegroundColorSpan : Java.Lang.Object
+    {
+        public ForegroundColorSpan(Android.Graphics.Color color)
+        {
+            ForegroundColor = color;
+        }
+
+        public Android.Graphics.Color ForegroundColor { get; }
     }
 }

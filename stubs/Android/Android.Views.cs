@@ -1,7 +1,9 @@
-// Stand-in for Android.Views(.Animations, .InputMethods) (Mono.Android): a view keeps its id, tag,
-// visibility, enabled and selected state, layout parameters, padding, size, background, parent and
-// its click and touch listeners; a view group keeps its children in order. The window manager knows
-// one display. Nothing is drawn and no animation runs: an animation keeps its settings.
+// Stand-in for Android.Views(.Animations, .InputMethods, .Accessibility) (Mono.Android): a view keeps
+// its id, tag, visibility, enabled, selected and focus state, layout parameters, padding, size, scroll,
+// elevation, background, parent and its click, touch and scroll listeners; a view group keeps its
+// children in order; a menu keeps its items. The window manager knows one display; a window keeps
+// its flags, layout and attributes. Nothing is drawn and no animation runs: an animation keeps its
+// settings, a view's property animation sets the end values at once and runs its end action.
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
@@ -68,13 +70,34 @@ namespace Android.Views
 
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
 
-        public ViewStates Visibility { get; set; }
+        public virtual ViewStates Visibility { get; set; }
 
         public bool Enabled { get; set; } = true;
 
         public bool Selected { get; set; }
 
         public string ContentDescription { get; set; }
+
+        public float Elevation { get; set; }
+
+        public bool IsFocused { get; private set; }
+
+        public int ScrollX { get; private set; }
+
+        public int ScrollY { get; private set; }
+
+        public int MeasuredWidth { get; private set; }
+
+        public int MeasuredHeight { get; private set; }
+
+        /// <summary>The accessibility announcements and events this view sent, oldest first.</summary>
+        public IList<string> Announcements { get; } = new List<string>();
+
+        public IList<Accessibility.EventTypes> AccessibilityEvents { get; } = new List<Accessibility.EventTypes>();
+
+        public Android.Content.Res.Resources Resources => Context.Resources;
+
+        public ViewTreeObserver ViewTreeObserver { get; } = new ViewTreeObserver();
 
         public Drawable Background { get; set; }
 
@@ -121,6 +144,79 @@ namespace Android.Views
         }
 
         public void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
+
+        /// <summary>This view takes the focus from the view of its window that had it.</summary>
+        public bool RequestFocus()
+        {
+            if (Enabled && Visibility == ViewStates.Visible)
+            {
+                RootView.FindFocus()?.ClearFocus();
+                IsFocused = true;
+            }
+            return IsFocused;
+        }
+
+        public void ClearFocus() => IsFocused = false;
+
+        /// <summary>This view when it has the focus, else the focused one of its descendants, or null.</summary>
+        public virtual View FindFocus() => IsFocused ? this : null;
+
+        /// <summary>The topmost view of the tree this view is in.</summary>
+        public View RootView => Parent is View parent ? parent.RootView : this;
+
+        public void AnnounceForAccessibility(string text) => Announcements.Add(text);
+
+        public void SendAccessibilityEvent(Accessibility.EventTypes eventType) => AccessibilityEvents.Add(eventType);
+
+        /// <summary>Nothing is laid out here: the view measures itself at once, as a layout pass would.</summary>
+        public void RequestLayout() => OnMeasure(0, 0);
+
+        public void Invalidate()
+        {
+        }
+
+        protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+        }
+
+        protected void SetMeasuredDimension(int measuredWidth, int measuredHeight)
+        {
+            MeasuredWidth = measuredWidth;
+            MeasuredHeight = measuredHeight;
+        }
+
+        protected virtual void OnDraw(Canvas canvas)
+        {
+        }
+
+        /// <summary>Draws the view on the canvas; nothing is drawn here but what the view does itself.</summary>
+        public void Draw(Canvas canvas) => OnDraw(canvas);
+
+        public virtual bool OnTouchEvent(MotionEvent e) => false;
+
+        public void ScrollTo(int x, int y)
+        {
+            var oldX = ScrollX;
+            var oldY = ScrollY;
+            ScrollX = x;
+            ScrollY = y;
+            if (oldX != x || oldY != y)
+                ScrollChange?.Invoke(this, new ScrollChangeEventArgs(x));
+        }
+
+        public event EventHandler<ScrollChangeEventArgs> ScrollChange;
+
+        public class ScrollChangeEventArgs : EventArgs
+        {
+            public ScrollChangeEventArgs(int scrollX)
+            {
+                ScrollX = scrollX;
+            }
+
+            public int ScrollX { get; }
+        }
+
+        public ViewPropertyAnimator Animate() => new(this);
 
         public void StartAnimation(Animations.Animation animation) => Animation = animation;
 
@@ -187,8 +283,8 @@ namespace Android.Views
             }
         }
 
-        /// <summary>A touch on this view: the touch listener sees it first.</summary>
-        public virtual bool DispatchTouchEvent(MotionEvent e) => _onTouchListener?.OnTouch(this, e) ?? false;
+        /// <summary>A touch on this view: the touch listener sees it first, then the view itself.</summary>
+        public virtual bool DispatchTouchEvent(MotionEvent e) => (_onTouchListener?.OnTouch(this, e) ?? false) || OnTouchEvent(e);
 
         private sealed class ClickImplementor : Java.Lang.Object, IOnClickListener
         {
@@ -319,6 +415,14 @@ namespace Android.Views
 
         public void RequestDisallowInterceptTouchEvent(bool disallowIntercept) => DisallowInterceptTouchEvent = disallowIntercept;
 
+        public override View FindFocus()
+        {
+            var found = base.FindFocus();
+            for (var i = 0; found == null && i < _children.Count; i++)
+                found = _children[i].FindFocus();
+            return found;
+        }
+
         protected override View FindViewTraversal(int id)
         {
             var found = base.FindViewTraversal(id);
@@ -396,23 +500,69 @@ namespace Android.Views
         }
     }
 
-    /// <summary>The screen; this host has none drawn, so its size is 0x0 until the host sets one.</summary>
     [Flags]
     public enum WindowManagerFlags
     {
         KeepScreenOn = 0x80,
+        Secure = 0x2000,
+        TranslucentStatus = 0x4000000,
+        DrawsSystemBarBackgrounds = unchecked((int)0x80000000),
     }
 
-    /// <summary>An activity's window: keeps its flags.</summary>
+    public enum WindowFeatures
+    {
+        NoTitle = 1,
+        IndeterminateProgress = 5,
+    }
+
+    /// <summary>The layout and look of a window: here its brightness.</summary>
+    public class WindowManagerLayoutParams : ViewGroup.LayoutParams
+    {
+        public WindowManagerLayoutParams() : base(MatchParent, MatchParent)
+        {
+        }
+
+        /// <summary>-1 follows the system's brightness; 0 to 1 overrides it.</summary>
+        public float ScreenBrightness { get; set; } = -1f;
+    }
+
+    /// <summary>An activity's window: keeps its flags, features, size, attributes and status bar colour.</summary>
     public class Window : Java.Lang.Object
     {
+        private WindowManagerLayoutParams _attributes = new();
+
         public WindowManagerFlags Flags { get; private set; }
+
+        public ISet<WindowFeatures> Features { get; } = new HashSet<WindowFeatures>();
+
+        public Color StatusBarColor { get; private set; }
+
+        /// <summary>The top view of the window; it takes the size of the window.</summary>
+        public View DecorView { get; } = new View(Android.App.Application.Context);
+
+        /// <summary>A copy of the window's attributes; they change when a copy is set back.</summary>
+        public WindowManagerLayoutParams Attributes
+        {
+            get => new() { Width = _attributes.Width, Height = _attributes.Height, ScreenBrightness = _attributes.ScreenBrightness };
+            set => _attributes = value;
+        }
 
         public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
 
         public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
+
+        public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
+
+        public void SetStatusBarColor(Color color) => StatusBarColor = color;
+
+        public void SetLayout(int width, int height)
+        {
+            _attributes.Width = width;
+            _attributes.Height = height;
+        }
     }
 
+    /// <summary>The screen; this host has none drawn, so its size is 0x0 until the host sets one.</summary>
     public class Display : Java.Lang.Object
     {
         public int Width { get; set; }
@@ -423,6 +573,13 @@ namespace Android.Views
         {
             outSize.X = Width;
             outSize.Y = Height;
+        }
+
+        public void GetMetrics(Android.Util.DisplayMetrics outMetrics)
+        {
+            outMetrics.WidthPixels = Width;
+            outMetrics.HeightPixels = Height;
+            outMetrics.Density = Android.App.Application.Context.Resources.DisplayMetrics.Density;
         }
     }
 
@@ -437,15 +594,19 @@ namespace Android.Views
     {
         public Display DefaultDisplay { get; } = new Display();
 
-        public WindowMetrics CurrentWindowMetrics => new(new WindowInsets());
+        /// <summary>The window fills the display.</summary>
+        public WindowMetrics CurrentWindowMetrics => new(new Rect(0, 0, DefaultDisplay.Width, DefaultDisplay.Height), new WindowInsets());
     }
 
     public class WindowMetrics : Java.Lang.Object
     {
-        public WindowMetrics(WindowInsets insets)
+        public WindowMetrics(Rect bounds, WindowInsets insets)
         {
+            Bounds = bounds;
             WindowInsets = insets;
         }
+
+        public Rect Bounds { get; }
 
         public WindowInsets WindowInsets { get; }
     }
@@ -474,21 +635,62 @@ namespace Android.Views
         public int Bottom { get; set; }
     }
 
-    /// <summary>Recognises a single tap from a down and an up at one place, and tells the listener.</summary>
+    /// <summary>
+    /// Recognises taps: a down and an up at one place is a tap; a second tap at the place of the one
+    /// before is a double tap, any other tap is confirmed as a single one at once (no time passes
+    /// here). The gesture listener is told of downs and taps, the double-tap listener (the gesture
+    /// listener when it is one) of single and double taps, and so is the DoubleTap event.
+    /// </summary>
     public class GestureDetector : Java.Lang.Object
     {
         private readonly IOnGestureListener _listener;
+        private IOnDoubleTapListener _doubleTapListener;
         private MotionEvent _down;
+        private MotionEvent _lastTap;
 
         public GestureDetector(Context context, IOnGestureListener listener)
         {
             _listener = listener;
+            _doubleTapListener = listener as IOnDoubleTapListener;
         }
 
         public interface IOnGestureListener : IJavaObject
         {
-            bool OnSingleTapConfirmed(MotionEvent e);
+            bool OnDown(MotionEvent e);
+
+            void OnShowPress(MotionEvent e);
+
+            bool OnSingleTapUp(MotionEvent e);
+
+            bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY);
+
+            void OnLongPress(MotionEvent e);
+
+            bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY);
         }
+
+        public interface IOnDoubleTapListener : IJavaObject
+        {
+            bool OnSingleTapConfirmed(MotionEvent e);
+
+            bool OnDoubleTap(MotionEvent e);
+
+            bool OnDoubleTapEvent(MotionEvent e);
+        }
+
+        public class DoubleTapEventArgs : EventArgs
+        {
+            public DoubleTapEventArgs(MotionEvent e)
+            {
+                Event = e;
+            }
+
+            public MotionEvent Event { get; }
+        }
+
+        public event EventHandler<DoubleTapEventArgs> DoubleTap;
+
+        public void SetOnDoubleTapListener(IOnDoubleTapListener onDoubleTapListener) => _doubleTapListener = onDoubleTapListener;
 
         public bool OnTouchEvent(MotionEvent e)
         {
@@ -496,32 +698,218 @@ namespace Android.Views
             {
                 case MotionEventActions.Down:
                     _down = e;
-                    return true;
-                case MotionEventActions.Up when _down != null && _down.GetX() == e.GetX() && _down.GetY() == e.GetY():
+                    return _listener.OnDown(e);
+                case MotionEventActions.Up when _down != null && IsSamePlace(_down, e):
                     _down = null;
-                    return _listener.OnSingleTapConfirmed(e);
+                    var handled = _listener.OnSingleTapUp(e);
+                    if (_lastTap != null && IsSamePlace(_lastTap, e))
+                    {
+                        _lastTap = null;
+                        handled |= _doubleTapListener?.OnDoubleTap(e) ?? false;
+                        DoubleTap?.Invoke(this, new DoubleTapEventArgs(e));
+                        return handled || DoubleTap != null;
+                    }
+                    _lastTap = e;
+                    return (_doubleTapListener?.OnSingleTapConfirmed(e) ?? false) || handled;
                 default:
                     return false;
             }
         }
 
-        public class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener
+        private static bool IsSamePlace(MotionEvent a, MotionEvent b) => a.GetX() == b.GetX() && a.GetY() == b.GetY();
+
+        public class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener, IOnDoubleTapListener
         {
+            public virtual bool OnDown(MotionEvent e) => false;
+
+            public virtual void OnShowPress(MotionEvent e)
+            {
+            }
+
+            public virtual bool OnSingleTapUp(MotionEvent e) => false;
+
+            public virtual bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY) => false;
+
+            public virtual void OnLongPress(MotionEvent e)
+            {
+            }
+
+            public virtual bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY) => false;
+
             public virtual bool OnSingleTapConfirmed(MotionEvent e) => false;
+
+            public virtual bool OnDoubleTap(MotionEvent e) => false;
+
+            public virtual bool OnDoubleTapEvent(MotionEvent e) => false;
         }
+    }
+
+    /// <summary>Keeps the global layout listeners; a layout pass (the host's) tells them.</summary>
+    public class ViewTreeObserver : Java.Lang.Object
+    {
+        private readonly List<IOnGlobalLayoutListener> _globalLayoutListeners = new();
+
+        public interface IOnGlobalLayoutListener : IJavaObject
+        {
+            void OnGlobalLayout();
+        }
+
+        public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener victim) => _globalLayoutListeners.Add(victim);
+
+        public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener victim) => _globalLayoutListeners.Remove(victim);
+
+        public void DispatchOnGlobalLayout()
+        {
+            foreach (var listener in _globalLayoutListeners.ToList())
+                listener.OnGlobalLayout();
+        }
+    }
+
+    /// <summary>A view's property animation: no frames run here, so each property takes its end value at once and the end action runs as it is given.</summary>
+    public class ViewPropertyAnimator : Java.Lang.Object
+    {
+        private readonly View _view;
+
+        internal ViewPropertyAnimator(View view)
+        {
+            _view = view;
+        }
+
+        public long Duration { get; private set; }
+
+        public ViewPropertyAnimator SetDuration(long duration)
+        {
+            Duration = duration;
+            return this;
+        }
+
+        public ViewPropertyAnimator TranslationYBy(float value)
+        {
+            _view.TranslationY += value;
+            return this;
+        }
+
+        public ViewPropertyAnimator SetInterpolator(Android.Animation.ITimeInterpolator interpolator) => this;
+
+        public ViewPropertyAnimator WithEndAction(Java.Lang.IRunnable runnable)
+        {
+            runnable.Run();
+            return this;
+        }
+    }
+
+    [Flags]
+    public enum GravityFlags
+    {
+        NoGravity = 0,
+        Center = 17,
+    }
+
+    /// <summary>A key press; the IME's action comes without one here.</summary>
+    public class KeyEvent : Java.Lang.Object
+    {
+    }
+
+    public interface IMenuItem : IJavaObject
+    {
+        int ItemId { get; }
+
+        int GroupId { get; }
+
+        bool IsVisible { get; }
+
+        bool IsEnabled { get; }
+
+        bool IsChecked { get; }
+
+        int IconId { get; }
+
+        Java.Lang.ICharSequence TitleFormatted { get; }
+
+        IMenuItem SetVisible(bool visible);
+
+        IMenuItem SetEnabled(bool enabled);
+
+        IMenuItem SetChecked(bool @checked);
+
+        IMenuItem SetIcon(int iconRes);
+
+        IMenuItem SetTitle(Java.Lang.ICharSequence title);
+
+        IMenuItem SetTitle(string title);
+    }
+
+    public interface IMenu : IJavaObject
+    {
+        int Size();
+
+        IMenuItem GetItem(int index);
+
+        IMenuItem Add(int groupId, int itemId, int order, string title);
+
+        IMenuItem FindItem(int id);
+
+        void Clear();
+
+        void SetGroupDividerEnabled(bool groupDividerEnabled);
+    }
+
+    /// <summary>
+    /// Adds the items of a menu resource to a menu. The menus are the app's resources: the Resources
+    /// of the context know how to fill each one (see Resources.GetMenu).
+    /// </summary>
+    public class MenuInflater : Java.Lang.Object
+    {
+        private readonly Context _context;
+
+        public MenuInflater(Context context)
+        {
+            _context = context;
+        }
+
+        public void Inflate(int menuRes, IMenu menu) => _context.Resources.GetMenu(menuRes)(menu);
     }
 }
 
 namespace Android.Views.Animations
 {
+    /// <summary>An animation keeps its settings; it ends when the host says so (End), telling its listeners.</summary>
     public class Animation : Java.Lang.Object
     {
         public long Duration { get; set; }
 
         public IInterpolator Interpolator { get; set; }
+
+        /// <summary>The animation resource it was loaded from, or 0.</summary>
+        public int ResourceId { get; internal set; }
+
+        public event EventHandler<AnimationEndEventArgs> AnimationEnd;
+
+        public void End() => AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+
+        public class AnimationEndEventArgs : EventArgs
+        {
+            public AnimationEndEventArgs(Animation animation)
+            {
+                Animation = animation;
+            }
+
+            public Animation Animation { get; }
+        }
     }
 
-    public interface IInterpolator : IJavaObject
+    public static class AnimationUtils
+    {
+        /// <summary>The animation of the resource; an id the app has no animation of throws, as on a device.</summary>
+        public static Animation LoadAnimation(Context context, int id)
+        {
+            if (id == 0)
+                throw new Android.Content.Res.Resources.NotFoundException($"Animation resource ID #0x{id:x}");
+            return new Animation { ResourceId = id };
+        }
+    }
+
+    public interface IInterpolator : Android.Animation.ITimeInterpolator
     {
     }
 
@@ -557,8 +945,23 @@ namespace Android.Views.Animations
     }
 }
 
+namespace Android.Views.Accessibility
+{
+    public enum EventTypes
+    {
+        ViewFocused = 8,
+        ViewAccessibilityFocused = 32768,
+    }
+}
+
 namespace Android.Views.InputMethods
 {
+    public enum ImeAction
+    {
+        Search = 3,
+        Done = 6,
+    }
+
     [Flags]
     public enum HideSoftInputFlags
     {
@@ -566,9 +969,17 @@ namespace Android.Views.InputMethods
         ImplicitOnly = 1,
     }
 
-    /// <summary>This host has no soft keyboard, so there is none to hide.</summary>
+    /// <summary>This host has no soft keyboard, so there is none to show or hide.</summary>
     public class InputMethodManager : Java.Lang.Object
     {
         public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, HideSoftInputFlags flags) => false;
+
+        public bool ShowSoftInput(View view, ShowFlags flags) => false;
+    }
+
+    [Flags]
+    public enum ShowFlags
+    {
+        None = 0,
     }
 }

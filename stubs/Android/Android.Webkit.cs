@@ -1,6 +1,7 @@
 // Stand-in for Android.Webkit (Mono.Android) and AndroidX.WebKit: a web view keeps its settings, its
 // clients, its JavaScript interfaces and the address it was asked to load; no page is fetched and no
-// script runs, so a script's callback gets null. The cookie manager keeps cookies by host.
+// script runs, so a script's callback gets null; the host tells the clients of a page's events.
+// The cookie manager keeps cookies by host; web storage keeps nothing.
 using Android.Content;
 using Android.Runtime;
 
@@ -37,12 +38,50 @@ namespace Android.Webkit
     {
     }
 
+    /// <summary>Told of the page events of the web view it is set on; by default the web view loads every link itself.</summary>
     public class WebViewClient : Java.Lang.Object
     {
+        public virtual void OnPageFinished(WebView view, string url)
+        {
+        }
+
+        public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
+        {
+        }
+
+        public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => false;
     }
 
+    /// <summary>Told when a page asks for a file; by default no chooser is shown.</summary>
     public class WebChromeClient : Java.Lang.Object
     {
+        public virtual bool OnShowFileChooser(WebView webView, IValueCallback filePathCallback, FileChooserParams fileChooserParams) => false;
+
+        /// <summary>What the page's file input accepts.</summary>
+        public class FileChooserParams : Java.Lang.Object
+        {
+            public string[] AcceptTypes { get; set; } = Array.Empty<string>();
+
+            /// <summary>An intent that opens a document picker for the accepted types.</summary>
+            public Intent CreateIntent()
+            {
+                return new Intent(Intent.ActionGetContent).SetType(AcceptTypes.Length == 1 && !string.IsNullOrEmpty(AcceptTypes[0]) ? AcceptTypes[0] : "*/*");
+            }
+
+            /// <summary>The file picked in the answer of the picker, or null when none was picked.</summary>
+            public static Android.Net.Uri[] ParseResult(int resultCode, Intent data)
+                => resultCode == (int)Android.App.Result.Ok && data?.Data != null ? new[] { data.Data } : null;
+        }
+    }
+
+    /// <summary>The web storage of the app's web views; pages store nothing here, so there is nothing to delete.</summary>
+    public class WebStorage : Java.Lang.Object
+    {
+        public static WebStorage Instance { get; } = new();
+
+        public void DeleteAllData()
+        {
+        }
     }
 
     [AttributeUsage(AttributeTargets.Method)]
@@ -107,6 +146,17 @@ namespace Android.Webkit
             var host = Uri.TryCreate(url, UriKind.Absolute, out var uri) ? uri.Host : url;
             lock (_cookies)
                 return _cookies.TryGetValue(host, out var cookies) ? string.Join("; ", cookies.Values) : null;
+        }
+
+        public void RemoveAllCookies(IValueCallback callback)
+        {
+            bool removed;
+            lock (_cookies)
+            {
+                removed = _cookies.Count > 0;
+                _cookies.Clear();
+            }
+            callback?.OnReceiveValue(removed ? Java.Lang.Boolean.True : Java.Lang.Boolean.False);
         }
 
         /// <summary>Cookies are kept in memory here, so there is nothing to write out.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for Android.Widget (Mono.Android): text views keep
-// their text, hint, size and colour and tell of changes; compound buttons and seek bars keep their
-// state; image views keep their drawable; list views keep their adapter and tell their item-click
-// listener of a tap. Nothing is drawn.
+// their text, hint, size, colour, gravity and appearance and tell of changes, and tell their
+// editor-action listener of an IME action; compound buttons and seek bars keep their state; image
+// views keep their drawable; list views keep their adapter and tell their item-click listener of a
+// tap; scroll views keep their scroll. Nothing is drawn.
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -56,11 +57,63 @@ namespace Android.Widget
 
         public PaintFlags PaintFlags { get; set; }
 
+        public GravityFlags Gravity { get; set; }
+
+        /// <summary>The style resource of the text's appearance, or 0.</summary>
+        public int TextAppearance { get; private set; }
+
+        public BufferType TextBufferType { get; private set; }
+
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
 
         public void SetTextColor(Color color) => CurrentTextColor = color;
+
+        public void SetTextAppearance(int resId) => TextAppearance = resId;
+
+        public void SetText(Java.Lang.ICharSequence text, BufferType type)
+        {
+            TextBufferType = type;
+            TextFormatted = text;
+        }
+
+        public enum BufferType
+        {
+            Normal = 0,
+            Spannable = 1,
+        }
+
+        private IOnEditorActionListener _onEditorActionListener;
+
+        public interface IOnEditorActionListener : IJavaObject
+        {
+            bool OnEditorAction(TextView v, Android.Views.InputMethods.ImeAction actionId, KeyEvent e);
+        }
+
+        public class EditorActionEventArgs : EventArgs
+        {
+            public EditorActionEventArgs(Android.Views.InputMethods.ImeAction actionId)
+            {
+                ActionId = actionId;
+            }
+
+            public Android.Views.InputMethods.ImeAction ActionId { get; }
+        }
+
+        public void SetOnEditorActionListener(IOnEditorActionListener l) => _onEditorActionListener = l;
+
+        /// <summary>Told of an IME action when no editor-action listener is set.</summary>
+        public event EventHandler<EditorActionEventArgs> EditorAction;
+
+        /// <summary>The IME's action key was pressed on this view: the editor-action listener is told, else the EditorAction handlers.</summary>
+        public void OnEditorAction(Android.Views.InputMethods.ImeAction actionCode)
+        {
+            if (_onEditorActionListener != null)
+                _onEditorActionListener.OnEditorAction(this, actionCode, null);
+            else
+                EditorAction?.Invoke(this, new EditorActionEventArgs(actionCode));
+        }
     }
 
     public class EditText : TextView
@@ -170,6 +223,8 @@ namespace Android.Widget
         {
         }
 
+        public bool Indeterminate { get; set; }
+
         public int Max { get; set; } = 100;
 
         public int Progress
@@ -239,6 +294,16 @@ namespace Android.Widget
             public LayoutParams(int width, int height) : base(width, height)
             {
             }
+
+            public GravityFlags Gravity { get; set; }
+        }
+    }
+
+    /// <summary>Scrolls its child sideways; it keeps the scroll it is given.</summary>
+    public class HorizontalScrollView : FrameLayout
+    {
+        public HorizontalScrollView(Context context) : base(context)
+        {
         }
     }
 

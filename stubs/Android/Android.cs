@@ -7,6 +7,7 @@ namespace Android
     {
         public static class Id
         {
+            public const int Home = 0x0102002c;
             public const int Message = 0x0102000b;
             public const int Text1 = 0x01020014;
         }
@@ -32,6 +33,17 @@ namespace Android.Runtime
     public interface IJavaObject
     {
         IntPtr Handle { get; }
+    }
+
+    /// <summary>A Java array: keeps its elements.</summary>
+    public sealed class JavaArray<T> : Java.Lang.Object
+    {
+        public JavaArray(IList<T> items)
+        {
+            Items = items;
+        }
+
+        public IList<T> Items { get; }
     }
 
     public static class Extensions

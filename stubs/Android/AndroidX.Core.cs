@@ -1,6 +1,7 @@
 // Stand-in for AndroidX.Core (Xamarin.AndroidX.Core), which no registry here serves: the compat
 // helpers call the plain platform members of this stand-in. A permission request is kept by the
-// activity it was made from until the host answers it.
+// activity it was made from until the host answers it. A view's window insets are its window's:
+// this host shows no system bars, so they are empty.
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -12,7 +13,7 @@ namespace AndroidX.Core.Content
     {
         public static Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id, context.Theme);
 
-        public static Android.Graphics.Color GetColor(Context context, int id) => context.Resources.GetColor(id, context.Theme);
+        public static int GetColor(Context context, int id) => (int)context.Resources.GetColor(id, context.Theme);
 
         public static Permission CheckSelfPermission(Context context, string permission) => context.PackageManager.CheckPermission(permission);
     }
@@ -144,5 +145,60 @@ namespace AndroidX.Core.Graphics.Drawable
     public static class DrawableCompat
     {
         public static Android.Graphics.Drawables.Drawable Wrap(Android.Graphics.Drawables.Drawable drawable) => drawable;
+    }
+}
+
+namespace AndroidX.Core.Graphics
+{
+    public class Insets : Java.Lang.Object
+    {
+        public int Left { get; set; }
+
+        public int Top { get; set; }
+
+        public int Right { get; set; }
+
+        public int Bottom { get; set; }
+    }
+}
+
+namespace AndroidX.Core.View
+{
+    using Android.Views;
+
+    public interface IMenuProvider : Android.Runtime.IJavaObject
+    {
+        void OnCreateMenu(IMenu menu, MenuInflater menuInflater);
+
+        void OnPrepareMenu(IMenu menu);
+
+        void OnMenuClosed(IMenu menu);
+
+        bool OnMenuItemSelected(IMenuItem menuItem);
+    }
+
+    public interface IMenuHost : Android.Runtime.IJavaObject
+    {
+        void AddMenuProvider(IMenuProvider provider);
+
+        void RemoveMenuProvider(IMenuProvider provider);
+    }
+
+    public class WindowInsetsCompat : Java.Lang.Object
+    {
+        public AndroidX.Core.Graphics.Insets GetInsets(int typeMask) => new();
+
+        public static class Type
+        {
+            public static int StatusBars() => 1;
+
+            public static int NavigationBars() => 2;
+        }
+    }
+
+    public static class ViewCompat
+    {
+        /// <summary>The insets of the window the view is shown in; null while it is in none.</summary>
+        public static WindowInsetsCompat GetRootWindowInsets(Android.Views.View view) => view.Parent == null ? null : new WindowInsetsCompat();
     }
 }

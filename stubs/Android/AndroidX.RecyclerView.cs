@@ -159,10 +159,27 @@ namespace AndroidX.RecyclerView.Widget
 
         public abstract class LayoutManager : Java.Lang.Object
         {
+            public virtual bool CanScrollVertically() => false;
+
+            public virtual bool CanScrollHorizontally() => false;
         }
 
+        /// <summary>Draws over or under the items; nothing is drawn here unless the host draws the recycler view.</summary>
         public abstract class ItemDecoration : Java.Lang.Object
         {
+            public virtual void OnDraw(Canvas c, RecyclerView parent, State state)
+            {
+            }
+
+            public virtual void OnDrawOver(Canvas c, RecyclerView parent, State state)
+            {
+            }
+        }
+
+        /// <summary>The state of a layout pass: how many items the adapter has.</summary>
+        public class State : Java.Lang.Object
+        {
+            public int ItemCount { get; internal set; }
         }
 
         public class LayoutParams : MarginLayoutParams
@@ -208,6 +225,10 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public int Orientation { get; set; } = Vertical;
+
+        public override bool CanScrollVertically() => Orientation == Vertical;
+
+        public override bool CanScrollHorizontally() => Orientation == Horizontal;
     }
 
     /// <summary>Swipe and drag of a recycler view's items, by its callback; keeps the view it is attached to.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for the Java.Interop and Android.Runtime JNI members that generated bindings call:
-// peer member tables, JNI references and argument values, the JNIEnv calls, the Register
-// attribute and the runtime hooks. No Java runs here: a call into Java does nothing and answers
+// peer member tables, JNI references and argument values, the JNIEnv calls, the Register and
+// Export attributes and the runtime hooks. No Java runs here: a call into Java does nothing and answers
 // the default (zero, false, a null handle), so a bound Java method returns null or 0.
 namespace Java.Interop
 {
@@ -9,6 +9,18 @@ namespace Java.Interop
         /// <summary>Java objects are .NET objects here, so the cast is a plain cast.</summary>
         public static TResult JavaCast<TResult>(this Android.Runtime.IJavaObject instance) where TResult : class, Android.Runtime.IJavaObject
             => (TResult)instance;
+    }
+
+    /// <summary>Names the Java method a managed one is exported to Java as.</summary>
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor)]
+    public sealed class ExportAttribute : Attribute
+    {
+        public ExportAttribute(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
     }
 
     public interface IJavaPeerable : IDisposable

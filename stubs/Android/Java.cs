@@ -64,6 +64,9 @@ namespace Java.Lang
         /// <summary>A .NET string is a Java string on the Java side.</summary>
         public static implicit operator Object(string value) => value == null ? null : new Java.Lang.String(value);
 
+        /// <summary>A .NET array of Java objects is a Java array of them on the Java side.</summary>
+        public static implicit operator Object(Object[] value) => value == null ? null : new JavaArray<Object>(value);
+
         public void Dispose()
         {
             Dispose(true);

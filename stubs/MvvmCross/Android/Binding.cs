@@ -57,7 +57,15 @@ namespace MvvmCross.Platforms.Android.Binding.BindingContext
     {
         public static View BindingInflate(this IMvxBindingContextOwner owner, int resourceId, ViewGroup viewGroup)
             => owner.BindingInflate(resourceId, viewGroup, viewGroup != null);
+    }
+}
 
+namespace MvvmCross.Platforms.Android.Binding
+{
+    using MvvmCross.Platforms.Android.Binding.BindingContext;
+
+    public static class MvxBindingContextOwnerExtensions
+    {
         public static View BindingInflate(this IMvxBindingContextOwner owner, int resourceId, ViewGroup viewGroup, bool attachToRoot)
             => ((IMvxAndroidBindingContext)owner.BindingContext).BindingInflate(resourceId, viewGroup, attachToRoot);
     }
@@ -65,6 +73,19 @@ namespace MvvmCross.Platforms.Android.Binding.BindingContext
 
 namespace MvvmCross.Platforms.Android.Binding.Views
 {
+    /// <summary>The items of an adapter: a new list is watched for changes instead of the old one.</summary>
+    internal static class MvxItemsSource
+    {
+        public static IEnumerable Replace(IEnumerable oldItems, IEnumerable newItems, NotifyCollectionChangedEventHandler onChanged)
+        {
+            if (oldItems is INotifyCollectionChanged oldCollection)
+                oldCollection.CollectionChanged -= onChanged;
+            if (newItems is INotifyCollectionChanged newCollection)
+                newCollection.CollectionChanged += onChanged;
+            return newItems;
+        }
+    }
+
     /// <summary>A list adapter over ItemsSource: one view per item, from the item template, bound to the item.</summary>
     public class MvxAdapter : BaseAdapter
     {
@@ -99,11 +120,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
             get => _itemsSource;
             set
             {
-                if (_itemsSource is INotifyCollectionChanged oldCollection)
-                    oldCollection.CollectionChanged -= OnItemsSourceCollectionChanged;
-                _itemsSource = value;
-                if (_itemsSource is INotifyCollectionChanged newCollection)
-                    newCollection.CollectionChanged += OnItemsSourceCollectionChanged;
+                _itemsSource = MvxItemsSource.Replace(_itemsSource, value, OnItemsSourceCollectionChanged);
                 NotifyDataSetChanged();
             }
         }
@@ -111,6 +128,9 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         public override int Count => _itemsSource?.Cast<object>().Count() ?? 0;
 
         public object GetRawItem(int position) => _itemsSource?.Cast<object>().ElementAtOrDefault(position);
+
+        /// <summary>The position of the item in ItemsSource, or -1 when it is not there.</summary>
+        public int GetPosition(object value) => _itemsSource?.Cast<object>().ToList().IndexOf(value) ?? -1;
 
         public override View GetView(int position, View convertView, ViewGroup parent) => GetBindableView(convertView, GetRawItem(position), parent, ItemTemplateId);
 
@@ -174,6 +194,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
 namespace MvvmCross.DroidX.RecyclerView
 {
     using AndroidX.RecyclerView.Widget;
+    using MvvmCross.Platforms.Android.Binding.Views;
 
     public interface IMvxRecyclerAdapter
     {
@@ -232,11 +253,7 @@ namespace MvvmCross.DroidX.RecyclerView
             get => _itemsSource;
             set
             {
-                if (_itemsSource is INotifyCollectionChanged oldCollection)
-                    oldCollection.CollectionChanged -= OnItemsSourceCollectionChanged;
-                _itemsSource = value;
-                if (_itemsSource is INotifyCollectionChanged newCollection)
-                    newCollection.CollectionChanged += OnItemsSourceCollectionChanged;
+                _itemsSource = MvxItemsSource.Replace(_itemsSource, value, OnItemsSourceCollectionChanged);
                 NotifyDataSetChanged();
             }
         }

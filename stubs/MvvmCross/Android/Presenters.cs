@@ -108,7 +108,9 @@ namespace MvvmCross.Platforms.Android.Presenters
                 return false;
             var fragment = (MvxFragment)Activator.CreateInstance(viewType);
             fragment.ViewModel = viewModel;
-            var transaction = host.SupportFragmentManager.BeginTransaction().Replace(attribute.FragmentContentId, fragment, attribute.Tag ?? viewType.Name);
+            var transaction = host.SupportFragmentManager.BeginTransaction()
+                .SetCustomAnimations(attribute.EnterAnimation, attribute.ExitAnimation)
+                .Replace(attribute.FragmentContentId, fragment, attribute.Tag ?? viewType.Name);
             if (attribute.AddToBackStack)
                 transaction.AddToBackStack(attribute.Tag);
             transaction.Commit();

@@ -186,7 +186,14 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
             BindingContext = new MvxAndroidBindingContext(null, this);
         }
 
-        public IMvxBindingContext BindingContext { get; set; }
+        /// <summary>The fragment's binding context inflates in the fragment's context.</summary>
+        public IMvxAndroidBindingContext BindingContext { get; set; }
+
+        IMvxBindingContext IMvxBindingContextOwner.BindingContext
+        {
+            get => BindingContext;
+            set => BindingContext = (IMvxAndroidBindingContext)value;
+        }
 
         public object DataContext
         {
