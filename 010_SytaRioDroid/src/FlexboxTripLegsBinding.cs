@@ -9,7 +9,7 @@ using SytaRio.Core.ViewModels.Items;
 using SytaRio.Droid.Converters;
 using SytaRio.Droid.Helpers;
 
-namespace SytaRio.Droid
+namespace SytaRio.Droid.Binding
 {
     /// <summary>
     /// Shows a trip's legs as a row of their gray icons, wrapping as the flexbox lays them out.

@@ -4,7 +4,7 @@ using Android.Widget;
 using MvvmCross.Binding;
 using MvvmCross.Platforms.Android.Binding.Target;
 
-namespace SytaRio.Droid
+namespace SytaRio.Droid.Binding
 {
     /// <summary>
     /// Shows styled text: a converted span as it is, any other value read as HTML.

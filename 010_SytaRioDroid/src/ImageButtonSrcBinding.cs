@@ -3,7 +3,7 @@ using Android.Widget;
 using MvvmCross.Binding;
 using MvvmCross.Platforms.Android.Binding.Target;
 
-namespace SytaRio.Droid
+namespace SytaRio.Droid.Binding
 {
     /// <summary>
     /// Sets the button's image from a drawable resource id; 0 clears it.

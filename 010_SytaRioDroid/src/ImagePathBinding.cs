@@ -4,7 +4,7 @@ using MvvmCross.Binding;
 using MvvmCross.Platforms.Android.Binding.Target;
 using SytaRio.Droid.Helpers;
 
-namespace SytaRio.Droid
+namespace SytaRio.Droid.Binding
 {
     /// <summary>
     /// Loads the image of a path ("res:name", a web address or a file) into the view; an image that

@@ -29,6 +29,7 @@ using SytaRio.Core;
 using static SytaRio.Core.Common.Constants;
 using SytaRio.Core.Services;
 using SytaRio.Core.Services.Contracts;
+using SytaRio.Droid.Binding;
 using SytaRio.Droid.Services;
 using SytaRio.Droid.Views;
 

@@ -3,7 +3,6 @@ using Android.OS;
 using SytaRio.Core.ViewModels;
 using CheeseBind;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.UI;
 
 namespace SytaRio.Droid.Views
 {

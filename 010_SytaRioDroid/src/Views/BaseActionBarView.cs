@@ -2,19 +2,19 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Android.Support.V7.App;
+using AndroidX.AppCompat.App;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using Cirrious.CrossCore;
-using Cirrious.MvvmCross.Plugins.Messenger;
-using Cirrious.MvvmCross.ViewModels;
+using MvvmCross;
+using MvvmCross.Plugin.Messenger;
+using MvvmCross.Platforms.Android.Views;
 using ALVETRA.Xamarin.Android.Services;
 using SytaRio.Core.ViewModels;
 
 namespace SytaRio.Droid.Views
 {
-    public class BaseActionBarView<TViewModel> : MvxActionBarActivity where TViewModel : BaseViewModel
+    public class BaseActionBarView<TViewModel> : MvxActivity<TViewModel> where TViewModel : BaseViewModel
     {
         private IMvxMessenger _messengerService;
 
@@ -26,7 +26,7 @@ namespace SytaRio.Droid.Views
 
         protected virtual bool IsFullScreen { get { return false; } }
         
-        protected IMvxMessenger MessengerService => _messengerService ?? (_messengerService = Mvx.Resolve<IMvxMessenger>());
+        protected IMvxMessenger MessengerService => _messengerService ?? (_messengerService = Mvx.IoCProvider.Resolve<IMvxMessenger>());
 
         protected override void OnCreate(Bundle bundle)
         {

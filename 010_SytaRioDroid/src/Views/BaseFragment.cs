@@ -273,7 +273,7 @@ namespace SytaRio.Droid.Views
         protected virtual Task<TipHandlerResult> HandleTip(TipParameter tip)
         {
             // no implementation in base: handled by the view implementing this tip
-            return Task.FromResult(TipHandlerResult.Skipped);
+            return Task.FromResult(TipHandlerResult.CannotShow);
         }
 
         private class StatusBarInsetsLayoutListener : Java.Lang.Object,

@@ -1,8 +1,6 @@
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using CheeseBind;
-using CoreGraphics;
-using Google.Android.Material.AppBar;
 using Google.Android.Material.Button;
 using Microsoft.Maui.Devices;
 using MvvmCross.Platforms.Android.Views.Fragments;

@@ -4,11 +4,9 @@ using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using CheeseBind;
 using Google.Android.Material.BottomSheet;
-using Google.Android.Material.Tabs;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Commands;
 using MvvmCross.DroidX.RecyclerView;
-using MvvmCross.Platforms.Android.Extensions;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using System;
 using SytaRio.Core;
@@ -137,10 +135,10 @@ public class NextTransportView : BaseFragment<NextTransportViewModel>
                     case EmbeddedViewState.Expanded:
                         BottomSheetBehavior.State = BottomSheetBehavior.StateExpanded;
                         break;
-                    case EmbeddedViewState.HalfExpanded:
+                    case EmbeddedViewState.Half:
                         BottomSheetBehavior.State = BottomSheetBehavior.StateHalfExpanded;
                         break;
-                    case EmbeddedViewState.Collapsed:
+                    case EmbeddedViewState.Minimized:
                         BottomSheetBehavior.State = BottomSheetBehavior.StateCollapsed;
                         break;
                 }

@@ -135,9 +135,9 @@ namespace SytaRio.Droid.Views
         {
             // The recent-stops detail tip is marked completed here without showing anything; every
             // other tip type falls through to the base handler.
-            if (tip.TipType == TipType.RecentStopsDetail)
+            if (tip.TipType == TipType.RecentStopsView)
             {
-                return TipHandlerResult.Completed;
+                return TipHandlerResult.Shown;
             }
 
             return await base.HandleTip(tip);

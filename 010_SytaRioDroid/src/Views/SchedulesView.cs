@@ -10,7 +10,7 @@ using MvvmCross.DroidX.RecyclerView;
 using System;
 using SytaRio.Core.Localization;
 using SytaRio.Core.ViewModels;
-using SearchView = AndroidX.AppCompat.Widget.SearchView;
+using AppCompatSearchView = AndroidX.AppCompat.Widget.SearchView;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 
 namespace SytaRio.Droid.Views
@@ -21,7 +21,7 @@ namespace SytaRio.Droid.Views
         private Toolbar _toolbar = null!;
         private MvxRecyclerView _agenciesRecyclerView = null!;
         private MvxRecyclerView _routesRecyclerView = null!;
-        private SearchView _searchView = null!;
+        private AppCompatSearchView _searchView = null!;
         private ImageView _closeButton = null!;
 
         protected override bool HasLoadingIndicator { get { return true; } }
@@ -37,7 +37,7 @@ namespace SytaRio.Droid.Views
             _agenciesRecyclerView = FindViewById<MvxRecyclerView>(Resource.Id.agenciesRecyclerView)!;
             _agenciesRecyclerView.SetLayoutManager(new LinearLayoutManager(this, LinearLayoutManager.Horizontal, false));
 
-            _searchView = FindViewById<SearchView>(Resource.Id.searchView)!;
+            _searchView = FindViewById<AppCompatSearchView>(Resource.Id.searchView)!;
             // The search field is expanded from the start rather than shown as an icon.
             _searchView.SetIconifiedByDefault(false);
             _searchView.QueryTextChange += OnSearchTextChanged;
@@ -71,14 +71,14 @@ namespace SytaRio.Droid.Views
             SupportActionBar!.SetDisplayHomeAsUpEnabled(true);
         }
 
-        private void OnSearchTextChanged(object? sender, SearchView.QueryTextChangeEventArgs e)
+        private void OnSearchTextChanged(object? sender, AppCompatSearchView.QueryTextChangeEventArgs e)
         {
             // The filtered list is refreshed in full on every keystroke.
             ViewModel.SearchText = e.NewText;
             _routesRecyclerView.GetAdapter()!.NotifyDataSetChanged();
         }
 
-        private void OnSearchTextSubmit(object? sender, SearchView.QueryTextSubmitEventArgs e)
+        private void OnSearchTextSubmit(object? sender, AppCompatSearchView.QueryTextSubmitEventArgs e)
         {
             // The keyboard is hidden only when some view holds focus; clearing focus stops it from
             // reopening.

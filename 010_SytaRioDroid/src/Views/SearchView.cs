@@ -93,12 +93,12 @@ namespace SytaRio.Droid.Views
         {
             // A null list means no tip has been shown yet, so the tip counts as pending.
             List<TipType> shown = Mvx.IoCProvider.Resolve<ISettingsService<AppSettings>>().Settings.ShownTips;
-            return shown is null || !shown.Contains(TipType.FirstTimeSearch);
+            return shown is null || !shown.Contains(TipType.SearchView);
         }
 
         private void OnTipDismissed(TipDismissedMessage message)
         {
-            if (message.TipType != TipType.FirstTimeSearch)
+            if (message.TipType != TipType.SearchView)
             {
                 return;
             }
@@ -171,9 +171,9 @@ namespace SytaRio.Droid.Views
         /// </summary>
         protected override async Task<TipHandlerResult> HandleTip(TipParameter tip)
         {
-            if (tip.TipType == TipType.FirstTimeSearch)
+            if (tip.TipType == TipType.SearchView)
             {
-                return TipHandlerResult.ShowTip;
+                return TipHandlerResult.ReadyToShow;
             }
             return await base.HandleTip(tip);
         }

@@ -2,7 +2,7 @@ using System;
 using Android.Gms.Maps.Model;
 using Com.Google.Maps.Android.Clustering;
 using Java.Lang;
-using SytaRio.Core.ServiceLayer.Entities;
+using SytaRio.Core.Entities;
 
 namespace SytaRio.Droid.Views
 {

@@ -178,7 +178,7 @@ namespace SytaRio.Droid.Views
 
             switch (tip.TipType)
             {
-                case TipType.Barcode:
+                case TipType.StopViewArrivals:
                     // Wait for the schedule to appear
                     await _scheduleAnimationCompletionSource.Task;
 
@@ -186,7 +186,7 @@ namespace SytaRio.Droid.Views
 
                     await ShowTip(tip.Tip, referenceView);
 
-                    return TipHandlerResult.ShownWithInteraction;
+                    return TipHandlerResult.Shown;
             }
 
             return await base.HandleTip(tip);

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SytaRio.Core.ViewModels;
-using SytaRio.Droid.Services.Logging;
 
 namespace SytaRio.Droid.Views
 {

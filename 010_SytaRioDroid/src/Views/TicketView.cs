@@ -155,8 +155,8 @@ namespace SytaRio.Droid.Views
         {
             switch (tip.TipType)
             {
-                case TipType.Reload:
-                    return TipHandlerResult.NotSupported;
+                case TipType.TicketView:
+                    return TipHandlerResult.CannotShow;
             }
 
             return await base.HandleTip(tip);

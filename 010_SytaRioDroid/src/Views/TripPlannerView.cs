@@ -129,17 +129,17 @@ namespace SytaRio.Droid.Views
 
             switch (tip.TipType)
             {
-                case TipType.PlannerTripTimeTip:
+                case TipType.TripPlannerViewAddress:
                     var timeView = View.FindViewById<ImageView>(Resource.Id.ivEditTime);
                     await ShowTip(tip.Tip, timeView);
-                    return TipHandlerResult.Handled;
+                    return TipHandlerResult.Shown;
 
                 // Needs time to show due to BottomSheet extension UI settings effect
-                case TipType.PlannerTripResultsCloseTip:
+                case TipType.TripPlannerViewTrips:
                     await _sheetAnimationCompletionSource.Task;
                     var resultsCloseView = View.FindViewById<TextView>(Resource.Id.tripDetails_close_text);
                     await ShowTip(tip.Tip, resultsCloseView);
-                    return TipHandlerResult.Handled;
+                    return TipHandlerResult.Shown;
             }
 
             return await base.HandleTip(tip);
@@ -188,7 +188,7 @@ namespace SytaRio.Droid.Views
                         ShowDateTimePicker();
                         break;
                     case 2:
-                        ViewModel.TripTimeType = TripTimeType.ArriveBy;
+                        ViewModel.TripTimeType = TripTimeType.ArriveAt;
                         ShowDateTimePicker();
                         break;
                 }

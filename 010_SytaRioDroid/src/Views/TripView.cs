@@ -101,14 +101,14 @@ namespace SytaRio.Droid.Views
 
             switch (tip.TipType)
             {
-                case TipType.TripDetailStepTip:
+                case TipType.TripViewDetails:
                     var legList = View.FindViewById<MvxListView>(Resource.Id.trip_step_list);
                     await ShowTip(tip.Tip, legList);
-                    return TipHandlerResult.Handled;
-                case TipType.TripDetailsPinTip:
+                    return TipHandlerResult.Shown;
+                case TipType.TripViewTrackJourney:
                     var toggleTripShowButton = View.FindViewById<Button>(Resource.Id.toggle_trip_show_button);
                     await ShowTip(tip.Tip, toggleTripShowButton);
-                    return TipHandlerResult.Handled;
+                    return TipHandlerResult.Shown;
             }
 
             return await base.HandleTip(tip);

@@ -6,7 +6,6 @@ using Android.Text.Style;
 using Android.Views;
 using AndroidX.AppCompat.Widget;
 using Java.Lang;
-using Java.Util.Functions;
 using MvvmCross.Commands;
 using SytaRio.Core.ViewModels;
 

@@ -13,10 +13,11 @@ using MvvmCross.Platforms.Android.Presenters.Attributes;
 using System;
 using SytaRio.Core.ViewModels.Generic;
 using SytaRio.Droid.Views.Base;
-using SearchView = AndroidX.AppCompat.Widget.SearchView;
 
 namespace SytaRio.Droid.Views.Generic
 {
+    using SearchView = AndroidX.AppCompat.Widget.SearchView;
+
     /// <summary>
     /// The explicit Java name keeps the Android class name fixed for the manifest and intents.
     /// </summary>
