@@ -8,7 +8,6 @@ using CoreBluetooth;
 using CoreFoundation;
 using CoreGraphics;
 using CoreLocation;
-using CoreMedia;
 using ObjCRuntime;
 using Foundation;
 using UIKit;

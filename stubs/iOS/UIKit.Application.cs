@@ -1,0 +1,397 @@
+// Stand-in for the application level of UIKit (.NET for iOS): UIApplication.Main makes the
+// application and its delegate and launches it; the application keeps its windows (in one scene),
+// the local notifications scheduled, and the URLs it was asked to open; a
+// window shows its root controller. The device (UIDevice, UIScreen) answers what the host sets.
+using CoreGraphics;
+using Foundation;
+using ObjCRuntime;
+
+namespace UIKit
+{
+    public interface IUIApplicationDelegate : INativeObject
+    {
+    }
+
+    public class UIApplicationDelegate : UIResponder, IUIApplicationDelegate
+    {
+        public virtual UIWindow Window { get; set; }
+
+        public virtual bool WillFinishLaunching(UIApplication application, NSDictionary launchOptions) => true;
+
+        public virtual bool FinishedLaunching(UIApplication application, NSDictionary launchOptions) => true;
+
+        public virtual void OnActivated(UIApplication application)
+        {
+        }
+
+        public virtual bool OpenUrl(UIApplication app, NSUrl url, NSDictionary options) => false;
+
+        public virtual void ReceivedLocalNotification(UIApplication application, UILocalNotification notification)
+        {
+        }
+
+        public virtual void HandleAction(UIApplication application, string actionIdentifier, UILocalNotification localNotification, Action completionHandler)
+        {
+        }
+    }
+
+    public enum UIApplicationState
+    {
+        Active,
+        Inactive,
+        Background,
+    }
+
+    public class UIApplication : UIResponder
+    {
+        private readonly List<UILocalNotification> _scheduled = new();
+        private readonly List<NSUrl> _opened = new();
+        private nint _lastBackgroundTask;
+
+        public static readonly NSString LaunchOptionsLocationKey = new NSString("UIApplicationLaunchOptionsLocationKey");
+
+        public static readonly NSString LaunchOptionsLocalNotificationKey = new NSString("UIApplicationLaunchOptionsLocalNotificationKey");
+
+        public static UIApplication SharedApplication { get; } = new UIApplication();
+
+        public IUIApplicationDelegate Delegate { get; private set; }
+
+        public UIApplicationState ApplicationState { get; private set; } = UIApplicationState.Inactive;
+
+        public UIStatusBarStyle StatusBarStyle { get; private set; }
+
+        public UIUserNotificationSettings CurrentUserNotificationSettings { get; private set; }
+
+        /// <summary>The app's one scene, which holds its windows.</summary>
+        public UIWindowScene Scene { get; } = new UIWindowScene();
+
+        public NSSet<UIScene> ConnectedScenes => new NSSet<UIScene>(Scene);
+
+        public UIWindow[] Windows => Scene.Windows;
+
+        public UIWindow KeyWindow => Scene.Windows.FirstOrDefault(window => window.IsKeyWindow);
+
+        public UILocalNotification[] ScheduledLocalNotifications => _scheduled.ToArray();
+
+        /// <summary>The URLs the app asked the system to open, oldest first.</summary>
+        public NSUrl[] OpenedUrls => _opened.ToArray();
+
+        /// <summary>The URL schemes the device has an app for; the host adds the ones its device has.</summary>
+        public ISet<string> OpenableUrlSchemes { get; } = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "http", "https", "tel", "mailto" };
+
+        /// <summary>
+        /// Starts the app as iOS does: makes the application delegate of the given type, then runs its
+        /// launching (WillFinishLaunching, FinishedLaunching) and activation (OnActivated). With no run
+        /// loop here, it then returns; the host goes on from there.
+        /// </summary>
+        public static void Main(string[] args, string principalClassName, Type delegateType)
+        {
+            var application = SharedApplication;
+            var appDelegate = (UIApplicationDelegate)Activator.CreateInstance(delegateType);
+            application.Delegate = appDelegate;
+            appDelegate.WillFinishLaunching(application, null);
+            appDelegate.FinishedLaunching(application, null);
+            application.ApplicationState = UIApplicationState.Active;
+            appDelegate.OnActivated(application);
+        }
+
+        public void SetStatusBarStyle(UIStatusBarStyle statusBarStyle, bool animated) => StatusBarStyle = statusBarStyle;
+
+        /// <summary>Whether the device has an app for the URL's scheme.</summary>
+        public bool CanOpenUrl(NSUrl url) => url is not null && Uri.TryCreate(url.AbsoluteString, UriKind.Absolute, out var uri) && OpenableUrlSchemes.Contains(uri.Scheme);
+
+        /// <summary>Hands the URL to the app for its scheme, and keeps it; false when the device has none.</summary>
+        public bool OpenUrl(NSUrl url)
+        {
+            if (!CanOpenUrl(url))
+                return false;
+            _opened.Add(url);
+            return true;
+        }
+
+        public void OpenUrl(NSUrl url, NSDictionary options, Action<bool> completion) => completion?.Invoke(OpenUrl(url));
+
+        public void ScheduleLocalNotification(UILocalNotification notification) => _scheduled.Add(notification);
+
+        public void CancelLocalNotification(UILocalNotification notification) => _scheduled.Remove(notification);
+
+        public void RegisterUserNotificationSettings(UIUserNotificationSettings notificationSettings) => CurrentUserNotificationSettings = notificationSettings;
+
+        /// <summary>Begins a task that may go on in the background; the app is never suspended here, so it is never cut short.</summary>
+        public nint BeginBackgroundTask(string taskName, Action expirationHandler) => ++_lastBackgroundTask;
+
+        public void EndBackgroundTask(nint taskId)
+        {
+        }
+    }
+
+    public class UIScene : UIResponder
+    {
+    }
+
+    public class UIWindowScene : UIScene
+    {
+        private readonly List<UIWindow> _windows = new();
+
+        public UIWindow[] Windows => _windows.ToArray();
+
+        internal void Add(UIWindow window)
+        {
+            if (!_windows.Contains(window))
+                _windows.Add(window);
+        }
+    }
+
+    /// <summary>A window: shows its root controller's view, and the controller appears once the window is visible.</summary>
+    public class UIWindow : UIView
+    {
+        private UIViewController _rootViewController;
+
+        public UIWindow()
+        {
+            Hidden = true;
+        }
+
+        public UIWindow(CGRect frame) : base(frame)
+        {
+            Hidden = true;
+        }
+
+        public UIWindow(UIWindowScene windowScene) : this(UIScreen.MainScreen.Bounds)
+        {
+            WindowScene = windowScene;
+        }
+
+        public UIWindowScene WindowScene { get; private set; }
+
+        public bool IsKeyWindow { get; private set; }
+
+        public virtual UIViewController RootViewController
+        {
+            get => _rootViewController;
+            set
+            {
+                var old = _rootViewController;
+                if (old == value)
+                    return;
+                old?.Disappear(false);
+                old?.View.RemoveFromSuperview();
+                _rootViewController = value;
+                if (value is null)
+                    return;
+                AddSubview(value.View);
+                if (!Hidden)
+                    value.Appear(false);
+            }
+        }
+
+        /// <summary>Makes this the key window and shows it, with its root controller.</summary>
+        public virtual void MakeKeyAndVisible()
+        {
+            WindowScene ??= UIApplication.SharedApplication.Scene;
+            WindowScene.Add(this);
+            foreach (var window in WindowScene.Windows)
+                window.IsKeyWindow = window == this;
+            Hidden = false;
+            _rootViewController?.Appear(false);
+        }
+    }
+
+    /// <summary>The device: what it is and runs, as the host sets it.</summary>
+    public class UIDevice : NSObject
+    {
+        public static UIDevice CurrentDevice { get; } = new UIDevice();
+
+        public string SystemVersion { get; set; } = "17.0";
+
+        public string Model { get; set; } = "iPhone";
+
+        public string Name { get; set; } = "iPhone";
+
+        /// <summary>Whether the system version is at least major.minor.</summary>
+        public bool CheckSystemVersion(int major, int minor) => new Version(SystemVersion.Contains('.') ? SystemVersion : SystemVersion + ".0") >= new Version(major, minor);
+    }
+
+    /// <summary>The screen: its size in points, as the host sets it.</summary>
+    public class UIScreen : NSObject
+    {
+        public static UIScreen MainScreen { get; } = new UIScreen();
+
+        public CGRect Bounds { get; set; } = new CGRect(0, 0, 390, 844);
+    }
+
+    public enum UIAccessibilityPostNotification
+    {
+        LayoutChanged,
+        ScreenChanged,
+        Announcement,
+        PageScrolled,
+    }
+
+    /// <summary>The accessibility notifications posted, oldest first; no screen reader reads them here.</summary>
+    public static class UIAccessibility
+    {
+        private static readonly List<(UIAccessibilityPostNotification, NSObject)> Posted = new();
+
+        public static (UIAccessibilityPostNotification Notification, NSObject Argument)[] PostedNotifications
+        {
+            get
+            {
+                lock (Posted)
+                    return Posted.ToArray();
+            }
+        }
+
+        public static void PostNotification(UIAccessibilityPostNotification notification, NSObject argument)
+        {
+            lock (Posted)
+                Posted.Add((notification, argument));
+        }
+    }
+
+    public static class UIGraphics
+    {
+        /// <summary>The context drawing goes to; it paints nothing.</summary>
+        public static CGContext GetCurrentContext() => new CGContext();
+    }
+
+    /// <summary>A notification for the app to post at a time, with its texts and user info.</summary>
+    public class UILocalNotification : NSObject
+    {
+        public static readonly string DefaultSoundName = "UILocalNotificationDefaultSoundName";
+
+        public NSDate FireDate { get; set; }
+
+        public NSTimeZone TimeZone { get; set; }
+
+        public string AlertTitle { get; set; }
+
+        public string AlertBody { get; set; }
+
+        public string SoundName { get; set; }
+
+        public string Category { get; set; }
+
+        public NSDictionary UserInfo { get; set; }
+    }
+
+    [Flags]
+    public enum UIUserNotificationType : ulong
+    {
+        None = 0,
+        Badge = 1,
+        Sound = 2,
+        Alert = 4,
+    }
+
+    public enum UIUserNotificationActivationMode
+    {
+        Foreground,
+        Background,
+    }
+
+    public enum UIUserNotificationActionContext
+    {
+        Default,
+        Minimal,
+    }
+
+    public class UIUserNotificationAction : NSObject
+    {
+        public string Identifier { get; set; }
+
+        public string Title { get; set; }
+
+        public UIUserNotificationActivationMode ActivationMode { get; set; }
+
+        public bool Destructive { get; set; }
+
+        public bool AuthenticationRequired { get; set; }
+    }
+
+    public class UIMutableUserNotificationAction : UIUserNotificationAction
+    {
+    }
+
+    public class UIUserNotificationCategory : NSObject
+    {
+        protected readonly Dictionary<UIUserNotificationActionContext, UIUserNotificationAction[]> Actions = new();
+
+        public string Identifier { get; set; }
+    }
+
+    public class UIMutableUserNotificationCategory : UIUserNotificationCategory
+    {
+        public void SetActions(UIUserNotificationAction[] actions, UIUserNotificationActionContext context) => Actions[context] = actions;
+    }
+
+    public class UIUserNotificationSettings : NSObject
+    {
+        private UIUserNotificationSettings(UIUserNotificationType types, NSSet categories)
+        {
+            Types = types;
+            Categories = categories;
+        }
+
+        public UIUserNotificationType Types { get; }
+
+        public NSSet Categories { get; }
+
+        public static UIUserNotificationSettings GetSettingsForTypes(UIUserNotificationType types, NSSet categories) => new UIUserNotificationSettings(types, categories);
+    }
+
+    public interface IUIAlertViewDelegate : INativeObject
+    {
+    }
+
+    /// <summary>An alert with buttons; the host or a test taps a button (DismissWithClickedButtonIndex), which raises Clicked and Dismissed.</summary>
+    public class UIAlertView : UIView
+    {
+        private readonly List<string> _buttons = new();
+
+        public UIAlertView(string title, string message, IUIAlertViewDelegate del, string cancelButtonTitle, params string[] otherButtons)
+        {
+            Title = title;
+            Message = message;
+            if (cancelButtonTitle is not null)
+            {
+                CancelButtonIndex = 0;
+                _buttons.Add(cancelButtonTitle);
+            }
+            _buttons.AddRange(otherButtons ?? Array.Empty<string>());
+        }
+
+        public event EventHandler<UIButtonEventArgs> Clicked;
+
+        public event EventHandler<UIButtonEventArgs> Dismissed;
+
+        public string Title { get; set; }
+
+        public string Message { get; set; }
+
+        public nint CancelButtonIndex { get; set; } = -1;
+
+        public bool Visible { get; private set; }
+
+        public string ButtonTitle(nint index) => _buttons[(int)index];
+
+        public virtual void Show() => Visible = true;
+
+        public virtual void DismissWithClickedButtonIndex(nint index, bool animated)
+        {
+            Clicked?.Invoke(this, new UIButtonEventArgs(index));
+            Visible = false;
+            Dismissed?.Invoke(this, new UIButtonEventArgs(index));
+        }
+    }
+
+    public class UIButtonEventArgs : EventArgs
+    {
+        public UIButtonEventArgs(nint buttonIndex)
+        {
+            ButtonIndex = buttonIndex;
+        }
+
+        public nint ButtonIndex { get; }
+    }
+}
