@@ -64,12 +64,6 @@ namespace UIKit
         public static UIStoryboard FromName(string name, NSBundle storyboardBundleOrNil)
             => new UIStoryboard(Path.Combine((storyboardBundleOrNil ?? NSBundle.MainBundle).ResourcePath, name + ".storyboard"));
 
-        public UIViewController InstantiateInitialViewController()
-        {
-            var root = Document().Root;
-            return Instantiate(root, (string)root?.Attribute("initialViewController"));
-        }
-
         /// <summary>Makes the controller the storyboard names with the identifier, with its view and outlets.</summary>
         public UIViewController InstantiateViewController(string identifier)
         {

@@ -569,10 +569,6 @@ namespace UIKit
         /// <summary>Registers a section header or footer a storyboard declares; the collection then asks its source for one for each section.</summary>
         internal void RegisterSupplementaryPrototype(Func<UICollectionReusableView> make, string kind, string reuseIdentifier) => _supplementaryViews.Register(make, kind + "/" + reuseIdentifier);
 
-        public void RegisterNibForSupplementaryView(UINib nib, NSString kind, string identifier) => _supplementaryViews.Register(nib, kind + "/" + identifier);
-
-        public void RegisterClassForSupplementaryView(Type viewType, NSString kind, string identifier) => _supplementaryViews.Register(viewType, kind + "/" + identifier);
-
         /// <summary>A cell for the identifier, reused or made; an identifier nothing is registered for is an error.</summary>
         public UICollectionReusableView DequeueReusableCell(string reuseIdentifier, NSIndexPath indexPath)
             => Dequeue(_cells, reuseIdentifier, reuseIdentifier);
