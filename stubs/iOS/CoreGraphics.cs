@@ -1,12 +1,9 @@
-// Stand-in for CoreGraphics (.NET for iOS): points, sizes and rectangles with their arithmetic,
-// colours and images as values, and a drawing context that takes the drawing calls and paints
-// nothing.
+// Stand-in for CoreGraphics (.NET for iOS): points, sizes and rectangles, colours and images as
+// values, and a drawing context that takes the drawing calls and paints nothing.
 namespace CoreGraphics
 {
     public struct CGPoint
     {
-        public static readonly CGPoint Empty = default;
-
         public CGPoint(nfloat x, nfloat y)
         {
             X = x;
@@ -88,16 +85,6 @@ namespace CoreGraphics
                 Height = value.Height;
             }
         }
-
-        public nfloat Left => X;
-
-        public nfloat Top => Y;
-
-        public nfloat Right => X + Width;
-
-        public nfloat Bottom => Y + Height;
-
-        public bool Contains(CGPoint point) => point.X >= X && point.X < Right && point.Y >= Y && point.Y < Bottom;
     }
 }
 
