@@ -45,6 +45,7 @@ namespace SytaRio.Core.ViewModels
 
 			NavigateBack = new MvxAsyncCommand(async () => await NavigationService.Close(this));
 			CloseCommand = new MvxAsyncCommand(async () => await NavigationService.Close(this));
+			ShowBarcode = new MvxAsyncCommand(async () => await NavigationService.Navigate<BarcodeViewModel>());
 		}
 
 		protected IMvxNavigationService NavigationService => Mvx.IoCProvider.Resolve<IMvxNavigationService>();
@@ -55,13 +56,13 @@ namespace SytaRio.Core.ViewModels
 
 		protected IFirebaseService FirebaseService => Mvx.IoCProvider.Resolve<IFirebaseService>();
 
-		protected ILoginService LoginService => Mvx.IoCProvider.Resolve<ILoginService>();
+		public ILoginService LoginService => Mvx.IoCProvider.Resolve<ILoginService>();
 
-		protected ITipService TipService => Mvx.IoCProvider.Resolve<ITipService>();
+		public ITipService TipService => Mvx.IoCProvider.Resolve<ITipService>();
 
 		protected IBindableDataService DataService => Mvx.IoCProvider.Resolve<IBindableDataService>();
 
-		protected IDialogService DialogService
+		public IDialogService DialogService
 		{
 			get { return _dialogService; }
 		}
@@ -76,11 +77,18 @@ namespace SytaRio.Core.ViewModels
 			get { return _appStateService; }
 		}
 
+		/// <summary>
+		/// The fare screens (barcode button) are shown only in the fare build.
+		/// </summary>
+		public bool IsFare => Common.Constants.Environments.IsFare;
+
 		#region Commands
 
         public IMvxAsyncCommand NavigateBack { get; set; } 
 
 		public IMvxAsyncCommand CloseCommand { get; set; }
+
+		public IMvxAsyncCommand ShowBarcode { get; }
 
 		#endregion
 
