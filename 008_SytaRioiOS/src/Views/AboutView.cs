@@ -31,7 +31,7 @@ namespace SytaRio.iOS.Views
 
             var set = this.CreateBindingSet<AboutView, AboutViewModel>();
 
-            set.Bind(VersionLabel).To(vm => vm.BuildInfo);
+            set.Bind(VersionLabel).To(vm => vm.ApplicationVersion);
             set.Bind(SytaRioButton).To(vm => vm.OpenSytaRioSiteCommand);
 
             // The assumption text shows only for the brand flagged by IsFenbedexBrand.
@@ -53,7 +53,7 @@ namespace SytaRio.iOS.Views
             var instalationViewTap = new UITapGestureRecognizer(() =>
             {
                 // Runs the command directly, so any CanExecute check is bypassed.
-                TypedViewModel.CopyInstalationInfoCommand.Execute();
+                TypedViewModel.CopyInstallationInfo.Execute();
             });
 
             instalationViewTap.NumberOfTapsRequired = 3;

@@ -1,6 +1,7 @@
 using MvvmCross.ViewModels;
 using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
+using SytaRio.Core.Localization;
 
 namespace SytaRio.Core.ViewModels
 {
@@ -8,7 +9,7 @@ namespace SytaRio.Core.ViewModels
     {
         private readonly IMailService _mailService;
 
-        public AboutViewModel(IPlatformService platformService, IWebNavigatorService navigatorService, IMailService mailService)
+        public AboutViewModel(IPlatformService platformService, IWebNavigatorService navigatorService, IMailService mailService, IClipboardService clipboardService)
         {
             _mailService = mailService;
             // The mail service is configured here, so every later SendFeedback call uses this
@@ -24,15 +25,23 @@ namespace SytaRio.Core.ViewModels
             OpenBrandCompanySiteCommand = new MvxCommand(()=>
                 navigatorService.Navigate("http://city-mobility.example/", "Municipal Mobility Office"));
             SendFeedbackCommand = new MvxCommand(OnSendFeedbackCommandExecute);
+            // Copies the installation id the settings keep for this device.
+            CopyInstallationInfo = new MvxAsyncCommand(() => clipboardService.CopyText(SettingsService.Settings.InstallationId));
         }
 
+        public string Title => AppStrings.MenuViewAboutApp;
+
         public string ApplicationVersion { get; set; }
+
+        public bool IsFenbedexBrand => Common.Constants.AppBrand.IsFenbedex;
 
         public MvxCommand OpenSytaRioSiteCommand { get; set; }
 
         public MvxCommand OpenBrandCompanySiteCommand { get; set; }
 
         public MvxCommand SendFeedbackCommand { get; set; }
+
+        public MvxAsyncCommand CopyInstallationInfo { get; }
 
         public string BrandCompanyName
         {

@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+
+namespace ALVETRA.Xamarin.Core.Services.Interfaces
+{
+    public interface IClipboardService
+    {
+        /// <summary>
+        /// Puts the text on the device clipboard.
+        /// </summary>
+        Task CopyText(string text);
+    }
+}
