@@ -7,6 +7,7 @@ using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.Services;
 using SytaRio.Core.Entities;
+using SytaRio.Core.Localization;
 
 namespace SytaRio.Core.ViewModels
 {
@@ -42,6 +43,8 @@ namespace SytaRio.Core.ViewModels
         #endregion
 
         #region  Properties
+
+        public string Title => AppStrings.MenuViewServiceAlerts;
 
 		public bool NoData
 		{

@@ -6,6 +6,7 @@ using ALVETRA.Xamarin.Core.Services.Interfaces;
 using System.Threading.Tasks;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.Entities;
+using SytaRio.Core.Localization;
 
 namespace SytaRio.Core.ViewModels
 {
@@ -13,18 +14,62 @@ namespace SytaRio.Core.ViewModels
 	{
 		private readonly ISettingsService<AppSettings> _settingsService;
 		private readonly IDialogService _dialogService;
+		private readonly ITrackingService _trackingService;
 		/// <summary>
 		/// Set only when a provider toggle actually changes value, so just reopening settings sends
 		/// no message.
 		/// </summary>
 		private bool _isServiceProvidersChanged;
 
-		public SettingsViewModel(ISettingsService<AppSettings> settingsService, IDialogService dialogService)
+		public SettingsViewModel(ISettingsService<AppSettings> settingsService, IDialogService dialogService, ITrackingService trackingService)
 		{
 			_settingsService = settingsService;
 			_dialogService = dialogService;
+			_trackingService = trackingService;
 
 			ClearRecentStopsCommand = new MvxCommand(async () => await OnClearRecentStopsCommandExecute());
+			UpdateTripOrderCommand = new MvxCommand(async () => await OnUpdateTripOrderCommandExecute());
+		}
+
+		public string Title => AppStrings.MenuViewSettings;
+
+		public bool IsTrackingModeAvailable => _trackingService.IsTrackingModeAvailable;
+
+		public bool IsPlatformForRecentStopTrackingSupported => _trackingService.IsPlatformForRecentStopTrackingSupported;
+
+		public string OfflineVibrationDescription => AppStrings.SettingsViewOfflineVibrationDescription;
+
+		public string TripMinimizeTitle => _settingsService.Settings.TripMinimize.GetStringValue();
+
+		public bool IsPulseVibrationEnabled
+		{
+			get { return _settingsService.Settings.IsPulseVibrationEnabled; }
+			set
+			{
+				if (_settingsService.Settings.IsPulseVibrationEnabled == value)
+					return;
+
+				_settingsService.Settings.IsPulseVibrationEnabled = value;
+				RaisePropertyChanged(() => IsPulseVibrationEnabled);
+			}
+		}
+
+		/// <summary>
+		/// Recent stops are monitored only while offline vibration is on, so the monitoring follows
+		/// the switch at once.
+		/// </summary>
+		public bool IsOfflineVibrationEnabled
+		{
+			get { return _settingsService.Settings.IsOfflineVibrationEnabled; }
+			set
+			{
+				if (_settingsService.Settings.IsOfflineVibrationEnabled == value)
+					return;
+
+				_settingsService.Settings.IsOfflineVibrationEnabled = value;
+				_trackingService.UpdateRecentStopsTracking();
+				RaisePropertyChanged(() => IsOfflineVibrationEnabled);
+			}
 		}
 
 		public bool IsZipCarsEnabled
@@ -93,6 +138,8 @@ namespace SytaRio.Core.ViewModels
 
 		public MvxCommand ClearRecentStopsCommand { get; set; }
 
+		public MvxCommand UpdateTripOrderCommand { get; set; }
+
 		#endregion
 
 		/// <summary>
@@ -108,6 +155,20 @@ namespace SytaRio.Core.ViewModels
 				MessengerService.Publish(new ChangeServiceItemProvidersMessage(this));
 
 			base.Deactivate();
+		}
+
+		/// <summary>
+		/// The trip planner orders the trips found by the order picked here.
+		/// </summary>
+		private async Task OnUpdateTripOrderCommandExecute()
+		{
+			var orders = Enum.GetValues<TripMinimizeType>();
+			var selected = await _dialogService.Select(string.Empty, string.Empty, true, orders.Select(o => o.GetStringValue()).ToArray());
+			if (selected < 0)
+				return;
+
+			_settingsService.Settings.TripMinimize = orders[selected];
+			RaisePropertyChanged(() => TripMinimizeTitle);
 		}
 
 		private async Task OnClearRecentStopsCommandExecute()
