@@ -6,6 +6,7 @@ using MvvmCross.Commands;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.Entities;
+using SytaRio.Core.Localization;
 using SytaRio.Core.ViewModels.Items;
 
 namespace SytaRio.Core.ViewModels
@@ -25,7 +26,11 @@ namespace SytaRio.Core.ViewModels
             Directions = new ObservableRangeCollection<DirectionInfoItemViewModel>();
             ShowDirectionOnMap = new MvxCommand<DirectionInfoItemViewModel>(OnShowDirectionOnMapExecuted);
             _nearbyArrivalsService = nearbyArrivalsService;
+            // The new arrivals come back through the update message, like the automatic refresh.
+            RefreshArrivals = new MvxAsyncCommand(() => _nearbyArrivalsService.RefreshRoutes());
         }
+
+        public string Title => AppStrings.TabsViewExplore;
 
         public override void Activate()
         {
@@ -81,6 +86,17 @@ namespace SytaRio.Core.ViewModels
         {
             get;
             set;
+        }
+
+        public MvxAsyncCommand RefreshArrivals { get; }
+
+        /// <summary>
+        /// Lists the directions of every stop nearby again, not only those of the selected stop.
+        /// </summary>
+        public void ResetSelectedStop()
+        {
+            AppStateService.AppState.SelectedStop = null;
+            UpdateNearbyArrivals();
         }
 
 		private void UpdateNearbyArrivals()
