@@ -20,13 +20,7 @@ public class RecentStopsViewModelTests
     public async Task RecentStopsListTheSavedStopsAndARemovedOneStaysRemoved()
     {
         var ioc = TestPlatform.Start(_server, new App());
-        var settings = ioc.Resolve<ISettingsService<AppSettings>>();
-        settings.Settings.Recent20Stops = new List<StopDetails>
-        {
-            new(new Stop { StopId = "1005", StopName = "Market Square" }, "Ho414_10", "Ho414_10_N", "Northbound"),
-            new(new Stop { StopId = "1101", StopName = "Main St & River Rd" }, "Ho414_32", "Ho414_32_E", "Eastbound"),
-        };
-        settings.Save();
+        var settings = SaveTwoRecentStops(ioc);
         await ioc.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>();
 
         ((HomeViewModel)TestPlatform.Presenter.Stack[^1]).OpenRecentStopsPageCommand.Execute();
@@ -38,5 +32,20 @@ public class RecentStopsViewModelTests
         settings.Load();
         Assert.Equal("1101", Assert.Single(settings.Settings.Recent20Stops).StopId);
         Assert.Single(recent.Stops);
+    }
+
+    /// <summary>
+    /// Market Square, then Main St &amp; River Rd, as the rider viewed them.
+    /// </summary>
+    public static ISettingsService<AppSettings> SaveTwoRecentStops(MvvmCross.IoC.IMvxIoCProvider ioc)
+    {
+        var settings = ioc.Resolve<ISettingsService<AppSettings>>();
+        settings.Settings.Recent20Stops = new List<StopDetails>
+        {
+            new(new Stop { StopId = "1005", StopName = "Market Square" }, "Ho414_10", "Ho414_10_N", "Northbound"),
+            new(new Stop { StopId = "1101", StopName = "Main St & River Rd" }, "Ho414_32", "Ho414_32_E", "Eastbound"),
+        };
+        settings.Save();
+        return settings;
     }
 }

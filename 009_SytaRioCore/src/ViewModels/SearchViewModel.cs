@@ -18,7 +18,7 @@ namespace SytaRio.Core.ViewModels
 	/// Lets riders search near the map centre and turns a picked result into a SearchRouteMessage
 	/// after closing itself.
 	/// </summary>
-	public class SearchViewModel : BaseViewModel
+	public class SearchViewModel : BaseViewModel, ISearchRecentsHost
 	{
 		private string _currentSearchQuery;
 
@@ -26,6 +26,7 @@ namespace SytaRio.Core.ViewModels
 		private readonly ISettingsService<AppSettings> _settingsService;
 
 		private ObservableCollection<SearchResultItemViewModel> _results;
+		private ObservableCollection<SearchResultItemViewModel> _recents;
 		private SearchResultItemViewModel _selectedItem;
 		private string _searchQuery;
 
@@ -37,6 +38,10 @@ namespace SytaRio.Core.ViewModels
 			SearchCommand = new MvxCommand<string>(OnSearchCommandExecute);
 			ClearSearchCommand = new MvxCommand(OnClearSearchCommandExecute);
 			SelectItemCommand = new MvxCommand<SearchResultItemViewModel>(async (m) => await OnSelectItemCommandExecute(m));
+			RemoveRecentCommand = new MvxCommand<SearchResultItemViewModel>(OnRemoveRecentCommandExecute, i => i is StopResultItemViewModel { Item: StopDetails });
+			ClearRecentsCommand = new MvxCommand(OnClearRecentsCommandExecute);
+
+			LoadRecents();
 		}
 
 		public ObservableCollection<SearchResultItemViewModel> Results
@@ -49,8 +54,17 @@ namespace SytaRio.Core.ViewModels
 				// SearchIsEmpty depends on Results, so it is raised together with it.
 				RaisePropertyChanged(() => SearchIsEmpty);
 				RaisePropertyChanged(() => Results);
+				RaisePropertyChanged(() => IsShowingRecents);
+				RaisePropertyChanged(() => DisplayedItems);
 			}
 		}
+
+		/// <summary>
+		/// Without a query the recent stops are listed in place of results.
+		/// </summary>
+		public bool IsShowingRecents => string.IsNullOrWhiteSpace(_currentSearchQuery);
+
+		public ObservableCollection<SearchResultItemViewModel> DisplayedItems => IsShowingRecents ? _recents : Results;
 
 		public SearchResultItemViewModel SelectedItem
 		{
@@ -99,6 +113,8 @@ namespace SytaRio.Core.ViewModels
 		public MvxCommand<string> SearchCommand { get; set; }
 		public MvxCommand ClearSearchCommand { get; set; }
 		public MvxCommand<SearchResultItemViewModel> SelectItemCommand { get; set; }
+		public MvxCommand<SearchResultItemViewModel> RemoveRecentCommand { get; }
+		public MvxCommand ClearRecentsCommand { get; }
 		#endregion
 
 		public void Init(string query)
@@ -120,6 +136,7 @@ namespace SytaRio.Core.ViewModels
 
 		private void OnSearchCommandExecute(string query)
 		{
+			_currentSearchQuery = query;
 			ActionHelper.SafeExecute(async () =>
 			{
 				var currentMapView = AppStateService.AppState.CurrentMapView;
@@ -151,6 +168,30 @@ namespace SytaRio.Core.ViewModels
 					}
 				}
 			});
+		}
+
+		/// <summary>
+		/// The recents are the recent stops the settings keep, newest first.
+		/// </summary>
+		private void LoadRecents()
+		{
+			var stops = _settingsService.Settings.Recent20Stops ?? new System.Collections.Generic.List<StopDetails>();
+			_recents = new ObservableCollection<SearchResultItemViewModel>(stops.Select(s => new StopResultItemViewModel(s)));
+			RaisePropertyChanged(() => DisplayedItems);
+		}
+
+		private void OnRemoveRecentCommandExecute(SearchResultItemViewModel item)
+		{
+			_settingsService.Settings.Recent20Stops?.Remove((StopDetails)((StopResultItemViewModel)item).Item);
+			_settingsService.Save();
+			LoadRecents();
+		}
+
+		private void OnClearRecentsCommandExecute()
+		{
+			_settingsService.Settings.Recent20Stops?.Clear();
+			_settingsService.Save();
+			LoadRecents();
 		}
 
 		private async Task OnSelectItemCommandExecute(SearchResultItemViewModel item)
