@@ -36,7 +36,13 @@ public class SchedulesViewModelTests
         Assert.Contains(rows, r => r.CardinalDirection == "Northbound");
         Assert.Contains(rows, r => r.CardinalDirection == "Southbound");
 
-        await route.ShowScheduleCommand.ExecuteAsync(rows[0]);
-        Assert.IsType<ScheduleViewModel>(TestPlatform.Presenter.Stack[^1]);
+        // The timetable: the variant's stops down the side, a cell at each of them for every trip.
+        await route.ShowScheduleCommand.ExecuteAsync(rows.First(r => r.CardinalDirection == "Northbound"));
+        var timetable = Assert.IsType<ScheduleViewModel>(TestPlatform.Presenter.Stack[^1]);
+        await timetable.InitializeTask.Task;
+        Assert.Equal(new[] { "1001", "1002", "1003", "1004", "1005", "1006", "1007", "1008", "1009" },
+            timetable.Schedule.Where(i => i.IsStop).OrderBy(i => i.Row).Select(i => i.Stop.StopId));
+        Assert.All(timetable.Schedule.Where(i => i.IsTime).GroupBy(i => i.Column), trip => Assert.Equal(9, trip.Count()));
+        Assert.Contains(timetable.Schedule, i => i.IsTime && i.Row == 8 && i.Label != "-");
     }
 }

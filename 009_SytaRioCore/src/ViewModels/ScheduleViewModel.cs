@@ -9,6 +9,8 @@ using SytaRio.Core.Messenger;
 using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
 using SytaRio.Core.Common;
+using SytaRio.Core.Helpers;
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace SytaRio.Core.ViewModels
@@ -52,6 +54,7 @@ namespace SytaRio.Core.ViewModels
         private Coordinates _currentPosition;
         private string _routeId;
         private string _directionId;
+        private List<ScheduleItemViewModel> _schedule;
 
         public ScheduleViewModel(ISytaRioApiService apiService)
         {
@@ -65,7 +68,29 @@ namespace SytaRio.Core.ViewModels
             _serviceDate = DateTime.Now;
             _loadScheduleCommand = new MvxCommand<OnStop>(OnLoadScheduleCommandExecute, LoadScheduleCommandCanexecute);
             _showRouteCommand = new MvxCommand(OnShowRouteCommandExecute, ShowRouteCommandCanExecute);
+            RowSelectedCommand = new MvxAsyncCommand<ScheduleItemViewModel>(OnRowSelected, item => item != null);
         }
+
+        /// <summary>
+        /// Raised once a new timetable is in Schedule, so the views measure it again.
+        /// </summary>
+        public event Action UpdateLayout;
+
+        public string ServiceDays => GetParameter<Parameter>()?.ServiceDays;
+
+        public string RouteDirectionName => GetParameter<Parameter>()?.DirectionName;
+
+        /// <summary>
+        /// The timetable of the direction variant the route screen picked: column 0 holds the stops,
+        /// one row each, and every further column one trip.
+        /// </summary>
+        public List<ScheduleItemViewModel> Schedule
+        {
+            get { return _schedule; }
+            set { SetProperty(ref _schedule, value); }
+        }
+
+        public MvxAsyncCommand<ScheduleItemViewModel> RowSelectedCommand { get; }
 
         /// <summary>
         /// загружает расписание для остановки
@@ -210,6 +235,8 @@ namespace SytaRio.Core.ViewModels
             var parameter = GetParameter<Parameter>();
             Init(parameter?.Latitude ?? 0, parameter?.Longitude ?? 0, parameter?.RouteId, parameter?.DirectionId);
             await base.Initialize();
+            if (parameter?.DirectionVariantId != null)
+                await LoadSchedule(parameter);
             _agencies.Clear();
             var agencies = await _apiService.GetAgencies(_currentPosition.Latitude, _currentPosition.Longitude);
             _agencies.AddRange(agencies);
@@ -225,6 +252,56 @@ namespace SytaRio.Core.ViewModels
                     ? _agencies.FirstOrDefault(a => a.OrgId == agency.OrgId)
                     : _agencies.FirstOrDefault();
             }
+        }
+
+        /// <summary>
+        /// The variant's stops come from the full route info and the times of each from its stop
+        /// schedule, from now on; a trip that does not reach a stop shows "-" there.
+        /// </summary>
+        private async Task LoadSchedule(Parameter parameter)
+        {
+            IsLoading = true;
+            var info = await ApiHelpers.ProcessApiRequest(() => _apiService.FullRouteInfo(parameter.RouteId));
+            var stops = info?.Directions.Where(d => d.DirectionId == parameter.DirectionId)
+                .SelectMany(d => d.DirectionVariants)
+                .FirstOrDefault(v => v.DirectionVariantId == parameter.DirectionVariantId)?.Stops
+                .Select(s => s.Stop).ToList() ?? new List<Stop>();
+
+            var arrivals = new List<Arrival>();
+            foreach (var stop in stops)
+            {
+                var stopArrivals = await ApiHelpers.ProcessApiRequest(() => _apiService.GetStopSchedule(stop.StopId, parameter.RouteId, parameter.DirectionName, DateTime.UtcNow));
+                arrivals.AddRange(stopArrivals?.Where(a => a.DirectionVariantId == parameter.DirectionVariantId) ?? Enumerable.Empty<Arrival>());
+            }
+
+            var trips = arrivals.GroupBy(a => a.TripId).OrderBy(t => t.Min(a => a.OnStop.ScheduledTimeUtc)).ToList();
+            var schedule = new List<ScheduleItemViewModel>();
+            for (var row = 0; row < stops.Count; row++)
+            {
+                schedule.Add(new ScheduleItemViewModel(0, row, stops.Count, stops[row]));
+                for (var column = 0; column < trips.Count; column++)
+                {
+                    var arrival = trips[column].FirstOrDefault(a => a.NextStop?.StopId == stops[row].StopId);
+                    schedule.Add(new ScheduleItemViewModel(column + 1, row, stops.Count, arrival?.OnStop.LocalScheduledTime, true));
+                }
+            }
+
+            Schedule = schedule;
+            IsLoading = false;
+            InvokeOnMainThread(() => UpdateLayout?.Invoke());
+        }
+
+        /// <summary>
+        /// Marks every cell of the tapped row as selected and clears the others.
+        /// </summary>
+        private Task OnRowSelected(ScheduleItemViewModel item)
+        {
+            foreach (var cell in Schedule)
+            {
+                cell.IsSelected = cell.Row == item.Row;
+            }
+
+            return Task.CompletedTask;
         }
 
         private void OnShowRouteCommandExecute()
