@@ -45,7 +45,7 @@ namespace SytaRio.iOS
 
             set.Bind(TimeLabel)
               .For(r => r.AccessibilityLabel)
-              .To(vm => vm.AccessibleText)
+              .To(vm => vm.Leg.AccessibleText)
               .OneWay();
 
             set.Bind(DurationLabel)

@@ -30,6 +30,7 @@ namespace SytaRio.Core.ViewModels.Items
                 "",
                 true,
                 AppStrings.TripPlannerViewUseLocationAsStart, AppStrings.TripPlannerViewUseLocationAsDestination);
+            FromToChosen?.Invoke(selectedItem >= 0);
 
             if (selectedItem < 0)
             {

@@ -8,6 +8,7 @@ using ALVETRA.Xamarin.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.Extensions;
+using SytaRio.Core.Localization;
 using SytaRio.Core.Services;
 using MvvmCross.Plugin.Messenger;
 
@@ -77,6 +78,7 @@ namespace SytaRio.Core.ViewModels.Items
             {
                 SetProperty(ref _latitude1, value);
                 RaisePropertyChanged(() => FromText);
+                RaisePropertyChanged(() => FromAccessibilityText);
             }
         }
 
@@ -88,6 +90,7 @@ namespace SytaRio.Core.ViewModels.Items
             {
                 SetProperty(ref _longitude1, value);
                 RaisePropertyChanged(() => FromText);
+                RaisePropertyChanged(() => FromAccessibilityText);
             }
         }
 
@@ -99,6 +102,7 @@ namespace SytaRio.Core.ViewModels.Items
             {
                 SetProperty(ref _latitude2, value);
                 RaisePropertyChanged(() => ToText);
+                RaisePropertyChanged(() => ToAccessibilityText);
             }
         }
 
@@ -110,6 +114,7 @@ namespace SytaRio.Core.ViewModels.Items
             {
                 SetProperty(ref _longitude2, value);
                 RaisePropertyChanged(() => ToText);
+                RaisePropertyChanged(() => ToAccessibilityText);
             }
         }
 
@@ -121,6 +126,7 @@ namespace SytaRio.Core.ViewModels.Items
             {
                 SetProperty(ref _from, value);
                 RaisePropertyChanged(() => FromText);
+                RaisePropertyChanged(() => FromAccessibilityText);
             }
         }
 
@@ -132,6 +138,7 @@ namespace SytaRio.Core.ViewModels.Items
             {
                 SetProperty(ref _to, value);
                 RaisePropertyChanged(() => ToText);
+                RaisePropertyChanged(() => ToAccessibilityText);
             }
         }
 
@@ -142,6 +149,7 @@ namespace SytaRio.Core.ViewModels.Items
             set
             {
                 SetProperty(ref _startTime, value);
+                RaisePropertyChanged(() => TripTime);
             }
         }
 
@@ -152,8 +160,28 @@ namespace SytaRio.Core.ViewModels.Items
             set
             {
                 SetProperty(ref _endTime, value);
+                RaisePropertyChanged(() => TripTime);
             }
         }
+
+        private TripTimeType _tripTimeType;
+        /// <summary>
+        /// Whether the rider's time is the start time (leave at) or the end time (arrive at).
+        /// </summary>
+        public TripTimeType TripTimeType
+        {
+            get { return _tripTimeType; }
+            set
+            {
+                SetProperty(ref _tripTimeType, value);
+                RaisePropertyChanged(() => TripTime);
+            }
+        }
+
+        /// <summary>
+        /// The time the rider picked; null while the trip leaves now.
+        /// </summary>
+        public DateTime? TripTime => TripTimeType == TripTimeType.ArriveAt ? EndTime : StartTime;
         
         /// <summary>
         /// Ticketing visibility depends on this flag, so its change notice is raised only when the
@@ -220,6 +248,14 @@ namespace SytaRio.Core.ViewModels.Items
             }
         }
 
+        public string FromAccessibilityText => IsFromDefined
+            ? string.Format(AppStrings.TripPlannerViewAccessibilityFromFormat, FromText)
+            : AppStrings.TripPlannerViewAccessibilityFromDefaultValue;
+
+        public string ToAccessibilityText => IsToDefined
+            ? string.Format(AppStrings.TripPlannerViewAccessibilityToFormat, ToText)
+            : AppStrings.TripPlannerViewAccessibilityToDefaultValue;
+
         /// <summary>
         /// Zero marks an unset point, so a real coordinate exactly on the equator or the prime
         /// meridian counts as not defined.
@@ -244,6 +280,10 @@ namespace SytaRio.Core.ViewModels.Items
         }
 
         public MvxCommand<Coordinates> ChooseFromTo { get; set; }
+        /// <summary>
+        /// Told after a long-pressed point was asked about whether an end was chosen for it.
+        /// </summary>
+        public Action<bool> FromToChosen { get; set; }
         public MvxCommand FindItineraryCommand { get; set; }
         public MvxCommand<string> ClearFromTo { get; set; }
         public MvxCommand<string> PickAddress { get; set; }
