@@ -22,6 +22,7 @@ using SytaRio.Core.Entities;
 using SytaRio.Core.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Microsoft.Extensions.Logging;
+using SytaRio.Core.Localization;
 
 namespace SytaRio.Core.ViewModels
 {
@@ -38,6 +39,7 @@ namespace SytaRio.Core.ViewModels
 
         private readonly IRoutingService _routingService;
         private readonly NearbyArrivalsService _nearbyArrivalsService;
+        private readonly ITrackingService _trackingService;
 
 
 
@@ -81,14 +83,17 @@ namespace SytaRio.Core.ViewModels
         private MvxSubscriptionToken _showJourneyMessageToken;
         private MvxSubscriptionToken _showStopMessageToken;
         private MvxSubscriptionToken _arrivalsMessageToken;
+        private MvxSubscriptionToken _itineraryTrackingToken;
+        private MvxSubscriptionToken _busStopTrackingToken;
 
         private readonly object _refreshNearbyUniqueObject = new object();
         private bool _updateRoutesBasedOnUserLocation = true;
         private bool _isTracking;
 
 
-        public HomeViewModel(ISytaRioApiService apiService, ILatestViewedDataService latestViewedDataService, ISettingsService<AppSettings> settingsService, IRoutingService routingService, NearbyArrivalsService nearbyArrivalsService)
+        public HomeViewModel(ISytaRioApiService apiService, ILatestViewedDataService latestViewedDataService, ISettingsService<AppSettings> settingsService, IRoutingService routingService, NearbyArrivalsService nearbyArrivalsService, ITrackingService trackingService)
         {
+            _trackingService = trackingService;
             _settingsService = settingsService;
             _apiService = apiService;
             _latestViewedDataService = latestViewedDataService;
@@ -117,6 +122,18 @@ namespace SytaRio.Core.ViewModels
             _expandCollapseBottomPanel = new MvxCommand(OnExpandCollapseBottomPanelExecute);
 
             RouteSelectedCommand = new MvxCommand<RouteInfoItemViewModel>(r => OnRouteSelectedCommandExecuted(r));
+            ShowStopDirectionPickerCommand = new MvxAsyncCommand<string>(OnShowStopDirectionPickerCommandExecute);
+            // Journey details panel
+            TripStepItemSelectedCommand = new MvxCommand<TripStepItemViewModel>(OnTripStepItemSelectedCommandExecute);
+            CloseJourneyDetailsCommand = new MvxAsyncCommand(OnCloseJourneyDetailsCommandExecute);
+            CloseTripResultsCommand = new MvxCommand(() => TripRequest.TripResultsVisible = false);
+            // Tracking
+            TrackItineraryCommand = new MvxAsyncCommand(OnTrackItineraryCommandExecute, () => SelectedJourney != null && CanStartTracking);
+            TrackBusStopCommand = new MvxCommand(OnTrackBusStopCommandExecute, () => AutoArrivalStop != null && AutoArrivalStop != Stop.Empty && SelectedRoute != null && SelectedDirection != null && CanStartTracking);
+            ShowTrackItineraryInfoCommand = new MvxAsyncCommand(() => DialogService.Show(_trackingService.Itinerary.ItineraryDetails, AppStrings.TrackingInProgress));
+            ShowTrackBusStopInfoCommand = new MvxAsyncCommand(() => DialogService.Show(_trackingService.BusStop.TrackingStop?.StopDetails?.DisplayNameWithStopCode, AppStrings.TrackingInProgress));
+            _itineraryTrackingToken = MessengerService.SubscribeOnMainThread<ItineraryTrackingUpdatedMessage>(_ => OnTrackingUpdated(() => IsTrackItineraryOn));
+            _busStopTrackingToken = MessengerService.SubscribeOnMainThread<BusStopTrackingUpdatedMessage>(_ => OnTrackingUpdated(() => IsTrackBusStopOn));
 
             // Three independent timers: vehicle positions, a delayed nearby-routes refresh after a
             // pan, and the stop schedule.
@@ -141,6 +158,7 @@ namespace SytaRio.Core.ViewModels
 
             _serviceItemsViewModel = new ServiceItemsViewModel(apiService, settingsService, MessengerService);
             TripRequest = new TripRequestItemViewModel(_apiService, _routingService, DialogService, MessengerService, _settingsService) { StartTime = null };
+            TripRequest.FromToChosen = OnFromToChosen;
             // Tracking starts on, so the first location fix centres the map on the user.
             IsTrackingUserLocation = true;
         }
@@ -224,12 +242,38 @@ namespace SytaRio.Core.ViewModels
 
         public MvxCommand ShowAlertsSelectedRouteCommand { get { return _showAlertsSelectedRouteCommand; } }
 
+        public MvxAsyncCommand<string> ShowStopDirectionPickerCommand { get; }
+
+        public MvxCommand<TripStepItemViewModel> TripStepItemSelectedCommand { get; }
+
+        public MvxAsyncCommand CloseJourneyDetailsCommand { get; }
+
+        /// <summary>
+        /// Dragging the panel closed closes the journey details as the close button does.
+        /// </summary>
+        public MvxAsyncCommand CloseJourneyDetailsByPanelCommand => CloseJourneyDetailsCommand;
+
+        public MvxCommand CloseTripResultsCommand { get; }
+
+        public MvxAsyncCommand TrackItineraryCommand { get; }
+
+        public MvxCommand TrackBusStopCommand { get; }
+
+        public MvxAsyncCommand ShowTrackItineraryInfoCommand { get; }
+
+        public MvxAsyncCommand ShowTrackBusStopInfoCommand { get; }
+
 
         public List<RouteInfoItemViewModel> CurrentRoutes
         {
             get { return _currentRoutes; }
-            set { SetProperty(ref _currentRoutes, value); }
+            set { SetProperty(ref _currentRoutes, value, () => RaisePropertyChanged(() => IsNearbyRoutesEmpty)); }
         }
+
+        /// <summary>
+        /// Only a loaded list without routes counts; before the first load nothing is known.
+        /// </summary>
+        public bool IsNearbyRoutesEmpty => CurrentRoutes != null && CurrentRoutes.Count == 0;
 
         public ObservableRangeCollection<TripStepItemViewModel> TripSteps { get { return _tripSteps; } }
 
@@ -413,6 +457,27 @@ namespace SytaRio.Core.ViewModels
             }
         }
 
+        public bool IsStopLoading => JobsScope.IsJobActive(Jobs.ShowStop);
+
+        /// <summary>
+        /// Set when a long press switched directions mode on, so that it goes off again if the
+        /// rider picks neither end for the pressed point.
+        /// </summary>
+        public bool ToggleDirectionsModeIfCanceled { get; set; }
+
+        public bool IsTrackItineraryOn => _trackingService.Itinerary.IsTrackingOn;
+
+        public bool IsTrackBusStopOn => _trackingService.BusStop.IsTrackingOn;
+
+        public bool IsTrackItineraryVisible => _trackingService.IsTrackingModeAvailable;
+
+        public bool IsTrackBusStopVisible => _trackingService.IsTrackingModeAvailable;
+
+        /// <summary>
+        /// One thing is tracked at a time, and only where tracking mode is offered.
+        /// </summary>
+        private bool CanStartTracking => _trackingService.IsTrackingModeAvailable && !IsTrackItineraryOn && !IsTrackBusStopOn;
+
         public bool IsLoadDirection
         {
             get { return JobsScope.IsJobActive("ShowDirection"); }
@@ -492,6 +557,12 @@ namespace SytaRio.Core.ViewModels
             {
                 _updateRoutesBasedOnUserLocation = false;
                 RefreshNearbyRoutes(UserLocation);
+            }
+            // What can be tracked follows the stop and the journey shown.
+            if (e.PropertyName is nameof(AutoArrivalStop) or nameof(SelectedJourney))
+            {
+                TrackBusStopCommand.RaiseCanExecuteChanged();
+                TrackItineraryCommand.RaiseCanExecuteChanged();
             }
 		}
 
@@ -895,6 +966,7 @@ namespace SytaRio.Core.ViewModels
                 var routeId = stop.RouteId;
                 var directionId = stop.RouteDirectionId;
                 RaisePropertyChanged(() => IsLoadDirection);
+                RaisePropertyChanged(() => IsStopLoading);
 
                 FullRouteInfo routeInfo = await _apiService.FullRouteInfo(routeId);
                 DisplayRoute(routeInfo, directionId);
@@ -928,6 +1000,7 @@ namespace SytaRio.Core.ViewModels
                     }
                 }
                 RaisePropertyChanged(() => IsLoadDirection);
+                RaisePropertyChanged(() => IsStopLoading);
             }
         }
 
@@ -1083,6 +1156,7 @@ namespace SytaRio.Core.ViewModels
                 // First looks for the stop among the already loaded nearby routes.
                 var journeys = _currentRoutes.SelectMany(r => r.Directions.SelectMany(d => d.DirectionVariants.SelectMany(dv => dv.Stops.Where(s => s.Stop != null && s.Stop.StopId == stopId)))).ToList();
                 RaisePropertyChanged(() => IsLoadDirection);
+                RaisePropertyChanged(() => IsStopLoading);
                 // When the stop is not in the loaded routes, the server's stop arrivals are used
                 // and their first route and direction become the selection.
                 if (journeys.Count == 0)
@@ -1119,12 +1193,141 @@ namespace SytaRio.Core.ViewModels
                 }
 
                 RaisePropertyChanged(() => IsLoadDirection);
+                RaisePropertyChanged(() => IsStopLoading);
             }
         }
 
         #endregion Schedule panel methods
 
         #region Journey panel Commands
+
+        /// <summary>
+        /// The time picked becomes the trip request's start time (leave at) or end time (arrive
+        /// at), and the trip is searched again.
+        /// </summary>
+        public Task ShowTripTimePicker()
+        {
+            return ShowViewModel<TripTimeViewModel>(new TripTimeViewModel.TripTimeParameter
+            {
+                OnCallback = async (sender, argument) =>
+                {
+                    var picker = (TripTimeViewModel)sender;
+                    await NavigationService.Close(sender);
+                    TripRequest.TripTimeType = picker.TripTimeType;
+                    TripRequest.StartTime = picker.TripTimeType == TripTimeType.LeaveAt ? picker.TripDateTime : null;
+                    TripRequest.EndTime = picker.TripTimeType == TripTimeType.ArriveAt ? picker.TripDateTime : default;
+                    if (TripRequest.FindItineraryCommand.CanExecute())
+                        TripRequest.FindItineraryCommand.Execute();
+                }
+            });
+        }
+
+        private void OnFromToChosen(bool chosen)
+        {
+            if (!chosen && ToggleDirectionsModeIfCanceled && IsDirectionsModeOn)
+                OnToggleDirectionsModeExecute();
+            ToggleDirectionsModeIfCanceled = false;
+        }
+
+        /// <summary>
+        /// Plans a trip to the fare card store whose info window was tapped, named by the address
+        /// its snippet carries.
+        /// </summary>
+        public void NavigateToFareCardStore(double latitude, double longitude, string snippet)
+        {
+            if (!IsDirectionsModeOn) OnToggleDirectionsModeExecute();
+            TripRequest.SetToTripRequest(new Coordinates { Latitude = latitude, Longitude = longitude }, FareCard.SnippetToAddress(snippet));
+            if (TripRequest.FindItineraryCommand.CanExecute())
+                TripRequest.FindItineraryCommand.Execute();
+        }
+
+        private void OnTripStepItemSelectedCommandExecute(TripStepItemViewModel tripStep)
+        {
+            // The final destination step has no leg, so the map stays where it is.
+            if (tripStep?.Leg?.Position1 != null)
+                MoveMapTo(tripStep.Leg.Position1, disableUserLocationFollow: true);
+        }
+
+        /// <summary>
+        /// While the journey is tracked the rider is asked first; keeping the tracking keeps the
+        /// details open.
+        /// </summary>
+        private async Task OnCloseJourneyDetailsCommandExecute()
+        {
+            if (IsTrackItineraryOn)
+            {
+                if (!await DialogService.Confirm(AppStrings.TrackingCancelItineraryMessage, AppStrings.TrackingInProgress, AppStrings.Confirm, AppStrings.Continue))
+                    return;
+                _trackingService.CancelItineraryTracking();
+            }
+
+            SelectedJourney = null;
+            TripSteps.Clear();
+            TripRequest.TripDetailsVisible = false;
+            TripRequest.TripResultsVisible = TripRequest.Journeys.Count > 0;
+            MessengerService.Publish(new DisplayItineraryMessage(this, null));
+        }
+
+        /// <summary>
+        /// Tracks the bus and light-train legs of the opened journey, as the trip screen does.
+        /// </summary>
+        private async Task OnTrackItineraryCommandExecute()
+        {
+            if (!await DialogService.Confirm(AppStrings.TrackingTrackItineraryMessage, AppStrings.TrackingTrackItinerary, AppStrings.Confirm, AppStrings.Decline))
+                return;
+
+            var itinerary = await ApiHelpers.ProcessApiRequest(() => _apiService.GetItinerary(SelectedJourney.ItineraryId));
+            var itineraryStops = TripViewModel.GetItineraryStops(itinerary?.Legs?.Where(i => TripViewModel._supportedTransportTypes.Contains(i.TransportType)).ToList());
+            if (itineraryStops != null)
+                _trackingService.StartItineraryTracking(string.Format(AppStrings.TripViewItineraryTrackingDetailsFormat, TripRequest.FromText, TripRequest.ToText), itineraryStops);
+        }
+
+        /// <summary>
+        /// Tracks the stop shown for the selected route and direction; the stop view leaves this to
+        /// its host.
+        /// </summary>
+        private void OnTrackBusStopCommandExecute()
+        {
+            var stop = AutoArrivalStop;
+            _trackingService.StartBusStopTracking(new BusStop
+            {
+                StopId = stop.StopId,
+                StopDetails = new StopDetails(stop, SelectedRoute.Id, SelectedDirection.Id, SelectedDirection.Cardinal),
+                StopLocation = new Coordinates { Latitude = stop.Lat, Longitude = stop.Lon },
+                Beacon = stop.Beacon
+            });
+        }
+
+        private void OnTrackingUpdated(System.Linq.Expressions.Expression<Func<bool>> trackingOn)
+        {
+            RaisePropertyChanged(trackingOn);
+            TrackItineraryCommand.RaiseCanExecuteChanged();
+            TrackBusStopCommand.RaiseCanExecuteChanged();
+        }
+
+        /// <summary>
+        /// The directions through the tapped stop are offered; the one picked is shown at the stop
+        /// as a recent stop is.
+        /// </summary>
+        private async Task OnShowStopDirectionPickerCommandExecute(string stopId)
+        {
+            var stopArrivals = await ApiHelpers.ProcessApiRequest(() => _apiService.GetStopArrivals(stopId));
+            if (stopArrivals?.Routes == null) return;
+
+            await ShowViewModel<DirectionPickerViewModel>(new DirectionPickerViewModel.Parameter
+            {
+                Directions = stopArrivals.Routes.SelectMany(r => r.Directions.Select(d => new DirectionItem
+                {
+                    DirectionId = d.DirectionId,
+                    DirectionName = d.DirectionVariants?.FirstOrDefault()?.CardinalDirection,
+                    RouteId = r.RouteId,
+                    RouteNumber = r.RouteName,
+                    RouteColor = r.RouteColor
+                })).ToList(),
+                OnDirectionPicked = (picker, direction) => OnShowStopMessage(new ShowStopMessage(this,
+                    new StopDetails(stopArrivals.Stop, direction.RouteId, direction.DirectionId, direction.DirectionName)))
+            });
+        }
 
         /// <summary>
         /// A direction can be shown only when none is loading and it differs from the one already
@@ -1179,6 +1382,11 @@ namespace SytaRio.Core.ViewModels
                 else
                 {
                     ShowJourneyOnMapCommand.Execute(journey);
+                    // The journey details panel lists the steps of the journey opened.
+                    SelectedJourney = journey;
+                    TripSteps.Clear();
+                    TripSteps.AddRange(TripViewModel.GetTripSteps(journey, TripRequest.FromText, TripRequest.ToText));
+                    TripRequest.TripDetailsVisible = true;
                 }
             }
         }

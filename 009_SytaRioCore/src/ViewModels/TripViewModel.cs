@@ -20,7 +20,7 @@ namespace SytaRio.Core.ViewModels
         /// <summary>
         /// Gets the list of transport types supported for itinerary tracking.
         /// </summary>
-        private readonly string[] _supportedTransportTypes = [TransportType.Bus.ToString(), TransportType.LightTrain.ToString()];
+        internal static readonly string[] _supportedTransportTypes = [TransportType.Bus.ToString(), TransportType.LightTrain.ToString()];
         private readonly ISytaRioApiService _apiService = Mvx.IoCProvider.Resolve<ISytaRioApiService>();
         private readonly ITrackingService _trackingService = Mvx.IoCProvider.Resolve<ITrackingService>();
         public IBindableDataService DataService { get; } = Mvx.IoCProvider.Resolve<IBindableDataService>();
@@ -237,16 +237,55 @@ namespace SytaRio.Core.ViewModels
             using var tracedJob = new TracedJobsScope(nameof(LoadTrip));
 
 
+            // Sets tripsteps select legs collection.
+            TripStepLegs = _journey.Legs.ToList();
+
+            // sets tripsteps
+            TripSteps = GetTripSteps(_journey, _from, _to);
+
+            // Gets itinerary
+            var itineraryResponse = await ApiHelpers.ProcessApiRequest<JourneyModel>(async () =>
+            {
+                // The step list above is shown before this request finishes; the request result
+                // then replaces the shared journey.
+                return await _apiService.GetItinerary(_journey.ItineraryId);
+            });
+
+            if (itineraryResponse != null)
+            {
+                _currentItinerary = itineraryResponse;
+
+                // Sets current journey legs
+                if (_currentItinerary.Legs != null)
+                {
+                    // Only bus and light-train legs are kept for tracking, compared by
+                    // TransportType name, so walking or metro legs never become itinerary stops.
+                    _journeyLegs = [.. _currentItinerary.Legs.Where(i => _supportedTransportTypes.Contains(i.TransportType))];
+
+                    // Sets track itinerary state.
+                    await RaisePropertyChanged(() => CanTrackItinerary);
+                }
+                // The refreshed journey replaces _journey and is shared through DataService, so
+                // later reads use the server's itinerary rather than the parameter's copy.
+                JourneyItemViewModel journey = JourneyItemViewModel.GetObject(_currentItinerary);
+               
+                // Refreshes itinerary
+                DataService.CurrentJourney = _journey = journey;
+            }
+        }
+        /// <summary>
+        /// The steps of a journey: one per leg, the first from the start, then the final
+        /// destination.
+        /// </summary>
+        internal static List<TripStepItemViewModel> GetTripSteps(JourneyItemViewModel journey, string from, string to)
+        {
             // Creates tripsteps from journey legs
-            List<TripStepItemViewModel> itinerarySteps = _journey.Legs.Select(i => new TripStepItemViewModel()
+            List<TripStepItemViewModel> itinerarySteps = journey.Legs.Select(i => new TripStepItemViewModel()
             {
                 Leg = i,
                 Date = i.StartTimeUTC.ToLocalTime(),
                 StopName = i.Stop1,
             }).ToList();
-
-            // Sets tripsteps select legs collection.
-            TripStepLegs = itinerarySteps.Select(i => i.Leg).ToList();
 
             // Sets start desintation tripstep
             TripStepItemViewModel startDestination = itinerarySteps.First();
@@ -254,15 +293,15 @@ namespace SytaRio.Core.ViewModels
             // one leg. The first step's stop name and time are replaced with the From label and
             // the journey departure time.
             startDestination.IsStartDestination = true;
-            startDestination.StopName = _from;
-            startDestination.Date = _journey.DepartureTime;
+            startDestination.StopName = from;
+            startDestination.Date = journey.DepartureTime;
 
             // Sets final destison itineray step
             var finalDestination = new TripStepItemViewModel()
             {
                 IsFinalDestination = true,
-                StopName = _to,
-                Date = _journey.ArrivalTime
+                StopName = to,
+                Date = journey.ArrivalTime
             };
 
             // The final step has no Leg, so the description loop below stops one short of the end
@@ -309,38 +348,7 @@ namespace SytaRio.Core.ViewModels
                 }
             }
 
-            // sets tripsteps
-            TripSteps = itinerarySteps;
-
-            // Gets itinerary
-            var itineraryResponse = await ApiHelpers.ProcessApiRequest<JourneyModel>(async () =>
-            {
-                // The step list above is shown before this request finishes; the request result
-                // then replaces the shared journey.
-                return await _apiService.GetItinerary(_journey.ItineraryId);
-            });
-
-            if (itineraryResponse != null)
-            {
-                _currentItinerary = itineraryResponse;
-
-                // Sets current journey legs
-                if (_currentItinerary.Legs != null)
-                {
-                    // Only bus and light-train legs are kept for tracking, compared by
-                    // TransportType name, so walking or metro legs never become itinerary stops.
-                    _journeyLegs = [.. _currentItinerary.Legs.Where(i => _supportedTransportTypes.Contains(i.TransportType))];
-
-                    // Sets track itinerary state.
-                    await RaisePropertyChanged(() => CanTrackItinerary);
-                }
-                // The refreshed journey replaces _journey and is shared through DataService, so
-                // later reads use the server's itinerary rather than the parameter's copy.
-                JourneyItemViewModel journey = JourneyItemViewModel.GetObject(_currentItinerary);
-               
-                // Refreshes itinerary
-                DataService.CurrentJourney = _journey = journey;
-            }
+            return itinerarySteps;
         }
         /// <summary>
         /// Sets the tracking overlay view for the current itinerary legs/stops
@@ -354,7 +362,7 @@ namespace SytaRio.Core.ViewModels
             }
             // A null result means there were no trackable legs; tracking then does not start, even
             // though the user has confirmed.
-            var itineraryStops = GetItineraryStops();
+            var itineraryStops = GetItineraryStops(_journeyLegs);
 
             // Checks that all stops are accounted for.
             if (itineraryStops != null)
@@ -367,16 +375,16 @@ namespace SytaRio.Core.ViewModels
         /// <summary>
         /// Gets the itinerary stops from the current journey legs.
         /// </summary>
-        private List<ItineraryStop> GetItineraryStops()
+        internal static List<ItineraryStop> GetItineraryStops(List<JourneyLegModel> journeyLegs)
         {
-            if (_journeyLegs == null || _journeyLegs.Count == 0)
+            if (journeyLegs == null || journeyLegs.Count == 0)
             {
                 return null;
             }
 
             var tripStops = new List<ItineraryStop>();
 
-            foreach (var leg in _journeyLegs)
+            foreach (var leg in journeyLegs)
             {
                 // Each leg contributes a start and a final stop in order, so legs A→B and B→C give
                 // A, B, B, C before transfer handling.
@@ -405,7 +413,7 @@ namespace SytaRio.Core.ViewModels
         /// <summary>
         /// Gets the itinerary stop from the journey leg.
         /// </summary>
-        private ItineraryStop GetItineraryStop(JourneyLegModel leg, ItineraryStopType stopType)
+        private static ItineraryStop GetItineraryStop(JourneyLegModel leg, ItineraryStopType stopType)
         {
             // Sets start or final stop details 
             bool isStartStop = stopType == ItineraryStopType.StartStop;

@@ -1,0 +1,46 @@
+using MvvmCross.Navigation;
+using SytaRio.Core.ViewModels;
+using Xunit;
+
+namespace SytaRio.Core.Tests;
+
+[Collection("Mvx")]
+public class HomeViewModelTests
+{
+    private readonly ApiServer _server;
+
+    public HomeViewModelTests(ApiServer server)
+    {
+        _server = server;
+    }
+
+    [Fact]
+    public async Task TripToAFareCardStoreOpensWithItsStepsIsTrackedAndClosesBackToTheTripsFound()
+    {
+        var ioc = TestPlatform.Start(_server, new App());
+        var tracking = (TestTrackingService)ioc.Resolve<ITrackingService>();
+        await ioc.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>();
+        var home = Assert.IsType<HomeViewModel>(TestPlatform.Presenter.Stack[^1]);
+        home.UserLocation = new Coordinates { Latitude = 38.8967, Longitude = -77.0544 };
+
+        // The info window of a fare card store on the map is tapped.
+        home.NavigateToFareCardStore(38.9327, -77.0544, "Fare cards\n555-0100\n1 Hillcrest Rd");
+        Assert.True(home.IsDirectionsModeOn);
+        await TestPlatform.Until(() => home.TripRequest.Journeys.Count > 0);
+
+        home.OpenJourneyDetailsCommand.Execute(home.TripRequest.Journeys[0]);
+        Assert.True(home.TripRequest.TripDetailsVisible);
+        Assert.True(home.TripSteps[0].IsStartDestination);
+        Assert.Equal("1 Hillcrest Rd", home.TripSteps[^1].StopName);
+
+        await home.TrackItineraryCommand.ExecuteAsync();
+        Assert.True(home.IsTrackItineraryOn);
+        Assert.True(tracking.IsItineraryWatchRunning);
+
+        // Closing the details while the journey is tracked asks first, then stops the tracking.
+        await home.CloseJourneyDetailsCommand.ExecuteAsync();
+        Assert.False(tracking.IsItineraryWatchRunning);
+        Assert.False(home.TripRequest.TripDetailsVisible);
+        Assert.True(home.TripRequest.TripResultsVisible);
+    }
+}
