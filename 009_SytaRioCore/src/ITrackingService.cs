@@ -101,6 +101,24 @@ public interface ITrackingService
     /// </summary>
     void SetupNotificationSettings();
 
+    #region Beacon health
+
+    /// <summary>
+    /// Gets a value indicating whether beacons may be scanned for their battery health.
+    /// </summary>
+    bool IsBeaconHealthScanAllowed { get; }
+
+    /// <summary>
+    /// Keeps the battery reading of a beacon until it is submitted.
+    /// </summary>
+    void StoreBeaconHealth(string sBeaconId, float battery);
+
+    /// <summary>
+    /// Submits the readings kept; they are cleared once the server takes them.
+    /// </summary>
+    void SubmitBeaconHealth();
+    #endregion
+
     /// <summary>
     /// Reviews arrivals when jumped directly from system notification
     /// </summary>

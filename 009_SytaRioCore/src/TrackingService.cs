@@ -45,8 +45,18 @@ public abstract class TrackingService : ITrackingService
 
 	private bool _initialized = false;
 	private bool _isConnectionMessageShown = false;
+	private BeaconHealthCommonService _beaconHealth;
 	public abstract bool IsPlatformForRecentStopTrackingSupported { get; }
 	public abstract bool IsBackgroundLocationGranted { get; }
+	/// <summary>
+	/// A platform whose beacon scanning needs a grant of its own says whether it has it.
+	/// </summary>
+	public virtual bool IsBluetoothScanGranted => true;
+	public virtual bool IsMonitoringGranted => IsBackgroundLocationGranted;
+	/// <summary>
+	/// Beacons are scanned for their health only where tracking mode is offered.
+	/// </summary>
+	public bool IsBeaconHealthScanAllowed => IsTrackingModeAvailable && IsBluetoothScanGranted;
 	public bool IsAppActive { get; private set; }
 	public bool IsTrackingModeAvailable => AppBrand.IsFenbedex;
 	public ItinerarySettings Itinerary { get; private set; } = new();
@@ -393,6 +403,20 @@ public abstract class TrackingService : ITrackingService
 		_initialized = true;
 		Log("[Initialize]. Finish");
 	}
+
+	/// <summary>
+	/// The readings are kept and submitted as the Android beacon health service keeps them.
+	/// </summary>
+	private BeaconHealthCommonService BeaconHealth => _beaconHealth ??= new BeaconHealthCommonService(Logger);
+
+	public void StoreBeaconHealth(string sBeaconId, float battery) => BeaconHealth.StoreBeaconHealth(sBeaconId, battery);
+
+	public void SubmitBeaconHealth() => BeaconHealth.SubmitBeaconHealth();
+
+	/// <summary>
+	/// Starts the platform's beacon health service, as the tabs screen does.
+	/// </summary>
+	protected virtual void StartBeaconHealthTracking() => Mvx.IoCProvider.Resolve<IBeaconHealthService>().Start();
 
 	public void ReviewArrivalsFromSystemNotification(string stopId, string routeId, string cardinal, bool isAppLaunching)
 	{
