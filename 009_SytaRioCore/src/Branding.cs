@@ -24,6 +24,11 @@ namespace SytaRio.Core
         public const string FeedbackEmail = "feedback@transit-app.example";
         public const string BrandCompanyName = "Municipal Transit Agency";
         public const string BrandCompanyWebsite = "http://www.transit-agency.example/";
+
+        /// <summary>
+        /// Bundle image names of the tutorial pages, in the order they are shown.
+        /// </summary>
+        public static readonly string[] TutorialAssets = { "tutorial1", "tutorial2", "tutorial3" };
         
     }
 }
