@@ -1312,21 +1312,12 @@ namespace SytaRio.Core.ViewModels
         private async Task OnShowStopDirectionPickerCommandExecute(string stopId)
         {
             var stopArrivals = await ApiHelpers.ProcessApiRequest(() => _apiService.GetStopArrivals(stopId));
-            if (stopArrivals?.Routes == null) return;
+            var directions = stopArrivals?.Routes?.SelectMany(r => r.Directions.Select(d => new StopDetails(stopArrivals.Stop, r.RouteId, d.DirectionId, d.DirectionVariants?.FirstOrDefault()?.CardinalDirection) { RouteName = r.RouteName })).ToList();
+            if (directions == null || directions.Count == 0) return;
 
-            await ShowViewModel<DirectionPickerViewModel>(new DirectionPickerViewModel.Parameter
-            {
-                Directions = stopArrivals.Routes.SelectMany(r => r.Directions.Select(d => new DirectionItem
-                {
-                    DirectionId = d.DirectionId,
-                    DirectionName = d.DirectionVariants?.FirstOrDefault()?.CardinalDirection,
-                    RouteId = r.RouteId,
-                    RouteNumber = r.RouteName,
-                    RouteColor = r.RouteColor
-                })).ToList(),
-                OnDirectionPicked = (picker, direction) => OnShowStopMessage(new ShowStopMessage(this,
-                    new StopDetails(stopArrivals.Stop, direction.RouteId, direction.DirectionId, direction.DirectionName)))
-            });
+            var picked = await DialogService.Select(AppStrings.DirectionPickerViewTitle, AppStrings.Cancel, null, null, directions.Select(d => $"{d.RouteName} {d.Cardinal}").ToArray());
+            if (picked >= 0)
+                await OnShowStopMessage(new ShowStopMessage(this, directions[picked]));
         }
 
         /// <summary>
