@@ -530,6 +530,7 @@ namespace Android.Views
     public class Window : Java.Lang.Object
     {
         private WindowManagerLayoutParams _attributes = new();
+        private View _decorView;
 
         public WindowManagerFlags Flags { get; private set; }
 
@@ -537,8 +538,8 @@ namespace Android.Views
 
         public Color StatusBarColor { get; private set; }
 
-        /// <summary>The top view of the window; it takes the size of the window.</summary>
-        public View DecorView { get; } = new View(Android.App.Application.Context);
+        /// <summary>The top view of the window.</summary>
+        public View DecorView => _decorView ??= new View(Android.App.Application.Context);
 
         /// <summary>A copy of the window's attributes; they change when a copy is set back.</summary>
         public WindowManagerLayoutParams Attributes
