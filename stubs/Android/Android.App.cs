@@ -1,6 +1,6 @@
 // Stand-in for Android.App (Mono.Android): the application object and its activity lifecycle
-// callbacks, activities and services (the host creates them and drives their lifecycle through the
-// Perform* calls, as the Android system does), an activity's options menu (built when the activity
+// callbacks, activities and services (the system's part, ActivityThread, creates those of the app an
+// intent names and drives their lifecycle through the Perform* calls), an activity's options menu (built when the activity
 // resumes or asks for it again; the host taps its items), alert dialogs, date and time pickers,
 // dialog fragments, pending intents, notifications and the notification manager. Nothing is drawn:
 // a shown dialog is listed in Dialog.Showing with its title, message and buttons until it is
@@ -189,7 +189,12 @@ namespace Android.App
             StartActivity(intent);
         }
 
-        public virtual void Finish() => IsFinishing = true;
+        /// <summary>The activity is done: the system destroys it.</summary>
+        public virtual void Finish()
+        {
+            IsFinishing = true;
+            ActivityThread.Finish(this);
+        }
 
         public void FinishAndRemoveTask() => Finish();
 
@@ -235,6 +240,173 @@ namespace Android.App
 
         /// <summary>A back press: the activity finishes.</summary>
         public virtual void OnBackPressed() => Finish();
+    }
+
+    /// <summary>
+    /// The Android system's part in running the app's components (its activity thread and activity
+    /// manager). An intent for an activity of the app creates the activity and runs it to resumed,
+    /// after pausing the one it covers, which then stops (with ClearTask, the activities it covers
+    /// are finished). A finished activity is paused, the one below it resumes, then the finished one
+    /// stops and is destroyed. An intent for a service of the app creates it once and hands it the
+    /// start command; stopping it destroys it. The work is done in order, one piece at a time, after
+    /// the lifecycle call that asked for it returns, as the main thread's message queue does.
+    /// </summary>
+    public static class ActivityThread
+    {
+        private static readonly object Lock = new();
+        private static readonly List<Activity> BackStack = new();
+        private static readonly Dictionary<Type, Service> RunningServices = new();
+        private static readonly Queue<Action> Messages = new();
+        private static bool _looping;
+        private static int _startId;
+
+        /// <summary>The activities of the app's task, the one in front last.</summary>
+        public static IReadOnlyList<Activity> Activities
+        {
+            get
+            {
+                lock (Lock)
+                    return BackStack.ToList();
+            }
+        }
+
+        /// <summary>The services of the app that are running.</summary>
+        public static IReadOnlyList<Service> Services
+        {
+            get
+            {
+                lock (Lock)
+                    return RunningServices.Values.ToList();
+            }
+        }
+
+        internal static void StartActivity(Intent intent)
+        {
+            if (Component(intent) is { } type && typeof(Activity).IsAssignableFrom(type))
+                Post(() => Launch(type, intent));
+        }
+
+        internal static void Finish(Activity activity) => Post(() => Destroy(activity));
+
+        internal static void StartService(Intent intent)
+        {
+            if (Component(intent) is { } type && typeof(Service).IsAssignableFrom(type))
+                Post(() => RunService(type, intent));
+        }
+
+        internal static void StopService(Intent intent)
+        {
+            if (Component(intent) is { } type)
+                Post(() => EndService(type));
+        }
+
+        private static Type Component(Intent intent) => intent.Component == null ? null : Android.Content.Res.ApkAssets.FindClass(intent.Component.ClassName);
+
+        private static void Post(Action message)
+        {
+            lock (Lock)
+            {
+                Messages.Enqueue(message);
+                if (_looping)
+                    return;
+                _looping = true;
+            }
+            while (true)
+            {
+                Action next;
+                lock (Lock)
+                {
+                    if (Messages.Count == 0)
+                    {
+                        _looping = false;
+                        return;
+                    }
+                    next = Messages.Dequeue();
+                }
+                try
+                {
+                    next();
+                }
+                catch
+                {
+                    lock (Lock)
+                    {
+                        Messages.Clear();
+                        _looping = false;
+                    }
+                    throw;
+                }
+            }
+        }
+
+        private static object Create(Type type) => type.GetConstructor(Type.EmptyTypes) != null
+            ? Activator.CreateInstance(type)
+            : Activator.CreateInstance(type, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { IntPtr.Zero, JniHandleOwnership.DoNotTransfer }, null);
+
+        private static void Launch(Type type, Intent intent)
+        {
+            var activity = (Activity)Create(type);
+            activity.Intent = intent;
+            var covered = Activities;
+            covered.LastOrDefault()?.PerformPause();
+            lock (Lock)
+                BackStack.Add(activity);
+            activity.PerformCreate(null);
+            activity.PerformStart();
+            activity.PerformResume();
+            covered.LastOrDefault()?.PerformStop();
+            if (intent.Flags.HasFlag(ActivityFlags.ClearTask))
+            {
+                foreach (var old in covered)
+                    old.Finish();
+            }
+        }
+
+        private static void Destroy(Activity activity)
+        {
+            Activity below;
+            bool wasOnTop;
+            lock (Lock)
+            {
+                wasOnTop = BackStack.LastOrDefault() == activity;
+                if (!BackStack.Remove(activity))
+                    return;
+                below = wasOnTop ? BackStack.LastOrDefault() : null;
+            }
+            if (wasOnTop)
+                activity.PerformPause();
+            below?.PerformStart();
+            below?.PerformResume();
+            if (wasOnTop)
+                activity.PerformStop();
+            activity.PerformDestroy();
+        }
+
+        private static void RunService(Type type, Intent intent)
+        {
+            Service service;
+            bool created;
+            lock (Lock)
+            {
+                created = !RunningServices.TryGetValue(type, out service);
+                if (created)
+                    RunningServices[type] = service = (Service)Create(type);
+            }
+            if (created)
+                service.OnCreate();
+            service.OnStartCommand(intent, 0, Interlocked.Increment(ref _startId));
+        }
+
+        private static void EndService(Type type)
+        {
+            Service service;
+            lock (Lock)
+            {
+                if (!RunningServices.Remove(type, out service))
+                    return;
+            }
+            service.OnDestroy();
+        }
     }
 
     public enum StartCommandResult

@@ -1,9 +1,13 @@
 // Stand-in for Android.Content, Android.Content.PM and Android.Content.Res (Mono.Android).
 // One app runs per process: its package record, resources, preferences, files and system
-// services are shared by all its contexts. Preferences live in memory for the process; files are
-// kept under the temp folder of this machine; a started activity or service is recorded (the host
-// creates and drives it), a sent broadcast too; nothing is shown.
+// services are shared by all its contexts. Its package (ApkAssets) is the app assembly with its
+// manifest and resource files embedded; the resources are read from it. Preferences live in memory
+// for the process; files are kept under the temp folder of this machine; a started activity or
+// service is recorded and, when it is one of the app's, started by the system (ActivityThread);
+// nothing is shown.
 using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using Android.Content.PM;
 using Android.Content.Res;
 using Android.Runtime;
@@ -23,7 +27,7 @@ namespace Android.Content
         public const string BluetoothService = "bluetooth";
         public const string ClipboardService = "clipboard";
 
-        private static readonly ApplicationInfo AppInfo = new() { PackageName = Assembly.GetEntryAssembly()?.GetName().Name };
+        private static readonly ApplicationInfo AppInfo = new() { PackageName = ApkAssets.Manifest?.Root?.Attribute("package")?.Value ?? Assembly.GetEntryAssembly()?.GetName().Name };
         private static readonly PackageManager Packages = new();
         private static readonly Resources AppResources = new();
         private static readonly Dictionary<string, ISharedPreferences> Preferences = new();
@@ -70,9 +74,11 @@ namespace Android.Content
 
         public string GetString(int resId) => Resources.GetString(resId);
 
+        /// <summary>Recorded; an activity of the app is started by the system.</summary>
         public virtual void StartActivity(Intent intent)
         {
             _startedActivities.Add(intent);
+            Android.App.ActivityThread.StartActivity(intent);
         }
 
         public ComponentName StartService(Intent service)
@@ -82,12 +88,14 @@ namespace Android.Content
                 RunningServices.RemoveAll(s => Equals(s.Component, service.Component));
                 RunningServices.Add(service);
             }
+            Android.App.ActivityThread.StartService(service);
             return service.Component;
         }
 
         /// <summary>True when a service of that component was running.</summary>
         public bool StopService(Intent name)
         {
+            Android.App.ActivityThread.StopService(name);
             lock (RunningServices)
                 return RunningServices.RemoveAll(s => Equals(s.Component, name.Component)) > 0;
         }
@@ -568,69 +576,45 @@ namespace Android.Content.PM
 namespace Android.Content.Res
 {
     /// <summary>
-    /// The app's resources by id: the strings, colours, dimensions and layouts added to it (by the
-    /// host or the resource loader), and their names. An id it does not hold throws NotFoundException,
-    /// as on a device; a drawable is a plain drawable of its id.
+    /// The app's resources by id, read from its package (see ApkAssets): strings, colours (as
+    /// ARGB), dimensions (in pixels, at the display's density), and the XML of layouts and menus.
+    /// An id the package does not hold throws NotFoundException, as on a device; a drawable is a
+    /// plain drawable of its id.
     /// </summary>
     public class Resources : Java.Lang.Object
     {
-        private readonly Dictionary<int, object> _values = new();
-        private readonly Dictionary<(string Type, string Name), int> _identifiers = new();
-
         public Android.Util.DisplayMetrics DisplayMetrics { get; } = new();
 
-        public void AddString(int id, string value) => Add(id, value);
+        public string GetString(int id) => Value(id, "string");
 
-        public void AddColor(int id, Android.Graphics.Color value) => Add(id, value);
-
-        public void AddDimension(int id, int pixels) => Add(id, pixels);
-
-        /// <summary>Adds the layout of that id: how to build its views in a context.</summary>
-        public void AddLayout(int id, Func<Context, Android.Views.View> build) => Add(id, build);
-
-        /// <summary>Adds the menu of that id: how to add its items to a menu.</summary>
-        public void AddMenu(int id, Action<Android.Views.IMenu> inflate) => Add(id, inflate);
-
-        public void AddIdentifier(string type, string name, int id)
-        {
-            lock (_identifiers)
-                _identifiers[(type, name)] = id;
-        }
-
-        public string GetString(int id) => Get<string>(id, "String");
-
-        public Android.Graphics.Color GetColor(int id) => Get<Android.Graphics.Color>(id, "Color");
+        public Android.Graphics.Color GetColor(int id) => Android.Graphics.Color.ParseColor(Value(id, "color"));
 
         public Android.Graphics.Color GetColor(int id, Theme theme) => GetColor(id);
 
-        public int GetDimensionPixelSize(int id) => Get<int>(id, "Dimension");
+        /// <summary>A dimension in pixels: dp and sp scale by the display's density.</summary>
+        public int GetDimensionPixelSize(int id) => ToPixels(Value(id, "dimen"));
 
-        public Func<Context, Android.Views.View> GetLayout(int id) => Get<Func<Context, Android.Views.View>>(id, "Layout");
+        internal int ToPixels(string dimension)
+        {
+            var number = Regex.Match(dimension, @"^-?[\d.]+").Value;
+            var value = float.Parse(number, System.Globalization.CultureInfo.InvariantCulture);
+            return (int)Math.Round(dimension.EndsWith("px") ? value : value * DisplayMetrics.Density);
+        }
 
-        public Action<Android.Views.IMenu> GetMenu(int id) => Get<Action<Android.Views.IMenu>>(id, "Menu");
+        /// <summary>The XML of a layout, menu or animation resource.</summary>
+        internal XElement GetXml(int id, string type)
+            => ApkAssets.Xml(id, type) ?? throw new NotFoundException($"{type} resource ID #0x{id:x}");
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => GetDrawable(id, null);
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => new() { ResourceId = id };
 
-        /// <summary>The id of the named resource, or 0 when there is none.</summary>
+        /// <summary>The id of the named resource of this app, or 0 when there is none (and for other packages).</summary>
         public int GetIdentifier(string name, string defType, string defPackage)
-        {
-            lock (_identifiers)
-                return _identifiers.TryGetValue((defType, name), out var id) ? id : 0;
-        }
+            => defPackage == null || defPackage == Android.App.Application.Context.PackageName ? ApkAssets.IdOf(defType, name) : 0;
 
-        private void Add(int id, object value)
-        {
-            lock (_values)
-                _values[id] = value;
-        }
-
-        private T Get<T>(int id, string kind)
-        {
-            lock (_values)
-                return _values.TryGetValue(id, out var value) && value is T typed ? typed : throw new NotFoundException($"{kind} resource ID #0x{id:x}");
-        }
+        private static string Value(int id, string type)
+            => ApkAssets.Value(id, type) ?? throw new NotFoundException($"{type} resource ID #0x{id:x}");
 
         /// <summary>The attribute values of the app's theme: the ones added to it, none at first.</summary>
         public class Theme : Java.Lang.Object
@@ -661,6 +645,117 @@ namespace Android.Content.Res
             public NotFoundException(string message) : base(message)
             {
             }
+        }
+    }
+
+    /// <summary>
+    /// The app's package as installed: the app assembly (the one holding the designer's
+    /// _Microsoft.Android.Resource.Designer.ResourceConstant), its AndroidManifest.xml and resource
+    /// files, embedded under their paths (Resources/layout/main.xml), and the ids the designer
+    /// gave each resource, by aapt type (layout, id, string, ...) and name.
+    /// </summary>
+    public static class ApkAssets
+    {
+        private static readonly Dictionary<string, string> TypesOfKinds = new()
+        {
+            ["Animation"] = "anim", ["Attribute"] = "attr", ["Dimension"] = "dimen", ["Boolean"] = "bool",
+        };
+
+        private static Assembly _assembly;
+        private static bool _searched;
+        private static Dictionary<int, (string Type, string Name)> _names;
+        private static Dictionary<(string Type, string Name), string> _values;
+
+        /// <summary>The app assembly: loaded, or the one beside the program that carries a manifest; null when there is none.</summary>
+        public static Assembly Assembly => _assembly ??= AppDomain.CurrentDomain.GetAssemblies()
+            .FirstOrDefault(a => !a.IsDynamic && a.GetType("_Microsoft.Android.Resource.Designer.ResourceConstant") != null)
+            ?? (_searched ? null : Installed());
+
+        private static Assembly Installed()
+        {
+            _searched = true;
+            return Directory.GetFiles(AppContext.BaseDirectory, "*.dll").Where(CarriesManifest).Select(path => Assembly.Load(AssemblyName.GetAssemblyName(path))).FirstOrDefault();
+        }
+
+        private static bool CarriesManifest(string path)
+        {
+            try
+            {
+                using var pe = new System.Reflection.PortableExecutable.PEReader(File.OpenRead(path));
+                var metadata = System.Reflection.Metadata.PEReaderExtensions.GetMetadataReader(pe);
+                return metadata.ManifestResources.Any(r => metadata.GetString(metadata.GetManifestResource(r).Name) == "AndroidManifest.xml");
+            }
+            catch (Exception e) when (e is BadImageFormatException or InvalidOperationException)
+            {
+                return false;
+            }
+        }
+
+        public static XDocument Manifest => Read("AndroidManifest.xml");
+
+        /// <summary>The app's class a manifest or component name stands for: by its [Activity]/[Service]/... name, else its full name in any case.</summary>
+        public static Type FindClass(string name)
+        {
+            var types = Assembly?.GetTypes() ?? Type.EmptyTypes;
+            return types.FirstOrDefault(t => t.GetCustomAttributes().Any(a => a.GetType().GetProperty("Name")?.GetValue(a) as string == name))
+                ?? types.FirstOrDefault(t => string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        private static Dictionary<int, (string Type, string Name)> Names
+        {
+            get
+            {
+                if (_names != null || Assembly == null)
+                    return _names ?? new();
+                var constants = Assembly.GetType("_Microsoft.Android.Resource.Designer.ResourceConstant");
+                return _names = constants.GetNestedTypes().Where(kind => kind.Name != "Styleable")
+                    .SelectMany(kind => kind.GetFields().Where(f => f.IsLiteral).Select(f => (Id: (int)f.GetValue(null), Type: TypesOfKinds.GetValueOrDefault(kind.Name, kind.Name.ToLowerInvariant()), f.Name)))
+                    .GroupBy(r => r.Id).ToDictionary(g => g.Key, g => (g.First().Type, g.First().Name));
+            }
+        }
+
+        /// <summary>The id of a resource by its type and name, in any case; 0 when there is none.</summary>
+        public static int IdOf(string type, string name)
+            => Names.FirstOrDefault(n => n.Value.Type == type && string.Equals(n.Value.Name, name, StringComparison.OrdinalIgnoreCase)).Key;
+
+        /// <summary>The id a reference such as @string/app_name, @+id/content or @android:id/text1 names; 0 for a plain value.</summary>
+        public static int IdOf(string reference)
+        {
+            var match = Regex.Match(reference ?? "", @"^@\+?(android:)?(\w+)/(\w+)$");
+            if (match.Success && match.Groups[1].Success)
+                return (int?)typeof(Android.Resource.Id).GetFields().FirstOrDefault(f => string.Equals(f.Name, match.Groups[3].Value.Replace("_", ""), StringComparison.OrdinalIgnoreCase))?.GetValue(null) ?? 0;
+            return match.Success ? IdOf(match.Groups[2].Value, match.Groups[3].Value) : 0;
+        }
+
+        /// <summary>The name of the resource of that id, or null.</summary>
+        public static string NameOf(int id) => Names.TryGetValue(id, out var name) ? name.Name : null;
+
+        /// <summary>The XML of the resource file of that id and type (Resources/layout/name.xml), or null.</summary>
+        internal static XElement Xml(int id, string type)
+            => Names.TryGetValue(id, out var name) && name.Type == type ? Read($"Resources/{type}/{name.Name.ToLowerInvariant()}.xml")?.Root : null;
+
+        /// <summary>A value of the values files (string, color, dimen), its references followed; or null.</summary>
+        internal static string Value(int id, string type) => Names.TryGetValue(id, out var name) && name.Type == type ? Value(type, name.Name) : null;
+
+        internal static string Value(string type, string name)
+        {
+            _values ??= Assembly?.GetManifestResourceNames().Where(n => n.StartsWith("Resources/values/"))
+                .SelectMany(n => Read(n).Root.Elements())
+                .Where(e => e.Attribute("name") != null)
+                .GroupBy(e => (e.Name.LocalName, e.Attribute("name").Value.ToLowerInvariant()))
+                .ToDictionary(g => g.Key, g => g.First().Value);
+            var value = _values?.GetValueOrDefault((type, name.ToLowerInvariant()));
+            var reference = Regex.Match(value ?? "", @"^@(\w+)/(\w+)$");
+            return reference.Success ? Value(reference.Groups[1].Value, reference.Groups[2].Value) : value;
+        }
+
+        /// <summary>A reference (@string/app_name) read as its value; a plain text as it is.</summary>
+        internal static string Text(string text) => text?.StartsWith("@string/") == true ? Value("string", text[8..]) : text;
+
+        private static XDocument Read(string path)
+        {
+            using var stream = Assembly?.GetManifestResourceStream(path);
+            return stream == null ? null : XDocument.Load(stream);
         }
     }
 

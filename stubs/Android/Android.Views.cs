@@ -1,7 +1,8 @@
 // Stand-in for Android.Views(.Animations, .InputMethods, .Accessibility) (Mono.Android): a view keeps
 // its id, tag, visibility, enabled, selected and focus state, layout parameters, padding, size, scroll,
 // elevation, background, parent and its click, touch and scroll listeners; a view group keeps its
-// children in order; a menu keeps its items. The window manager knows one display; a window keeps
+// children in order; a menu keeps its items. The layout and menu inflaters build views and items from
+// the app's layout and menu resources. The window manager knows one display; a window keeps
 // its flags, layout and attributes. Nothing is drawn and no animation runs: an animation keeps its
 // settings, a view's property animation sets the end values at once and runs its end action.
 using Android.Content;
@@ -9,6 +10,7 @@ using Android.Content.Res;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
+using System.Xml.Linq;
 
 namespace Android.Views
 {
@@ -472,17 +474,29 @@ namespace Android.Views
     }
 
     /// <summary>
-    /// Builds the views of a layout resource. The layouts are the app's resources: the Resources of
-    /// the context know how to build each one (see Resources.GetLayout).
+    /// Builds the views of a layout resource of the app (its XML, see ApkAssets): each element is
+    /// made by the factory, when one is set and makes it, else it is the widget of that name
+    /// (TextView is Android.Widget.TextView) or the class of that full name, in any case; made
+    /// with its attributes when it takes them. The inflater sets the id, text (a @string/ too),
+    /// hint, visibility, checked, enabled, content description and size the element gives.
     /// </summary>
     public class LayoutInflater : Java.Lang.Object
     {
+        private const string AndroidNamespace = "http://schemas.android.com/apk/res/android";
+
         public LayoutInflater(Context context)
         {
             Context = context;
         }
 
+        public interface IFactory : IJavaObject
+        {
+            View OnCreateView(string name, Context context, Android.Util.IAttributeSet attrs);
+        }
+
         public Context Context { get; }
+
+        public IFactory Factory { get; set; }
 
         public static LayoutInflater From(Context context) => new(context);
 
@@ -490,13 +504,80 @@ namespace Android.Views
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
-            var view = Context.Resources.GetLayout(resource)(Context);
+            var view = CreateView(Context.Resources.GetXml(resource, "layout"));
             if (root != null && attachToRoot)
             {
                 root.AddView(view);
                 return root;
             }
             return view;
+        }
+
+        private View CreateView(XElement element)
+        {
+            var attrs = new XmlAttributeSet(element);
+            var name = element.Name.LocalName;
+            var view = Factory?.OnCreateView(name, Context, attrs) ?? CreateView(name, Context, attrs);
+            string Attribute(string attribute) => attrs.GetAttributeValue(AndroidNamespace, attribute);
+            view.Id = ApkAssets.IdOf(Attribute("id"));
+            if (Attribute("visibility") is { } visibility)
+                view.Visibility = Enum.Parse<ViewStates>(visibility, true);
+            view.Enabled = Attribute("enabled") != "false";
+            view.ContentDescription = ApkAssets.Text(Attribute("contentDescription"));
+            view.LayoutParameters = new ViewGroup.MarginLayoutParams(Size(Attribute("layout_width")), Size(Attribute("layout_height")));
+            if (view is Android.Widget.TextView text)
+            {
+                text.Text = ApkAssets.Text(Attribute("text")) ?? text.Text;
+                text.Hint = ApkAssets.Text(Attribute("hint"));
+            }
+            if (view is Android.Widget.CompoundButton compound)
+                compound.Checked = Attribute("checked") == "true";
+            if (view is ViewGroup group)
+            {
+                foreach (var child in element.Elements())
+                    group.AddView(CreateView(child));
+            }
+            return view;
+        }
+
+        private int Size(string size) => size switch
+        {
+            null or "match_parent" or "fill_parent" => ViewGroup.LayoutParams.MatchParent,
+            "wrap_content" => ViewGroup.LayoutParams.WrapContent,
+            _ => Context.Resources.ToPixels(size),
+        };
+
+        /// <summary>A view of the class a layout names, made with its attributes where it takes them.</summary>
+        public static View CreateView(string name, Context context, Android.Util.IAttributeSet attrs)
+        {
+            var type = name.Contains('.')
+                ? ApkAssets.FindClass(name) ?? AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).Select(a => a.GetType(name, false, true)).FirstOrDefault(t => t != null)
+                : new[] { "Android.Widget.", "Android.Views.", "Android.Webkit." }.Select(space => typeof(View).Assembly.GetType(space + name)).FirstOrDefault(t => t != null);
+            if (type == null)
+                throw new InflateException($"Error inflating class {name}");
+            return type.GetConstructor(new[] { typeof(Context), typeof(Android.Util.IAttributeSet) }) != null
+                ? (View)Activator.CreateInstance(type, context, attrs)
+                : (View)Activator.CreateInstance(type, context);
+        }
+
+        /// <summary>The attributes of a layout element, by namespace and name.</summary>
+        private sealed class XmlAttributeSet : Java.Lang.Object, Android.Util.IAttributeSet
+        {
+            private readonly XElement _element;
+
+            public XmlAttributeSet(XElement element)
+            {
+                _element = element;
+            }
+
+            public string GetAttributeValue(string namespaceUri, string name) => _element.Attribute(XName.Get(name, namespaceUri ?? ""))?.Value;
+        }
+    }
+
+    public class InflateException : Java.Lang.RuntimeException
+    {
+        public InflateException(string message) : base(message)
+        {
         }
     }
 
@@ -855,10 +936,7 @@ namespace Android.Views
         void SetGroupDividerEnabled(bool groupDividerEnabled);
     }
 
-    /// <summary>
-    /// Adds the items of a menu resource to a menu. The menus are the app's resources: the Resources
-    /// of the context know how to fill each one (see Resources.GetMenu).
-    /// </summary>
+    /// <summary>Adds the items of a menu resource of the app (its XML): each item with its id and title.</summary>
     public class MenuInflater : Java.Lang.Object
     {
         private readonly Context _context;
@@ -868,7 +946,12 @@ namespace Android.Views
             _context = context;
         }
 
-        public void Inflate(int menuRes, IMenu menu) => _context.Resources.GetMenu(menuRes)(menu);
+        public void Inflate(int menuRes, IMenu menu)
+        {
+            XNamespace android = "http://schemas.android.com/apk/res/android";
+            foreach (var item in _context.Resources.GetXml(menuRes, "menu").Descendants("item"))
+                menu.Add(0, ApkAssets.IdOf((string)item.Attribute(android + "id")), menu.Size(), ApkAssets.Text((string)item.Attribute(android + "title")));
+        }
     }
 }
 

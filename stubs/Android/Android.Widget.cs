@@ -1,8 +1,8 @@
 // Stand-in for Android.Widget (Mono.Android): text views keep
 // their text, hint, size, colour, gravity and appearance and tell of changes, and tell their
 // editor-action listener of an IME action; compound buttons and seek bars keep their state; image
-// views keep their drawable; list views keep their adapter and tell their item-click listener of a
-// tap; scroll views keep their scroll. Nothing is drawn.
+// views keep their drawable; list views lay out a view of each item of their adapter and tell their
+// item-click listener of a tap; scroll views keep their scroll. Nothing is drawn.
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -307,6 +307,14 @@ namespace Android.Widget
         }
     }
 
+    /// <summary>Scrolls its child; it keeps the scroll it is given.</summary>
+    public class ScrollView : FrameLayout
+    {
+        public ScrollView(Context context) : base(context)
+        {
+        }
+    }
+
     public enum Orientation
     {
         Horizontal = 0,
@@ -490,10 +498,26 @@ namespace Android.Widget
         {
         }
 
+        /// <summary>Nothing scrolls here: the list lays out a view of every item of its adapter, again when its items change.</summary>
         public IListAdapter Adapter
         {
             get => RawAdapter as IListAdapter;
-            set => RawAdapter = (Java.Lang.Object)value;
+            set
+            {
+                if (RawAdapter is BaseAdapter old)
+                    old.DataSetChanged -= OnDataSetChanged;
+                RawAdapter = (Java.Lang.Object)value;
+                if (value is BaseAdapter adapter)
+                    adapter.DataSetChanged += OnDataSetChanged;
+                OnDataSetChanged(this, EventArgs.Empty);
+            }
+        }
+
+        private void OnDataSetChanged(object sender, EventArgs e)
+        {
+            RemoveAllViews();
+            for (var position = 0; position < (Adapter?.Count ?? 0); position++)
+                AddView(Adapter.GetView(position, null, this));
         }
     }
 

@@ -72,8 +72,10 @@ namespace Android
 
 namespace Android.Util
 {
+    /// <summary>The attributes a layout gives a view.</summary>
     public interface IAttributeSet : Android.Runtime.IJavaObject
     {
+        string GetAttributeValue(string namespaceUri, string name);
     }
 
     /// <summary>The screen's density and size; 1.0 (160 dpi) and 0x0 until the host sets them.</summary>

@@ -1,12 +1,14 @@
 // Stand-in for AndroidX.Activity, AndroidX.Fragment, AndroidX.Lifecycle and AndroidX.AppCompat (the
 // Xamarin.AndroidX bindings), which no registry here serves. An activity hosts fragments through its
 // fragment manager: committing a transaction runs each added fragment's lifecycle and puts its view
-// into the container of the id it names (found in the activity's content view), where it starts the
+// into the container of the id it names (found in the activity's content view; with none, the
+// content view itself), where it starts the
 // transaction's enter animation (the host ends it); a removed fragment's view leaves it. A back press goes to the enabled back callbacks whose owner is not destroyed,
 // newest first. The menu providers of an activity add to its options menu and are asked of an item
 // the activity does not take. The support action bar is the toolbar set for it: it keeps its title
 // and display options; its up item goes to OnSupportNavigateUp. A search view keeps its query and
-// tells its listeners of changes and submits.
+// tells its listeners of changes and submits. A coordinator, constraint or drawer layout keeps its
+// children.
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -325,7 +327,7 @@ namespace AndroidX.Fragment.App
             fragment.Id = containerId;
             fragment.Tag = tag;
             _fragments.Add(fragment);
-            var container = containerId == 0 ? null : _activity.FindViewById<ViewGroup>(containerId);
+            var container = containerId == 0 ? _activity.ContentView as ViewGroup : _activity.FindViewById<ViewGroup>(containerId);
             var view = fragment.PerformCreateView(container, enterAnimation);
             if (view != null && container != null && view.Parent == null)
                 container.AddView(view);
@@ -703,6 +705,17 @@ namespace AndroidX.DrawerLayout.Widget
     public class DrawerLayout : ViewGroup
     {
         public DrawerLayout(Context context) : base(context)
+        {
+        }
+    }
+}
+
+namespace AndroidX.CoordinatorLayout.Widget
+{
+    /// <summary>Lays out its children; their behaviours (a bottom sheet's) are their own here.</summary>
+    public class CoordinatorLayout : ViewGroup
+    {
+        public CoordinatorLayout(Context context) : base(context)
         {
         }
     }
