@@ -3,7 +3,8 @@
 // PropertyChanged), converts the value and sets it on a target binding; a two-way binding writes
 // the target's changes back. Target bindings come from the registered factories, else from the
 // target's property or event of that name (an event runs the bound command). Binding sets and
-// the "Target Path, Converter=Name, ConverterParameter=Value" text both describe bindings.
+// the "Target Path, Converter=Name, ConverterParameter=Value" text both describe bindings; a path
+// may also be Tibet's Format('{0};{1}', PathA, PathB).
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
@@ -74,7 +75,8 @@ namespace MvvmCross.Binding
     {
         /// <summary>
         /// Turns a value into one the target type takes: null into the default of a value type, a
-        /// number or text into the target's number, enum or text.
+        /// number or text into the target's number, enum or text, a value the target type converts
+        /// implicitly into it.
         /// </summary>
         public static object MakeSafeValue(this Type targetType, object value)
         {
@@ -98,6 +100,13 @@ namespace MvvmCross.Binding
             if (type == typeof(string))
             {
                 return value.ToString();
+            }
+
+            var implicitConversion = type.GetMethods(BindingFlags.Public | BindingFlags.Static)
+                .FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == type && m.GetParameters()[0].ParameterType.IsInstanceOfType(value));
+            if (implicitConversion != null)
+            {
+                return implicitConversion.Invoke(null, new[] { value });
             }
 
             try
@@ -586,13 +595,25 @@ namespace MvvmCross.Binding.Bindings
     /// </summary>
     public sealed class MvxSourcePath : IDisposable
     {
+        private static readonly System.Text.RegularExpressions.Regex FormatSource = new(@"^\s*Format\(\s*'([^']*)'\s*,(.*)\)\s*$");
         private readonly string[] _steps;
         private readonly List<Action> _unsubscribe = new();
+        private readonly string _format;
+        private readonly MvxSourcePath[] _formatted = Array.Empty<MvxSourcePath>();
         private object _root;
 
+        /// <summary>A path of properties, or Format('{0};{1}', PathA, PathB): the paths' values formatted by string.Format.</summary>
         public MvxSourcePath(string path)
         {
-            _steps = string.IsNullOrWhiteSpace(path) || path.Trim() == "."
+            var format = FormatSource.Match(path ?? string.Empty);
+            if (format.Success)
+            {
+                _format = format.Groups[1].Value;
+                _formatted = format.Groups[2].Value.Split(',').Select(p => new MvxSourcePath(p)).ToArray();
+                Array.ForEach(_formatted, p => p.Changed += (_, e) => Changed?.Invoke(this, e));
+            }
+
+            _steps = format.Success || string.IsNullOrWhiteSpace(path) || path.Trim() == "."
                 ? Array.Empty<string>()
                 : path.Replace("[", ".[").Split('.', StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
         }
@@ -605,12 +626,19 @@ namespace MvvmCross.Binding.Bindings
             set
             {
                 _root = value;
+                Array.ForEach(_formatted, p => p.Root = value);
                 Subscribe();
             }
         }
 
         public bool TryGetValue(out object value)
         {
+            if (_format != null)
+            {
+                value = string.Format(_format, _formatted.Select(p => p.TryGetValue(out var part) ? part : null).ToArray());
+                return true;
+            }
+
             value = _root;
             foreach (var step in _steps)
             {
@@ -737,7 +765,11 @@ namespace MvvmCross.Binding.Bindings
             _unsubscribe.Clear();
         }
 
-        public void Dispose() => Unsubscribe();
+        public void Dispose()
+        {
+            Unsubscribe();
+            Array.ForEach(_formatted, p => p.Dispose());
+        }
     }
 
     /// <summary>
@@ -927,7 +959,7 @@ namespace MvvmCross.Binding.Parse.Binding
     /// <summary>
     /// Reads "Target Path, Converter=Name, ConverterParameter=Value, FallbackValue=Value,
     /// Mode=TwoWay; ..." into binding descriptions; a description without a path binds the whole
-    /// data context.
+    /// data context. The path may be the one Tibet form Format('{0};{1}', PathA, PathB).
     /// </summary>
     public class MvxSwissBindingParser : IMvxBindingParser
     {
@@ -1009,6 +1041,7 @@ namespace MvvmCross.Binding.Parse.Binding
         {
             var parts = new List<string>();
             var start = 0;
+            var depth = 0;
             char quote = '\0';
             for (var i = 0; i < text.Length; i++)
             {
@@ -1024,7 +1057,11 @@ namespace MvvmCross.Binding.Parse.Binding
                 {
                     quote = c;
                 }
-                else if (c == separator)
+                else if (c == '(' || c == ')')
+                {
+                    depth += c == '(' ? 1 : -1;
+                }
+                else if (c == separator && depth == 0)
                 {
                     parts.Add(text[start..i]);
                     start = i + 1;

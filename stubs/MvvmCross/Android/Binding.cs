@@ -1,7 +1,10 @@
 // Stand-in for MvvmCross's Android binding (MvvmCross.Platforms.Android.Binding.*), its list and
 // recycler views (MvvmCross.DroidX.RecyclerView) and the Visibility plugin: the binding context of
-// an Android view inflates layouts in its context; list and recycler adapters make one item view
-// per item from the item template, with the item as the data context of the item's binding
+// an Android view inflates layouts in its context, making each view by the view classes the setup
+// names, and binds each view's local:MvxBind text against its data context; the target bindings
+// of clicks (the view is enabled while the command can run), texts (two-way for edit fields) and
+// checked states (two-way); list, linear and recycler views make one item view per item from their
+// item template (local:MvxItemTemplate), with the item as the data context of the item's binding
 // context, and lay out again when the items change; a tapped item runs the item click command.
 using System.Collections;
 using System.Collections.Specialized;
@@ -13,6 +16,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Binding.Bindings;
 using MvvmCross.Binding.Bindings.Target;
 using MvvmCross.Converters;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
@@ -24,6 +28,102 @@ namespace MvvmCross.Platforms.Android.Binding.Target
     {
         protected MvxAndroidTargetBinding(object target) : base(target)
         {
+        }
+    }
+
+    /// <summary>A tap on the view runs the command; the view is enabled while the command can run.</summary>
+    public class MvxViewClickBinding : MvxAndroidTargetBinding
+    {
+        private ICommand _command;
+
+        public MvxViewClickBinding(View view) : base(view)
+        {
+            view.Click += OnClick;
+        }
+
+        public override Type TargetValueType => typeof(ICommand);
+
+        protected override void SetValueImpl(object target, object value)
+        {
+            if (_command != null)
+                _command.CanExecuteChanged -= OnCanExecuteChanged;
+            _command = value as ICommand;
+            if (_command != null)
+                _command.CanExecuteChanged += OnCanExecuteChanged;
+            OnCanExecuteChanged(this, EventArgs.Empty);
+        }
+
+        private void OnClick(object sender, EventArgs e)
+        {
+            if (_command?.CanExecute(null) == true)
+                _command.Execute(null);
+        }
+
+        private void OnCanExecuteChanged(object sender, EventArgs e)
+        {
+            if (Target is View view)
+                view.Enabled = _command?.CanExecute(null) == true;
+        }
+
+        protected override void Dispose(bool isDisposing)
+        {
+            if (isDisposing && Target is View view)
+            {
+                view.Click -= OnClick;
+                if (_command != null)
+                    _command.CanExecuteChanged -= OnCanExecuteChanged;
+            }
+            base.Dispose(isDisposing);
+        }
+    }
+
+    /// <summary>The text of a text view; what is typed into an edit field goes back to the source.</summary>
+    public class MvxTextViewTextTargetBinding : MvxAndroidTargetBinding
+    {
+        public MvxTextViewTextTargetBinding(TextView view) : base(view)
+        {
+        }
+
+        public override Type TargetValueType => typeof(string);
+
+        public override MvvmCross.Binding.MvxBindingMode DefaultMode => Target is EditText ? MvvmCross.Binding.MvxBindingMode.TwoWay : MvvmCross.Binding.MvxBindingMode.OneWay;
+
+        public override void SubscribeToEvents() => ((TextView)Target).TextChanged += OnTextChanged;
+
+        protected override void SetValueImpl(object target, object value) => ((TextView)target).Text = (string)value;
+
+        private void OnTextChanged(object sender, global::Android.Text.TextChangedEventArgs e) => FireValueChanged(((TextView)sender).Text);
+
+        protected override void Dispose(bool isDisposing)
+        {
+            if (isDisposing && Target is TextView view)
+                view.TextChanged -= OnTextChanged;
+            base.Dispose(isDisposing);
+        }
+    }
+
+    /// <summary>The checked state of a compound button, both ways.</summary>
+    public class MvxCompoundButtonCheckedTargetBinding : MvxAndroidTargetBinding
+    {
+        public MvxCompoundButtonCheckedTargetBinding(CompoundButton view) : base(view)
+        {
+        }
+
+        public override Type TargetValueType => typeof(bool);
+
+        public override MvvmCross.Binding.MvxBindingMode DefaultMode => MvvmCross.Binding.MvxBindingMode.TwoWay;
+
+        public override void SubscribeToEvents() => ((CompoundButton)Target).CheckedChange += OnCheckedChange;
+
+        protected override void SetValueImpl(object target, object value) => ((CompoundButton)target).Checked = (bool)value;
+
+        private void OnCheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e) => FireValueChanged(e.IsChecked);
+
+        protected override void Dispose(bool isDisposing)
+        {
+            if (isDisposing && Target is CompoundButton view)
+                view.CheckedChange -= OnCheckedChange;
+            base.Dispose(isDisposing);
         }
     }
 }
@@ -48,9 +148,70 @@ namespace MvvmCross.Platforms.Android.Binding.BindingContext
 
         private Context Context => _context ?? (_owner as AndroidX.Fragment.App.Fragment)?.Context ?? global::Android.App.Application.Context;
 
-        /// <summary>The views of the layout, built in the owner's context.</summary>
+        /// <summary>The views of the layout, built in the owner's context, each bound by its local:MvxBind text.</summary>
         public virtual View BindingInflate(int resourceId, ViewGroup viewGroup, bool attachToRoot)
-            => LayoutInflater.From(Context).Inflate(resourceId, viewGroup, attachToRoot);
+        {
+            var factory = new MvxBindingViewFactory();
+            var inflater = LayoutInflater.From(Context);
+            inflater.Factory = factory;
+            var view = inflater.Inflate(resourceId, viewGroup, attachToRoot);
+            foreach (var (target, bindingText) in factory.Bindings)
+            {
+                foreach (var binding in new MvxFromTextBinder().Bind(DataContext, target, bindingText))
+                    RegisterBinding(target, binding);
+            }
+            return view;
+        }
+    }
+
+    /// <summary>Makes the views of a layout by the view classes the setup names, and keeps their binding texts.</summary>
+    public class MvxBindingViewFactory : Java.Lang.Object, LayoutInflater.IFactory
+    {
+        public const string ResAuto = "http://schemas.android.com/apk/res-auto";
+
+        public List<(View View, string BindingText)> Bindings { get; } = new();
+
+        public View OnCreateView(string name, Context context, IAttributeSet attrs)
+        {
+            var type = Mvx.IoCProvider.TryResolve<IMvxViewTypeResolver>(out var resolver) ? resolver.Resolve(name) : null;
+            var view = LayoutInflater.CreateView(type?.FullName ?? name, context, attrs);
+            if (attrs.GetAttributeValue(ResAuto, "MvxBind") is { } bindingText)
+                Bindings.Add((view, bindingText));
+            return view;
+        }
+
+        /// <summary>The layout id of a view's local:MvxItemTemplate (@layout/name), or 0.</summary>
+        public static int ReadItemTemplateId(IAttributeSet attrs) => global::Android.Content.Res.ApkAssets.IdOf(attrs?.GetAttributeValue(ResAuto, "MvxItemTemplate"));
+    }
+
+    public interface IMvxViewTypeResolver
+    {
+        Type Resolve(string tagName);
+    }
+
+    /// <summary>
+    /// The view class a layout names, among the view assemblies: a short name is one of the Mvx
+    /// views, an abbreviated namespace ("Mvx.", "controls.") is written out; names match in any case.
+    /// </summary>
+    public class MvxViewTypeResolver : IMvxViewTypeResolver
+    {
+        private readonly Dictionary<string, Type> _types;
+        private readonly IDictionary<string, string> _abbreviations;
+
+        public MvxViewTypeResolver(IEnumerable<System.Reflection.Assembly> viewAssemblies, IDictionary<string, string> abbreviations)
+        {
+            _types = viewAssemblies.Distinct().SelectMany(a => a.GetTypes()).Where(t => typeof(View).IsAssignableFrom(t) && !t.IsAbstract && t.FullName != null)
+                .GroupBy(t => t.FullName.ToLowerInvariant()).ToDictionary(g => g.Key, g => g.First());
+            _abbreviations = abbreviations;
+        }
+
+        public Type Resolve(string tagName)
+        {
+            var dot = tagName.IndexOf('.');
+            var fullName = dot < 0 ? "MvvmCross.Platforms.Android.Binding.Views." + tagName
+                : _abbreviations.TryGetValue(tagName[..dot], out var space) ? space + tagName[dot..] : tagName;
+            return _types.GetValueOrDefault(fullName.ToLowerInvariant());
+        }
     }
 
     public static class MvxAndroidBindingContextOwnerExtensions
@@ -154,6 +315,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
 
         public MvxListView(Context context, IAttributeSet attrs, MvxAdapter adapter) : base(context)
         {
+            adapter.ItemTemplateId = MvxBindingViewFactory.ReadItemTemplateId(attrs);
             Adapter = adapter;
             base.ItemClick += (sender, e) =>
             {
@@ -188,6 +350,35 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         }
 
         public new ICommand ItemClick { get; set; }
+    }
+
+    /// <summary>A linear layout whose children are the item views of its adapter's items.</summary>
+    public class MvxLinearLayout : LinearLayout
+    {
+        public MvxLinearLayout(Context context, IAttributeSet attrs) : base(context)
+        {
+            Adapter = new MvxAdapter(context) { ItemTemplateId = MvxBindingViewFactory.ReadItemTemplateId(attrs) };
+            Adapter.DataSetChanged += (sender, e) =>
+            {
+                RemoveAllViews();
+                for (var position = 0; position < Adapter.Count; position++)
+                    AddView(Adapter.GetView(position, null, this));
+            };
+        }
+
+        public MvxAdapter Adapter { get; }
+
+        public IEnumerable ItemsSource
+        {
+            get => Adapter.ItemsSource;
+            set => Adapter.ItemsSource = value;
+        }
+
+        public int ItemTemplateId
+        {
+            get => Adapter.ItemTemplateId;
+            set => Adapter.ItemTemplateId = value;
+        }
     }
 }
 
@@ -287,7 +478,7 @@ namespace MvvmCross.DroidX.RecyclerView
     {
         public MvxRecyclerView(Context context, IAttributeSet attrs) : base(context)
         {
-            SetAdapter(new MvxRecyclerAdapter());
+            SetAdapter(new MvxRecyclerAdapter { ItemTemplateId = MvxBindingViewFactory.ReadItemTemplateId(attrs) });
             SetLayoutManager(new LinearLayoutManager(context));
         }
 

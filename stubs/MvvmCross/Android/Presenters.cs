@@ -1,8 +1,9 @@
 // Stand-in for MvvmCross.Platforms.Android.Presenters(.Attributes): the presenter finds the view of a
 // view model and its presentation attribute. An activity is started with an intent that carries the
-// view model, for the host to create; the activity takes the view model when it is created. A
-// fragment is put into the container its attribute names, in the top activity when that activity
-// hosts it. Closing finishes the activity, or removes the fragment, of the view model.
+// view model (with "clearBackStack", in a new task), for the system to create; the activity takes
+// the view model when it is created. A fragment is put into the container its attribute names, in
+// the top activity when that activity hosts it or no host is named. Closing finishes the activity,
+// or removes the fragment, of the view model.
 using System.Reflection;
 using Android.App;
 using Android.Content;
@@ -84,10 +85,11 @@ namespace MvvmCross.Platforms.Android.Presenters
             if (viewModel == null)
                 return Task.FromResult(false);
             var viewType = Mvx.IoCProvider.Resolve<IMvxViewsContainer>().GetViewType(viewModel.GetType());
-            return Task.FromResult(typeof(Activity).IsAssignableFrom(viewType) ? ShowActivity(viewType, viewModel) : ShowFragment(viewType, viewModel));
+            return Task.FromResult(typeof(Activity).IsAssignableFrom(viewType) ? ShowActivity(viewType, viewModel, request) : ShowFragment(viewType, viewModel));
         }
 
-        protected virtual bool ShowActivity(Type viewType, IMvxViewModel viewModel)
+        /// <summary>A request with "clearBackStack" starts the activity in a new task, clearing the old one.</summary>
+        protected virtual bool ShowActivity(Type viewType, IMvxViewModel viewModel, MvxViewModelRequest request)
         {
             var context = (Context)CurrentActivity ?? Mvx.IoCProvider.Resolve<IMvxAndroidGlobals>().ApplicationContext;
             var key = Guid.NewGuid().ToString("N");
@@ -96,6 +98,8 @@ namespace MvvmCross.Platforms.Android.Presenters
             var intent = new Intent(context, viewType).PutExtra(ViewModelKey, key);
             if (context is not Activity)
                 intent.AddFlags(ActivityFlags.NewTask);
+            if (request.PresentationValues?.ContainsKey("clearBackStack") == true)
+                intent.AddFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
             context.StartActivity(intent);
             return true;
         }

@@ -1,6 +1,6 @@
 // Stand-in for MvvmCross.Platforms.Android.Core: the Android setup runs the neutral MvxSetup
 // sequence and adds the Android parts (globals, top activity, the Android presenter, the view
-// assemblies of the layouts and default binding names); the setup
+// classes layouts may name, the Android views' target bindings and default binding names); the setup
 // singleton makes and runs the setup of the application once, whoever asks first.
 using System.Reflection;
 using Android.App;
@@ -8,8 +8,11 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using MvvmCross.Binding.Binders;
+using MvvmCross.Binding.Bindings.Target.Construction;
 using MvvmCross.Core;
 using MvvmCross.IoC;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Binding.Target;
 using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.Platforms.Android.Views;
 using MvvmCross.ViewModels;
@@ -48,6 +51,22 @@ namespace MvvmCross.Platforms.Android.Core
         protected override IEnumerable<Assembly> ValueConverterAssemblies => base.ValueConverterAssemblies.Append(typeof(MvxAndroidSetup).Assembly).Distinct();
 
         protected override IMvxAndroidViewPresenter CreateViewPresenter() => new MvxAndroidViewPresenter(AndroidViewAssemblies);
+
+        /// <summary>The binding registries, and the view classes layouts may name.</summary>
+        protected override void InitializeBindingBuilder(IMvxIoCProvider iocProvider)
+        {
+            base.InitializeBindingBuilder(iocProvider);
+            iocProvider.RegisterSingleton<IMvxViewTypeResolver>(new MvxViewTypeResolver(AndroidViewAssemblies, ViewNamespaceAbbreviations));
+        }
+
+        /// <summary>The Android views' own targets: a click runs a command, a text and a checked state follow the source.</summary>
+        protected override void FillTargetFactories(IMvxTargetBindingFactoryRegistry registry)
+        {
+            base.FillTargetFactories(registry);
+            registry.RegisterCustomBindingFactory<View>("Click", view => new MvxViewClickBinding(view));
+            registry.RegisterCustomBindingFactory<TextView>("Text", view => new MvxTextViewTextTargetBinding(view));
+            registry.RegisterCustomBindingFactory<CompoundButton>("Checked", view => new MvxCompoundButtonCheckedTargetBinding(view));
+        }
 
         protected override void FillBindingNames(IMvxBindingNameRegistry registry)
         {
