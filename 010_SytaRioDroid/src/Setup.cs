@@ -110,6 +110,7 @@ namespace SytaRio.Droid
             var settingsService = new SettingsSerivce();
             iocProvider.RegisterSingleton<IBaseSettingsService>(settingsService);
             iocProvider.RegisterSingleton<ISettingsService<AppSettings>>(settingsService);
+            iocProvider.LazyConstructAndRegisterSingleton<IAppStateService<Core.Common.AppState>, AppStateService>();
             iocProvider.RegisterSingleton<IMvxLanguageBindingParser>(new MvxLanguageBindingParserFix());
             iocProvider.RegisterType<ITimerService, TimerService>();
 
