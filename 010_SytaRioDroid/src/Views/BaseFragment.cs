@@ -117,11 +117,13 @@ namespace SytaRio.Droid.Views
                 Toolbar.NavigationClick += OnNavigationClick;
 
             ((ComponentActivity)CurrentActivity).AddMenuProvider(this);
+            ViewModel.Activate();
         }
 
         public override void OnPause()
         {
             base.OnPause();
+            ViewModel.Deactivate();
 
             // A tip left showing would outlive the pause; dismissing also completes the awaiting
             // ShowTip.
