@@ -3,6 +3,7 @@ using System.Linq;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 using MvvmCross.Commands;
+using ALVETRA.Xamarin.Core.Helpers;
 using ALVETRA.Xamarin.Core.Services;
 using SytaRio.Core.Messenger;
 using SytaRio.Core.Entities;
@@ -46,6 +47,10 @@ namespace SytaRio.Core.ViewModels
 				_arrivalsMessageToken = MessengerService.SubscribeOnMainThread<NearbyArrivalsService.NearbyArrivalsUpdatedMessage>(OnArrivalsUpdated);
 			}
             _nearbyArrivalsService.StartAutoRefresh();
+            // With nothing cached yet (no other screen has refreshed the nearby arrivals), they
+            // are refreshed now rather than at the first tick.
+            if (Routes == null)
+                ActionHelper.SafeExecute(() => _nearbyArrivalsService.RefreshRoutes());
 
         }
 

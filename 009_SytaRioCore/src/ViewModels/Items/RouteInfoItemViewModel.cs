@@ -35,7 +35,7 @@ namespace SytaRio.Core.ViewModels.Items
         }
 
         /// <summary>
-        /// A nearby route with its arrivals, as the arrivals service lists it.
+        /// A nearby route with its arrivals by direction, as the arrivals service lists it.
         /// </summary>
         public RouteInfoItemViewModel(RouteArrival route) : this()
         {
@@ -46,6 +46,9 @@ namespace SytaRio.Core.ViewModels.Items
             OrganizationId = route.OrgId;
             HasAlerts = route.HasAlerts;
             RouteColor = route.RouteColor;
+            // Its directions with their arrivals, as ApiHelpers builds them, each referring to this route.
+            Directions = Helpers.ApiHelpers.ConvertRouteArrival(route).Directions;
+            Directions.ForEach(direction => direction.RouteReference = this);
         }
 
         #endregion
