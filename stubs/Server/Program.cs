@@ -17,6 +17,13 @@ builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
 builder.Logging.SetMinimumLevel(LogLevel.Warning).AddFilter("Microsoft.Hosting.Lifetime", LogLevel.Information);
 builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
 var app = builder.Build();
+// Each request is written on the console as it comes ("GET /Service.svc/Arrivals?lat=..."), so
+// whoever runs the server sees what the app asked.
+app.Use((context, next) =>
+{
+    Console.WriteLine($"{context.Request.Method} {context.Request.Path}{context.Request.QueryString}");
+    return next(context);
+});
 
 var transit = new Transit(Path.Combine(AppContext.BaseDirectory, "transit.json"));
 var data = transit.Data;

@@ -12,6 +12,7 @@ namespace SytaRio.Core.Tests;
 public sealed class ApiServer : IDisposable
 {
     private readonly Process _process;
+    private readonly List<string> _output = new();
 
     public ApiServer()
     {
@@ -29,6 +30,11 @@ public sealed class ApiServer : IDisposable
 
         var server = Path.Combine(root.FullName, "stubs", "Server", "bin", output.Parent!.Name, output.Name, "SytaRio.Server.dll");
         _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{server}\" --port {Port}") { UseShellExecute = false, RedirectStandardOutput = true })!;
+        _process.OutputDataReceived += (_, e) =>
+        {
+            lock (_output)
+                _output.Add(e.Data);
+        };
         _process.BeginOutputReadLine();
 
         Url = $"http://127.0.0.1:{Port}/";
@@ -49,6 +55,16 @@ public sealed class ApiServer : IDisposable
     }
 
     public int Port { get; }
+
+    /// <summary>What the server wrote: a line for each request it received ("GET /Service.svc/...").</summary>
+    public IReadOnlyList<string> Output
+    {
+        get
+        {
+            lock (_output)
+                return _output.ToList();
+        }
+    }
 
     public string Url { get; }
 

@@ -1,8 +1,9 @@
-using ALVETRA.Xamarin.Core.Services.Interfaces;
-using Android.Runtime;
-using MvvmCross;
-using SytaRio.Core;
-using SytaRio.Droid;
+using System.Text.Json;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using SytaRio.AndroidHost;
+using SytaRio.Core.Tests;
 using Xunit;
 
 namespace SytaRio.Droid.Tests;
@@ -10,20 +11,48 @@ namespace SytaRio.Droid.Tests;
 public class StartTests
 {
     /// <summary>
-    /// The app starts as Android starts it: creating the application runs the real Setup, whose
-    /// registrations give the core the Android services it resolves.
+    /// The start as the host example runs it, on a device that never answered the location
+    /// permission: the permission screen comes first, and only once the user is through it do push
+    /// registration and the update check reach the server; then the home tab shows the departures
+    /// the server computes near the device.
     /// </summary>
     [Fact]
-    public void ApplicationRunsTheSetup()
+    public async Task StartShowsThePermissionScreenThenTheDeparturesNearby()
     {
-        SytaRio.Core.Tests.TestDevice.Install();
-        var application = new TransitApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
-        // The device has the app installed.
-        application.PackageManager.AddPackage(new Android.Content.PM.PackageInfo { PackageName = application.PackageName, VersionName = "1.0", ApplicationInfo = application.ApplicationInfo });
-        application.OnCreate();
+        using var server = new ApiServer();
+        Environment.SetEnvironmentVariable("SYTARIO_API_URL", server.Url);
+        Environment.SetEnvironmentVariable("SYTARIO_INIT_URL", server.Url);
 
-        Assert.IsType<MaterialDialogService>(Mvx.IoCProvider.Resolve<IDialogService>());
-        Assert.IsType<AndroidQTicketingAppLauncherService>(Mvx.IoCProvider.Resolve<IQTicketingAppLauncherService>());
-        Assert.NotNull(Mvx.IoCProvider.Resolve<IAnalyticsService>());
+        Host.Start(new[] { "--lat", "38.91476", "--lon", "-77.0544", "--location-permission", "undetermined" });
+
+        Assert.StartsWith("PermissionView", Host.WaitUntilSettled(_ => { }));
+        Assert.DoesNotContain(server.Output, line => line.Contains("RegisterOnNotificationHub") || line.Contains("VersionInfo"));
+
+        var screen = ActivityThread.Activities.Last();
+        Find<Button>(screen.ContentView, b => b.Text == "Continue").PerformClick();
+
+        var home = Host.WaitUntilSettled(_ => { });
+        Assert.StartsWith("HomeView", home);
+        Assert.Contains("NextTransportView (fragment in content)", home);
+        using var arrivals = JsonDocument.Parse(await new HttpClient().GetStringAsync(server.Url + "Service.svc/Arrivals?lat=38.91476&lon=-77.0544"));
+        foreach (var route in arrivals.RootElement.EnumerateArray())
+        {
+            foreach (var direction in route.GetProperty("DirectionArrivals").EnumerateArray())
+                Assert.Contains($"- {route.GetProperty("RouteName").GetString()} | {direction.GetProperty("Cardinal").GetString()} |", home);
+        }
+        Assert.Contains(server.Output, line => line.StartsWith("POST /Service.svc/RegisterOnNotificationHub"));
+        Assert.Contains(server.Output, line => line.StartsWith("GET /Service.svc/VersionInfo"));
+    }
+
+    private static T Find<T>(View view, Func<T, bool> match) where T : View
+    {
+        if (view is T found && match(found))
+            return found;
+        for (var i = 0; view is ViewGroup group && i < group.ChildCount; i++)
+        {
+            if (Find(group.GetChildAt(i), match) is { } child)
+                return child;
+        }
+        return null;
     }
 }

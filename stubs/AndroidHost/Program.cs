@@ -1,0 +1,161 @@
+// The host example of the Android app: it does the Android system's part and no more. It plays the
+// device (the answers of the MAUI stand-in: app version, device, network, permissions, secure
+// storage; and the location, handed to the core's location service, where the app reads it),
+// creates the application class the manifest names and calls OnCreate, starts the manifest's
+// launcher activity with the launch intent (a link given on the command line is its data), and
+// prints each screen the app shows until the app settles.
+//
+//   dotnet run --project stubs/AndroidHost -- [--lat 38.91476] [--lon -77.0544] [--link <uri>]
+//       [--location-permission granted|denied|undetermined]
+using System.Text;
+using System.Xml.Linq;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.Views;
+using Android.Widget;
+using AndroidX.Fragment.App;
+using AndroidX.RecyclerView.Widget;
+using Microsoft.Maui.ApplicationModel;
+
+namespace SytaRio.AndroidHost;
+
+public static class Host
+{
+    private static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
+
+    public static void Main(string[] args)
+    {
+        Start(args);
+        WaitUntilSettled(Console.Out.Write);
+    }
+
+    /// <summary>Plays the device, creates and starts the application, and starts its launcher activity.</summary>
+    public static Application Start(string[] args)
+    {
+        string Option(string name, string fallback) => Array.IndexOf(args, name) is var i and >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
+        // The device's answers (app version, device, network on line, secure storage in memory), as
+        // the tests hand them; the location permission as given (undetermined: never asked, and
+        // allowed when asked); notifications and Bluetooth allowed.
+        var device = SytaRio.Core.Tests.TestDevice.Install();
+        Permissions.SetStatus<Permissions.PostNotifications>(PermissionStatus.Granted);
+        Permissions.SetStatus<Permissions.Bluetooth>(PermissionStatus.Granted);
+        Permissions.SetStatus<Permissions.LocationWhenInUse>(Option("--location-permission", "granted") switch
+        {
+            "granted" => PermissionStatus.Granted,
+            "denied" => PermissionStatus.Denied,
+            _ => PermissionStatus.Unknown,
+        });
+        Permissions.SetAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Granted);
+
+        var manifest = ApkAssets.Manifest.Root;
+        var application = (Application)Activator.CreateInstance(ApkAssets.FindClass((string)manifest.Element("application").Attribute(AndroidNs + "name")),
+            IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+        // The app is installed, at the version the device reports.
+        application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
+        application.OnCreate();
+
+        // The device's location, where the app reads it.
+        MvvmCross.Mvx.IoCProvider.Resolve<SytaRio.Core.ILocationService>().CurrentLocation = new SytaRio.Core.Coordinates
+        {
+            Latitude = double.Parse(Option("--lat", "38.91476"), System.Globalization.CultureInfo.InvariantCulture),
+            Longitude = double.Parse(Option("--lon", "-77.0544"), System.Globalization.CultureInfo.InvariantCulture),
+        };
+
+        var launcher = manifest.Descendants("activity").First(a => a.Descendants("category").Any(c => (string)c.Attribute(AndroidNs + "name") == "android.intent.category.LAUNCHER"));
+        var intent = new Intent(Intent.ActionMain).SetClassName(application.PackageName, (string)launcher.Attribute(AndroidNs + "name"));
+        if (Option("--link", null) is { } link)
+            intent.SetData(Android.Net.Uri.Parse(link));
+        application.StartActivity(intent);
+        return application;
+    }
+
+    /// <summary>
+    /// Polls the screen in front until it has not changed for the quiet time (or the timeout
+    /// passes), printing each screen that stays unchanged for half a second; returns the last.
+    /// </summary>
+    public static string WaitUntilSettled(Action<string> print, double quietSeconds = 3, double timeoutSeconds = 60)
+    {
+        string last = null, printed = null;
+        var changed = DateTime.UtcNow;
+        var until = DateTime.UtcNow.AddSeconds(timeoutSeconds);
+        while (DateTime.UtcNow < until)
+        {
+            var screen = Screen(ActivityThread.Activities.LastOrDefault());
+            var stable = DateTime.UtcNow - changed;
+            if (screen != last)
+            {
+                last = screen;
+                changed = DateTime.UtcNow;
+            }
+            else if (screen != printed && stable.TotalSeconds >= 0.5)
+            {
+                print(printed = screen);
+            }
+            else if (screen == printed && stable.TotalSeconds >= quietSeconds)
+            {
+                break;
+            }
+            Thread.Sleep(100);
+        }
+        return last;
+    }
+
+    /// <summary>
+    /// The activity, its fragments, and their views: each one that has a text, or an id and no
+    /// children, with its text and visibility; each list with its items' texts.
+    /// </summary>
+    public static string Screen(Activity activity)
+    {
+        var text = new StringBuilder();
+        if (activity == null)
+            return text.ToString();
+        text.AppendLine(activity.GetType().Name);
+        var fragments = (activity as FragmentActivity)?.SupportFragmentManager.Fragments.Where(f => f.View != null).ToDictionary(f => f.View) ?? new();
+        Describe(activity.ContentView, fragments, "  ", text);
+        return text.AppendLine().ToString();
+    }
+
+    private static void Describe(View view, Dictionary<View, AndroidX.Fragment.App.Fragment> fragments, string indent, StringBuilder text)
+    {
+        if (view == null)
+            return;
+        if (fragments.TryGetValue(view, out var fragment))
+        {
+            text.AppendLine($"{indent}{fragment.GetType().Name} (fragment in {ApkAssets.NameOf(fragment.Id) ?? "the activity"})");
+            indent += "  ";
+        }
+        var name = ApkAssets.NameOf(view.Id);
+        var value = (view as TextView)?.Text ?? (view as AndroidX.AppCompat.Widget.Toolbar)?.Title;
+        var state = view.Visibility == ViewStates.Visible ? "" : $" ({view.Visibility.ToString().ToLowerInvariant()})";
+        if (view is RecyclerView or AdapterView)
+        {
+            var items = Children(view).ToList();
+            text.AppendLine($"{indent}{name ?? view.GetType().Name}{state}: {items.Count} items");
+            foreach (var item in items)
+                text.AppendLine($"{indent}  - {string.Join(" | ", Texts(item))}");
+            return;
+        }
+        if (!string.IsNullOrEmpty(value) || (name != null && view is not ViewGroup))
+            text.AppendLine($"{indent}{name ?? view.GetType().Name}{state}: {value}");
+        if (view.Visibility != ViewStates.Gone)
+        {
+            foreach (var child in Children(view))
+                Describe(child, fragments, indent, text);
+        }
+    }
+
+    private static IEnumerable<View> Children(View view)
+    {
+        for (var i = 0; view is ViewGroup group && i < group.ChildCount; i++)
+        {
+            if (group.GetChildAt(i) is { } child)
+                yield return child;
+        }
+    }
+
+    private static IEnumerable<string> Texts(View view)
+        => view.Visibility == ViewStates.Gone ? Enumerable.Empty<string>()
+            : (view is TextView { Text: { Length: > 0 } text } ? new[] { text } : Enumerable.Empty<string>()).Concat(Children(view).SelectMany(Texts));
+}
