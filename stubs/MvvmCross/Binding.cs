@@ -117,6 +117,18 @@ namespace MvvmCross.Binding
     }
 }
 
+namespace MvvmCross.Binding.Extensions
+{
+    /// <summary>Counts and indexes an untyped list, such as a source's ItemsSource.</summary>
+    public static class MvxEnumerableExtensions
+    {
+        public static int Count(this System.Collections.IEnumerable items) => items?.Cast<object>().Count() ?? 0;
+
+        public static object ElementAt(this System.Collections.IEnumerable items, int index)
+            => items is System.Collections.IList list ? list[index] : items.Cast<object>().ElementAt(index);
+    }
+}
+
 namespace MvvmCross.Binding.Bindings.Target
 {
     public class MvxTargetChangedEventArgs : EventArgs
@@ -1098,12 +1110,17 @@ namespace MvvmCross.Binding.Parse.Binding.Lang
     }
 }
 
-namespace MvvmCross.Binding.BindingContext
+namespace MvvmCross.Base
 {
     public interface IMvxDataConsumer
     {
         object DataContext { get; set; }
     }
+}
+
+namespace MvvmCross.Binding.BindingContext
+{
+    using MvvmCross.Base;
 
     public interface IMvxBindingContext : IMvxDataConsumer
     {

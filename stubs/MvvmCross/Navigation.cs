@@ -19,10 +19,35 @@ namespace MvvmCross.Presenters.Hints
         public MvxClosePresentationHint(IMvxViewModel viewModelToClose) { ViewModelToClose = viewModelToClose; }
         public IMvxViewModel ViewModelToClose { get; }
     }
+
+    /// <summary>Asks the presenter to go back to the first view of its stack.</summary>
+    public class MvxPopToRootPresentationHint : MvxPresentationHint
+    {
+    }
+}
+
+namespace MvvmCross.Presenters.Attributes
+{
+    /// <summary>How a view is shown; a platform presenter reads the view's attribute of this kind.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public abstract class MvxBasePresentationAttribute : Attribute
+    {
+        public Type ViewType { get; set; }
+        public Type ViewModelType { get; set; }
+    }
 }
 
 namespace MvvmCross.Presenters
 {
+    using MvvmCross.Presenters.Attributes;
+
+    /// <summary>What a presenter does to show and to close a view of one presentation attribute.</summary>
+    public class MvxPresentationAttributeAction
+    {
+        public Func<Type, MvxBasePresentationAttribute, MvxViewModelRequest, Task<bool>> ShowAction { get; set; }
+        public Func<IMvxViewModel, MvxBasePresentationAttribute, Task<bool>> CloseAction { get; set; }
+    }
+
     public interface IMvxViewPresenter
     {
         Task<bool> Show(MvxViewModelRequest request);

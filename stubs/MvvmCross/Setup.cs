@@ -62,7 +62,7 @@ namespace MvvmCross.Plugin.Messenger
 
 namespace MvvmCross.Views
 {
-    public interface IMvxView : Binding.BindingContext.IMvxDataConsumer
+    public interface IMvxView : IMvxDataConsumer
     {
         IMvxViewModel ViewModel { get; set; }
     }
@@ -108,7 +108,7 @@ namespace MvvmCross.Views
                 ? viewType
                 : throw new MvxException($"View Type not found for {viewModelType.Name}");
 
-        public void AddAll(IEnumerable<Assembly> viewAssemblies)
+        public virtual void AddAll(IEnumerable<Assembly> viewAssemblies)
         {
             foreach (var viewType in viewAssemblies.SelectMany(a => a.GetTypes()).Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(IMvxView).IsAssignableFrom(t)))
             {
@@ -163,7 +163,7 @@ namespace MvvmCross.Core
             IocProvider.RegisterSingleton<IMvxPluginManager>(pluginManager);
             LoadPlugins(pluginManager);
             IocProvider.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());
-            var viewsContainer = new MvxViewsContainer();
+            var viewsContainer = CreateViewsContainer();
             viewsContainer.AddAll(GetViewAssemblies());
             IocProvider.RegisterSingleton<IMvxViewsContainer>(viewsContainer);
             var presenter = CreateViewPresenter();
@@ -202,6 +202,8 @@ namespace MvvmCross.Core
         protected abstract IMvxApplication CreateApp(IMvxIoCProvider iocProvider);
 
         protected virtual IMvxViewPresenter CreateViewPresenter() => null;
+
+        protected virtual MvxViewsContainer CreateViewsContainer() => new();
 
         public virtual void LoadPlugins(IMvxPluginManager pluginManager)
         {

@@ -238,6 +238,8 @@ namespace MvvmCross.ViewModels
             PresentationValues = presentationBundle?.Data;
         }
 
+        public static MvxViewModelRequest GetDefaultRequest(Type viewModelType) => new(viewModelType);
+
         public Type ViewModelType { get; set; }
         public IDictionary<string, string> ParameterValues { get; set; }
         public IDictionary<string, string> PresentationValues { get; set; }
