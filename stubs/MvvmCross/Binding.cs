@@ -594,16 +594,25 @@ namespace MvvmCross.Binding.Bindings
 
     /// <summary>
     /// Follows a path such as "Trip.Legs[0].Name" from a data context, and says when any step of it
-    /// changes.
+    /// changes; a quoted path such as 'Settings' is that text itself.
     /// </summary>
     public sealed class MvxSourcePath : IDisposable
     {
         private readonly string[] _steps;
+        private readonly string _literal;
         private readonly List<Action> _unsubscribe = new();
         private object _root;
 
         public MvxSourcePath(string path)
         {
+            var trimmed = path?.Trim() ?? string.Empty;
+            if (trimmed.Length >= 2 && (trimmed[0] == '\'' || trimmed[0] == '"') && trimmed[^1] == trimmed[0])
+            {
+                _literal = trimmed[1..^1];
+                _steps = Array.Empty<string>();
+                return;
+            }
+
             _steps = string.IsNullOrWhiteSpace(path) || path.Trim() == "."
                 ? Array.Empty<string>()
                 : path.Replace("[", ".[").Split('.', StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
@@ -623,7 +632,7 @@ namespace MvvmCross.Binding.Bindings
 
         public bool TryGetValue(out object value)
         {
-            value = _root;
+            value = _literal ?? _root;
             foreach (var step in _steps)
             {
                 if (value == null || !TryStep(value, step, out value))

@@ -97,6 +97,10 @@ namespace Foundation
             _handle = NativeHandle.Zero;
         }
 
+        /// <summary>Sets a value by key-value coding; a class that knows no such key refuses it, as iOS does.</summary>
+        public virtual void SetValueForKey(NSObject value, NSString key)
+            => throw new InvalidOperationException($"[<{GetType().Name}> setValue:forUndefinedKey:]: this class is not key value coding-compliant for the key {key}.");
+
         /// <summary>Runs the action on the main thread: the host's thread is the main thread here, so it runs at once.</summary>
         public void InvokeOnMainThread(Action action) => action();
 
@@ -223,7 +227,6 @@ namespace Foundation
     }
 
     /// <summary>A boxed number: keeps the value it was made with and reads it as any numeric type.</summary>
-    /// <summary>A boxed number: keeps the value it was made with and reads it as any numeric type.</summary>
     public class NSNumber : NSObject
     {
         private readonly IConvertible _value;
@@ -240,11 +243,29 @@ namespace Foundation
 
         public ulong UInt64Value => Convert.ToUInt64(_value);
 
+        public int Int32Value => Convert.ToInt32(_value);
+
         public override string Description => Convert.ToString(_value, System.Globalization.CultureInfo.InvariantCulture);
     }
 
+    /// <summary>Bytes, as the system hands them (a push token, say).</summary>
     public class NSData : NSObject
     {
+        private readonly byte[] _bytes;
+
+        public NSData()
+            : this(Array.Empty<byte>())
+        {
+        }
+
+        private NSData(byte[] bytes)
+        {
+            _bytes = bytes;
+        }
+
+        public static NSData FromArray(byte[] buffer) => new NSData((byte[])buffer.Clone());
+
+        public byte[] ToArray() => (byte[])_bytes.Clone();
     }
 
     public class NSError : NSObject
@@ -507,6 +528,17 @@ namespace Foundation
             return path is null ? null : new NSUrl(new Uri(path).AbsoluteUri);
         }
 
+        /// <summary>The value of the key in the bundle's Info.plist (its string values), or null.</summary>
+        public NSObject ObjectForInfoDictionary(string key)
+        {
+            var path = PathForResource("Info", "plist");
+            if (path is null)
+                return null;
+            var entries = System.Xml.Linq.XDocument.Load(path).Root?.Element("dict")?.Elements().ToList() ?? new List<System.Xml.Linq.XElement>();
+            var index = entries.FindIndex(e => e.Name == "key" && e.Value == key);
+            return index >= 0 && index + 1 < entries.Count && entries[index + 1].Name == "string" ? new NSString(entries[index + 1].Value) : null;
+        }
+
         /// <summary>Loads the nib of that name: its top-level objects, in order, with their outlets set on them and on the owner.</summary>
         public NSArray LoadNib(string nibName, NSObject owner, NSDictionary options) => UIKit.UINib.FromName(nibName, this).Load(owner);
     }
@@ -536,5 +568,29 @@ namespace Foundation
 
     public class NSOperationQueue : NSObject
     {
+    }
+
+    /// <summary>
+    /// A repeating timer: it calls its action every interval until invalidated. With no run loop
+    /// here, the calls come on a thread-pool thread.
+    /// </summary>
+    public class NSTimer : NSObject
+    {
+        private readonly System.Threading.Timer _timer;
+
+        private NSTimer(TimeSpan interval, Action<NSTimer> block)
+        {
+            _timer = new System.Threading.Timer(_ => block(this), null, interval, interval);
+        }
+
+        public bool IsValid { get; private set; } = true;
+
+        public static NSTimer CreateRepeatingScheduledTimer(TimeSpan interval, Action<NSTimer> block) => new NSTimer(interval, block);
+
+        public void Invalidate()
+        {
+            IsValid = false;
+            _timer.Dispose();
+        }
     }
 }

@@ -33,6 +33,25 @@ namespace UIKit
         public virtual void HandleAction(UIApplication application, string actionIdentifier, UILocalNotification localNotification, Action completionHandler)
         {
         }
+
+        public virtual void RegisteredForRemoteNotifications(UIApplication application, NSData deviceToken)
+        {
+        }
+
+        public virtual void FailedToRegisterForRemoteNotifications(UIApplication application, NSError error)
+        {
+        }
+
+        public virtual void DidReceiveRemoteNotification(UIApplication application, NSDictionary userInfo, Action<UIBackgroundFetchResult> completionHandler)
+        {
+        }
+    }
+
+    public enum UIBackgroundFetchResult
+    {
+        NewData,
+        NoData,
+        Failed,
     }
 
     public enum UIApplicationState
@@ -59,6 +78,9 @@ namespace UIKit
         public UIApplicationState ApplicationState { get; private set; } = UIApplicationState.Inactive;
 
         public UIStatusBarStyle StatusBarStyle { get; private set; }
+
+        /// <summary>Whether the app keeps the screen from locking itself when idle.</summary>
+        public bool IdleTimerDisabled { get; set; }
 
         public UIUserNotificationSettings CurrentUserNotificationSettings { get; private set; }
 
@@ -116,6 +138,11 @@ namespace UIKit
         public void CancelLocalNotification(UILocalNotification notification) => _scheduled.Remove(notification);
 
         public void RegisterUserNotificationSettings(UIUserNotificationSettings notificationSettings) => CurrentUserNotificationSettings = notificationSettings;
+
+        /// <summary>Whether the app asked for a push token; the host hands one to the delegate (RegisteredForRemoteNotifications), as the system would.</summary>
+        public bool IsRegisteredForRemoteNotifications { get; private set; }
+
+        public void RegisterForRemoteNotifications() => IsRegisteredForRemoteNotifications = true;
 
         /// <summary>Begins a task that may go on in the background; the app is never suspended here, so it is never cut short.</summary>
         public nint BeginBackgroundTask(string taskName, Action expirationHandler) => ++_lastBackgroundTask;
@@ -208,8 +235,47 @@ namespace UIKit
 
         public string Name { get; set; } = "iPhone";
 
+        public UIDeviceOrientation Orientation { get; set; } = UIDeviceOrientation.Portrait;
+
         /// <summary>Whether the system version is at least major.minor.</summary>
         public bool CheckSystemVersion(int major, int minor) => new Version(SystemVersion.Contains('.') ? SystemVersion : SystemVersion + ".0") >= new Version(major, minor);
+
+        /// <summary>Sets the device's "orientation" by key-value coding, as apps turn the device to an orientation.</summary>
+        public override void SetValueForKey(NSObject value, NSString key)
+        {
+            if ((string)key == "orientation" && value is NSNumber number)
+                Orientation = (UIDeviceOrientation)number.Int32Value;
+            else
+                base.SetValueForKey(value, key);
+        }
+    }
+
+    public enum UIDeviceOrientation
+    {
+        Unknown,
+        Portrait,
+        PortraitUpsideDown,
+        LandscapeLeft,
+        LandscapeRight,
+        FaceUp,
+        FaceDown,
+    }
+
+    public enum UIInterfaceOrientation
+    {
+        Unknown,
+        Portrait,
+        PortraitUpsideDown,
+        LandscapeRight,
+        LandscapeLeft,
+    }
+
+    /// <summary>The general pasteboard keeps the text copied to it.</summary>
+    public class UIPasteboard : NSObject
+    {
+        public static UIPasteboard General { get; } = new UIPasteboard();
+
+        public string String { get; set; }
     }
 
     /// <summary>The screen: its size in points, as the host sets it.</summary>
@@ -251,8 +317,18 @@ namespace UIKit
 
     public static class UIGraphics
     {
+        private static CGSize? _imageContextSize;
+
         /// <summary>The context drawing goes to; it paints nothing.</summary>
         public static CGContext GetCurrentContext() => new CGContext();
+
+        /// <summary>Starts drawing into an image of the size; its pixels are not kept.</summary>
+        public static void BeginImageContext(CGSize size) => _imageContextSize = size;
+
+        /// <summary>The image drawn since BeginImageContext, or null outside one.</summary>
+        public static UIImage GetImageFromCurrentImageContext() => _imageContextSize is null ? null : new UIImage(new CGImage());
+
+        public static void EndImageContext() => _imageContextSize = null;
     }
 
     /// <summary>A notification for the app to post at a time, with its texts and user info.</summary>

@@ -646,6 +646,13 @@ namespace UIKit
 
         public UIPageControl PageControl { get; } = new UIPageControl();
 
+        /// <summary>The pages' view, with the page control in it.</summary>
+        public override void LoadView()
+        {
+            View = new UIView();
+            View.AddSubview(PageControl);
+        }
+
         public virtual void SetViewControllers(UIViewController[] viewControllers, UIPageViewControllerNavigationDirection direction, bool animated, UICompletionHandler completionHandler)
         {
             foreach (var page in _pages)

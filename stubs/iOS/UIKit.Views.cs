@@ -620,6 +620,8 @@ namespace UIKit
 
         public virtual bool AlwaysBounceVertical { get; set; }
 
+        public virtual bool DelaysContentTouches { get; set; } = true;
+
         public virtual UIScrollViewKeyboardDismissMode KeyboardDismissMode { get; set; }
     }
 

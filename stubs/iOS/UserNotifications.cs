@@ -9,8 +9,25 @@ namespace UserNotifications
     {
     }
 
+    [Flags]
+    public enum UNNotificationPresentationOptions : ulong
+    {
+        None = 0,
+        Badge = 1,
+        Sound = 2,
+        Alert = 4,
+    }
+
+    /// <summary>A notification the system delivers; the host makes one to hand to the center's delegate.</summary>
+    public class UNNotification : NSObject
+    {
+    }
+
     public class UNUserNotificationCenterDelegate : NSObject, IUNUserNotificationCenterDelegate
     {
+        /// <summary>Asked how to show a notification that arrives while the app is in the foreground; by default, not at all.</summary>
+        public virtual void WillPresentNotification(UNUserNotificationCenter center, UNNotification notification, Action<UNNotificationPresentationOptions> completionHandler)
+            => completionHandler(UNNotificationPresentationOptions.None);
     }
 
     public class UNUserNotificationCenter : NSObject
