@@ -4,10 +4,9 @@ using Firebase.Analytics;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Plugin.Messenger;
 using SytaRio.Core.ViewModels;
-using SytaRio.iOS.MessagingService.Dto;
 using SytaRio.iOS.Views;
 using UIKit;
-using Constants = SytaRio.Core.Constants;
+using Constants = SytaRio.Core.Common.Constants;
 
 namespace SytaRio.iOS
 {

@@ -14,7 +14,7 @@ namespace SytaRio.iOS
     /// Singleton that scans for a limited time for beacons via the Melvitix SDK, stores their
     /// battery voltage, then submits the results.
     /// </summary>
-    public class BeaconHealthService : BLUBeaconManagerDelegate
+    public class BeaconHealthService : BLUBeaconManagerDelegate, IBeaconHealthService
     {
         private static BeaconHealthService? _instance;
         private BLUBeaconManager? _bluBeaconManager;

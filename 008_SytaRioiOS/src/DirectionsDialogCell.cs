@@ -6,7 +6,7 @@ using SytaRio.Core.ViewModels;
 using SytaRio.Core.ViewModels.Items;
 using CoreGraphics;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Mvx;
+using MvvmCross;
 using Microsoft.Extensions.Logging;
 
 namespace SytaRio.iOS

@@ -4,7 +4,7 @@ using UIKit;
 using MvvmCross.Platforms.Ios.Binding.Views;
 using SytaRio.Core.ViewModels;
 using SytaRio.Core.ViewModels.Items;
-using MvvmCross.Mvx;
+using MvvmCross;
 using MvvmCross.Binding.BindingContext;
 using Microsoft.Extensions.Logging;
 

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using SytaRio.Core;
 
 namespace SytaRio.iOS
@@ -15,6 +16,15 @@ namespace SytaRio.iOS
             Platform = VersionPlatform.Ios;
             AppId = "idYOUR_APP_STORE_ID";
             UriToAppDetails = "itms://itunes.apple.com/us/app/apple-store/" + AppId + "?mt=8";
+        }
+
+        /// <summary>
+        /// Ends the app's process; nothing runs after it.
+        /// </summary>
+        public Task TerminateApp()
+        {
+            System.Environment.Exit(0);
+            return Task.CompletedTask;
         }
     }
 }

@@ -2,7 +2,7 @@ using Foundation;
 using System;
 using UIKit;
 using SytaRio.Core.ViewModels;
-using MvvmCross.Mvx;
+using MvvmCross;
 using MvvmCross.Platforms.Ios.Binding.Views;
 using MvvmCross.Binding.BindingContext;
 using Microsoft.Extensions.Logging;

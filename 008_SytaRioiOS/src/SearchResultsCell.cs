@@ -6,7 +6,6 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding.Views;
 using MvvmCross.ViewModels;
 using SytaRio.Core.ViewModels;
-using SytaRio.iOS.Extensions;
 using UIKit;
 
 namespace SytaRio.iOS;

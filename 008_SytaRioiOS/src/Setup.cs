@@ -49,6 +49,10 @@ namespace SytaRio.iOS
 
             iocProvider.LazyConstructAndRegisterSingleton<IHttpMessageHandlerFactory, HttpMessageHandlerFactory>();
 
+            // The settings service, the core's view models and the API client report through the
+            // analytics service, so it is registered before any of them is made.
+            iocProvider.RegisterSingleton<IAnalyticsService>(new iOSAnalyticsService());
+
             // One instance is registered under both interfaces, so base and typed consumers share
             // the same state.
             var settingsService = new SettingsService();
@@ -77,6 +81,8 @@ namespace SytaRio.iOS
             iocProvider.LazyConstructAndRegisterSingleton<IPlatformDetectionService, PlatformDetectionService>();
             iocProvider.LazyConstructAndRegisterSingleton<Core.Services.IPersistentDialogService, PersistentDialogService>();
             iocProvider.LazyConstructAndRegisterSingleton<Core.Services.IUpdateService, Core.Services.UpdateService>();
+            iocProvider.LazyConstructAndRegisterSingleton<Core.Services.Contracts.IPermissionOrchestrator, Core.Services.PermissionOrchestrator>();
+            iocProvider.LazyConstructAndRegisterSingleton<IBeaconHealthService>(() => BeaconHealthService.Instance);
         }
 
         protected override ILoggerProvider CreateLogProvider()

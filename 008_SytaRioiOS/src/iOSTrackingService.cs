@@ -163,13 +163,13 @@ namespace SytaRio.iOS
 
             switch (vibration)
             {
-                case VibrationType.Single:
-                case VibrationType.Long:
+                case VibrationType.SlowPulse:
+                case VibrationType.FasterPulse:
                     await SystemSound.Vibrate.PlaySystemSoundAsync();
                     break;
-                // Double plays the vibration sound four times in a row, each awaited, and Long is
-                // the same as Single.
-                case VibrationType.Double:
+                // The final pulse plays the vibration sound four times in a row, each awaited, and
+                // the faster pulse is the same as the slow one.
+                case VibrationType.FinalPulse:
                     await SystemSound.Vibrate.PlaySystemSoundAsync();
                     await SystemSound.Vibrate.PlaySystemSoundAsync();
                     await SystemSound.Vibrate.PlaySystemSoundAsync();

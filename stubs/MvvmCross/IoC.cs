@@ -33,6 +33,14 @@ namespace MvvmCross.IoC
 {
     using MvvmCross.Exceptions;
 
+    /// <summary>
+    /// The injector of an object's properties; the container here builds objects through their
+    /// constructors only, so nothing is injected into properties.
+    /// </summary>
+    public class MvxPropertyInjector
+    {
+    }
+
     public interface IMvxIoCProvider
     {
         bool CanResolve<T>() where T : class;

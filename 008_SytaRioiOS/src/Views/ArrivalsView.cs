@@ -5,7 +5,6 @@ using Foundation;
 using MvvmCross.Commands;
 using ALVETRA.Xamarin.iOS;
 using System;
-using SytaRio.Core.Models;
 using MvvmCross.Binding.BindingContext;
 using SytaRio.Core.ViewModels;
 

@@ -24,7 +24,7 @@ using SytaRio.Core.Common;
 using SytaRio.Core.Entities;
 using SytaRio.Core.ViewModels;
 using SytaRio.Core.ViewModels.Items;
-using SytaRio.iOS.Views.Tables;
+using SytaRio.Core.Messenger;
 using MarkerType = SytaRio.Core.MarkerType;
 // ReSharper disable UnusedMethodReturnValue.Local
 

@@ -3,8 +3,6 @@ using Foundation;
 using MvvmCross.Base;
 using MvvmCross.Binding.Extensions;
 using MvvmCross.Platforms.Ios.Binding.Views;
-using SytaRio.Core.Misc;
-using SytaRio.iOS.Extensions;
 using UIKit;
 
 namespace SytaRio.iOS.Views

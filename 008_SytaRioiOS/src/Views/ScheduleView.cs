@@ -5,7 +5,6 @@ using MvvmCross.Platforms.Ios.Binding.Views;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using MvvmCross.Platforms.Ios.Views;
 using MvvmCross.Presenters.Attributes;
-using SytaRio.Core.Events;
 using SytaRio.Core.ViewModels;
 using UIKit;
 

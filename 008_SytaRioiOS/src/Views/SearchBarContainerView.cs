@@ -1,8 +1,6 @@
 using CoreGraphics;
 using Foundation;
 using UIKit;
-using SytaRio.Core.Misc;
-using SytaRio.Core.Models;
 
 namespace SytaRio.iOS.Views
 {

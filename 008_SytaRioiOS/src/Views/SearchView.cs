@@ -7,10 +7,8 @@ using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using MvvmCross.Platforms.Ios.Views;
 using MvvmCross.Presenters.Attributes;
 using SytaRio.Core;
-using SytaRio.Core.Events;
 using SytaRio.Core.Helpers;
 using SytaRio.Core.ViewModels;
-using SytaRio.iOS.Helpers;
 using UIKit;
 
 namespace SytaRio.iOS.Views

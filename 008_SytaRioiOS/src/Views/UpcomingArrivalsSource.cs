@@ -1,7 +1,6 @@
 using Foundation;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding.Views;
-using MvvmCross.Platforms.Ios.Extensions;
 using SytaRio.Core;
 using UIKit;
 

@@ -162,6 +162,9 @@ namespace MvvmCross.Platforms.Ios.Binding.Views
 
         public object SelectedItem { get; private set; }
 
+        /// <summary>Whether a tapped row loses its highlight once its item is selected.</summary>
+        public bool DeselectAutomatically { get; set; }
+
         public virtual IEnumerable ItemsSource
         {
             get => _items.Items;
@@ -183,6 +186,8 @@ namespace MvvmCross.Platforms.Ios.Binding.Views
         {
             SelectedItem = GetItemAt(indexPath);
             MvxItemsSourceHolder.Select(SelectionChangedCommand, SelectedItem);
+            if (DeselectAutomatically)
+                tableView.DeselectRow(indexPath, true);
         }
     }
 
