@@ -122,10 +122,10 @@ namespace MvvmCross.Binding.Extensions
     /// <summary>Counts and indexes an untyped list, such as a source's ItemsSource.</summary>
     public static class MvxEnumerableExtensions
     {
-        public static int Count(this System.Collections.IEnumerable items) => items?.Cast<object>().Count() ?? 0;
+        public static int Count(this System.Collections.IEnumerable items) => items == null ? 0 : Enumerable.Count(items.Cast<object>());
 
         public static object ElementAt(this System.Collections.IEnumerable items, int index)
-            => items is System.Collections.IList list ? list[index] : items.Cast<object>().ElementAt(index);
+            => items is System.Collections.IList list ? list[index] : Enumerable.ElementAt(items.Cast<object>(), index);
     }
 }
 

@@ -79,6 +79,9 @@ namespace MvvmCross.IoC
             private readonly Type _type;
             public TypeResolver(MvxIoCProvider owner, Type type) { _owner = owner; _type = type; }
             public override object Resolve() => _owner.IoCConstruct(_type);
+
+            /// <summary>Builds the registered open generic type closed over the asked type's arguments.</summary>
+            public object Resolve(Type[] typeArguments) => _owner.IoCConstruct(_type.MakeGenericType(typeArguments));
         }
 
         private sealed class FuncResolver : Resolver
@@ -132,6 +135,13 @@ namespace MvvmCross.IoC
             if (_resolvers.TryGetValue(type, out var resolver))
             {
                 resolved = resolver.Resolve();
+                return true;
+            }
+
+            // An open generic type registered for the asked type's definition (ILogger<> as Logger<>).
+            if (type.IsGenericType && _resolvers.TryGetValue(type.GetGenericTypeDefinition(), out var open) && open is TypeResolver typeResolver)
+            {
+                resolved = typeResolver.Resolve(type.GetGenericArguments());
                 return true;
             }
 

@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross.Core's setup, MvvmCross.Plugin and MvvmCross.Views: the platform-neutral
-// start-up sequence that a platform setup runs (container, logging, dispatcher, plugins, the app
+// start-up sequence that a platform setup runs (container, logging and typed loggers, dispatcher, plugins, the app
 // and its registrations, the views of each view model, the presenter, navigation, and the binding
 // registries: converters, target bindings and default binding names).
 using System.Reflection;
@@ -190,6 +190,7 @@ namespace MvvmCross.Core
             if (logFactory != null)
             {
                 iocProvider.RegisterSingleton(logFactory);
+                iocProvider.RegisterType(typeof(ILogger<>), typeof(Logger<>));
             }
         }
 

@@ -239,10 +239,22 @@ namespace CoreLocation
 
         public NSSet RangedRegions => new NSSet(_ranged.ToArray());
 
-        /// <summary>Asks for authorization; the device answers with the authorization it has (Status).</summary>
-        public void RequestAlwaysAuthorization() => TellAuthorization();
+        /// <summary>Whether the device prompts the user for location authorization and has no answer yet.</summary>
+        public static bool IsAuthorizationPromptShown { get; private set; }
 
-        public void RequestWhenInUseAuthorization() => TellAuthorization();
+        /// <summary>
+        /// Asks for authorization: while the app's authorization is undecided, the device prompts the
+        /// user, whose answer the host reports (ReportAuthorization); a decided one is not asked again.
+        /// </summary>
+        public void RequestAlwaysAuthorization() => RequestAuthorization();
+
+        public void RequestWhenInUseAuthorization() => RequestAuthorization();
+
+        private static void RequestAuthorization()
+        {
+            if (Status == CLAuthorizationStatus.NotDetermined)
+                IsAuthorizationPromptShown = true;
+        }
 
         public void StartUpdatingLocation() => IsUpdatingLocation = true;
 
@@ -289,6 +301,7 @@ namespace CoreLocation
         /// <summary>Done by the host: the app's location authorization changes; every manager reports it.</summary>
         public static void ReportAuthorization(CLAuthorizationStatus status)
         {
+            IsAuthorizationPromptShown = false;
             Status = status;
             foreach (var manager in Live())
                 manager.TellAuthorization();
