@@ -1,11 +1,11 @@
 using System;
+using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Foundation;
 using MvvmCross;
 using MvvmCross.Platforms.Ios.Core;
 using SytaRio.Core;
 using SytaRio.iOS.Views;
 using UIKit;
-using ALVETRA.Xamarin.Core.Services.Interfaces;
 
 namespace SytaRio.iOS
 {
