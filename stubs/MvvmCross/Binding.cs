@@ -117,6 +117,18 @@ namespace MvvmCross.Binding
     }
 }
 
+namespace MvvmCross.Binding.Extensions
+{
+    /// <summary>Counts and indexes an untyped list, such as a source's ItemsSource.</summary>
+    public static class MvxEnumerableExtensions
+    {
+        public static int Count(this System.Collections.IEnumerable items) => items == null ? 0 : Enumerable.Count(items.Cast<object>());
+
+        public static object ElementAt(this System.Collections.IEnumerable items, int index)
+            => items is System.Collections.IList list ? list[index] : Enumerable.ElementAt(items.Cast<object>(), index);
+    }
+}
+
 namespace MvvmCross.Binding.Bindings.Target
 {
     public class MvxTargetChangedEventArgs : EventArgs
@@ -582,16 +594,25 @@ namespace MvvmCross.Binding.Bindings
 
     /// <summary>
     /// Follows a path such as "Trip.Legs[0].Name" from a data context, and says when any step of it
-    /// changes.
+    /// changes; a quoted path such as 'Settings' is that text itself.
     /// </summary>
     public sealed class MvxSourcePath : IDisposable
     {
         private readonly string[] _steps;
+        private readonly string _literal;
         private readonly List<Action> _unsubscribe = new();
         private object _root;
 
         public MvxSourcePath(string path)
         {
+            var trimmed = path?.Trim() ?? string.Empty;
+            if (trimmed.Length >= 2 && (trimmed[0] == '\'' || trimmed[0] == '"') && trimmed[^1] == trimmed[0])
+            {
+                _literal = trimmed[1..^1];
+                _steps = Array.Empty<string>();
+                return;
+            }
+
             _steps = string.IsNullOrWhiteSpace(path) || path.Trim() == "."
                 ? Array.Empty<string>()
                 : path.Replace("[", ".[").Split('.', StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
@@ -611,7 +632,7 @@ namespace MvvmCross.Binding.Bindings
 
         public bool TryGetValue(out object value)
         {
-            value = _root;
+            value = _literal ?? _root;
             foreach (var step in _steps)
             {
                 if (value == null || !TryStep(value, step, out value))
@@ -1098,12 +1119,17 @@ namespace MvvmCross.Binding.Parse.Binding.Lang
     }
 }
 
-namespace MvvmCross.Binding.BindingContext
+namespace MvvmCross.Base
 {
     public interface IMvxDataConsumer
     {
         object DataContext { get; set; }
     }
+}
+
+namespace MvvmCross.Binding.BindingContext
+{
+    using MvvmCross.Base;
 
     public interface IMvxBindingContext : IMvxDataConsumer
     {

@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross.Core's setup, MvvmCross.Plugin and MvvmCross.Views: the platform-neutral
-// start-up sequence that a platform setup runs (container, logging, dispatcher, plugins, the app
+// start-up sequence that a platform setup runs (container, logging and typed loggers, dispatcher, plugins, the app
 // and its registrations, the views of each view model, the presenter, navigation, and the binding
 // registries: converters, target bindings and default binding names).
 using System.Reflection;
@@ -62,7 +62,7 @@ namespace MvvmCross.Plugin.Messenger
 
 namespace MvvmCross.Views
 {
-    public interface IMvxView : Binding.BindingContext.IMvxDataConsumer
+    public interface IMvxView : IMvxDataConsumer
     {
         IMvxViewModel ViewModel { get; set; }
     }
@@ -108,7 +108,7 @@ namespace MvvmCross.Views
                 ? viewType
                 : throw new MvxException($"View Type not found for {viewModelType.Name}");
 
-        public void AddAll(IEnumerable<Assembly> viewAssemblies)
+        public virtual void AddAll(IEnumerable<Assembly> viewAssemblies)
         {
             foreach (var viewType in viewAssemblies.SelectMany(a => a.GetTypes()).Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(IMvxView).IsAssignableFrom(t)))
             {
@@ -163,7 +163,7 @@ namespace MvvmCross.Core
             IocProvider.RegisterSingleton<IMvxPluginManager>(pluginManager);
             LoadPlugins(pluginManager);
             IocProvider.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());
-            var viewsContainer = new MvxViewsContainer();
+            var viewsContainer = CreateViewsContainer();
             viewsContainer.AddAll(GetViewAssemblies());
             IocProvider.RegisterSingleton<IMvxViewsContainer>(viewsContainer);
             var presenter = CreateViewPresenter();
@@ -190,6 +190,7 @@ namespace MvvmCross.Core
             if (logFactory != null)
             {
                 iocProvider.RegisterSingleton(logFactory);
+                iocProvider.RegisterType(typeof(ILogger<>), typeof(Logger<>));
             }
         }
 
@@ -202,6 +203,8 @@ namespace MvvmCross.Core
         protected abstract IMvxApplication CreateApp(IMvxIoCProvider iocProvider);
 
         protected virtual IMvxViewPresenter CreateViewPresenter() => null;
+
+        protected virtual MvxViewsContainer CreateViewsContainer() => new();
 
         public virtual void LoadPlugins(IMvxPluginManager pluginManager)
         {
