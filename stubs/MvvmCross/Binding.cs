@@ -126,6 +126,18 @@ namespace MvvmCross.Binding
     }
 }
 
+namespace MvvmCross.Binding.Extensions
+{
+    /// <summary>Counts and indexes an untyped list, such as a source's ItemsSource.</summary>
+    public static class MvxEnumerableExtensions
+    {
+        public static int Count(this System.Collections.IEnumerable items) => items == null ? 0 : Enumerable.Count(items.Cast<object>());
+
+        public static object ElementAt(this System.Collections.IEnumerable items, int index)
+            => items is System.Collections.IList list ? list[index] : Enumerable.ElementAt(items.Cast<object>(), index);
+    }
+}
+
 namespace MvvmCross.Binding.Bindings.Target
 {
     public class MvxTargetChangedEventArgs : EventArgs
@@ -591,12 +603,13 @@ namespace MvvmCross.Binding.Bindings
 
     /// <summary>
     /// Follows a path such as "Trip.Legs[0].Name" from a data context, and says when any step of it
-    /// changes.
+    /// changes; a quoted path such as 'Settings' is that text itself.
     /// </summary>
     public sealed class MvxSourcePath : IDisposable
     {
         private static readonly System.Text.RegularExpressions.Regex FormatSource = new(@"^\s*Format\(\s*'([^']*)'\s*,(.*)\)\s*$");
         private readonly string[] _steps;
+        private readonly string _literal;
         private readonly List<Action> _unsubscribe = new();
         private readonly string _format;
         private readonly MvxSourcePath[] _formatted = Array.Empty<MvxSourcePath>();
@@ -605,6 +618,14 @@ namespace MvvmCross.Binding.Bindings
         /// <summary>A path of properties, or Format('{0};{1}', PathA, PathB): the paths' values formatted by string.Format.</summary>
         public MvxSourcePath(string path)
         {
+            var trimmed = path?.Trim() ?? string.Empty;
+            if (trimmed.Length >= 2 && (trimmed[0] == '\'' || trimmed[0] == '"') && trimmed[^1] == trimmed[0])
+            {
+                _literal = trimmed[1..^1];
+                _steps = Array.Empty<string>();
+                return;
+            }
+
             var format = FormatSource.Match(path ?? string.Empty);
             if (format.Success)
             {
@@ -639,7 +660,7 @@ namespace MvvmCross.Binding.Bindings
                 return true;
             }
 
-            value = _root;
+            value = _literal ?? _root;
             foreach (var step in _steps)
             {
                 if (value == null || !TryStep(value, step, out value))
@@ -1135,12 +1156,17 @@ namespace MvvmCross.Binding.Parse.Binding.Lang
     }
 }
 
-namespace MvvmCross.Binding.BindingContext
+namespace MvvmCross.Base
 {
     public interface IMvxDataConsumer
     {
         object DataContext { get; set; }
     }
+}
+
+namespace MvvmCross.Binding.BindingContext
+{
+    using MvvmCross.Base;
 
     public interface IMvxBindingContext : IMvxDataConsumer
     {
