@@ -9,7 +9,7 @@ namespace SytaRio.Core.Tests;
 /// The device's answers that the core asks Microsoft.Maui.Essentials for, handed to its stand-in
 /// as a host would.
 /// </summary>
-public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage, IConnectivity
+public class TestDevice : IAppInfo, IDeviceInfo, IDeviceDisplay, ISecureStorage, IConnectivity
 {
     private readonly Dictionary<string, string> _secure = new();
 
@@ -20,6 +20,7 @@ public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage, IConnectivity
         var device = new TestDevice();
         AppInfo.SetCurrent(device);
         DeviceInfo.SetCurrent(device);
+        DeviceDisplay.SetCurrent(device);
         SecureStorage.SetDefault(device);
         Connectivity.SetCurrent(device);
         return device;
@@ -31,6 +32,8 @@ public class TestDevice : IAppInfo, IDeviceInfo, ISecureStorage, IConnectivity
     string IDeviceInfo.Manufacturer => "Test";
     string IDeviceInfo.VersionString => "14";
     DevicePlatform IDeviceInfo.Platform => DevicePlatform.Android;
+
+    DisplayInfo IDeviceDisplay.MainDisplayInfo => new(1080, 2340);
 
     NetworkAccess IConnectivity.NetworkAccess => NetworkAccess.Internet;
     IEnumerable<ConnectionProfile> IConnectivity.ConnectionProfiles => new[] { ConnectionProfile.WiFi };
