@@ -1,7 +1,9 @@
 // Stand-in for the Java.Interop and Android.Runtime JNI members that generated bindings call:
 // peer member tables, JNI references and argument values, the JNIEnv calls, the Register and
 // Export attributes and the runtime hooks. No Java runs here: a call into Java does nothing and answers
-// the default (zero, false, a null handle), so a bound Java method returns null or 0.
+// the default (zero, false, a null handle), so a bound Java method returns null or 0; no Java object is
+// made, so a call on a bound object throws ObjectDisposedException, as Java.Interop does for a peer
+// without a valid reference.
 namespace Java.Interop
 {
     public static class JavaObjectExtensions
@@ -143,6 +145,14 @@ namespace Java.Interop
 
         public unsafe sealed class JniInstanceMethods
         {
+            /// <summary>The default answer; a call on an object whose Java peer was never made (or was released) fails.</summary>
+            private static T Answer<T>(IJavaPeerable self)
+            {
+                if (self.PeerReference.Handle == IntPtr.Zero)
+                    throw new ObjectDisposedException(self.GetType().FullName);
+                return default;
+            }
+
             /// <summary>Creates the Java object; none is made here, so the reference is null.</summary>
             public JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters) => default;
 
@@ -150,27 +160,23 @@ namespace Java.Interop
             {
             }
 
-            public void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
-            {
-            }
+            public void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<object>(self);
 
-            public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
+            public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<JniObjectReference>(self);
 
-            public bool InvokeVirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
+            public bool InvokeVirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<bool>(self);
 
-            public int InvokeVirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+            public int InvokeVirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<int>(self);
 
-            public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
-            {
-            }
+            public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<object>(self);
 
-            public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
+            public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<JniObjectReference>(self);
 
-            public bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
+            public bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<bool>(self);
 
-            public double InvokeNonvirtualDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+            public double InvokeNonvirtualDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<double>(self);
 
-            public long InvokeNonvirtualInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+            public long InvokeNonvirtualInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<long>(self);
         }
 
         public unsafe sealed class JniStaticMethods
