@@ -1,7 +1,11 @@
 // Stand-in for Android.Webkit (Mono.Android) and AndroidX.WebKit: a web view keeps its settings, its
-// clients, its JavaScript interfaces and the address it was asked to load; no page is fetched and no
-// script runs, so a script's callback gets null; the host tells the clients of a page's events.
-// The cookie manager keeps cookies by host; web storage keeps nothing.
+// clients and its JavaScript interfaces, and loads a page plainly: it fetches the address with the
+// cookie manager's cookies, keeps the page's title and text, and tells its client the page finished
+// (or of the error). No script runs, so a script's callback gets null; a page's call of a JavaScript
+// interface is made by the host (CallJavascriptInterface). The cookie manager keeps cookies by host;
+// web storage keeps nothing.
+using System.Net;
+using System.Text.RegularExpressions;
 using Android.Content;
 using Android.Runtime;
 
@@ -91,6 +95,7 @@ namespace Android.Webkit
 
     public class WebView : Android.Views.ViewGroup
     {
+        private static readonly HttpClient Client = new(new HttpClientHandler { UseCookies = false });
         private readonly Dictionary<string, Java.Lang.Object> _interfaces = new();
 
         public WebView(Context context) : base(context)
@@ -102,13 +107,59 @@ namespace Android.Webkit
         /// <summary>The address last asked to load.</summary>
         public string Url { get; private set; }
 
+        /// <summary>The title of the page loaded.</summary>
+        public string Title { get; private set; }
+
+        /// <summary>The text the page loaded shows, without its markup.</summary>
+        public string Text { get; private set; }
+
         public WebViewClient WebViewClient { get; private set; }
 
         public WebChromeClient WebChromeClient { get; private set; }
 
         public IReadOnlyDictionary<string, Java.Lang.Object> JavascriptInterfaces => _interfaces;
 
-        public void LoadUrl(string url) => Url = url;
+        /// <summary>
+        /// Loads the page on another thread: fetched with the cookies of its host, its title and
+        /// text kept, then the client told the page finished, or of the error when none came.
+        /// </summary>
+        public void LoadUrl(string url)
+        {
+            Url = url;
+            Task.Run(async () =>
+            {
+                try
+                {
+                    using var request = new HttpRequestMessage(HttpMethod.Get, url);
+                    if (CookieManager.Instance.GetCookie(url) is { } cookies)
+                        request.Headers.Add("Cookie", cookies);
+                    using var response = await Client.SendAsync(request);
+                    var html = await response.Content.ReadAsStringAsync();
+                    Title = WebUtility.HtmlDecode(Regex.Match(html, "<title>(.*?)</title>", RegexOptions.Singleline).Groups[1].Value);
+                    var body = Regex.Match(html, "<body[^>]*>(.*)</body>", RegexOptions.Singleline).Groups[1].Value;
+                    Text = WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(body, "<[^>]+>", " "), @"\s+", " ").Trim());
+                }
+                catch (HttpRequestException)
+                {
+                    WebViewClient?.OnReceivedError(this, new PageRequest(url), new WebResourceError());
+                    return;
+                }
+                WebViewClient?.OnPageFinished(this, url);
+            });
+        }
+
+        /// <summary>A page's script calling the method a JavaScript interface exports under the name given.</summary>
+        public void CallJavascriptInterface(string interfaceName, string method, params object[] args)
+        {
+            var target = _interfaces[interfaceName];
+            target.GetType().GetMethods().Single(m => m.GetCustomAttributes(typeof(JavascriptInterfaceAttribute), true).Length > 0
+                && ((m.GetCustomAttributes(typeof(Java.Interop.ExportAttribute), true).FirstOrDefault() as Java.Interop.ExportAttribute)?.Name ?? m.Name) == method).Invoke(target, args);
+        }
+
+        private sealed class PageRequest(string url) : Java.Lang.Object, IWebResourceRequest
+        {
+            public Android.Net.Uri Url => Android.Net.Uri.Parse(url);
+        }
 
         public void SetWebViewClient(WebViewClient client) => WebViewClient = client;
 

@@ -24,6 +24,8 @@ namespace SytaRio.AndroidHost;
 public static class Host
 {
     private static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
+    private static SytaRio.Core.Tests.TestDevice _device;
+    private static Application _application;
 
     public static void Main(string[] args)
     {
@@ -38,7 +40,7 @@ public static class Host
         // The device's answers (app version, device, network on line, secure storage in memory), as
         // the tests hand them; the location permission as given (undetermined: never asked, and
         // allowed when asked); notifications and Bluetooth allowed.
-        var device = SytaRio.Core.Tests.TestDevice.Install();
+        var device = _device ??= SytaRio.Core.Tests.TestDevice.Install();
         Permissions.SetStatus<Permissions.PostNotifications>(PermissionStatus.Granted);
         Permissions.SetStatus<Permissions.Bluetooth>(PermissionStatus.Granted);
         Permissions.SetStatus<Permissions.LocationWhenInUse>(Option("--location-permission", "granted") switch
@@ -50,11 +52,17 @@ public static class Host
         Permissions.SetAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Granted);
 
         var manifest = ApkAssets.Manifest.Root;
-        var application = (Application)Activator.CreateInstance(ApkAssets.FindClass((string)manifest.Element("application").Attribute(AndroidNs + "name")),
-            IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
-        // The app is installed, at the version the device reports.
-        application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
-        application.OnCreate();
+        // The app's process is created once; a later start launches the activity in it, as the
+        // system does while the app runs.
+        var application = _application;
+        if (application == null)
+        {
+            application = _application = (Application)Activator.CreateInstance(ApkAssets.FindClass((string)manifest.Element("application").Attribute(AndroidNs + "name")),
+                IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+            // The app is installed, at the version the device reports.
+            application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
+            application.OnCreate();
+        }
 
         // The device's location, where the app reads it.
         MvvmCross.Mvx.IoCProvider.Resolve<SytaRio.Core.ILocationService>().CurrentLocation = new SytaRio.Core.Coordinates
@@ -127,7 +135,7 @@ public static class Host
             indent += "  ";
         }
         var name = ApkAssets.NameOf(view.Id);
-        var value = (view as TextView)?.Text ?? (view as AndroidX.AppCompat.Widget.Toolbar)?.Title;
+        var value = (view as TextView)?.Text ?? (view as AndroidX.AppCompat.Widget.Toolbar)?.Title ?? (view as Android.Webkit.WebView)?.Text;
         var state = view.Visibility == ViewStates.Visible ? "" : $" ({view.Visibility.ToString().ToLowerInvariant()})";
         if (view is RecyclerView or AdapterView)
         {

@@ -448,7 +448,7 @@ tech.MapGet("/FindAddress", (string region, string query) =>
 // ---- sign-in and fare pages ----
 
 app.MapPost("/connect/token", (HttpRequest request) => SignIn.Token(request, data));
-app.MapGet("/{**page}", (string page) => FarePages.Page(page ?? "", data));
+app.MapGet("/{**page}", (string page, HttpRequest request) => FarePages.Page(page ?? "", request, data));
 
 app.Run();
 
