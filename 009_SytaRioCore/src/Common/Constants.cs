@@ -210,7 +210,8 @@ namespace SytaRio.Core.Common
             public const string Production = "Production";
             public const string QA = "QA";
 
-            public static string Current = Production;
+            /// <summary>The SYTARIO_ENVIRONMENT setting when the environment gives one (QA builds: QA).</summary>
+            public static string Current = Environment.GetEnvironmentVariable("SYTARIO_ENVIRONMENT") ?? Production;
             public static bool IsQA => Current == QA;
 
             /// <summary>
