@@ -10,7 +10,7 @@ namespace SytaRio.Droid.Views
     /// <summary>
     /// The home screen: the activity of the tabs, which hosts the tab fragments, and so the current
     /// activity of the services they call. A tap on a tracking notification opens it. It shows the
-    /// screen of the selected tab; a tap on a tab of its tab bar selects it.
+    /// screen of the selected tab, which its tab buttons choose.
     /// </summary>
     [Activity(Name = "sytario.droid.views.HomeView")]
     public class HomeView : BaseActivity<TabsViewModel>
@@ -42,7 +42,7 @@ namespace SytaRio.Droid.Views
 
             FindViewById(Resource.Id.tab_home).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.HomeViewIndex;
             FindViewById(Resource.Id.tab_fare).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.FareViewIndex;
-            FindViewById(Resource.Id.tab_recent_stops).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.RecentStopsViewIndex;
+            FindViewById(Resource.Id.tab_recent).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.RecentStopsViewIndex;
             FindViewById(Resource.Id.tab_menu).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.MenuViewIndex;
         }
 
