@@ -108,11 +108,26 @@ namespace Android.App
 
         public Android.Views.Window Window { get; } = new Android.Views.Window();
 
+        private string _title;
+
         public Application Application => Application.Context as Application;
+
+        protected virtual void OnTitleChanged(string title)
+        {
+        }
 
         public Intent Intent { get; set; }
 
-        public string Title { get; set; }
+        /// <summary>The activity's title; a change is told to OnTitleChanged.</summary>
+        public string Title
+        {
+            get => _title;
+            set
+            {
+                _title = value;
+                OnTitleChanged(value);
+            }
+        }
 
         public View ContentView { get; private set; }
 

@@ -438,6 +438,13 @@ namespace AndroidX.AppCompat.App
             InvalidateOptionsMenu();
         }
 
+        /// <summary>The action bar shows the activity's title.</summary>
+        protected override void OnTitleChanged(string title)
+        {
+            if (SupportActionBar != null)
+                SupportActionBar.Title = title;
+        }
+
         /// <summary>The up item of an action bar that shows home as up goes to OnSupportNavigateUp.</summary>
         public override bool OnMenuItemSelected(int featureId, IMenuItem item)
         {
