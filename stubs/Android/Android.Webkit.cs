@@ -1,9 +1,9 @@
 // Stand-in for Android.Webkit (Mono.Android) and AndroidX.WebKit: a web view keeps its settings, its
-// clients and its JavaScript interfaces, and loads a page plainly: it fetches the address with the
-// cookie manager's cookies, keeps the page's title and text, and tells its client the page finished
-// (or of the error). No script runs, so a script's callback gets null; a page's call of a JavaScript
-// interface is made by the host (CallJavascriptInterface). The cookie manager keeps cookies by host;
-// web storage keeps nothing.
+// clients and its JavaScript interfaces, and loads a page plainly: it fetches the address (on this
+// machine; any other fails, as off line) with the cookie manager's cookies, keeps the page's title
+// and text, and tells its client the page finished (or of the error). No script runs, so a script's
+// callback gets null; a page's call of a JavaScript interface is made by the host
+// (CallJavascriptInterface). The cookie manager keeps cookies by host; web storage keeps nothing.
 using System.Net;
 using System.Text.RegularExpressions;
 using Android.Content;
@@ -130,6 +130,9 @@ namespace Android.Webkit
             {
                 try
                 {
+                    // The device reaches this machine only; a page elsewhere fails as off line.
+                    if (!new Uri(url).IsLoopback)
+                        throw new HttpRequestException("No route to " + url);
                     using var request = new HttpRequestMessage(HttpMethod.Get, url);
                     if (CookieManager.Instance.GetCookie(url) is { } cookies)
                         request.Headers.Add("Cookie", cookies);
