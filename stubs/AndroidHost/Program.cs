@@ -18,6 +18,7 @@ using Android.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Devices;
 
 namespace SytaRio.AndroidHost;
 
@@ -61,6 +62,10 @@ public static class Host
                 IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
             // The app is installed, at the version the device reports.
             application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
+            // The same device as the Android system reports it: on line over Wi-Fi, its display's size.
+            ((Android.Net.ConnectivityManager)application.GetSystemService(Context.ConnectivityService)).SetNetworkInfo(new Android.Net.NetworkInfo(Android.Net.ConnectivityType.Wifi, Android.Net.NetworkInfo.State.Connected));
+            var display = ((IWindowManager)application.GetSystemService(Context.WindowService)).DefaultDisplay;
+            (display.Width, display.Height) = ((int)DeviceDisplay.Current.MainDisplayInfo.Width, (int)DeviceDisplay.Current.MainDisplayInfo.Height);
             application.OnCreate();
         }
 
