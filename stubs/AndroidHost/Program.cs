@@ -25,8 +25,6 @@ namespace SytaRio.AndroidHost;
 public static class Host
 {
     private static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
-    private static SytaRio.Core.Tests.TestDevice _device;
-    private static Application _application;
 
     public static void Main(string[] args)
     {
@@ -41,7 +39,7 @@ public static class Host
         // The device's answers (app version, device, network on line, secure storage in memory), as
         // the tests hand them; the location permission as given (undetermined: never asked, and
         // allowed when asked); notifications and Bluetooth allowed.
-        var device = _device ??= SytaRio.Core.Tests.TestDevice.Install();
+        var device = SytaRio.Core.Tests.TestDevice.Install();
         Permissions.SetStatus<Permissions.PostNotifications>(PermissionStatus.Granted);
         Permissions.SetStatus<Permissions.Bluetooth>(PermissionStatus.Granted);
         Permissions.SetStatus<Permissions.LocationWhenInUse>(Option("--location-permission", "granted") switch
@@ -53,21 +51,15 @@ public static class Host
         Permissions.SetAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Granted);
 
         var manifest = ApkAssets.Manifest.Root;
-        // The app's process is created once; a later start launches the activity in it, as the
-        // system does while the app runs.
-        var application = _application;
-        if (application == null)
-        {
-            application = _application = (Application)Activator.CreateInstance(ApkAssets.FindClass((string)manifest.Element("application").Attribute(AndroidNs + "name")),
-                IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
-            // The app is installed, at the version the device reports.
-            application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
-            // The same device as the Android system reports it: on line over Wi-Fi, its display's size.
-            ((Android.Net.ConnectivityManager)application.GetSystemService(Context.ConnectivityService)).SetNetworkInfo(new Android.Net.NetworkInfo(Android.Net.ConnectivityType.Wifi, Android.Net.NetworkInfo.State.Connected));
-            var display = ((IWindowManager)application.GetSystemService(Context.WindowService)).DefaultDisplay;
-            (display.Width, display.Height) = ((int)DeviceDisplay.Current.MainDisplayInfo.Width, (int)DeviceDisplay.Current.MainDisplayInfo.Height);
-            application.OnCreate();
-        }
+        var application = (Application)Activator.CreateInstance(ApkAssets.FindClass((string)manifest.Element("application").Attribute(AndroidNs + "name")),
+            IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+        // The app is installed, at the version the device reports.
+        application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
+        // The same device as the Android system reports it: on line over Wi-Fi, its display's size.
+        ((Android.Net.ConnectivityManager)application.GetSystemService(Context.ConnectivityService)).SetNetworkInfo(new Android.Net.NetworkInfo(Android.Net.ConnectivityType.Wifi, Android.Net.NetworkInfo.State.Connected));
+        var display = ((IWindowManager)application.GetSystemService(Context.WindowService)).DefaultDisplay;
+        (display.Width, display.Height) = ((int)DeviceDisplay.Current.MainDisplayInfo.Width, (int)DeviceDisplay.Current.MainDisplayInfo.Height);
+        application.OnCreate();
 
         // The device's location, where the app reads it.
         MvvmCross.Mvx.IoCProvider.Resolve<SytaRio.Core.ILocationService>().CurrentLocation = new SytaRio.Core.Coordinates
