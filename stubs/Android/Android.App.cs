@@ -18,14 +18,17 @@ namespace Android.App
         private static Context _context;
         private readonly List<IActivityLifecycleCallbacks> _lifecycleCallbacks = new();
 
+        /// <summary>An application object starts a new process of the app: the old one's activities and services end.</summary>
         public Application()
         {
             _context = this;
+            ActivityThread.NewProcess();
         }
 
         public Application(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
             _context = this;
+            ActivityThread.NewProcess();
         }
 
         /// <summary>
@@ -313,6 +316,26 @@ namespace Android.App
         {
             if (Component(intent) is { } type)
                 Post(() => EndService(type));
+        }
+
+        /// <summary>The app's process starts anew: the activities of the old one are destroyed, its services and dialogs end.</summary>
+        internal static void NewProcess()
+        {
+            List<Activity> activities;
+            List<Service> services;
+            lock (Lock)
+            {
+                activities = Enumerable.Reverse(BackStack).ToList();
+                services = RunningServices.Values.ToList();
+                BackStack.Clear();
+                RunningServices.Clear();
+                Messages.Clear();
+            }
+            activities.FirstOrDefault()?.PerformPause();
+            activities.FirstOrDefault()?.PerformStop();
+            activities.ForEach(a => a.PerformDestroy());
+            services.ForEach(s => s.OnDestroy());
+            Dialog.Showing.ToList().ForEach(d => d.Dismiss());
         }
 
         private static Type Component(Intent intent) => intent.Component == null ? null : Android.Content.Res.ApkAssets.FindClass(intent.Component.ClassName);
