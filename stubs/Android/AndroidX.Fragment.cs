@@ -338,6 +338,9 @@ namespace AndroidX.Fragment.App
             if (_fragments.Remove(fragment))
                 fragment.PerformDestroy();
         }
+
+        /// <summary>The activity is destroyed, and its fragments with it.</summary>
+        internal void DispatchDestroy() => Fragments.Reverse().ToList().ForEach(Remove);
     }
 
     /// <summary>Adds, replaces and removes fragments when committed.</summary>
@@ -409,6 +412,12 @@ namespace AndroidX.Fragment.App
         }
 
         public FragmentManager SupportFragmentManager => _fragmentManager ??= new FragmentManager(this);
+
+        protected override void OnDestroy()
+        {
+            _fragmentManager?.DispatchDestroy();
+            base.OnDestroy();
+        }
     }
 }
 
