@@ -257,7 +257,7 @@ namespace Android.Views
         }
 
         /// <summary>What a tap does: the click listener is told; false when the view has none.</summary>
-        public bool PerformClick()
+        public virtual bool PerformClick()
         {
             if (_onClickListener == null)
                 return false;

@@ -152,6 +152,13 @@ namespace Android.Widget
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
+        /// <summary>A click toggles the button, then tells its click listener.</summary>
+        public override bool PerformClick()
+        {
+            Checked = !Checked;
+            return base.PerformClick();
+        }
+
         public class CheckedChangeEventArgs : EventArgs
         {
             public CheckedChangeEventArgs(bool isChecked)
