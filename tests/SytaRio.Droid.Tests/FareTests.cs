@@ -1,5 +1,4 @@
 using Android.App;
-using Android.Webkit;
 using Android.Widget;
 using Xunit;
 using static SytaRio.Droid.Tests.Ui;
@@ -60,12 +59,5 @@ public class FareTests
         Ui.Views(Front.ContentView).OfType<EditText>().First().Text = "rider@example.com";
         Type("password", password);
         return TapText("Sign in");
-    }
-
-    /// <summary>The page in front posts a message to the app, as its script does.</summary>
-    private static string PagePosts(string message)
-    {
-        Ui.Views(Front.ContentView).OfType<WebView>().Last().CallJavascriptInterface("AndroidNativeHandler", "nativeMethodCalled", message);
-        return Settle();
     }
 }

@@ -2,6 +2,7 @@ using Android.App;
 using Android.Content;
 using Android.Content.Res;
 using Android.Views;
+using Android.Webkit;
 using Android.Widget;
 using SytaRio.AndroidHost;
 using SytaRio.Core.Common;
@@ -66,6 +67,20 @@ public static class Ui
             list.PerformItemClick(list.GetChildAt(index), index, index);
         else
             new[] { DialogButtonType.Positive, DialogButtonType.Negative }.Select(b => dialog.GetButton((int)b)).First(b => b?.Text == text).PerformClick();
+        return Settle();
+    }
+
+    /// <summary>A back press on the screen in front.</summary>
+    public static string Back()
+    {
+        Front.OnBackPressed();
+        return Settle();
+    }
+
+    /// <summary>The web page in front posts a message to the app through its bridge, as its script does.</summary>
+    public static string PagePosts(string message)
+    {
+        Views(Front.ContentView).OfType<WebView>().Last().CallJavascriptInterface("AndroidNativeHandler", "nativeMethodCalled", message);
         return Settle();
     }
 
