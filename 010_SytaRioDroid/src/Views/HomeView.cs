@@ -3,6 +3,8 @@ using Android.App;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
+using SytaRio.Core;
+using SytaRio.Core.Common;
 using SytaRio.Core.ViewModels;
 
 namespace SytaRio.Droid.Views
@@ -10,7 +12,8 @@ namespace SytaRio.Droid.Views
     /// <summary>
     /// The home screen: the activity of the tabs, which hosts the tab fragments, and so the current
     /// activity of the services they call. A tap on a tracking notification opens it. It shows the
-    /// screen of the selected tab, which its tab buttons choose.
+    /// screen of the selected tab, which its tab buttons choose, and the trip a link that opened the
+    /// app asked for.
     /// </summary>
     [Activity(Name = "sytario.droid.views.HomeView")]
     public class HomeView : BaseActivity<TabsViewModel>
@@ -44,6 +47,27 @@ namespace SytaRio.Droid.Views
             FindViewById(Resource.Id.tab_fare).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.FareViewIndex;
             FindViewById(Resource.Id.tab_recent).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.RecentStopsViewIndex;
             FindViewById(Resource.Id.tab_menu).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.MenuViewIndex;
+
+            _ = ShowLinkedTrip();
+        }
+
+        /// <summary>
+        /// The trip the link asked for (kept by the URL scheme service) opens in the trip planner,
+        /// which searches it, as the map home does on the other platform; the link is then used.
+        /// </summary>
+        private async Task ShowLinkedTrip()
+        {
+            var urlSchemeService = Mvx.IoCProvider.Resolve<IUrlSchemeService>();
+            if (urlSchemeService.UrlScheme is not { } scheme)
+                return;
+            var tripPlanner = new TripPlannerViewModel();
+            tripPlanner.SetTo(new Coordinates { Latitude = scheme.EndLocation.Lat.GetValueOrDefault(), Longitude = scheme.EndLocation.Lng.GetValueOrDefault() }, scheme.EndLocation.Address);
+            if (scheme.StartLocation != null)
+                tripPlanner.SetFrom(new Coordinates { Latitude = scheme.StartLocation.Lat.GetValueOrDefault(), Longitude = scheme.StartLocation.Lng.GetValueOrDefault() }, scheme.StartLocation.Address);
+            urlSchemeService.ClearUrlScheme();
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate(tripPlanner, new CallbackParameter());
+            if (tripPlanner.FindItinerary.CanExecute())
+                await tripPlanner.FindItinerary.ExecuteAsync();
         }
 
         /// <summary>The tab's screen takes the place of the one shown before.</summary>
