@@ -192,7 +192,8 @@ namespace SytaRio.Core.Common
             public const string Fenbedex = "Fenbedex";
             public const string Houston = "Houston";
 
-            public static string Current = Fenbedex;
+            /// <summary>The SYTARIO_BRAND setting when the environment gives one (the Houston build: Houston).</summary>
+            public static string Current = Environment.GetEnvironmentVariable("SYTARIO_BRAND") ?? Fenbedex;
             public static bool IsFenbedex => Current == Fenbedex;
             public static bool IsHouston => Current == Houston;
 
