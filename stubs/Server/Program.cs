@@ -17,8 +17,8 @@ builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
 builder.Logging.SetMinimumLevel(LogLevel.Warning).AddFilter("Microsoft.Hosting.Lifetime", LogLevel.Information);
 builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
 var app = builder.Build();
-// Each request is written on the console as it comes ("GET /Service.svc/Arrivals?lat=..."), so
-// whoever runs the server sees what the app asked.
+// Each request is written on the console as it comes ("GET /Service.svc/Arrivals?lat=..."), and
+// what it registers or keeps after it, so whoever runs the server sees what the app asked and sent.
 app.Use((context, next) =>
 {
     Console.WriteLine($"{context.Request.Method} {context.Request.Path}{context.Request.QueryString}");
@@ -418,6 +418,7 @@ api.MapPost("/RegisterOnNotificationHub", (HubRegistration registration) =>
     if (string.IsNullOrEmpty(registration?.InstallationId) || string.IsNullOrEmpty(registration.PushToken))
         return Results.BadRequest(false);
     hubRegistrations[registration.InstallationId] = registration;
+    Console.WriteLine($"  registered {registration.Platform} installation {registration.InstallationId}: token {registration.PushToken}");
     return Results.Json(true);
 });
 
@@ -427,7 +428,10 @@ api.MapPost("/SubmitBeaconHealthInfo", (string orgId, List<BeaconHealth> reading
     if (!transit.AgenciesById.ContainsKey(orgId))
         return NotFound("Agency");
     foreach (var reading in readings.Where(r => !string.IsNullOrEmpty(r.SBeaconId)))
+    {
         beaconHealth[orgId + "/" + reading.SBeaconId] = reading;
+        Console.WriteLine($"  beacon {orgId}/{reading.SBeaconId}: battery {reading.Battery.ToString(System.Globalization.CultureInfo.InvariantCulture)}");
+    }
     return Results.Json(true);
 });
 
