@@ -55,8 +55,12 @@ public static class Host
             IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
         // The app is installed, at the version the device reports.
         application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
-        // The same device as the Android system reports it: on line over Wi-Fi, its display's size.
+        // The same device as the Android system reports it: on line over Wi-Fi, its display's size,
+        // Bluetooth on, and notifications and Bluetooth allowed.
         ((Android.Net.ConnectivityManager)application.GetSystemService(Context.ConnectivityService)).SetNetworkInfo(new Android.Net.NetworkInfo(Android.Net.ConnectivityType.Wifi, Android.Net.NetworkInfo.State.Connected));
+        ((Android.Bluetooth.BluetoothManager)application.GetSystemService(Context.BluetoothService)).Adapter = new Android.Bluetooth.BluetoothAdapter { IsEnabled = true };
+        foreach (var permission in new[] { Android.Manifest.Permission.PostNotifications, Android.Manifest.Permission.BluetoothScan, Android.Manifest.Permission.BluetoothConnect })
+            application.PackageManager.SetPermission(permission, true);
         var display = ((IWindowManager)application.GetSystemService(Context.WindowService)).DefaultDisplay;
         (display.Width, display.Height) = ((int)DeviceDisplay.Current.MainDisplayInfo.Width, (int)DeviceDisplay.Current.MainDisplayInfo.Height);
         application.OnCreate();
