@@ -82,6 +82,7 @@ namespace SytaRio.iOS
             iocProvider.LazyConstructAndRegisterSingleton<Core.Services.IPersistentDialogService, PersistentDialogService>();
             iocProvider.LazyConstructAndRegisterSingleton<Core.Services.IUpdateService, Core.Services.UpdateService>();
             iocProvider.LazyConstructAndRegisterSingleton<Core.Services.Contracts.IPermissionOrchestrator, Core.Services.PermissionOrchestrator>();
+            iocProvider.LazyConstructAndRegisterSingleton<Core.Services.Contracts.IPermissionService, iOSPermissionService>();
             iocProvider.LazyConstructAndRegisterSingleton<IBeaconHealthService>(() => BeaconHealthService.Instance);
         }
 

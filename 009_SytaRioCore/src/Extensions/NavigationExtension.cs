@@ -46,12 +46,12 @@ public static class NavigationExtension
         var noAnimationPresentationBundle = new MvxBundle(noAnimationBundle);
 
         // A null parameter uses the parameterless overload, so view models without a parameter are
-        // not handed null.
+        // not handed null. The bundle is named, so it is not taken for a parameter.
         if (parameter is null)
         {
             await navigationService.Navigate(
                 viewModelType,
-                noAnimationPresentationBundle);
+                presentationBundle: noAnimationPresentationBundle);
         }
         else
         {
