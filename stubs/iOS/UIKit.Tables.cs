@@ -92,18 +92,22 @@ namespace UIKit
     {
         public UITableViewCell()
         {
+            AddSubview(ContentView);
         }
 
         public UITableViewCell(CGRect frame) : base(frame)
         {
+            AddSubview(ContentView);
         }
 
         public UITableViewCell(IntPtr handle) : base(handle)
         {
+            AddSubview(ContentView);
         }
 
         public string ReuseIdentifier { get; internal set; }
 
+        /// <summary>The view the cell's content goes in, the cell's subview.</summary>
         public UIView ContentView { get; } = new UIView();
 
         public virtual UITableViewCellSelectionStyle SelectionStyle { get; set; } = UITableViewCellSelectionStyle.Default;
@@ -222,7 +226,14 @@ namespace UIKit
         public NSIndexPath IndexPathForSelectedRow { get; private set; }
 
         /// <summary>The cells the source gave at the last reload, in row order.</summary>
-        public UITableViewCell[] VisibleCells => _visible.Select(v => v.Cell).ToArray();
+        public UITableViewCell[] VisibleCells
+        {
+            get
+            {
+                lock (_visible)
+                    return _visible.Select(v => v.Cell).ToArray();
+            }
+        }
 
         public void RegisterClassForCellReuse(Type cellType, string reuseIdentifier) => _cells.Register(cellType, reuseIdentifier);
 
@@ -254,8 +265,17 @@ namespace UIKit
 
         public UITableViewCell DequeueReusableCell(NSString identifier, NSIndexPath indexPath) => DequeueReusableCell((string)identifier, indexPath);
 
-        /// <summary>Asks the source for every section's rows and their cells, and keeps them; the cells shown before go back for reuse.</summary>
+        /// <summary>
+        /// Asks the source for every section's rows and their cells, and keeps them; the cells shown
+        /// before go back for reuse. One reload at a time, as on the one main thread.
+        /// </summary>
         public virtual void ReloadData()
+        {
+            lock (_visible)
+                Reload();
+        }
+
+        private void Reload()
         {
             foreach (var (path, cell) in _visible)
             {
@@ -447,16 +467,20 @@ namespace UIKit
     {
         public UICollectionViewCell()
         {
+            AddSubview(ContentView);
         }
 
         public UICollectionViewCell(CGRect frame) : base(frame)
         {
+            AddSubview(ContentView);
         }
 
         public UICollectionViewCell(IntPtr handle) : base(handle)
         {
+            AddSubview(ContentView);
         }
 
+        /// <summary>The view the cell's content goes in, the cell's subview.</summary>
         public UIView ContentView { get; } = new UIView();
 
         public virtual bool Selected { get; set; }
@@ -554,7 +578,14 @@ namespace UIKit
         public virtual UIView BackgroundView { get; set; }
 
         /// <summary>The cells the source gave at the last reload, in item order.</summary>
-        public UICollectionViewCell[] VisibleCells => _visible.Select(v => v.Cell).ToArray();
+        public UICollectionViewCell[] VisibleCells
+        {
+            get
+            {
+                lock (_visible)
+                    return _visible.Select(v => v.Cell).ToArray();
+            }
+        }
 
         public void RegisterClassForCell(Type cellType, string reuseIdentifier) => _cells.Register(cellType, reuseIdentifier);
 
@@ -583,9 +614,16 @@ namespace UIKit
 
         /// <summary>
         /// Asks the source for every section's supplementary views (the headers and footers the storyboard declares), items and
-        /// their cells, and keeps them; the ones shown before go back for reuse.
+        /// their cells, and keeps them; the ones shown before go back for reuse. One reload at a time, as
+        /// on the one main thread.
         /// </summary>
         public virtual void ReloadData()
+        {
+            lock (_visible)
+                Reload();
+        }
+
+        private void Reload()
         {
             foreach (var (path, cell) in _visible)
             {
