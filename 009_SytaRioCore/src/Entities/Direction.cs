@@ -9,6 +9,11 @@ namespace SytaRio.Core.Entities;
 public class Direction : DirectionBase
 {
     public List<DirectionVariant> DirectionVariants { get; set; }
+
+    /// <summary>
+    /// The next arrivals at the stop asked about, where the direction comes with a stop's arrivals.
+    /// </summary>
+    public List<Arrival> Arrivals { get; set; }
 }
 
 /// <summary>

@@ -108,7 +108,8 @@ namespace SytaRio.Core.Helpers
 					Title = variation.CardinalDirection,
 					RouteReference = route,
 					Cardinal = variation.CardinalDirection,
-					DirectionVariants = direction.DirectionVariants
+					DirectionVariants = direction.DirectionVariants,
+					Arrivals = direction.Arrivals
 				});
 			}
 

@@ -920,16 +920,20 @@ namespace SytaRio.Core.ViewModels
 				// the new one.
 				if (SelectedDirection != null)
 				{
-					// Hide route panel, show bottom information panel
-					IsRouteInformationVisible = true;
-					IsBottomPanelVisible = false;
 					ClearMapRoutesAndBuses();
 				}
+				// Hide route panel, show bottom information panel
+				IsRouteInformationVisible = true;
+				IsBottomPanelVisible = false;
+				// The direction shown, and its route, become the selection.
+				SelectedRoute = direction.RouteReference;
+				SelectedDirection = direction;
             
 				var userLocation = UserLocation;
                 if (userLocation != null)
                 {
                     // Without a user location no stop is chosen and nothing further is shown.
+                    direction.UpdateArrivals();
                     Arrival closestArrival = NearestArrivalTime(direction.UpcomingArrivals, userLocation);
                     
 					//Get stop details
