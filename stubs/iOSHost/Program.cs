@@ -1,0 +1,284 @@
+// The host example of the iOS app: it does the iOS system's part and no more. It plays the device
+// (the answers of the MAUI stand-in with the platform iOS, the location authorization and the
+// location CoreLocation reports), runs the app's entry point, Application.Main, whose
+// UIApplication.Main makes the AppDelegate and launches it, hands the delegate a link or a tapped
+// local notification given on the command line, as iOS does, and prints each screen the app shows
+// until the app settles.
+//
+//   dotnet run --project stubs/iOSHost -- [--lat 38.91476] [--lon -77.0544] [--link <uri>]
+//       [--notification StopId=1005,RouteId=10,Cardinal=Northbound [--action ReviewArrivalsActionId]]
+//       [--location-permission granted|denied|undetermined]
+using System.Globalization;
+using System.Reflection;
+using System.Text;
+using CoreLocation;
+using Foundation;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Devices;
+using Microsoft.Maui.Networking;
+using Microsoft.Maui.Storage;
+using UIKit;
+
+namespace SytaRio.iOSHost;
+
+public static class Host
+{
+    public static void Main(string[] args)
+    {
+        Start(args);
+        WaitUntilSettled(Console.Out.Write);
+    }
+
+    /// <summary>
+    /// Plays the device, launches the app through its entry point, reports the location, and hands
+    /// the delegate the link or the notification given.
+    /// </summary>
+    public static UIApplication Start(string[] args)
+    {
+        string Option(string name, string fallback) => Array.IndexOf(args, name) is var i and >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
+        var permission = Option("--location-permission", "granted");
+        Device.Install(permission);
+        if (permission != "undetermined")
+            CLLocationManager.ReportAuthorization(permission == "granted" ? CLAuthorizationStatus.AuthorizedWhenInUse : CLAuthorizationStatus.Denied);
+
+        // The entry point of the app's executable, as the system runs it.
+        typeof(SytaRio.iOS.Application).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, new object[] { Array.Empty<string>() });
+        var application = UIApplication.SharedApplication;
+
+        // The device's location, told to the app's location managers.
+        CLLocationManager.ReportLocation(new CLLocation(
+            double.Parse(Option("--lat", "38.91476"), CultureInfo.InvariantCulture),
+            double.Parse(Option("--lon", "-77.0544"), CultureInfo.InvariantCulture)));
+
+        var appDelegate = (UIApplicationDelegate)application.Delegate;
+        if (Option("--link", null) is { } link)
+            appDelegate.OpenUrl(application, new NSUrl(link), new NSDictionary());
+        if (Option("--notification", null) is { } payload)
+        {
+            // The local notification the user tapped (or one of its actions), with its user info.
+            var userInfo = new NSMutableDictionary();
+            foreach (var pair in payload.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split('=', 2)))
+                userInfo.Add(new NSString(pair[0]), new NSString(pair.ElementAtOrDefault(1) ?? ""));
+            var notification = new UILocalNotification { UserInfo = userInfo };
+            if (Option("--action", null) is { } action)
+                appDelegate.HandleAction(application, action, notification, () => { });
+            else
+                appDelegate.ReceivedLocalNotification(application, notification);
+        }
+        return application;
+    }
+
+    /// <summary>
+    /// Polls the screen until it has not changed for the quiet time (or the timeout passes),
+    /// printing each screen that stays unchanged for half a second; returns the last.
+    /// </summary>
+    public static string WaitUntilSettled(Action<string> print, double quietSeconds = 3, double timeoutSeconds = 60)
+    {
+        string last = null, printed = null;
+        var changed = DateTime.UtcNow;
+        var until = DateTime.UtcNow.AddSeconds(timeoutSeconds);
+        while (DateTime.UtcNow < until)
+        {
+            var screen = Screen();
+            var stable = DateTime.UtcNow - changed;
+            if (screen != last)
+            {
+                last = screen;
+                changed = DateTime.UtcNow;
+            }
+            else if (screen != printed && stable.TotalSeconds >= 0.5)
+            {
+                print(printed = screen);
+            }
+            else if (screen == printed && stable.TotalSeconds >= quietSeconds)
+            {
+                break;
+            }
+            Thread.Sleep(100);
+        }
+        return last;
+    }
+
+    /// <summary>
+    /// What the key window shows: its controller in front (the top of a navigation stack, then
+    /// what is presented over it), each with its title, bar buttons and views.
+    /// </summary>
+    public static string Screen()
+    {
+        var text = new StringBuilder();
+        try
+        {
+            for (var controller = UIApplication.SharedApplication.KeyWindow?.RootViewController; controller != null; controller = controller.PresentedViewController)
+                Describe(controller, "", text);
+        }
+        catch (InvalidOperationException)
+        {
+            // The app changed a list while it was read; the next poll reads it again.
+            return "";
+        }
+        return text.AppendLine().ToString();
+    }
+
+    private static void Describe(UIViewController controller, string indent, StringBuilder text)
+    {
+        if (controller is UINavigationController navigation)
+        {
+            text.AppendLine($"{indent}{string.Join(" > ", navigation.ViewControllers.Select(c => c.GetType().Name))}{(navigation.NavigationBarHidden ? " (bar hidden)" : "")}");
+            Describe(navigation.TopViewController, indent + "  ", text);
+            return;
+        }
+        var buttons = controller.NavigationItem.RightBarButtonItems?.Select(b => b.Title ?? b.AccessibilityLabel ?? b.SystemItem?.ToString() ?? "button");
+        text.AppendLine($"{indent}{controller.GetType().Name}{(string.IsNullOrEmpty(controller.Title) ? "" : $" \"{controller.Title}\"")}{(buttons == null ? "" : $" [{string.Join(", ", buttons)}]")}");
+        if (controller is UIAlertController alert)
+        {
+            text.AppendLine($"{indent}  {alert.Message} [{string.Join(", ", alert.Actions.Select(a => a.Title))}]");
+            return;
+        }
+        Describe(controller.View, Outlets(controller), indent + "  ", text);
+    }
+
+    /// <summary>
+    /// A view with its outlet's name where it has one: its text (an outlet's even when empty);
+    /// hidden outlets are said to be so, and no hidden view is entered; a table or collection lists
+    /// its rows' texts; a tab bar its items; a map its camera, its markers' titles and its lines.
+    /// </summary>
+    private static void Describe(UIView view, Dictionary<UIView, string> names, string indent, StringBuilder text)
+    {
+        names.TryGetValue(view, out var name);
+        name ??= view.GetType().Name;
+        if (view.Hidden)
+        {
+            if (names.ContainsKey(view))
+                text.AppendLine($"{indent}{name} (hidden)");
+            return;
+        }
+        switch (view)
+        {
+            case UITableView table:
+                Rows(name, table.VisibleCells, indent, text);
+                return;
+            case UICollectionView collection:
+                Rows(name, collection.VisibleCells, indent, text);
+                return;
+            case Google.Maps.MapView map:
+                var markers = map.Overlays.OfType<Google.Maps.Marker>().ToList();
+                text.AppendLine($"{indent}{name}: at {map.Camera.Target.Latitude:F5},{map.Camera.Target.Longitude:F5} zoom {map.Camera.Zoom}, {markers.Count} markers"
+                    + $"{string.Concat(markers.Where(m => m.Title != null).Select(m => $"\n{indent}  - {m.Title}"))}"
+                    + $"{(map.Overlays.OfType<Google.Maps.Polyline>().Count() is var lines and > 0 ? $"\n{indent}  {lines} lines" : "")}");
+                return;
+            case UITabBar tabBar:
+                text.AppendLine($"{indent}{name}: {string.Join(" | ", tabBar.Items.Select(i => (i == tabBar.SelectedItem ? "*" : "") + i.Title + (i.BadgeValue == null ? "" : $" ({i.BadgeValue})")))}");
+                return;
+        }
+        var value = Text(view);
+        if (!string.IsNullOrEmpty(value) || (value != null && names.ContainsKey(view)))
+            text.AppendLine($"{indent}{name}: {value}");
+        foreach (var subview in view.Subviews)
+            Describe(subview, names, indent, text);
+    }
+
+    private static void Rows(string name, UIView[] cells, string indent, StringBuilder text)
+    {
+        text.AppendLine($"{indent}{name}: {cells.Length} rows");
+        foreach (var cell in cells)
+            text.AppendLine($"{indent}  - {string.Join(" | ", Texts(cell))}");
+    }
+
+    private static string Text(UIView view) => view switch
+    {
+        UILabel label => label.Text ?? "",
+        UIButton button => button.CurrentTitle ?? button.TitleLabel.Text,
+        UITextField field => field.Text,
+        UITextView field => field.Text,
+        UISearchBar bar => bar.Text,
+        UISwitch toggle => toggle.On ? "on" : "off",
+        _ => null,
+    };
+
+    private static IEnumerable<string> Texts(UIView view)
+        => view.Hidden ? Enumerable.Empty<string>()
+            : (Text(view) is { Length: > 0 } text ? new[] { text } : Enumerable.Empty<string>()).Concat(view.Subviews.SelectMany(Texts));
+
+    /// <summary>The view of that name (see Outlets) in the controller.</summary>
+    public static T View<T>(UIViewController controller, string name) where T : UIView
+        => Outlets(controller).Where(pair => pair.Value == name).Select(pair => pair.Key).OfType<T>().First();
+
+    /// <summary>The views the controller names: its outlets, and the fields its code keeps views in.</summary>
+    private static Dictionary<UIView, string> Outlets(UIViewController controller)
+    {
+        var names = new Dictionary<UIView, string>(ReferenceEqualityComparer.Instance);
+        for (var type = controller.GetType(); type != typeof(UIViewController); type = type.BaseType)
+        {
+            const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            foreach (var property in type.GetProperties(members).Where(p => p.GetCustomAttribute<OutletAttribute>() != null))
+            {
+                if (property.GetValue(controller) is UIView view)
+                    names.TryAdd(view, property.Name);
+            }
+            foreach (var field in type.GetFields(members).Where(f => !f.Name.Contains('<')))
+            {
+                if (field.GetValue(controller) is UIView view)
+                    names.TryAdd(view, field.Name.TrimStart('_'));
+            }
+        }
+        return names;
+    }
+
+    /// <summary>The device's answers: the app's version, the device, the network (on line), secure storage (in memory) and permissions.</summary>
+    public sealed class Device : IAppInfo, IDeviceInfo, IConnectivity, ISecureStorage
+    {
+        private readonly Dictionary<string, string> _secure = new();
+
+        public string VersionString => "2.1.0";
+
+        string IDeviceInfo.Model => UIDevice.CurrentDevice.Model;
+        string IDeviceInfo.Manufacturer => "Apple";
+        string IDeviceInfo.VersionString => UIDevice.CurrentDevice.SystemVersion;
+        DevicePlatform IDeviceInfo.Platform => DevicePlatform.iOS;
+
+        NetworkAccess IConnectivity.NetworkAccess => NetworkAccess.Internet;
+        IEnumerable<ConnectionProfile> IConnectivity.ConnectionProfiles => new[] { ConnectionProfile.WiFi };
+        event EventHandler<ConnectivityChangedEventArgs> IConnectivity.ConnectivityChanged { add { } remove { } }
+
+        public Task<string> GetAsync(string key)
+        {
+            lock (_secure)
+                return Task.FromResult(_secure.GetValueOrDefault(key));
+        }
+
+        public Task SetAsync(string key, string value)
+        {
+            lock (_secure)
+                _secure[key] = value;
+            return Task.CompletedTask;
+        }
+
+        public bool Remove(string key)
+        {
+            lock (_secure)
+                return _secure.Remove(key);
+        }
+
+        /// <summary>
+        /// Hands the device's answers to the MAUI stand-in. The location permission is as given
+        /// (undetermined: never asked, and allowed when asked); notifications are allowed.
+        /// </summary>
+        public static Device Install(string locationPermission)
+        {
+            var device = new Device();
+            AppInfo.SetCurrent(device);
+            DeviceInfo.SetCurrent(device);
+            Connectivity.SetCurrent(device);
+            SecureStorage.SetDefault(device);
+            Permissions.SetStatus<Permissions.PostNotifications>(PermissionStatus.Granted);
+            Permissions.SetStatus<Permissions.LocationWhenInUse>(locationPermission switch
+            {
+                "granted" => PermissionStatus.Granted,
+                "denied" => PermissionStatus.Denied,
+                _ => PermissionStatus.Unknown,
+            });
+            Permissions.SetAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Granted);
+            return device;
+        }
+    }
+}
