@@ -127,14 +127,18 @@ public static class Host
             Describe(navigation.TopViewController, indent + "  ", text);
             return;
         }
-        var buttons = controller.NavigationItem.RightBarButtonItems?.Select(b => b.Title ?? b.AccessibilityLabel ?? b.SystemItem?.ToString() ?? "button");
-        text.AppendLine($"{indent}{controller.GetType().Name}{(string.IsNullOrEmpty(controller.Title) ? "" : $" \"{controller.Title}\"")}{(buttons == null ? "" : $" [{string.Join(", ", buttons)}]")}");
+        var buttons = new[] { controller.NavigationItem.LeftBarButtonItem }.Concat(controller.NavigationItem.RightBarButtonItems ?? Array.Empty<UIBarButtonItem>())
+            .Where(b => b != null).Select(b => b.Title ?? b.AccessibilityLabel ?? b.SystemItem?.ToString() ?? "button").ToList();
+        text.AppendLine($"{indent}{controller.GetType().Name}{(string.IsNullOrEmpty(controller.Title) ? "" : $" \"{controller.Title}\"")}{(buttons.Count == 0 ? "" : $" [{string.Join(", ", buttons)}]")}");
         if (controller is UIAlertController alert)
         {
             text.AppendLine($"{indent}  {alert.Message} [{string.Join(", ", alert.Actions.Select(a => a.Title))}]");
             return;
         }
-        Describe(controller.View, Outlets(controller), indent + "  ", text);
+        var names = Outlets(controller);
+        if (controller.NavigationItem.TitleView is { } titleView)
+            Describe(titleView, names, indent + "  ", text);
+        Describe(controller.View, names, indent + "  ", text);
     }
 
     /// <summary>
@@ -192,6 +196,9 @@ public static class Host
         UITextView field => field.Text,
         UISearchBar bar => bar.Text,
         UISwitch toggle => toggle.On ? "on" : "off",
+        UIPageControl pages => $"page {pages.CurrentPage + 1} of {pages.Pages}",
+        UIDatePicker picker => ((DateTime)picker.Date).ToLocalTime().ToString("HH:mm", CultureInfo.InvariantCulture),
+        UISegmentedControl segments => $"segment {segments.SelectedSegment}",
         _ => null,
     };
 
@@ -199,29 +206,33 @@ public static class Host
         => view.Hidden ? Enumerable.Empty<string>()
             : (Text(view) is { Length: > 0 } text ? new[] { text } : Enumerable.Empty<string>()).Concat(view.Subviews.SelectMany(Texts));
 
-    /// <summary>The view of that name (see Outlets) in the controller.</summary>
-    public static T View<T>(UIViewController controller, string name) where T : UIView
-        => Outlets(controller).Where(pair => pair.Value == name).Select(pair => pair.Key).OfType<T>().First();
+    /// <summary>What the controller names so (see Named): a view of it, or a controller it keeps.</summary>
+    public static T Find<T>(UIViewController controller, string name) where T : NSObject
+        => Named(controller).Where(pair => pair.Name == name).Select(pair => pair.Value).OfType<T>().First();
 
-    /// <summary>The views the controller names: its outlets, and the fields its code keeps views in.</summary>
+    /// <summary>The views the controller names (see Named), by their names.</summary>
     private static Dictionary<UIView, string> Outlets(UIViewController controller)
     {
         var names = new Dictionary<UIView, string>(ReferenceEqualityComparer.Instance);
+        foreach (var (name, value) in Named(controller))
+        {
+            if (value is UIView view)
+                names.TryAdd(view, name);
+        }
+        return names;
+    }
+
+    /// <summary>What the controller names: its outlets, and the fields its code keeps views and controllers in.</summary>
+    private static IEnumerable<(string Name, NSObject Value)> Named(UIViewController controller)
+    {
         for (var type = controller.GetType(); type != typeof(UIViewController); type = type.BaseType)
         {
             const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             foreach (var property in type.GetProperties(members).Where(p => p.GetCustomAttribute<OutletAttribute>() != null))
-            {
-                if (property.GetValue(controller) is UIView view)
-                    names.TryAdd(view, property.Name);
-            }
-            foreach (var field in type.GetFields(members).Where(f => !f.Name.Contains('<')))
-            {
-                if (field.GetValue(controller) is UIView view)
-                    names.TryAdd(view, field.Name.TrimStart('_'));
-            }
+                yield return (property.Name, property.GetValue(controller) as NSObject);
+            foreach (var field in type.GetFields(members).Where(f => !f.Name.Contains('<') && typeof(NSObject).IsAssignableFrom(f.FieldType)))
+                yield return (field.Name.TrimStart('_'), field.GetValue(controller) as NSObject);
         }
-        return names;
     }
 
     /// <summary>The device's answers: the app's version, the device, the network (on line), secure storage (in memory) and permissions.</summary>

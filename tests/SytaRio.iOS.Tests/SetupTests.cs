@@ -6,6 +6,7 @@ using Xunit;
 
 namespace SytaRio.iOS.Tests;
 
+[Collection("Mvx")]
 public class SetupTests
 {
     /// <summary>
