@@ -17,7 +17,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
-using Microsoft.Maui.ApplicationModel;
 
 namespace SytaRio.AndroidHost;
 
@@ -36,18 +35,8 @@ public static class Host
     {
         string Option(string name, string fallback) => Array.IndexOf(args, name) is var i and >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
         // The device's answers (app version, device, network on line, secure storage in memory), as
-        // the tests hand them; the location permission as given (undetermined: never asked, and
-        // allowed when asked); notifications and Bluetooth allowed.
-        var device = SytaRio.Core.Tests.TestDevice.Install();
-        Permissions.SetStatus<Permissions.PostNotifications>(PermissionStatus.Granted);
-        Permissions.SetStatus<Permissions.Bluetooth>(PermissionStatus.Granted);
-        Permissions.SetStatus<Permissions.LocationWhenInUse>(Option("--location-permission", "granted") switch
-        {
-            "granted" => PermissionStatus.Granted,
-            "denied" => PermissionStatus.Denied,
-            _ => PermissionStatus.Unknown,
-        });
-        Permissions.SetAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Granted);
+        // the tests hand them, and its permissions (see TestDevice.Permit).
+        var device = SytaRio.Core.Tests.TestDevice.Install().Permit(Option("--location-permission", "granted"));
 
         var manifest = ApkAssets.Manifest.Root;
         var application = (Application)Activator.CreateInstance(ApkAssets.FindClass((string)manifest.Element("application").Attribute(AndroidNs + "name")),
@@ -71,36 +60,9 @@ public static class Host
         return application;
     }
 
-    /// <summary>
-    /// Polls the screen in front until it has not changed for the quiet time (or the timeout
-    /// passes), printing each screen that stays unchanged for half a second; returns the last.
-    /// </summary>
+    /// <summary>Waits until the screen in front settles, printing it as it goes (see Settling).</summary>
     public static string WaitUntilSettled(Action<string> print, double quietSeconds = 3, double timeoutSeconds = 60)
-    {
-        string last = null, printed = null;
-        var changed = DateTime.UtcNow;
-        var until = DateTime.UtcNow.AddSeconds(timeoutSeconds);
-        while (DateTime.UtcNow < until)
-        {
-            var screen = Screen(ActivityThread.Activities.LastOrDefault());
-            var stable = DateTime.UtcNow - changed;
-            if (screen != last)
-            {
-                last = screen;
-                changed = DateTime.UtcNow;
-            }
-            else if (screen != printed && stable.TotalSeconds >= 0.5)
-            {
-                print(printed = screen);
-            }
-            else if (screen == printed && stable.TotalSeconds >= quietSeconds)
-            {
-                break;
-            }
-            Thread.Sleep(100);
-        }
-        return last;
-    }
+        => Hosts.Settling.WaitUntilSettled(() => Screen(ActivityThread.Activities.LastOrDefault()), print, quietSeconds, timeoutSeconds);
 
     /// <summary>
     /// The activity, its fragments, and their views: each one that has a text, or an id and no

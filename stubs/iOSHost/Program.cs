@@ -13,10 +13,7 @@ using System.Reflection;
 using System.Text;
 using CoreLocation;
 using Foundation;
-using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices;
-using Microsoft.Maui.Networking;
-using Microsoft.Maui.Storage;
 using UIKit;
 
 namespace SytaRio.iOSHost;
@@ -36,8 +33,10 @@ public static class Host
     public static UIApplication Start(string[] args)
     {
         string Option(string name, string fallback) => Array.IndexOf(args, name) is var i and >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
+        // The device's answers (app version, device, network on line, secure storage in memory), as
+        // the tests hand them, on iOS, and its permissions (see TestDevice.Permit).
         var permission = Option("--location-permission", "granted");
-        Device.Install(permission);
+        SytaRio.Core.Tests.TestDevice.Install().Permit(permission).Platform = DevicePlatform.iOS;
         if (permission != "undetermined")
             CLLocationManager.ReportAuthorization(permission == "granted" ? CLAuthorizationStatus.AuthorizedWhenInUse : CLAuthorizationStatus.Denied);
 
@@ -68,36 +67,9 @@ public static class Host
         return application;
     }
 
-    /// <summary>
-    /// Polls the screen until it has not changed for the quiet time (or the timeout passes),
-    /// printing each screen that stays unchanged for half a second; returns the last.
-    /// </summary>
+    /// <summary>Waits until the screen in front settles, printing it as it goes (see Settling).</summary>
     public static string WaitUntilSettled(Action<string> print, double quietSeconds = 3, double timeoutSeconds = 60)
-    {
-        string last = null, printed = null;
-        var changed = DateTime.UtcNow;
-        var until = DateTime.UtcNow.AddSeconds(timeoutSeconds);
-        while (DateTime.UtcNow < until)
-        {
-            var screen = Screen();
-            var stable = DateTime.UtcNow - changed;
-            if (screen != last)
-            {
-                last = screen;
-                changed = DateTime.UtcNow;
-            }
-            else if (screen != printed && stable.TotalSeconds >= 0.5)
-            {
-                print(printed = screen);
-            }
-            else if (screen == printed && stable.TotalSeconds >= quietSeconds)
-            {
-                break;
-            }
-            Thread.Sleep(100);
-        }
-        return last;
-    }
+        => Hosts.Settling.WaitUntilSettled(Screen, print, quietSeconds, timeoutSeconds);
 
     /// <summary>
     /// What the key window shows: its controller in front (the top of a navigation stack, then
@@ -232,64 +204,6 @@ public static class Host
                 yield return (property.Name, property.GetValue(controller) as NSObject);
             foreach (var field in type.GetFields(members).Where(f => !f.Name.Contains('<') && typeof(NSObject).IsAssignableFrom(f.FieldType)))
                 yield return (field.Name.TrimStart('_'), field.GetValue(controller) as NSObject);
-        }
-    }
-
-    /// <summary>The device's answers: the app's version, the device, the network (on line), secure storage (in memory) and permissions.</summary>
-    public sealed class Device : IAppInfo, IDeviceInfo, IConnectivity, ISecureStorage
-    {
-        private readonly Dictionary<string, string> _secure = new();
-
-        public string VersionString => "2.1.0";
-
-        string IDeviceInfo.Model => UIDevice.CurrentDevice.Model;
-        string IDeviceInfo.Manufacturer => "Apple";
-        string IDeviceInfo.VersionString => UIDevice.CurrentDevice.SystemVersion;
-        DevicePlatform IDeviceInfo.Platform => DevicePlatform.iOS;
-
-        NetworkAccess IConnectivity.NetworkAccess => NetworkAccess.Internet;
-        IEnumerable<ConnectionProfile> IConnectivity.ConnectionProfiles => new[] { ConnectionProfile.WiFi };
-        event EventHandler<ConnectivityChangedEventArgs> IConnectivity.ConnectivityChanged { add { } remove { } }
-
-        public Task<string> GetAsync(string key)
-        {
-            lock (_secure)
-                return Task.FromResult(_secure.GetValueOrDefault(key));
-        }
-
-        public Task SetAsync(string key, string value)
-        {
-            lock (_secure)
-                _secure[key] = value;
-            return Task.CompletedTask;
-        }
-
-        public bool Remove(string key)
-        {
-            lock (_secure)
-                return _secure.Remove(key);
-        }
-
-        /// <summary>
-        /// Hands the device's answers to the MAUI stand-in. The location permission is as given
-        /// (undetermined: never asked, and allowed when asked); notifications are allowed.
-        /// </summary>
-        public static Device Install(string locationPermission)
-        {
-            var device = new Device();
-            AppInfo.SetCurrent(device);
-            DeviceInfo.SetCurrent(device);
-            Connectivity.SetCurrent(device);
-            SecureStorage.SetDefault(device);
-            Permissions.SetStatus<Permissions.PostNotifications>(PermissionStatus.Granted);
-            Permissions.SetStatus<Permissions.LocationWhenInUse>(locationPermission switch
-            {
-                "granted" => PermissionStatus.Granted,
-                "denied" => PermissionStatus.Denied,
-                _ => PermissionStatus.Unknown,
-            });
-            Permissions.SetAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Granted);
-            return device;
         }
     }
 }

@@ -15,6 +15,8 @@ public class TestDevice : IAppInfo, IDeviceInfo, IDeviceDisplay, ISecureStorage,
 
     public string AppVersion { get; set; } = "2.1.0";
 
+    public DevicePlatform Platform { get; set; } = DevicePlatform.Android;
+
     public static TestDevice Install()
     {
         var device = new TestDevice();
@@ -26,12 +28,30 @@ public class TestDevice : IAppInfo, IDeviceInfo, IDeviceDisplay, ISecureStorage,
         return device;
     }
 
+    /// <summary>
+    /// The app's permissions: the location one as given (undetermined: never asked, and allowed
+    /// when asked); notifications and Bluetooth allowed.
+    /// </summary>
+    public TestDevice Permit(string locationPermission)
+    {
+        Permissions.SetStatus<Permissions.PostNotifications>(PermissionStatus.Granted);
+        Permissions.SetStatus<Permissions.Bluetooth>(PermissionStatus.Granted);
+        Permissions.SetStatus<Permissions.LocationWhenInUse>(locationPermission switch
+        {
+            "granted" => PermissionStatus.Granted,
+            "denied" => PermissionStatus.Denied,
+            _ => PermissionStatus.Unknown,
+        });
+        Permissions.SetAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Granted);
+        return this;
+    }
+
     string IAppInfo.VersionString => AppVersion;
 
     string IDeviceInfo.Model => "Test";
     string IDeviceInfo.Manufacturer => "Test";
     string IDeviceInfo.VersionString => "14";
-    DevicePlatform IDeviceInfo.Platform => DevicePlatform.Android;
+    DevicePlatform IDeviceInfo.Platform => Platform;
 
     DisplayInfo IDeviceDisplay.MainDisplayInfo => new(1080, 2340);
 
