@@ -1016,6 +1016,21 @@ namespace SytaRio.Core.ViewModels
         {
             if (message.Item != null)
             {
+                // The action picked on the search page: showing on the map moves the camera
+                // there; a place used as the trip's start or end goes to the trip planner; seeing
+                // arrivals opens them, below.
+                if (message.Action == ActionType.ShowOnMap)
+                {
+                    MoveMapTo(message.Item.Coordinates, disableUserLocationFollow: true);
+                    return;
+                }
+                if (message.Action is ActionType.UseAsTo or ActionType.UseAsFrom)
+                {
+                    if (!IsDirectionsModeOn)
+                        ToggleDirectionsMode.Execute();
+                    MessengerService.Publish(new SelectPlaceMessage(this, message.Item, message.Action == ActionType.UseAsFrom));
+                    return;
+                }
                 // The proxy location is set before refreshing so the next page works from the
                 // searched place.
                 Mvx.IoCProvider.Resolve<ProxyLocationService>().CurrentLocation = message.Item.Coordinates;
