@@ -30,7 +30,8 @@ public class AppTests(ApiServer server)
 
     /// <summary>
     /// A nearby route tapped on the home map, and its direction chosen, opens the route panel at
-    /// the stop nearest the user: its next departures and schedule, and the route's stops on the map.
+    /// the stop nearest the user: its next departures and schedule, and the route's stops on the
+    /// map; another route chosen then shows in the panel instead.
     /// </summary>
     [Fact]
     public void ARouteNearbyShowsItsStopsDepartures()
@@ -44,6 +45,12 @@ public class AppTests(ApiServer server)
         Assert.Contains("StopNameLabel: Market Square (11005)", screen);
         Assert.Contains("UpcomingArrivalsCollectionView: 3 rows", screen);
         Assert.Contains("      - Market Square", screen);
+        Assert.DoesNotContain("RouteInfoPanel (hidden)", screen);
+
+        // Another route, while the panel is open, takes its place there.
+        IosApp.TapRow("arrivalsTableView", 1);
+        screen = IosApp.TapAlert("32 Eastbound");
+        Assert.Contains("RouteNameLabel: 32 Main St Crosstown", screen);
         Assert.DoesNotContain("RouteInfoPanel (hidden)", screen);
     }
 

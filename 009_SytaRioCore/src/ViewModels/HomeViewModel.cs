@@ -922,9 +922,9 @@ namespace SytaRio.Core.ViewModels
 				{
 					ClearMapRoutesAndBuses();
 				}
-				// Hide route panel, show bottom information panel
+				// The bottom panel shows the route information; it is not hidden meanwhile, as
+				// the view takes a hidden panel for one the user closed, and closes the route.
 				IsRouteInformationVisible = true;
-				IsBottomPanelVisible = false;
 				// The direction shown, and its route, become the selection.
 				SelectedRoute = direction.RouteReference;
 				SelectedDirection = direction;
@@ -975,9 +975,8 @@ namespace SytaRio.Core.ViewModels
                 FullRouteInfo routeInfo = await _apiService.FullRouteInfo(routeId);
                 DisplayRoute(routeInfo, directionId);
 
-                // Hide route panel, show bottom information panel
+                // The bottom panel shows the route information (not hidden meanwhile, as above).
                 IsRouteInformationVisible = true;
-                IsBottomPanelVisible = false;
 
                 // The panel and schedule are filled only when the direction exists and the stop
                 // lies on one of its variants.
@@ -993,6 +992,9 @@ namespace SytaRio.Core.ViewModels
                         var upcomingArrivals = await ApiHelpers.ProcessApiRequest(() =>
                             _apiService.GetStopSchedule(stopId, routeId, directionModel.Cardinal,
                                                         DateTime.Now.Date, true));
+                        // The stop's arrivals are the direction's, as RefreshStopSchedule keeps them.
+                        directionModel.Arrivals = upcomingArrivals;
+                        directionModel.UpdateArrivals();
 
                         // this is same as OnSelectRouteMessage(), but let's wait on server
                         SelectedRoute = routeInfoModel;
