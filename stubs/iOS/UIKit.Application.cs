@@ -1,7 +1,7 @@
 // Stand-in for the application level of UIKit (.NET for iOS): UIApplication.Main makes the
-// application and its delegate and launches it; the application keeps its windows (in one scene),
-// the local notifications scheduled, and the URLs it was asked to open; a
-// window shows its root controller. The device (UIDevice, UIScreen) answers what the host sets.
+// application and its delegate and launches it, with the launch options the host sets; the
+// application keeps its windows (in one scene), the local notifications scheduled, and the URLs it
+// was asked to open; a window shows its root controller. The device (UIDevice, UIScreen) answers what the host sets.
 using CoreGraphics;
 using Foundation;
 using ObjCRuntime;
@@ -71,6 +71,11 @@ namespace UIKit
 
         public static readonly NSString LaunchOptionsLocalNotificationKey = new NSString("UIApplicationLaunchOptionsLocalNotificationKey");
 
+        public static readonly NSString LaunchOptionsUrlKey = new NSString("UIApplicationLaunchOptionsURLKey");
+
+        /// <summary>What the system launches the app with (the link that opened it, say); the host sets it before Main.</summary>
+        public static NSDictionary LaunchOptions { get; set; }
+
         public static UIApplication SharedApplication { get; } = new UIApplication();
 
         public IUIApplicationDelegate Delegate { get; private set; }
@@ -103,18 +108,24 @@ namespace UIKit
 
         /// <summary>
         /// Starts the app as iOS does: makes the application delegate of the given type, then runs its
-        /// launching (WillFinishLaunching, FinishedLaunching) and activation (OnActivated). With no run
-        /// loop here, it then returns; the host goes on from there.
+        /// launching (WillFinishLaunching, FinishedLaunching) with the launch options, hands it the link
+        /// it was opened with (OpenUrl), and activates it (OnActivated), after which its visible windows
+        /// show their controllers. With no run loop here, it then returns; the host goes on from there.
         /// </summary>
         public static void Main(string[] args, string principalClassName, Type delegateType)
         {
             var application = SharedApplication;
+            var options = LaunchOptions;
             var appDelegate = (UIApplicationDelegate)Activator.CreateInstance(delegateType);
             application.Delegate = appDelegate;
-            appDelegate.WillFinishLaunching(application, null);
-            appDelegate.FinishedLaunching(application, null);
+            application.ApplicationState = UIApplicationState.Inactive;
+            var launched = appDelegate.WillFinishLaunching(application, options) & appDelegate.FinishedLaunching(application, options);
+            if (launched && options?[LaunchOptionsUrlKey] is NSUrl url)
+                appDelegate.OpenUrl(application, url, options);
             application.ApplicationState = UIApplicationState.Active;
             appDelegate.OnActivated(application);
+            foreach (var window in application.Windows.Where(window => !window.Hidden))
+                window.RootViewController?.Appear(false);
         }
 
         public void SetStatusBarStyle(UIStatusBarStyle statusBarStyle, bool animated) => StatusBarStyle = statusBarStyle;
@@ -212,7 +223,7 @@ namespace UIKit
             }
         }
 
-        /// <summary>Makes this the key window and shows it, with its root controller.</summary>
+        /// <summary>Makes this the key window and shows it, with its root controller (once the app is active, as its first frame).</summary>
         public virtual void MakeKeyAndVisible()
         {
             WindowScene ??= UIApplication.SharedApplication.Scene;
@@ -220,7 +231,8 @@ namespace UIKit
             foreach (var window in WindowScene.Windows)
                 window.IsKeyWindow = window == this;
             Hidden = false;
-            _rootViewController?.Appear(false);
+            if (UIApplication.SharedApplication.ApplicationState == UIApplicationState.Active)
+                _rootViewController?.Appear(false);
         }
     }
 

@@ -1,9 +1,9 @@
 // The host example of the iOS app: it does the iOS system's part and no more. It plays the device
 // (the answers of the MAUI stand-in with the platform iOS, the location authorization and the
 // location CoreLocation reports), runs the app's entry point, Application.Main, whose
-// UIApplication.Main makes the AppDelegate and launches it, hands the delegate a link or a tapped
-// local notification given on the command line, as iOS does, and prints each screen the app shows
-// until the app settles.
+// UIApplication.Main makes the AppDelegate and launches it (with the link that opened the app, if
+// one is given), hands the delegate a local notification tapped while the app runs, or one of its
+// actions, as iOS does, and prints each screen the app shows until the app settles.
 //
 //   dotnet run --project stubs/iOSHost -- [--lat 38.91476] [--lon -77.0544] [--link <uri>]
 //       [--notification StopId=1005,RouteId=10,Cardinal=Northbound [--action ReviewArrivalsActionId]]
@@ -28,7 +28,7 @@ public static class Host
 
     /// <summary>
     /// Plays the device, launches the app through its entry point, reports the location, and hands
-    /// the delegate the link or the notification given.
+    /// the delegate the notification given.
     /// </summary>
     public static UIApplication Start(string[] args)
     {
@@ -40,7 +40,12 @@ public static class Host
         if (permission != "undetermined")
             CLLocationManager.ReportAuthorization(permission == "granted" ? CLAuthorizationStatus.AuthorizedWhenInUse : CLAuthorizationStatus.Denied);
 
-        // The entry point of the app's executable, as the system runs it.
+        // The entry point of the app's executable, as the system runs it, launching the app with the
+        // link that opened it, if any.
+        var launchOptions = new NSMutableDictionary();
+        if (Option("--link", null) is { } link)
+            launchOptions.Add(UIApplication.LaunchOptionsUrlKey, new NSUrl(link));
+        UIApplication.LaunchOptions = launchOptions;
         typeof(SytaRio.iOS.Application).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, new object[] { Array.Empty<string>() });
         var application = UIApplication.SharedApplication;
 
@@ -50,8 +55,6 @@ public static class Host
             double.Parse(Option("--lon", "-77.0544"), CultureInfo.InvariantCulture)));
 
         var appDelegate = (UIApplicationDelegate)application.Delegate;
-        if (Option("--link", null) is { } link)
-            appDelegate.OpenUrl(application, new NSUrl(link), new NSDictionary());
         if (Option("--notification", null) is { } payload)
         {
             // The local notification the user tapped (or one of its actions), with its user info.
@@ -116,7 +119,8 @@ public static class Host
     /// <summary>
     /// A view with its outlet's name where it has one: its text (an outlet's even when empty);
     /// hidden outlets are said to be so, and no hidden view is entered; a table or collection lists
-    /// its rows' texts; a tab bar its items; a map its camera, its markers' titles and its lines.
+    /// its rows' texts, then its other views; a tab bar its items; a map its camera, its markers'
+    /// titles and its lines.
     /// </summary>
     private static void Describe(UIView view, Dictionary<UIView, string> names, string indent, StringBuilder text)
     {
@@ -132,10 +136,10 @@ public static class Host
         {
             case UITableView table:
                 Rows(name, table.VisibleCells, indent, text);
-                return;
+                break;
             case UICollectionView collection:
                 Rows(name, collection.VisibleCells, indent, text);
-                return;
+                break;
             case Google.Maps.MapView map:
                 var markers = map.Overlays.OfType<Google.Maps.Marker>().ToList();
                 text.AppendLine($"{indent}{name}: at {map.Camera.Target.Latitude:F5},{map.Camera.Target.Longitude:F5} zoom {map.Camera.Zoom}, {markers.Count} markers"
@@ -149,7 +153,8 @@ public static class Host
         var value = Text(view);
         if (!string.IsNullOrEmpty(value) || (value != null && names.ContainsKey(view)))
             text.AppendLine($"{indent}{name}: {value}");
-        foreach (var subview in view.Subviews)
+        // A table's or collection's cells are its rows, above; its other views are shown as any.
+        foreach (var subview in view.Subviews.Where(v => v is not (UITableViewCell or UICollectionReusableView)))
             Describe(subview, names, indent, text);
     }
 
@@ -171,6 +176,7 @@ public static class Host
         UIPageControl pages => $"page {pages.CurrentPage + 1} of {pages.Pages}",
         UIDatePicker picker => ((DateTime)picker.Date).ToLocalTime().ToString("HH:mm", CultureInfo.InvariantCulture),
         UISegmentedControl segments => $"segment {segments.SelectedSegment}",
+        WebKit.WKWebView web => web.Url?.AbsoluteString,
         _ => null,
     };
 
