@@ -847,6 +847,9 @@ namespace SytaRio.Core.ViewModels
                         // Reapplies the highlighted route by Id, because replaced route objects do
                         // not carry the earlier selection flag.
                         UpdateRouteListSelection();
+                        // The tab bars' nearby arrivals badge: the directions nearby, as the menu
+                        // page is opened with.
+                        MessengerService.Publish(new RoutesNearbyUpdatedMessage(this) { RoutesCount = CurrentRoutes?.Sum(r => r.Directions.Count) ?? 0 });
                     }
                 });
         }
