@@ -49,6 +49,9 @@ public static class Host
         typeof(SytaRio.iOS.Application).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, new object[] { Array.Empty<string>() });
         var application = UIApplication.SharedApplication;
 
+        // The user allows the app the location when the device asks.
+        if (CLLocationManager.IsAuthorizationPromptShown)
+            CLLocationManager.ReportAuthorization(CLAuthorizationStatus.AuthorizedWhenInUse);
         // The device's location, told to the app's location managers.
         CLLocationManager.ReportLocation(new CLLocation(
             double.Parse(Option("--lat", "38.91476"), CultureInfo.InvariantCulture),
