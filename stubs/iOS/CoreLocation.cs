@@ -286,9 +286,11 @@ namespace CoreLocation
             Delegate?.DidDetermineState(this, state, region);
         }
 
-        /// <summary>Done by the host: the device is at the location; managers updating location report it.</summary>
+        /// <summary>Done by the host: the device is at the location; managers updating location report it, once the app may know it.</summary>
         public static void ReportLocation(CLLocation location)
         {
+            if (Status is not (CLAuthorizationStatus.AuthorizedAlways or CLAuthorizationStatus.AuthorizedWhenInUse))
+                return;
             foreach (var manager in Live().Where(m => m.IsUpdatingLocation))
             {
                 manager.Location = location;
