@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Android.App;
 using MvvmCross;
 using MvvmCross.Navigation;
@@ -13,7 +14,7 @@ namespace SytaRio.Droid.Views
     /// The home screen: the activity of the tabs, which hosts the tab fragments, and so the current
     /// activity of the services they call. A tap on a tracking notification opens it. It shows the
     /// screen of the selected tab, which its tab buttons choose, and the trip a link that opened the
-    /// app asked for.
+    /// app asked for. It is also the map home the search opens from (no map is drawn).
     /// </summary>
     [Activity(Name = "sytario.droid.views.HomeView")]
     public class HomeView : BaseActivity<TabsViewModel>
@@ -47,8 +48,16 @@ namespace SytaRio.Droid.Views
             FindViewById(Resource.Id.tab_fare).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.FareViewIndex;
             FindViewById(Resource.Id.tab_recent).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.RecentStopsViewIndex;
             FindViewById(Resource.Id.tab_menu).Click += (s, e) => ViewModel.DataService.SelectedTabIndex = TabsViewModel.MenuViewIndex;
+            FindViewById(Resource.Id.search_button).Click += (s, e) => _ = ShowSearch();
 
             _ = ShowLinkedTrip();
+        }
+
+        /// <summary>The search looks around the map's centre, which is where the home's departures are.</summary>
+        private Task ShowSearch()
+        {
+            Mvx.IoCProvider.Resolve<IAppStateService<AppState>>().AppState.CurrentMapView = new MapViewSettings(Mvx.IoCProvider.Resolve<SytaRio.Core.ILocationService>().CurrentLocation, 14);
+            return Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<SearchViewModel>();
         }
 
         /// <summary>
