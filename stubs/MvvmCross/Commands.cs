@@ -1,5 +1,6 @@
 // Stand-in for MvvmCross.Commands: synchronous and asynchronous commands.
 using System.Windows.Input;
+using MvvmCross.Binding;
 
 namespace MvvmCross.Commands
 {
@@ -99,7 +100,8 @@ namespace MvvmCross.Commands
             }
         }
 
-        private static T Cast(object parameter) => parameter is T typed ? typed : default;
+        /// <summary>The parameter as a T, made safe as a binding makes a value (a Java string tag becomes its text).</summary>
+        private static T Cast(object parameter) => parameter is T typed ? typed : typeof(T).MakeSafeValue(parameter) is T safe ? safe : default;
     }
 
     /// <summary>

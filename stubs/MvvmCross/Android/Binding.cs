@@ -417,7 +417,7 @@ namespace MvvmCross.DroidX.RecyclerView
         }
     }
 
-    /// <summary>A recycler adapter over ItemsSource: a holder per item from the item template; a tap runs ItemClick with the item.</summary>
+    /// <summary>A recycler adapter over ItemsSource: a holder per item from the layout of its view type (the item template); a tap runs ItemClick with the item.</summary>
     public class MvxRecyclerAdapter : RecyclerView.Adapter, IMvxRecyclerAdapter
     {
         private IEnumerable _itemsSource;
@@ -453,6 +453,9 @@ namespace MvvmCross.DroidX.RecyclerView
 
         public object GetItem(int position) => _itemsSource?.Cast<object>().ElementAtOrDefault(position);
 
+        /// <summary>The view type of an item is the layout its view is inflated from: the item template.</summary>
+        public override int GetItemViewType(int position) => ItemTemplateId;
+
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var itemBindingContext = new MvxAndroidBindingContext(parent.Context, null);
@@ -466,7 +469,7 @@ namespace MvvmCross.DroidX.RecyclerView
         }
 
         protected virtual View InflateViewForHolder(ViewGroup parent, int viewType, IMvxAndroidBindingContext bindingContext)
-            => bindingContext.BindingInflate(ItemTemplateId, parent, false);
+            => bindingContext.BindingInflate(viewType, parent, false);
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position) => ((MvxRecyclerViewHolder)holder).DataContext = GetItem(position);
 
