@@ -2,7 +2,8 @@
 // callbacks, activities and services (the system's part, ActivityThread, creates those of the app an
 // intent names and drives their lifecycle through the Perform* calls), an activity's options menu (built when the activity
 // resumes or asks for it again; the host taps its items), alert dialogs, date and time pickers,
-// dialog fragments, pending intents, notifications and the notification manager. Nothing is drawn:
+// dialog fragments, pending intents (a tap sends one: its broadcast to the app's receiver the intent
+// names, or its activity started), notifications and the notification manager. Nothing is drawn:
 // a shown dialog is listed in Dialog.Showing with its title, message and buttons until it is
 // dismissed; a posted notification is kept by the manager until it is cancelled.
 using Android.Content;
@@ -18,14 +19,17 @@ namespace Android.App
         private static Context _context;
         private readonly List<IActivityLifecycleCallbacks> _lifecycleCallbacks = new();
 
+        /// <summary>An application object starts a new process of the app: the old one's activities and services end.</summary>
         public Application()
         {
             _context = this;
+            ActivityThread.NewProcess();
         }
 
         public Application(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
             _context = this;
+            ActivityThread.NewProcess();
         }
 
         /// <summary>
@@ -298,6 +302,33 @@ namespace Android.App
         {
             if (Component(intent) is { } type)
                 Post(() => EndService(type));
+        }
+
+        /// <summary>A broadcast to the app's receiver the intent names: a new receiver is told of it.</summary>
+        internal static void SendBroadcast(Intent intent)
+        {
+            if (Component(intent) is { } type && typeof(BroadcastReceiver).IsAssignableFrom(type))
+                Post(() => ((BroadcastReceiver)Create(type)).OnReceive(Application.Context, intent));
+        }
+
+        /// <summary>The app's process starts anew: the activities of the old one are destroyed, its services and dialogs end.</summary>
+        internal static void NewProcess()
+        {
+            List<Activity> activities;
+            List<Service> services;
+            lock (Lock)
+            {
+                activities = Enumerable.Reverse(BackStack).ToList();
+                services = RunningServices.Values.ToList();
+                BackStack.Clear();
+                RunningServices.Clear();
+                Messages.Clear();
+            }
+            activities.FirstOrDefault()?.PerformPause();
+            activities.FirstOrDefault()?.PerformStop();
+            activities.ForEach(a => a.PerformDestroy());
+            services.ForEach(s => s.OnDestroy());
+            Dialog.Showing.ToList().ForEach(d => d.Dismiss());
         }
 
         private static Type Component(Intent intent) => intent.Component == null ? null : Android.Content.Res.ApkAssets.FindClass(intent.Component.ClassName);
@@ -789,6 +820,15 @@ namespace Android.App
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(intent, requestCode, false);
 
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(intent, requestCode, true);
+
+        /// <summary>What the system does when the user taps it: the broadcast is sent, or the activity started.</summary>
+        public void Send()
+        {
+            if (IsBroadcast)
+                ActivityThread.SendBroadcast(Intent);
+            else
+                Application.Context.StartActivity(Intent);
+        }
     }
 
     [Flags]

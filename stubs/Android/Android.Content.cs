@@ -100,6 +100,13 @@ namespace Android.Content
                 return RunningServices.RemoveAll(s => Equals(s.Component, name.Component)) > 0;
         }
 
+        /// <summary>The app's data (its preferences) is wiped, as on a fresh install.</summary>
+        internal static void ClearData()
+        {
+            lock (Preferences)
+                Preferences.Clear();
+        }
+
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
         {
             lock (Preferences)
@@ -529,8 +536,11 @@ namespace Android.Content.PM
                 return _granted.Contains(permission) ? Permission.Granted : Permission.Denied;
         }
 
+        /// <summary>Installs a package; the app's own starts with no data.</summary>
         public void AddPackage(PackageInfo package, params ResolveInfo[] activities)
         {
+            if (package.PackageName == Android.App.Application.Context.PackageName)
+                Context.ClearData();
             lock (_packages)
             {
                 _packages[package.PackageName] = package;

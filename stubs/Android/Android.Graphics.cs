@@ -1,6 +1,7 @@
 // Stand-in for Android.Graphics and Android.Graphics.Drawables (Mono.Android): colours, points and
 // rectangles compute as on a device; a bitmap keeps its size, a paint its settings, a drawable its
-// resource id, bounds and colour. Nothing is drawn: a canvas counts what it was asked to draw.
+// resource id, bounds and colour. Nothing is drawn: a canvas counts what it was asked to draw and
+// keeps the texts drawn on it.
 namespace Android.Graphics
 {
     /// <summary>An ARGB colour, as an int on the Java side.</summary>
@@ -303,7 +304,14 @@ namespace Android.Graphics
 
         public void DrawCircle(float cx, float cy, float radius, Paint paint) => DrawCalls++;
 
-        public void DrawText(string text, float x, float y, Paint paint) => DrawCalls++;
+        /// <summary>The texts drawn on it, in order.</summary>
+        public List<string> Texts { get; } = new();
+
+        public void DrawText(string text, float x, float y, Paint paint)
+        {
+            DrawCalls++;
+            Texts.Add(text);
+        }
 
         public void Translate(float dx, float dy)
         {

@@ -79,13 +79,17 @@ namespace Android.Text
         }
     }
 
-    /// <summary>Text broken into lines no wider than the width, at the last space that fits or else where it must.</summary>
+    /// <summary>Text broken into lines no wider than the width, at the last space that fits or else where it must; drawn line by line.</summary>
     public class StaticLayout : Layout
     {
         private readonly List<int> _lineEnds = new();
+        private readonly string _source;
+        private readonly int _start;
+        private readonly TextPaint _paint;
 
         public StaticLayout(string source, int bufstart, int bufend, TextPaint paint, int outerwidth, Alignment align, float spacingmult, float spacingadd, bool includepad, TextUtils.TruncateAt ellipsize, int ellipsizedWidth)
         {
+            (_source, _start, _paint) = (source, bufstart, paint);
             var charWidth = paint.MeasureText("x");
             var perLine = charWidth <= 0 ? int.MaxValue : Math.Max(1, (int)(outerwidth / charWidth));
             var start = bufstart;
@@ -110,8 +114,11 @@ namespace Android.Text
         /// <summary>The offset after the last character of the line.</summary>
         public int GetLineEnd(int line) => _lineEnds[line];
 
+        /// <summary>Draws its lines, one under the other.</summary>
         public void Draw(Android.Graphics.Canvas canvas)
         {
+            for (int line = 0, start = _start; line < _lineEnds.Count; start = _lineEnds[line++])
+                canvas.DrawText(_source.Substring(start, _lineEnds[line] - start).TrimEnd(), 0, (line + 1) * _paint.TextSize, _paint);
         }
     }
 

@@ -957,7 +957,7 @@ namespace Android.Views
 
 namespace Android.Views.Animations
 {
-    /// <summary>An animation keeps its settings; it ends when the host says so (End), telling its listeners.</summary>
+    /// <summary>An animation keeps its settings; it ends once, when the host says so (End), telling its listeners.</summary>
     public class Animation : Java.Lang.Object
     {
         public long Duration { get; set; }
@@ -969,7 +969,15 @@ namespace Android.Views.Animations
 
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
 
-        public void End() => AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+        public bool HasEnded { get; private set; }
+
+        public void End()
+        {
+            if (HasEnded)
+                return;
+            HasEnded = true;
+            AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+        }
 
         public class AnimationEndEventArgs : EventArgs
         {

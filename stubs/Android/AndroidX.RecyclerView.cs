@@ -1,8 +1,8 @@
 // Stand-in for AndroidX.RecyclerView (Xamarin.AndroidX.RecyclerView), which no registry here serves.
 // Nothing scrolls: a recycler view lays out every item of its adapter, one view holder each (made
 // and bound by the adapter), as its children in order, and lays them out again when the adapter
-// says its data changed. Touch listeners and the item touch helper are kept; no swipe happens
-// unless the host sends touches.
+// says its data changed. Touch listeners and the item touch helper are kept; an item is swiped
+// when the host swipes it (SwipeItem), and touches are what the host sends.
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -56,6 +56,9 @@ namespace AndroidX.RecyclerView.Widget
         public void ClearOnScrollListeners() => _scrollListeners.Clear();
 
         public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(h => h.AdapterPosition == position);
+
+        /// <summary>The host's swipe of the item at the position, handled by the item touch helper attached to this list.</summary>
+        public void SwipeItem(int position, int direction) => _itemDecorations.OfType<ItemTouchHelper>().Single().Swipe(FindViewHolderForAdapterPosition(position), direction);
 
         public ViewHolder GetChildViewHolder(View child) => _holders.FirstOrDefault(h => h.ItemView == child);
 
@@ -253,6 +256,19 @@ namespace AndroidX.RecyclerView.Widget
         {
             RecyclerView = recyclerView;
             recyclerView?.AddItemDecoration(this);
+        }
+
+        /// <summary>
+        /// The user swipes the item out across its width (Left or Right): the callback is told the
+        /// swipe started, draws the item moved by it, is told of the swipe and that it ended.
+        /// </summary>
+        internal void Swipe(RecyclerView.ViewHolder viewHolder, int direction)
+        {
+            var dX = direction == Left ? -viewHolder.ItemView.Width : viewHolder.ItemView.Width;
+            TouchCallback.OnSelectedChanged(viewHolder, ActionStateSwipe);
+            TouchCallback.OnChildDraw(new Canvas(), RecyclerView, viewHolder, dX, 0, ActionStateSwipe, true);
+            TouchCallback.OnSwiped(viewHolder, direction);
+            TouchCallback.OnSelectedChanged(null, ActionStateIdle);
         }
 
         public abstract class Callback : Java.Lang.Object

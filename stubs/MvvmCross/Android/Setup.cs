@@ -84,7 +84,7 @@ namespace MvvmCross.Platforms.Android.Core
         public override IEnumerable<Assembly> GetViewModelAssemblies() => new[] { typeof(TApplication).Assembly };
     }
 
-    /// <summary>The one setup of the application: made from the application's setup type, run once.</summary>
+    /// <summary>The one setup of the application object (of its process): made from the application's setup type, run once.</summary>
     public class MvxAndroidSetupSingleton
     {
         private static readonly object Lock = new();
@@ -105,7 +105,7 @@ namespace MvvmCross.Platforms.Android.Core
         {
             lock (Lock)
             {
-                if (_instance != null)
+                if (_instance != null && _instance.Setup.ApplicationContext == applicationContext.ApplicationContext)
                     return _instance;
                 if (_setupType == null)
                     throw new Exceptions.MvxException("No setup type is registered: the application must be an MvxAndroidApplication");
