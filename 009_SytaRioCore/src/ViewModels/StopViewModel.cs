@@ -203,6 +203,7 @@ public class StopViewModel : BaseViewModel
                         _direction.Cardinal,
                         DateTime.UtcNow,
                         realtimeOnly));
+                _direction.UpdateArrivals();
 
                 UpcomingArrivals = _direction.UpcomingArrivals;
                 if (UpcomingArrivals is not null)
