@@ -937,7 +937,7 @@ namespace SytaRio.Core.ViewModels
                     if (SelectedRoute != null && AutoArrivalStop != null && AutoArrivalStop != Stop.Empty)
                     {
                         //save recently selected stop (FIFO)
-                        AddStopToRecentStops(new StopDetails(AutoArrivalStop, SelectedRoute.Id, direction.Id, direction.Cardinal));
+                        AddStopToRecentStops(_settingsService, new StopDetails(AutoArrivalStop, SelectedRoute.Id, direction.Id, direction.Cardinal));
 
                         FullRouteInfo routeInfo = await _apiService.FullRouteInfo(SelectedRoute.Id);
 
@@ -1038,11 +1038,11 @@ namespace SytaRio.Core.ViewModels
         /// - if exist stop - move stop to first position
         /// </summary>
         /// <param name="stop"></param>
-        private void AddStopToRecentStops(StopDetails stop)
+        public static void AddStopToRecentStops(ISettingsService<AppSettings> settingsService, StopDetails stop)
         {
             // The recent list is created on first use and stored back into settings so later calls
             // reuse it.
-            var list = _settingsService.Settings.Recent20Stops ?? (_settingsService.Settings.Recent20Stops = new List<StopDetails>());
+            var list = settingsService.Settings.Recent20Stops ?? (settingsService.Settings.Recent20Stops = new List<StopDetails>());
 
             // An entry counts as the same only when stop, route and direction all match; the same
             // stop on another route or direction is kept as a separate entry.
@@ -1052,7 +1052,7 @@ namespace SytaRio.Core.ViewModels
                 // An existing entry moves to the front and the list length does not change.
                 list.Remove(item);
                 list.Insert(0, item);
-                _settingsService.Save();
+                settingsService.Save();
             }
             else
             {
@@ -1063,7 +1063,7 @@ namespace SytaRio.Core.ViewModels
                     list.RemoveAt(list.Count - 1);
                 }
                 list.Insert(0, stop);
-                _settingsService.Save();
+                settingsService.Save();
             }
         }
 
