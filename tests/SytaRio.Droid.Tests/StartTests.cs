@@ -1,7 +1,4 @@
 using System.Text.Json;
-using Android.App;
-using Android.Views;
-using Android.Widget;
 using SytaRio.AndroidHost;
 using SytaRio.Core.Tests;
 using Xunit;
@@ -14,45 +11,26 @@ public class StartTests
     /// The start as the host example runs it, on a device that never answered the location
     /// permission: the permission screen comes first, and only once the user is through it do push
     /// registration and the update check reach the server; then the home tab shows the departures
-    /// the server computes near the device.
+    /// the server computes near the device (each direction that has one).
     /// </summary>
     [Fact]
     public async Task StartShowsThePermissionScreenThenTheDeparturesNearby()
     {
-        using var server = new ApiServer();
-        Environment.SetEnvironmentVariable("SYTARIO_API_URL", server.Url);
-        Environment.SetEnvironmentVariable("SYTARIO_INIT_URL", server.Url);
-
-        Host.Start(new[] { "--lat", "38.91476", "--lon", "-77.0544", "--location-permission", "undetermined" });
+        using var server = Ui.Start("--lat", "38.91476", "--lon", "-77.0544", "--location-permission", "undetermined");
 
         Assert.StartsWith("PermissionView", Host.WaitUntilSettled(_ => { }));
         Assert.DoesNotContain(server.Output, line => line.Contains("RegisterOnNotificationHub") || line.Contains("VersionInfo"));
 
-        var screen = ActivityThread.Activities.Last();
-        Find<Button>(screen.ContentView, b => b.Text == "Continue").PerformClick();
-
-        var home = Host.WaitUntilSettled(_ => { });
+        var home = Ui.TapText("Continue");
         Assert.StartsWith("HomeView", home);
         Assert.Contains("NextTransportView (fragment in content)", home);
         using var arrivals = JsonDocument.Parse(await new HttpClient().GetStringAsync(server.Url + "Service.svc/Arrivals?lat=38.91476&lon=-77.0544"));
         foreach (var route in arrivals.RootElement.EnumerateArray())
         {
-            foreach (var direction in route.GetProperty("DirectionArrivals").EnumerateArray())
+            foreach (var direction in route.GetProperty("DirectionArrivals").EnumerateArray().Where(d => d.GetProperty("Arrivals").GetArrayLength() > 0))
                 Assert.Contains($"- {route.GetProperty("RouteName").GetString()} | {direction.GetProperty("Cardinal").GetString()} |", home);
         }
         Assert.Contains(server.Output, line => line.StartsWith("POST /Service.svc/RegisterOnNotificationHub"));
         Assert.Contains(server.Output, line => line.StartsWith("GET /Service.svc/VersionInfo"));
-    }
-
-    private static T Find<T>(View view, Func<T, bool> match) where T : View
-    {
-        if (view is T found && match(found))
-            return found;
-        for (var i = 0; view is ViewGroup group && i < group.ChildCount; i++)
-        {
-            if (Find(group.GetChildAt(i), match) is { } child)
-                return child;
-        }
-        return null;
     }
 }
