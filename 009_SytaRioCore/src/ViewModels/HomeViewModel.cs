@@ -847,6 +847,9 @@ namespace SytaRio.Core.ViewModels
                         // Reapplies the highlighted route by Id, because replaced route objects do
                         // not carry the earlier selection flag.
                         UpdateRouteListSelection();
+                        // The tab bars' nearby arrivals badge: the directions nearby, as the menu
+                        // page is opened with.
+                        MessengerService.Publish(new RoutesNearbyUpdatedMessage(this) { RoutesCount = CurrentRoutes?.Sum(r => r.Directions.Count) ?? 0 });
                     }
                 });
         }
@@ -920,16 +923,20 @@ namespace SytaRio.Core.ViewModels
 				// the new one.
 				if (SelectedDirection != null)
 				{
-					// Hide route panel, show bottom information panel
-					IsRouteInformationVisible = true;
-					IsBottomPanelVisible = false;
 					ClearMapRoutesAndBuses();
 				}
+				// The bottom panel shows the route information; it is not hidden meanwhile, as
+				// the view takes a hidden panel for one the user closed, and closes the route.
+				IsRouteInformationVisible = true;
+				// The direction shown, and its route, become the selection.
+				SelectedRoute = direction.RouteReference;
+				SelectedDirection = direction;
             
 				var userLocation = UserLocation;
                 if (userLocation != null)
                 {
                     // Without a user location no stop is chosen and nothing further is shown.
+                    direction.UpdateArrivals();
                     Arrival closestArrival = NearestArrivalTime(direction.UpcomingArrivals, userLocation);
                     
 					//Get stop details
@@ -971,9 +978,8 @@ namespace SytaRio.Core.ViewModels
                 FullRouteInfo routeInfo = await _apiService.FullRouteInfo(routeId);
                 DisplayRoute(routeInfo, directionId);
 
-                // Hide route panel, show bottom information panel
+                // The bottom panel shows the route information (not hidden meanwhile, as above).
                 IsRouteInformationVisible = true;
-                IsBottomPanelVisible = false;
 
                 // The panel and schedule are filled only when the direction exists and the stop
                 // lies on one of its variants.
@@ -989,6 +995,9 @@ namespace SytaRio.Core.ViewModels
                         var upcomingArrivals = await ApiHelpers.ProcessApiRequest(() =>
                             _apiService.GetStopSchedule(stopId, routeId, directionModel.Cardinal,
                                                         DateTime.Now.Date, true));
+                        // The stop's arrivals are the direction's, as RefreshStopSchedule keeps them.
+                        directionModel.Arrivals = upcomingArrivals;
+                        directionModel.UpdateArrivals();
 
                         // this is same as OnSelectRouteMessage(), but let's wait on server
                         SelectedRoute = routeInfoModel;
@@ -1012,6 +1021,21 @@ namespace SytaRio.Core.ViewModels
         {
             if (message.Item != null)
             {
+                // The action picked on the search page: showing on the map moves the camera
+                // there; a place used as the trip's start or end goes to the trip planner; seeing
+                // arrivals opens them, below.
+                if (message.Action == ActionType.ShowOnMap)
+                {
+                    MoveMapTo(message.Item.Coordinates, disableUserLocationFollow: true);
+                    return;
+                }
+                if (message.Action is ActionType.UseAsTo or ActionType.UseAsFrom)
+                {
+                    if (!IsDirectionsModeOn)
+                        ToggleDirectionsMode.Execute();
+                    MessengerService.Publish(new SelectPlaceMessage(this, message.Item, message.Action == ActionType.UseAsFrom));
+                    return;
+                }
                 // The proxy location is set before refreshing so the next page works from the
                 // searched place.
                 Mvx.IoCProvider.Resolve<ProxyLocationService>().CurrentLocation = message.Item.Coordinates;
