@@ -23,8 +23,6 @@ namespace SytaRio.AndroidHost;
 public static class Host
 {
     private static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
-    private static SytaRio.Core.Tests.TestDevice _device;
-    private static Application _application;
 
     public static void Main(string[] args)
     {
@@ -38,20 +36,15 @@ public static class Host
         string Option(string name, string fallback) => Array.IndexOf(args, name) is var i and >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
         // The device's answers (app version, device, network on line, secure storage in memory), as
         // the tests hand them, and its permissions (see TestDevice.Permit).
-        var device = (_device ??= SytaRio.Core.Tests.TestDevice.Install()).Permit(Option("--location-permission", "granted"));
+        var device = SytaRio.Core.Tests.TestDevice.Install().Permit(Option("--location-permission", "granted"));
 
+        // Each start is a new process of the app (the application object), freshly installed.
         var manifest = ApkAssets.Manifest.Root;
-        // The app's process is created once; a later start launches the activity in it, as the
-        // system does while the app runs.
-        var application = _application;
-        if (application == null)
-        {
-            application = _application = (Application)Activator.CreateInstance(ApkAssets.FindClass((string)manifest.Element("application").Attribute(AndroidNs + "name")),
-                IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
-            // The app is installed, at the version the device reports.
-            application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
-            application.OnCreate();
-        }
+        var application = (Application)Activator.CreateInstance(ApkAssets.FindClass((string)manifest.Element("application").Attribute(AndroidNs + "name")),
+            IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+        // The app is installed, at the version the device reports.
+        application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
+        application.OnCreate();
 
         // The device's location, where the app reads it.
         MvvmCross.Mvx.IoCProvider.Resolve<SytaRio.Core.ILocationService>().CurrentLocation = new SytaRio.Core.Coordinates
