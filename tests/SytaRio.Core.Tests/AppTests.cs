@@ -19,7 +19,7 @@ public class AppTests
     [Fact]
     public void InitializeRegistersTheStartAndTheServices()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
 
         Assert.IsType<AppStart>(ioc.Resolve<IMvxAppStart>());
         // By convention: every creatable *Service against its interfaces, one instance each.
@@ -34,7 +34,7 @@ public class AppTests
     [Fact]
     public async Task StartOpensTheTabsAndAsksForUndeterminedPermissions()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         ioc.RegisterSingleton<IPermissionService>(new UndeterminedPermissions());
 
         await ioc.Resolve<IMvxAppStart>().StartAsync();

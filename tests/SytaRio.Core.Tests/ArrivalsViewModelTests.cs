@@ -17,7 +17,7 @@ public class ArrivalsViewModelTests
     [Fact]
     public async Task ReviewedStopsArrivalsAreListedInTimeOrderGroupedByHour()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
 
         // What the tracking service stores and opens when the user reviews a stop's arrivals.
         ioc.Resolve<ALVETRA.Xamarin.Core.Services.Interfaces.ISettingsService<AppSettings>>().Settings.StopScheduleMeta =

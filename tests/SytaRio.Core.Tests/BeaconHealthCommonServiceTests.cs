@@ -17,7 +17,7 @@ public class BeaconHealthCommonServiceTests
     [Fact]
     public async Task StoredReadingsSurviveARestartAndAreClearedOnceTheServerTakesThem()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         var settings = ioc.Resolve<ISettingsService<AppSettings>>();
         // As the platform's beacon scan does: a reading per beacon found, then a submit.
         new BeaconHealthCommonService(NullLogger.Instance).StoreBeaconHealth("FF", 2.9f);

@@ -18,7 +18,7 @@ public class DiagnosticViewModelTests
     [Fact]
     public async Task TodaysLogIsListedNewestFirstAndFilteredByTypeSkippingBadLines()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         var log = string.Join("\n",
             """{"Level":2,"Timestamp":"2026-01-01T08:00:00Z","Properties":{"Type":"Authentication","Event":"Started"}}""",
             "not json",

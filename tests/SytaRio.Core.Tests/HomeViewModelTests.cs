@@ -1,4 +1,6 @@
+using Android.App;
 using MvvmCross.Navigation;
+using SytaRio.Droid;
 using SytaRio.Core.ViewModels;
 using Xunit;
 
@@ -17,8 +19,7 @@ public class HomeViewModelTests
     [Fact]
     public async Task TripToAFareCardStoreOpensWithItsStepsIsTrackedAndClosesBackToTheTripsFound()
     {
-        var ioc = TestPlatform.Start(_server, new App());
-        var tracking = (TestTrackingService)ioc.Resolve<ITrackingService>();
+        var ioc = TestPlatform.Start(_server);
         await ioc.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>();
         var home = Assert.IsType<HomeViewModel>(TestPlatform.Presenter.Stack[^1]);
         home.UserLocation = new Coordinates { Latitude = 38.8967, Longitude = -77.0544 };
@@ -35,11 +36,11 @@ public class HomeViewModelTests
 
         await home.TrackItineraryCommand.ExecuteAsync();
         Assert.True(home.IsTrackItineraryOn);
-        Assert.True(tracking.IsItineraryWatchRunning);
+        Assert.Contains(ActivityThread.Services, s => s is ItineraryTrackingService);
 
         // Closing the details while the journey is tracked asks first, then stops the tracking.
         await home.CloseJourneyDetailsCommand.ExecuteAsync();
-        Assert.False(tracking.IsItineraryWatchRunning);
+        Assert.DoesNotContain(ActivityThread.Services, s => s is ItineraryTrackingService);
         Assert.False(home.TripRequest.TripDetailsVisible);
         Assert.True(home.TripRequest.TripResultsVisible);
     }

@@ -10,7 +10,7 @@ public class LoginServiceTests
 
     public LoginServiceTests(ApiServer server)
     {
-        _login = TestPlatform.Start(server, new App()).Resolve<ILoginService>();
+        _login = TestPlatform.Start(server).Resolve<ILoginService>();
     }
 
     [Fact]

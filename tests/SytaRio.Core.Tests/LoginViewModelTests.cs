@@ -18,7 +18,7 @@ public class LoginViewModelTests
     [Fact]
     public async Task SignInFromTheTicketScreenTakesTheTypedCredentialsAndReturns()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         await ioc.Resolve<IMvxNavigationService>().Navigate<TicketViewModel>();
         await ((TicketViewModel)TestPlatform.Presenter.Stack[^1]).SignIn.ExecuteAsync();
         var login = Assert.IsType<LoginViewModel>(TestPlatform.Presenter.Stack[^1]);

@@ -1,5 +1,4 @@
 using MvvmCross.Navigation;
-using SytaRio.Core.Services.Contracts;
 using SytaRio.Core.ViewModels;
 using Xunit;
 
@@ -18,16 +17,19 @@ public class MenuViewModelTests
     [Fact]
     public async Task MenuOpensPagesInTheAppLanguageAndScreensInTheApp()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         await ioc.Resolve<IMvxNavigationService>().Navigate<MenuViewModel>();
         var menu = (MenuViewModel)TestPlatform.Presenter.Stack[^1];
+        var clicks = MenuClicks();
 
         await menu.OpenServiceAlertsUrl.ExecuteAsync();
         await menu.OpenFeedbackUrl.ExecuteAsync();
         await menu.ShowSettings.ExecuteAsync();
 
-        Assert.Equal(new[] { MenuViewModel.ServiceAlertsUrl + "&lang=en", MenuViewModel.FeedbackUrl }, TestPlatform.WebNavigator.Opened);
+        Assert.Equal(new[] { MenuViewModel.ServiceAlertsUrl + "&lang=en", MenuViewModel.FeedbackUrl }, TestPlatform.Opened);
         Assert.IsType<SettingsViewModel>(TestPlatform.Presenter.Stack[^1]);
-        Assert.Equal(3, ((TestFirebase)ioc.Resolve<IFirebaseService>()).Events.Count(e => e == "menu_item_click"));
+        Assert.Equal(clicks + 3, MenuClicks());
     }
+
+    private static int MenuClicks() => Firebase.Analytics.FirebaseAnalytics.GetInstance(null).LoggedEvents.Count(e => e.Name == "menu_item_click");
 }

@@ -17,7 +17,7 @@ public class NearbyArrivalsServiceTests
     [Fact]
     public async Task RoutesNearbyArePublishedLastViewedFirstThenByName()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         ioc.Resolve<ILatestViewedDataService>().Create(new LatestViewedEntity { RouteId = "Ho414_R1", DateUtc = DateTime.UtcNow });
         NearbyArrivalsService.NearbyArrivalsUpdatedMessage published = null;
         using var token = ioc.Resolve<IMvxMessenger>().Subscribe<NearbyArrivalsService.NearbyArrivalsUpdatedMessage>(m => published = m);

@@ -16,7 +16,7 @@ public class PushNotificationServiceTests
     [Fact]
     public async Task NewTokenIsRegisteredOnTheHubAndAMessageWithALinkOpensIt()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         var push = (PushNotificationService)ioc.Resolve<IPushNotificationService>();
 
         // As the messaging service hands in a new token, then a message received in the app.
@@ -27,6 +27,6 @@ public class PushNotificationServiceTests
         Assert.Equal("device-token-1", settings.SuccessfulRegistration.NotificationToken);
         Assert.Equal(settings.InstallationId, settings.SuccessfulRegistration.InstallationId);
         Assert.Contains("Route 10 detour today", TestPlatform.Dialogs.Shown);
-        await TestPlatform.Until(() => TestPlatform.WebNavigator.Opened.Contains("https://example.com/detour"));
+        await TestPlatform.Until(() => TestPlatform.Opened.Contains("https://example.com/detour"));
     }
 }

@@ -19,7 +19,7 @@ public class RecentStopsViewModelTests
     [Fact]
     public async Task RecentStopsListTheSavedStopsAndARemovedOneStaysRemoved()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         var settings = SaveTwoRecentStops(ioc);
         await ioc.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>();
 

@@ -17,7 +17,7 @@ public class RouteAlertsViewModelTests
     [Fact]
     public async Task AlertsScreenListsTheRoutesActiveIncidents()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
 
         await ioc.Resolve<IMvxNavigationService>().Navigate<object>(typeof(RouteAlertsViewModel), "Ho414_32");
         var alerts = Assert.IsType<RouteAlertsViewModel>(TestPlatform.Presenter.Stack[^1]);

@@ -19,7 +19,7 @@ public class SchedulesViewModelTests
     [Fact]
     public async Task ChosenRouteShowsItsTimetablesByServiceDaysAndIsKeptAsRecent()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
 
         // As the menu opens it.
         await ioc.Resolve<IMvxNavigationService>().Navigate<object>(typeof(SchedulesViewModel), AppStrings.MenuViewRouteSchedules);

@@ -17,7 +17,7 @@ public class SearchViewModelTests
     [Fact]
     public async Task SearchFromTheMapFindsTheStopAroundTheMapCentre()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         await ioc.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>();
         var home = (HomeViewModel)TestPlatform.Presenter.Stack[^1];
         home.CurrentCoordinates = Branding.DefaultLocation;
@@ -34,7 +34,7 @@ public class SearchViewModelTests
     [Fact]
     public async Task WithoutAQueryTheRecentStopsAreListedAndARemovedOneIsForgotten()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         var settings = RecentStopsViewModelTests.SaveTwoRecentStops(ioc);
         await ioc.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>();
         var home = (HomeViewModel)TestPlatform.Presenter.Stack[^1];

@@ -1,35 +1,33 @@
 using ALVETRA.Xamarin.Core.Helpers;
-using ALVETRA.Xamarin.Core.Services.Interfaces;
-using MvvmCross;
-using MvvmCross.IoC;
+using Android.App;
+using Android.Content;
+using SytaRio.Droid;
 using Xunit;
 
 namespace SytaRio.Core.Tests;
 
 /// <summary>
-/// The JSON settings store of 003, over the in-memory device store the other tests use.
+/// The JSON settings store of 003, as the Android app keeps it in its shared preferences.
 /// </summary>
 [Collection("Mvx")]
 public class SettingsServiceTests
 {
-    public SettingsServiceTests()
+    public SettingsServiceTests(ApiServer server)
     {
-        Mvx.IoCProvider = new MvxIoCProvider();
-        Mvx.IoCProvider.RegisterSingleton<IAnalyticsService>(new TestAnalytics());
-        TestPlatform.Store.Clear();
+        TestPlatform.Start(server);
         UserContext.Current.Restore(null);
     }
 
     [Fact]
     public void SavedValueAndSignedInUserComeBackInANewService()
     {
-        var service = new TestSettingsService();
+        var service = new SettingsSerivce();
         service.Settings.UserFullName = "Alex Rider";
         UserContext.Current.UserId = "u1";
         service.Save();
 
         UserContext.Current.Restore(null);
-        var reloaded = new TestSettingsService();
+        var reloaded = new SettingsSerivce();
 
         Assert.Equal("Alex Rider", reloaded.Settings.UserFullName);
         Assert.Equal("u1", UserContext.Current.UserId);
@@ -38,11 +36,11 @@ public class SettingsServiceTests
     [Fact]
     public void SignedOutUserIsNotSavedAndUnreadableJsonGivesDefaults()
     {
-        var service = new TestSettingsService();
+        var service = new SettingsSerivce();
         service.Save();
-        Assert.Null(new TestSettingsService().Settings.UserContext);
+        Assert.Null(new SettingsSerivce().Settings.UserContext);
 
-        TestPlatform.Store["settings"] = "{not json";
-        Assert.Null(new TestSettingsService().Settings.UserFullName);
+        Application.Context.GetSharedPreferences("Settings", FileCreationMode.Private).Edit().PutString("settings", "{not json").Commit();
+        Assert.Null(new SettingsSerivce().Settings.UserFullName);
     }
 }

@@ -19,7 +19,7 @@ public class SettingsViewModelTests
     [Fact]
     public async Task ProviderSwitchIsSavedAndAnnouncedWhenTheScreenLeaves()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         var announced = 0;
         using var token = ioc.Resolve<IMvxMessenger>().Subscribe<ChangeServiceItemProvidersMessage>(_ => announced++);
         await ioc.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>();

@@ -15,7 +15,7 @@ public class SytaRioApiServiceTests
 
     public SytaRioApiServiceTests(ApiServer server)
     {
-        _api = TestPlatform.Start(server, new App()).Resolve<ISytaRioApiService>();
+        _api = TestPlatform.Start(server).Resolve<ISytaRioApiService>();
     }
 
     [Fact]
@@ -87,6 +87,6 @@ public class SytaRioApiServiceTests
         var ex = await Assert.ThrowsAsync<HttpServiceException>(() => _api.GetItinerary("no-such-itinerary"));
 
         Assert.Equal(HttpStatusCode.NotFound, ex.HttpStatusCode);
-        Assert.True((bool)ex.ConnectivityInfo["IsOnline"]);
+        Assert.Equal("Internet", ex.ConnectivityInfo["NetworkAccess"]);
     }
 }

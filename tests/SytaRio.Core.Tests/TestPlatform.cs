@@ -1,36 +1,35 @@
-using ALVETRA.Xamarin.Core;
-using ALVETRA.Xamarin.Core.Services;
+using ALVETRA.Xamarin.Android.Services;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
-using Microsoft.Extensions.Logging;
-using Microsoft.Extensions.Logging.Abstractions;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Net;
+using Android.Runtime;
 using MvvmCross;
-using MvvmCross.Base;
 using MvvmCross.IoC;
-using MvvmCross.Navigation;
-using MvvmCross.Plugin.Messenger;
 using MvvmCross.Presenters;
-using MvvmCross.ViewModels;
 using SytaRio.Core.Common;
 using SytaRio.Core.Services;
-using SytaRio.Core.Services.Contracts;
+using SytaRio.Droid;
 
 namespace SytaRio.Core.Tests;
 
 /// <summary>
-/// The platform's part, as a Setup hands it to the core: the services the core calls and doesn't
-/// make itself, in their plainest form.
+/// The platform's part, as the Android app hands it to the core: a fresh process of the app, whose
+/// Setup registers the Android services over the core's, as on a device. The tests keep their own
+/// part only for what the device and the user do, and for the screens, which the core's tests
+/// don't show.
 /// </summary>
 public static class TestPlatform
 {
-    public static readonly Dictionary<string, string> Store = new();
-
     public static MvxStackViewPresenter Presenter { get; private set; }
 
     public static TestDialogs Dialogs { get; private set; }
 
     public static TestDevice Device { get; private set; }
 
-    public static TestWebNavigator WebNavigator { get; private set; }
+    /// <summary>The screen in front, which a web page or the store is opened from.</summary>
+    public static Activity Screen { get; private set; }
 
     /// <summary>
     /// Waits for work the program starts without awaiting it.
@@ -46,185 +45,35 @@ public static class TestPlatform
     }
 
     /// <summary>
-    /// A fresh container with the platform's part registered and the API setting pointed at the
-    /// server stand-in; with <paramref name="app"/>, the app is initialized as Setup does.
+    /// The app freshly installed and started (TransitApplication, its Setup and the core's App),
+    /// with the API setting pointed at the server stand-in; the device grants every permission.
+    /// The view models are shown on a stack, not on screens, and the user answers the dialogs.
     /// </summary>
-    public static IMvxIoCProvider Start(ApiServer server, App app = null)
+    public static IMvxIoCProvider Start(ApiServer server)
     {
         Constants.API.Current = server.Url;
         Constants.Init.WebUrl = server.Url;
-        Device = TestDevice.Install();
+        Device = TestDevice.Install().Permit("granted");
         // The app's local data folder, where the SQLite database lives: a fresh one per start.
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("sytario").FullName);
-        Store.Clear();
-        var ioc = Mvx.IoCProvider = new MvxIoCProvider();
-        ioc.RegisterSingleton<ILoggerFactory>(NullLoggerFactory.Instance);
-        ioc.RegisterSingleton<IAnalyticsService>(new TestAnalytics());
-        ioc.RegisterSingleton<IConnectivityService>(new TestConnectivity());
-        ioc.RegisterType<IHttpClientHandlerFactory, DefaultHttpClientHandlerFactory>();
-        ioc.RegisterType<IHttpMessageHandlerFactory, HttpMessageHandlerFactory>();
-        ioc.RegisterType<ITimerService, ALVETRA.Xamarin.Android.TimerService>();
-        ioc.RegisterType<IFileService, ALVETRA.Xamarin.Android.Services.FileService>();
-        ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
-        ioc.RegisterSingleton<IMvxViewPresenter>(Presenter = new MvxStackViewPresenter());
-        ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());
-        ioc.RegisterSingleton<IDialogService>(Dialogs = new TestDialogs());
-        ioc.RegisterSingleton<ISettingsService<AppSettings>>(new TestSettingsService());
-        ioc.RegisterSingleton<IAppStateService<AppState>>(new TestAppStateService());
-        ioc.RegisterSingleton<IFirebaseService>(new TestFirebase());
-        ioc.RegisterSingleton<IPlatformService>(new TestPlatformService());
-        ioc.RegisterSingleton<IPlatformDetectionService>(new TestPlatformService());
-        ioc.RegisterSingleton<IPersistentDialogService>(Dialogs);
-        ioc.LazyConstructAndRegisterSingleton<IPermissionOrchestrator, PermissionOrchestrator>();
-        ioc.RegisterSingleton<IWebNavigatorService>(WebNavigator = new TestWebNavigator());
-        ioc.RegisterSingleton<IMvxMainThreadAsyncDispatcher>(new MvxMainThreadAsyncDispatcher());
-        ioc.LazyConstructAndRegisterSingleton<IPushNotificationService, TestPushNotificationService>();
-        ioc.LazyConstructAndRegisterSingleton<ITrackingService, TestTrackingService>();
-        ioc.LazyConstructAndRegisterSingleton<IUrlSchemeService, TestUrlSchemeService>();
-        ioc.LazyConstructAndRegisterSingleton<IBarcodeService, TestBarcodeService>();
-        ioc.RegisterSingleton<IPermissionService>(new TestPermissions());
-        if (app != null)
-        {
-            ioc.RegisterSingleton<IMvxApplication>(app);
-            app.Initialize();
-        }
+        var application = new TransitApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+        application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = Device.AppVersion, ApplicationInfo = application.ApplicationInfo });
+        // The same device on the Android side: on line over Wi-Fi.
+        var connectivity = (ConnectivityManager)application.GetSystemService(Context.ConnectivityService);
+        connectivity.SetNetworkInfo(new NetworkInfo(ConnectivityType.Wifi, NetworkInfo.State.Connected));
+        connectivity.SetNetworkCapabilities(ConnectivityType.Wifi, new NetworkCapabilities(4, NetCapability.Internet));
+        application.OnCreate();
 
+        var ioc = Mvx.IoCProvider;
+        ioc.RegisterSingleton<IMvxViewPresenter>(Presenter = new MvxStackViewPresenter());
+        ioc.RegisterSingleton<IDialogService>(Dialogs = new TestDialogs());
+        ioc.RegisterSingleton<IPersistentDialogService>(Dialogs);
+        ActivityContext.ResetContext(Screen = new Activity());
         return ioc;
     }
-}
 
-public class TestAnalytics : AnalyticsService
-{
-}
-
-public class TestConnectivity : IConnectivityService
-{
-    public bool IsOnline => true;
-
-    public Dictionary<string, object> GetConnectivityInfo() => new() { ["IsOnline"] = true };
-}
-
-public class TestPlatformService : IPlatformService, IPlatformDetectionService
-{
-    public VersionPlatform Platform => VersionPlatform.Android;
-
-    public string AppId => "com.solderio.dallefen";
-
-    public string UriToAppDetails => "market://details?id=" + AppId;
-
-    public Task TerminateApp() => Task.CompletedTask;
-
-    public List<string> Launched { get; } = new();
-
-    public string AppVersion => TestPlatform.Device.AppVersion;
-
-    public string AppName => "SytaRio";
-
-    public string BuildNumber => "1";
-
-    public void LaunchUrl(string url) => Launched.Add(url);
-
-    public void SetScreenLockIsEnabled(bool isEnabled)
-    {
-    }
-}
-
-/// <summary>
-/// The fare card SDK's part: this device holds no virtual card.
-/// </summary>
-public class TestBarcodeService : BaseBarcodeService
-{
-    public override Task<bool?> HasVirtualCard() => Task.FromResult<bool?>(false);
-
-    public override Task<Tuple<object, TimeSpan>> GetVirtualCard(bool transferOrCreate) => Task.FromResult<Tuple<object, TimeSpan>>(null);
-}
-
-/// <summary>
-/// The user has granted every permission.
-/// </summary>
-public class TestPermissions : IPermissionService
-{
-    public Task<AppPermissionStatus> CheckAsync(AppPermissionType permission) => Task.FromResult(AppPermissionStatus.Granted);
-
-    public Task<AppPermissionStatus> RequestAsync(AppPermissionType permission) => Task.FromResult(AppPermissionStatus.Granted);
-}
-
-public class TestWebNavigator : IWebNavigatorService
-{
-    public List<string> Opened { get; } = new();
-
-    public Task Navigate(string url, string title = null)
-    {
-        Opened.Add(url);
-        return Task.CompletedTask;
-    }
-}
-
-/// <summary>
-/// The push messages service takes the token and the messages as the device hands them in.
-/// </summary>
-public class TestPushNotificationService : PushNotificationService
-{
-}
-
-/// <summary>
-/// The device's part of tracking: no radio or vibrator here; it keeps whether its watch runs and
-/// the notifications it would post.
-/// </summary>
-public class TestTrackingService : TrackingService
-{
-    public bool IsItineraryWatchRunning { get; private set; }
-
-    public List<Notification> Posted { get; } = new();
-
-    public override bool IsPlatformForRecentStopTrackingSupported => false;
-
-    public override bool IsBackgroundLocationGranted => false;
-
-    public override void SetupNotificationSettings()
-    {
-    }
-
-    protected override Task Vibrate(VibrationType vibration) => Task.CompletedTask;
-
-    protected override void StartItineraryTrackingService() => IsItineraryWatchRunning = true;
-
-    protected override void StopItineraryTrackingService() => IsItineraryWatchRunning = false;
-
-    protected override void ShowOutOfAppNotification(Notification data) => Posted.Add(data);
-
-    protected override void StartBusStopTrackingService()
-    {
-    }
-
-    protected override void StopBusStopTrackingService()
-    {
-    }
-
-    protected override void RestartRecentStopsMonitoringService(bool force)
-    {
-    }
-
-    protected override void StopRecentStopsTrackingService()
-    {
-    }
-}
-
-/// <summary>
-/// Links come in as a <see cref="Uri"/>; their query holds the trip.
-/// </summary>
-public class TestUrlSchemeService : UrlSchemeService
-{
-    public override Dictionary<string, string> ParseUrlParameters(object schemeData)
-        => schemeData is Uri uri ? ParseQuery(uri.Query) : null;
-}
-
-
-public class TestFirebase : BaseFirebaseService
-{
-    public List<string> Events { get; } = new();
-
-    public override void LogEvent(string name, Dictionary<string, string> parameters = default) => Events.Add(name);
+    /// <summary>The web pages the app opened over the screen in front.</summary>
+    public static IEnumerable<string> Opened => Screen.StartedActivities.Where(i => i.Action == Intent.ActionView).Select(i => i.Data.ToString());
 }
 
 /// <summary>
@@ -265,22 +114,4 @@ public class TestDialogs : IDialogService, IPersistentDialogService
         Shown.Add(title);
         return Task.FromResult(0);
     }
-}
-
-public class TestSettingsService : SettingsService<AppSettings>
-{
-    protected override string AppSettingsKey => "settings";
-
-    protected override AppSettings CreateAppSettings() => AppSettings.Default();
-
-    protected override string LoadSettingsJson(string key) => TestPlatform.Store.TryGetValue(key, out var json) ? json : null;
-
-    protected override void SaveSettingsJson(string key, string settingsJson) => TestPlatform.Store[key] = settingsJson;
-}
-
-public class TestAppStateService : AppStateService<AppState>
-{
-    protected override string LoadAppStateJson(string key) => TestPlatform.Store.TryGetValue(key, out var json) ? json : null;
-
-    protected override void SaveAppStateJson(string key, string appStateJson) => TestPlatform.Store[key] = appStateJson;
 }

@@ -20,7 +20,7 @@ public class TipServiceTests
     [Fact]
     public async Task ScreensTipsAreShownInOrderOnceThenNoMore()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         var tips = ioc.Resolve<ITipService>();
         var shown = new List<TipType>();
         // As the screen's view does: it shows each tip on its own controls and says so once dismissed.

@@ -1,8 +1,11 @@
+using Android.App;
+using Android.Content;
 using MvvmCross.Navigation;
 using SytaRio.Core.Localization;
 using SytaRio.Core.Services;
 using SytaRio.Core.ViewModels;
 using SytaRio.Core.ViewModels.Items;
+using SytaRio.Droid;
 using Xunit;
 
 namespace SytaRio.Core.Tests;
@@ -20,8 +23,8 @@ public class TrackingServiceTests
     [Fact]
     public async Task TrackedTripPostsTheStartStopWhenTheDeviceIsThereAndMovesOnToTheNextStop()
     {
-        var ioc = TestPlatform.Start(_server, new App());
-        var tracking = (TestTrackingService)ioc.Resolve<ITrackingService>();
+        var ioc = TestPlatform.Start(_server);
+        var tracking = ioc.Resolve<ITrackingService>();
         var journeys = await ioc.Resolve<ISytaRioApiService>().BuildTripStartingAt(38.8967, -77.0544, 38.9327, -77.0544, DateTime.Now, null);
         // As the trip planner opens a trip.
         await ioc.Resolve<IMvxNavigationService>().Navigate<object>(typeof(TripViewModel),
@@ -32,17 +35,18 @@ public class TrackingServiceTests
 
         await trip.TrackItinerary.ExecuteAsync();
         Assert.True(trip.IsTrackingOn);
-        Assert.True(tracking.IsItineraryWatchRunning);
+        Assert.Contains(ActivityThread.Services, s => s is ItineraryTrackingService);
         var start = tracking.Itinerary.TrackingStop;
         Assert.Equal(ItineraryStopType.StartStop, start.Type);
 
         // The device, in the background, finds itself at the start stop.
         tracking.ValidateItineraryByLocation(start.StopLocation);
 
-        await TestPlatform.Until(() => tracking.Posted.Count == 1);
-        Assert.Equal(AppStrings.TrackingItineraryStartStopNotification, tracking.Posted[0].Title);
-        Assert.Contains(start.StopDetails.StopName, tracking.Posted[0].Message);
-        Assert.Equal(start.StopId, tracking.Posted[0].StopSchedule.StopId);
+        var notifications = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
+        await TestPlatform.Until(() => notifications.Posted.Values.Any(n => n.Title == AppStrings.TrackingItineraryStartStopNotification));
+        var posted = notifications.Posted.Values.Single();
+        Assert.Contains(start.StopDetails.StopName, posted.Text);
+        Assert.Equal(start.StopId, posted.Actions[^1].ActionIntent.Intent.GetStringExtra(NotificationsActionsBroadcastReceiver.DataStopIdKey));
         Assert.NotSame(start, tracking.Itinerary.TrackingStop);
         Assert.Equal(ItineraryStopType.FinalStop, tracking.Itinerary.TrackingStop.Type);
     }

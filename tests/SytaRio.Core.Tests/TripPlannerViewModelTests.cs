@@ -19,7 +19,7 @@ public class TripPlannerViewModelTests
     [Fact]
     public async Task StartFromTheMapAndDestinationFromSearchGiveTripsAndTheChosenTripsSteps()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         // The map shows the default area.
         ioc.Resolve<IAppStateService<AppState>>().AppState.CurrentMapView = new MapViewSettings(Branding.DefaultLocation, 14);
         await ioc.Resolve<IMvxNavigationService>().Navigate<object>(typeof(TripPlannerViewModel), new CallbackParameter());

@@ -11,7 +11,7 @@ public class UpdateServiceTests
 
     public UpdateServiceTests(ApiServer server)
     {
-        _update = TestPlatform.Start(server, new App()).Resolve<IUpdateService>();
+        _update = TestPlatform.Start(server).Resolve<IUpdateService>();
     }
 
     [Theory]

@@ -17,10 +17,10 @@ public class UrlSchemeServiceTests
     [Fact]
     public async Task LinkToPlanATripIsPlannedOnceTheMapIsReady()
     {
-        var ioc = TestPlatform.Start(_server, new App());
+        var ioc = TestPlatform.Start(_server);
         var links = ioc.Resolve<IUrlSchemeService>();
         // As the launcher hands in the link that opened the app.
-        links.HandleUrlScheme(new Uri("dallefen://trip?start%5Blatitude%5D=38.8967&start%5Blongitude%5D=-77.0544"
+        links.HandleUrlScheme(Android.Net.Uri.Parse("dallefen://trip?start%5Blatitude%5D=38.8967&start%5Blongitude%5D=-77.0544"
             + "&destination%5Baddress%5D=Hillcrest&destination%5Blatitude%5D=38.9327&destination%5Blongitude%5D=-77.0544"));
         Assert.Equal("Hillcrest", links.UrlScheme.EndLocation.Address);
 
