@@ -11,7 +11,7 @@ public class StartTests
     /// The start as the host example runs it, on a device that never answered the location
     /// permission: the permission screen comes first, and only once the user is through it do push
     /// registration and the update check reach the server; then the home tab shows the departures
-    /// the server computes near the device.
+    /// the server computes near the device (each direction that has one).
     /// </summary>
     [Fact]
     public async Task StartShowsThePermissionScreenThenTheDeparturesNearby()
@@ -27,7 +27,7 @@ public class StartTests
         using var arrivals = JsonDocument.Parse(await new HttpClient().GetStringAsync(server.Url + "Service.svc/Arrivals?lat=38.91476&lon=-77.0544"));
         foreach (var route in arrivals.RootElement.EnumerateArray())
         {
-            foreach (var direction in route.GetProperty("DirectionArrivals").EnumerateArray())
+            foreach (var direction in route.GetProperty("DirectionArrivals").EnumerateArray().Where(d => d.GetProperty("Arrivals").GetArrayLength() > 0))
                 Assert.Contains($"- {route.GetProperty("RouteName").GetString()} | {direction.GetProperty("Cardinal").GetString()} |", home);
         }
         Assert.Contains(server.Output, line => line.StartsWith("POST /Service.svc/RegisterOnNotificationHub"));

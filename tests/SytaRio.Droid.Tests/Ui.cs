@@ -33,8 +33,18 @@ public static class Ui
         return server;
     }
 
-    /// <summary>The screen in front once the app has settled.</summary>
-    public static string Settle() => Host.WaitUntilSettled(_ => { }, 1);
+    /// <summary>The screen in front once the app has settled, the views' animations run to their end.</summary>
+    public static string Settle()
+    {
+        while (true)
+        {
+            var screen = Host.WaitUntilSettled(_ => { }, 1);
+            var running = Views(Front.ContentView).Select(v => v.Animation).Where(a => a is { HasEnded: false }).ToList();
+            if (running.Count == 0)
+                return screen;
+            running.ForEach(a => a.End());
+        }
+    }
 
     /// <summary>Waits, ten seconds at most, for work the app does without showing it on the screen.</summary>
     public static void Until(Func<bool> condition)
@@ -51,9 +61,36 @@ public static class Ui
 
     public static string TapText(string text) => Tap(Views(Front.ContentView).Last(v => v is TextView t && t.Text == text));
 
+    /// <summary>Taps the first item of the list whose texts hold these.</summary>
+    public static string TapItem(string listId, params string[] texts)
+    {
+        var list = (ViewGroup)View(listId);
+        var index = Enumerable.Range(0, list.ChildCount).First(i => texts.All(Texts(list.GetChildAt(i)).Contains));
+        if (list is AdapterView adapterView)
+            adapterView.PerformItemClick(list.GetChildAt(index), index, index);
+        else
+            list.GetChildAt(index).PerformClick();
+        return Settle();
+    }
+
     public static string Type(string id, string text)
     {
         ((EditText)View(id)).Text = text;
+        return Settle();
+    }
+
+    /// <summary>
+    /// Swipes the list's item away to the left and taps the button that uncovers (the item laid
+    /// out the display's width, 200 pixels high).
+    /// </summary>
+    public static string SwipeAway(string listId, int position)
+    {
+        var list = (AndroidX.RecyclerView.Widget.RecyclerView)View(listId);
+        list.GetChildAt(position).Right = 1080;
+        list.GetChildAt(position).Bottom = 200;
+        list.SwipeItem(position, AndroidX.RecyclerView.Widget.ItemTouchHelper.Left);
+        list.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 1000, 100));
+        list.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, 1000, 100));
         return Settle();
     }
 
