@@ -313,10 +313,16 @@ namespace Android.App
                 Post(() => RunService(type, intent));
         }
 
-        internal static void StopService(Intent intent)
+        /// <summary>True when a service of that component was running.</summary>
+        internal static bool StopService(Intent intent)
         {
-            if (Component(intent) is { } type)
-                Post(() => EndService(type));
+            if (Component(intent) is not { } type)
+                return false;
+            bool running;
+            lock (Lock)
+                running = RunningServices.ContainsKey(type);
+            Post(() => EndService(type));
+            return running;
         }
 
         /// <summary>A broadcast to the app's receiver the intent names: a new receiver is told of it.</summary>

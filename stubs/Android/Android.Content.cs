@@ -2,9 +2,9 @@
 // One app runs per process: its package record, resources, preferences, files and system
 // services are shared by all its contexts. Its package (ApkAssets) is the app assembly with its
 // manifest and resource files embedded; the resources are read from it. Preferences live in memory
-// for the process; files are kept under the temp folder of this machine; a started activity or
-// service is recorded and, when it is one of the app's, started by the system (ActivityThread);
-// nothing is shown.
+// for the process; files are kept under the temp folder of this machine; a started activity is
+// recorded; an activity or service of the app is started by the system (ActivityThread); nothing
+// is shown.
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
@@ -32,8 +32,6 @@ namespace Android.Content
         private static readonly Resources AppResources = new();
         private static readonly Dictionary<string, ISharedPreferences> Preferences = new();
         private static readonly Dictionary<string, Java.Lang.Object> Services = new();
-
-        private static readonly List<Intent> RunningServices = new();
         private static readonly Resources.Theme AppTheme = new();
 
         private readonly List<Intent> _startedActivities = new();
@@ -62,16 +60,6 @@ namespace Android.Content
         /// <summary>The intents this context started, oldest first.</summary>
         public IReadOnlyList<Intent> StartedActivities => _startedActivities;
 
-        /// <summary>The services started and not stopped since, by any context of the app, oldest first.</summary>
-        public static IReadOnlyList<Intent> StartedServices
-        {
-            get
-            {
-                lock (RunningServices)
-                    return RunningServices.ToList();
-            }
-        }
-
         public string GetString(int resId) => Resources.GetString(resId);
 
         /// <summary>Recorded; an activity of the app is started by the system.</summary>
@@ -83,22 +71,12 @@ namespace Android.Content
 
         public ComponentName StartService(Intent service)
         {
-            lock (RunningServices)
-            {
-                RunningServices.RemoveAll(s => Equals(s.Component, service.Component));
-                RunningServices.Add(service);
-            }
             Android.App.ActivityThread.StartService(service);
             return service.Component;
         }
 
         /// <summary>True when a service of that component was running.</summary>
-        public bool StopService(Intent name)
-        {
-            Android.App.ActivityThread.StopService(name);
-            lock (RunningServices)
-                return RunningServices.RemoveAll(s => Equals(s.Component, name.Component)) > 0;
-        }
+        public bool StopService(Intent name) => Android.App.ActivityThread.StopService(name);
 
         /// <summary>The app's data (its preferences) is wiped, as on a fresh install.</summary>
         internal static void ClearData()
