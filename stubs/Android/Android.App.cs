@@ -63,12 +63,6 @@ namespace Android.App
                 _lifecycleCallbacks.Add(callback);
         }
 
-        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback)
-        {
-            lock (_lifecycleCallbacks)
-                _lifecycleCallbacks.Remove(callback);
-        }
-
         internal void Dispatch(Action<IActivityLifecycleCallbacks> call)
         {
             List<IActivityLifecycleCallbacks> callbacks;
@@ -524,8 +518,6 @@ namespace Android.App
         public string Name { get; set; }
 
         public string Label { get; set; }
-
-        public bool MainLauncher { get; set; }
 
         public bool ExcludeFromRecents { get; set; }
     }

@@ -406,15 +406,9 @@ namespace Android.Content
 
         public Intent PutExtra(string name, string[] value) => Put(name, value);
 
-        public bool GetBooleanExtra(string name, bool defaultValue) => _extras.Get(name) is bool b ? b : defaultValue;
-
         public int GetIntExtra(string name, int defaultValue) => _extras.Get(name) is int i ? i : defaultValue;
 
-        public long GetLongExtra(string name, long defaultValue) => _extras.Get(name) is long l ? l : defaultValue;
-
         public string GetStringExtra(string name) => _extras.Get(name) as string;
-
-        public string[] GetStringArrayExtra(string name) => _extras.Get(name) as string[];
 
         private Intent Put(string name, object value)
         {

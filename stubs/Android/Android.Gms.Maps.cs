@@ -1,4 +1,4 @@
-// Stand-in for Google Play services maps (Android.Gms.Maps, .Model), the maps utility library's
+// Stand-in for Google Play services maps (Android.Gms.Maps.Model), the maps utility library's
 // clustering (Com.Google.Maps.Android.Clustering) and tasks (Android.Gms.Tasks), which no registry
 // here serves. Nothing is drawn: a marker keeps its position and icon, a polyline its points, and
 // both know whether they were removed. A task completes once with a result or an exception and
@@ -27,28 +27,23 @@ namespace Android.Gms.Maps.Model
         public override string ToString() => $"lat/lng: ({Latitude},{Longitude})";
     }
 
-    /// <summary>An image for a marker: the bitmap or drawable resource it was made from.</summary>
+    /// <summary>An image for a marker: the size of the bitmap it was made from.</summary>
     public sealed class BitmapDescriptor : Java.Lang.Object
     {
-        internal BitmapDescriptor(int width, int height, int resourceId)
+        internal BitmapDescriptor(int width, int height)
         {
             Width = width;
             Height = height;
-            ResourceId = resourceId;
         }
 
         public int Width { get; }
 
         public int Height { get; }
-
-        public int ResourceId { get; }
     }
 
     public static class BitmapDescriptorFactory
     {
-        public static BitmapDescriptor FromBitmap(Bitmap image) => new(image.Width, image.Height, 0);
-
-        public static BitmapDescriptor FromResource(int resourceId) => new(0, 0, resourceId);
+        public static BitmapDescriptor FromBitmap(Bitmap image) => new(image.Width, image.Height);
     }
 
     public class Marker : Java.Lang.Object
@@ -81,36 +76,6 @@ namespace Android.Gms.Maps.Model
         public bool IsRemoved { get; private set; }
 
         public void Remove() => IsRemoved = true;
-    }
-}
-
-namespace Android.Gms.Maps
-{
-    using Android.Gms.Maps.Model;
-
-    /// <summary>A map: keeps the markers and polylines added to it.</summary>
-    public class GoogleMap : Java.Lang.Object
-    {
-        private readonly List<Marker> _markers = new();
-        private readonly List<Polyline> _polylines = new();
-
-        public IReadOnlyList<Marker> Markers => _markers.Where(m => !m.IsRemoved).ToList();
-
-        public IReadOnlyList<Polyline> Polylines => _polylines.Where(p => !p.IsRemoved).ToList();
-
-        public Marker AddMarker(LatLng position)
-        {
-            var marker = new Marker(position);
-            _markers.Add(marker);
-            return marker;
-        }
-
-        public Polyline AddPolyline(IList<LatLng> points)
-        {
-            var polyline = new Polyline(points);
-            _polylines.Add(polyline);
-            return polyline;
-        }
     }
 }
 

@@ -74,16 +74,8 @@ namespace Android.OS
 
         public void PutString(string key, string value) => _values[key] = value;
 
-        public void PutInt(string key, int value) => _values[key] = value;
-
-        public void PutBoolean(string key, bool value) => _values[key] = value;
-
         /// <summary>Null for a missing key or one that does not hold a string.</summary>
         public string GetString(string key) => _values.TryGetValue(key, out var value) ? value as string : null;
-
-        public int GetInt(string key, int defaultValue = 0) => _values.TryGetValue(key, out var value) && value is int i ? i : defaultValue;
-
-        public bool GetBoolean(string key, bool defaultValue = false) => _values.TryGetValue(key, out var value) && value is bool b ? b : defaultValue;
 
         internal object Get(string key) => _values.TryGetValue(key, out var value) ? value : null;
 

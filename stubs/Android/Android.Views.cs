@@ -726,7 +726,7 @@ namespace Android.Views
     public class GestureDetector : Java.Lang.Object
     {
         private readonly IOnGestureListener _listener;
-        private IOnDoubleTapListener _doubleTapListener;
+        private readonly IOnDoubleTapListener _doubleTapListener;
         private MotionEvent _down;
         private MotionEvent _lastTap;
 
@@ -771,8 +771,6 @@ namespace Android.Views
         }
 
         public event EventHandler<DoubleTapEventArgs> DoubleTap;
-
-        public void SetOnDoubleTapListener(IOnDoubleTapListener onDoubleTapListener) => _doubleTapListener = onDoubleTapListener;
 
         public bool OnTouchEvent(MotionEvent e)
         {

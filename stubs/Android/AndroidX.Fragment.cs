@@ -175,11 +175,7 @@ namespace AndroidX.Fragment.App
 
         public View View { get; private set; }
 
-        public bool IsAdded => Activity != null;
-
         public bool IsResumed { get; private set; }
-
-        public FragmentManager ParentFragmentManager => Activity?.SupportFragmentManager;
 
         public Android.Content.Res.Resources Resources => Activity?.Resources;
 
@@ -287,10 +283,6 @@ namespace AndroidX.Fragment.App
 
         public FragmentTransaction BeginTransaction() => new(this);
 
-        public Fragment FindFragmentByTag(string tag) => _fragments.LastOrDefault(f => f.Tag == tag);
-
-        public Fragment FindFragmentById(int id) => _fragments.LastOrDefault(f => f.Id == id);
-
         /// <summary>Undoes the last transaction added to the back stack; false when there is none.</summary>
         public bool PopBackStackImmediate()
         {
@@ -395,8 +387,6 @@ namespace AndroidX.Fragment.App
             _manager.Execute(_operations, _addToBackStack, _enterAnimation);
             return 0;
         }
-
-        public void CommitNow() => Commit();
     }
 
     public class FragmentActivity : AndroidX.Activity.ComponentActivity

@@ -53,8 +53,6 @@ namespace AndroidX.RecyclerView.Widget
 
         public void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
 
-        public void ClearOnScrollListeners() => _scrollListeners.Clear();
-
         public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(h => h.AdapterPosition == position);
 
         /// <summary>The host's swipe of the item at the position, handled by the item touch helper attached to this list.</summary>
@@ -135,10 +133,6 @@ namespace AndroidX.RecyclerView.Widget
             public void NotifyDataSetChanged() => Observers.ToList().ForEach(r => r.Relayout());
 
             public void NotifyItemChanged(int position) => Observers.ToList().ForEach(r => r.Rebind(position));
-
-            public void NotifyItemInserted(int position) => NotifyDataSetChanged();
-
-            public void NotifyItemRemoved(int position) => NotifyDataSetChanged();
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -156,8 +150,6 @@ namespace AndroidX.RecyclerView.Widget
 
             /// <summary>The position of the item bound to this holder; -1 while it is bound to none.</summary>
             public int AdapterPosition { get; internal set; } = -1;
-
-            public int BindingAdapterPosition => AdapterPosition;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -195,10 +187,6 @@ namespace AndroidX.RecyclerView.Widget
         public abstract class OnScrollListener : Java.Lang.Object
         {
             public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState)
-            {
-            }
-
-            public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy)
             {
             }
         }

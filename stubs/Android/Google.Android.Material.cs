@@ -90,8 +90,6 @@ namespace Google.Android.Material.BottomSheet
 
         public void AddBottomSheetCallback(BottomSheetCallback callback) => _callbacks.Add(callback);
 
-        public void RemoveBottomSheetCallback(BottomSheetCallback callback) => _callbacks.Remove(callback);
-
         public abstract class BottomSheetCallback : Java.Lang.Object
         {
             public abstract void OnSlide(View bottomSheet, float slideOffset);

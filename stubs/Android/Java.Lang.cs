@@ -83,8 +83,6 @@ namespace Java.Lang
             _value = value;
         }
 
-        public double DoubleValue() => _value;
-
         public override string ToString() => _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
@@ -113,8 +111,6 @@ namespace Java.Lang
             _value = value;
         }
 
-        public int IntValue() => _value;
-
         public override string ToString() => _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
@@ -126,8 +122,6 @@ namespace Java.Lang
         {
             _value = value;
         }
-
-        public long LongValue() => _value;
 
         public override string ToString() => _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
