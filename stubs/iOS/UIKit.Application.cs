@@ -432,7 +432,7 @@ namespace UIKit
     {
     }
 
-    /// <summary>An alert with buttons; the host or a test taps a button (DismissWithClickedButtonIndex), which raises Clicked and Dismissed.</summary>
+    /// <summary>An alert with buttons, the cancel button first; the host or a test taps a button (Tap), which raises Clicked, then dismisses the alert with it (DismissWithClickedButtonIndex), which raises Dismissed.</summary>
     public class UIAlertView : UIView
     {
         private readonly List<string> _buttons = new();
@@ -467,9 +467,15 @@ namespace UIKit
 
         public virtual void DismissWithClickedButtonIndex(nint index, bool animated)
         {
-            Clicked?.Invoke(this, new UIButtonEventArgs(index));
             Visible = false;
             Dismissed?.Invoke(this, new UIButtonEventArgs(index));
+        }
+
+        /// <summary>Done by the host or a test: the button at the index is tapped.</summary>
+        public void Tap(nint index)
+        {
+            Clicked?.Invoke(this, new UIButtonEventArgs(index));
+            DismissWithClickedButtonIndex(index, true);
         }
     }
 

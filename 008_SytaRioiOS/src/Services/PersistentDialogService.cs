@@ -2,19 +2,19 @@ using System;
 using System.Threading.Tasks;
 using SytaRio.Core.Localization;
 using SytaRio.Core.Services;
+using SytaRio.iOS.Views;
 using UIKit;
 
 namespace SytaRio.iOS.Services
 {
     /// <summary>
-    /// Shows at most one choice alert at a time and keeps it until CloseSelect: a tapped button
-    /// goes to the callback with its index and the cancel flag, and as an iOS alert closes on any
-    /// tap, the alert is shown again unless the callback closed it. Cancel (-1) closes it.
+    /// Shows at most one choice alert at a time, a PersistentAlertView, which stays open when a
+    /// button is tapped: the tapped button goes to the callback with its index and the cancel flag.
+    /// Cancel (-1) or CloseSelect closes it.
     /// </summary>
     public class PersistentDialogService : IPersistentDialogService
     {
-        private UIAlertController _alert;
-        private TaskCompletionSource _closed;
+        private PersistentAlertView _alert;
 
         public async Task Select(string message, string title, bool isCancel, Func<int, bool, Task> buttonClicked, params string[] buttons)
         {
@@ -22,50 +22,30 @@ namespace SytaRio.iOS.Services
             if (_alert != null)
                 return;
 
-            var alert = _alert = UIAlertController.Create(title, message, UIAlertControllerStyle.Alert);
-            _closed = new TaskCompletionSource();
-            for (var i = 0; i < buttons.Length; i++)
+            var alert = _alert = new PersistentAlertView(title, message, null, isCancel ? AppStrings.Cancel : null, buttons);
+            var closed = new TaskCompletionSource();
+            // Cancel, when there is one, is the alert's first button, so the buttons given count
+            // from 0 after it and Cancel comes to -1.
+            alert.Clicked += async (sender, e) => await buttonClicked((int)e.ButtonIndex - (isCancel ? 1 : 0), isCancel);
+            alert.Dismissed += (sender, e) =>
             {
-                var index = i;
-                alert.AddAction(UIAlertAction.Create(buttons[i], UIAlertActionStyle.Default, async action =>
-                {
-                    await buttonClicked(index, isCancel);
-                    if (_alert == alert)
-                        Show(alert);
-                }));
-            }
+                if (_alert == alert)
+                    _alert = null;
+                closed.TrySetResult();
+            };
 
-            if (isCancel)
-            {
-                alert.AddAction(UIAlertAction.Create(AppStrings.Cancel, UIAlertActionStyle.Cancel, async action =>
-                {
-                    await buttonClicked(-1, isCancel);
-                    await CloseSelect();
-                }));
-            }
-
-            Show(alert);
-            await _closed.Task;
+            UIApplication.SharedApplication.InvokeOnMainThread(alert.Show);
+            await closed.Task;
         }
 
+        /// <summary>
+        /// Dismisses the alert as its cancel button does, the one way it closes (with no cancel
+        /// button, CancelButtonIndex is -1).
+        /// </summary>
         public Task CloseSelect()
         {
-            var alert = _alert;
-            _alert = null;
-            alert?.DismissViewController(true, null);
-            _closed?.TrySetResult();
+            _alert?.DismissWithClickedButtonIndex(_alert.CancelButtonIndex, true);
             return Task.CompletedTask;
-        }
-
-        private static void Show(UIAlertController alert)
-        {
-            UIApplication.SharedApplication.InvokeOnMainThread(() =>
-            {
-                var controller = UIApplication.SharedApplication.GetKeyWindow()?.RootViewController;
-                while (controller?.PresentedViewController != null)
-                    controller = controller.PresentedViewController;
-                controller?.PresentViewController(alert, true, null);
-            });
         }
     }
 }
