@@ -348,8 +348,6 @@ namespace Foundation
 
         public static NSArray FromNSObjects<T>(params T[] items) where T : class, INativeObject => new NSArray(items.Cast<NSObject>().ToArray());
 
-        public T GetItem<T>(nuint index) where T : class, INativeObject => _items[(int)index] as T;
-
         public IEnumerator<NSObject> GetEnumerator() => ((IEnumerable<NSObject>)_items).GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -366,8 +364,6 @@ namespace Foundation
         }
 
         public nuint Count => (nuint)_items.Count;
-
-        public bool Contains(NSObject obj) => _items.Contains(obj);
 
         public T[] ToArray<T>() where T : class, INativeObject => _items.OfType<T>().ToArray();
 
@@ -420,8 +416,6 @@ namespace Foundation
     public class NSMutableDictionary : NSDictionary
     {
         public void Add(NSObject key, NSObject value) => Items[key] = value;
-
-        public void Remove(NSObject key) => Items.Remove(key);
     }
 
     public class NSErrorEventArgs : EventArgs

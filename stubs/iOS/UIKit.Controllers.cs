@@ -39,8 +39,6 @@ namespace UIKit
         public virtual UIPopoverArrowDirection PermittedArrowDirections { get; set; } = UIPopoverArrowDirection.Any;
 
         public virtual UIView SourceView { get; set; }
-
-        public virtual CGRect SourceRect { get; set; }
     }
 
     public class UIViewController : UIResponder
@@ -302,14 +300,6 @@ namespace UIKit
             _stack.Remove(popped);
             popped.RemoveFromParentViewController();
             Show(popped, TopViewController, animated);
-            return popped;
-        }
-
-        public virtual UIViewController[] PopToRootViewController(bool animated)
-        {
-            var popped = _stack.Skip(1).ToArray();
-            if (popped.Length > 0)
-                ViewControllers = new[] { _stack[0] };
             return popped;
         }
 

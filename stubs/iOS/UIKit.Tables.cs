@@ -587,10 +587,6 @@ namespace UIKit
             }
         }
 
-        public void RegisterClassForCell(Type cellType, string reuseIdentifier) => _cells.Register(cellType, reuseIdentifier);
-
-        public void RegisterClassForCell(Type cellType, NSString reuseIdentifier) => RegisterClassForCell(cellType, (string)reuseIdentifier);
-
         public void RegisterNibForCell(UINib nib, string reuseIdentifier) => _cells.Register(nib, reuseIdentifier);
 
         public void RegisterNibForCell(UINib nib, NSString reuseIdentifier) => RegisterNibForCell(nib, (string)reuseIdentifier);
