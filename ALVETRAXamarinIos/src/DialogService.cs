@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Threading.Tasks;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using UIKit;
@@ -56,15 +55,21 @@ namespace ALVETRA.Xamarin.iOS
                 }
 
                 var alert = UIAlertController.Create(title, message, style);
-                var titles = (buttons ?? new string[0]).Concat(new[] { preferredAction, destructiveAction }.Where(t => t != null)).ToList();
-                for (var i = 0; i < titles.Count; i++)
+                var count = 0;
+                UIAlertAction AddAction(string text, UIAlertActionStyle actionStyle)
                 {
-                    var index = i;
-                    var action = UIAlertAction.Create(titles[i], titles[i] == destructiveAction && index >= (buttons?.Length ?? 0) ? UIAlertActionStyle.Destructive : UIAlertActionStyle.Default, a => tcs.TrySetResult(index));
+                    var index = count++;
+                    var action = UIAlertAction.Create(text, actionStyle, a => tcs.TrySetResult(index));
                     alert.AddAction(action);
-                    if (preferredAction != null && titles[i] == preferredAction && index >= (buttons?.Length ?? 0))
-                        alert.PreferredAction = action;
+                    return action;
                 }
+
+                foreach (var button in buttons ?? new string[0])
+                    AddAction(button, UIAlertActionStyle.Default);
+                if (preferredAction != null)
+                    alert.PreferredAction = AddAction(preferredAction, UIAlertActionStyle.Default);
+                if (destructiveAction != null)
+                    AddAction(destructiveAction, UIAlertActionStyle.Destructive);
 
                 if (cancel != null)
                     alert.AddAction(UIAlertAction.Create(cancel, UIAlertActionStyle.Cancel, a => tcs.TrySetResult(-1)));
