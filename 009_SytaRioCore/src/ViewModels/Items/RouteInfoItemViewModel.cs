@@ -128,7 +128,7 @@ namespace SytaRio.Core.ViewModels.Items
         /// <summary>
         /// The route name without leading zeros, as the route entity gives its number.
         /// </summary>
-        public string Number => Name?.TrimStart('0');
+        public string Number => Helpers.ApiHelpers.RouteNameToNumber(Name);
 
         public string RouteColor { get; set; }
 
