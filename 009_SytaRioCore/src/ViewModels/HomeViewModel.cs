@@ -1313,10 +1313,19 @@ namespace SytaRio.Core.ViewModels
         private void OnTrackBusStopCommandExecute()
         {
             var stop = AutoArrivalStop;
-            _trackingService.StartBusStopTracking(new BusStop
+            StartBusStopTracking(_trackingService, stop, new StopDetails(stop, SelectedRoute.Id, SelectedDirection.Id, SelectedDirection.Cardinal));
+        }
+
+        /// <summary>
+        /// Tracks the stop in the route and direction its details name; the Android home, which
+        /// hosts the stop view there, tracks a stop through it too.
+        /// </summary>
+        public static void StartBusStopTracking(ITrackingService trackingService, Stop stop, StopDetails stopDetails)
+        {
+            trackingService.StartBusStopTracking(new BusStop
             {
                 StopId = stop.StopId,
-                StopDetails = new StopDetails(stop, SelectedRoute.Id, SelectedDirection.Id, SelectedDirection.Cardinal),
+                StopDetails = stopDetails,
                 StopLocation = new Coordinates { Latitude = stop.Lat, Longitude = stop.Lon },
                 Beacon = stop.Beacon
             });

@@ -200,13 +200,7 @@ namespace SytaRio.Droid.Views
                 OnChangeDirection = _ => PickDirection(stop),
                 OnTrackBusStop = _ =>
                 {
-                    Mvx.IoCProvider.Resolve<ITrackingService>().StartBusStopTracking(new BusStop
-                    {
-                        StopId = stop.StopId,
-                        StopDetails = stopDetails,
-                        StopLocation = new Coordinates { Latitude = stop.Lat, Longitude = stop.Lon },
-                        Beacon = stop.Beacon
-                    });
+                    HomeViewModel.StartBusStopTracking(Mvx.IoCProvider.Resolve<ITrackingService>(), stop, stopDetails);
                     return Task.CompletedTask;
                 },
             });
