@@ -101,14 +101,10 @@ namespace SytaRio.Core.Helpers
 				if (variation == null)
 					continue;
 
-				route.Directions.Add(new DirectionInfoItemViewModel
+				route.Directions.Add(new DirectionInfoItemViewModel(direction)
 				{
-					Id = direction.DirectionId,
 					RouteId = routeInfo.RouteId,
-					Title = variation.CardinalDirection,
 					RouteReference = route,
-					Cardinal = variation.CardinalDirection,
-					DirectionVariants = direction.DirectionVariants,
 					Arrivals = direction.Arrivals
 				});
 			}

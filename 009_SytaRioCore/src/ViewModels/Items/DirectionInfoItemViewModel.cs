@@ -31,7 +31,7 @@ namespace SytaRio.Core.ViewModels.Items
 
         /// <summary>
         /// A direction of a full route with its variants; title and cardinal come from the first
-        /// variant, as ApiHelpers.ConvertFullRouteInfo takes them.
+        /// variant.
         /// </summary>
         public DirectionInfoItemViewModel(Direction direction)
         {
