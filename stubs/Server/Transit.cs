@@ -130,16 +130,23 @@ namespace SytaRio.Server
             _ => "weekday",
         };
 
-        public static IEnumerable<int> Starts(string runs)
+        /// <summary>The spans of a variant's runs: "07:10" is one start, "06:00-09:00/20" a start every 20 minutes.</summary>
+        static IEnumerable<(int First, int Last, int? Every)> Spans(string runs)
         {
             foreach (var part in (runs ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
             {
                 var span = part.Split('/');
                 var ends = span[0].Split('-');
-                int first = Minutes(ends[0]), last = ends.Length > 1 ? Minutes(ends[1]) : first, every = span.Length > 1 ? int.Parse(span[1]) : 1;
-                for (var m = first; m <= last; m += every)
-                    yield return m;
+                var first = Minutes(ends[0]);
+                yield return (first, ends.Length > 1 ? Minutes(ends[1]) : first, span.Length > 1 ? int.Parse(span[1]) : null);
             }
+        }
+
+        public static IEnumerable<int> Starts(string runs)
+        {
+            foreach (var (first, last, every) in Spans(runs))
+                for (var m = first; m <= last; m += every ?? 1)
+                    yield return m;
         }
 
         static int Minutes(string hhmm)
@@ -212,14 +219,8 @@ namespace SytaRio.Server
         /// <summary>Minutes between trips of a pattern in the span that holds the given start.</summary>
         public static (int Min, int? Max) Headway(VariantData v, string dayType, int start)
         {
-            foreach (var part in (v.Runs.GetValueOrDefault(dayType) ?? "").Split(','))
-            {
-                var span = part.Trim().Split('/');
-                var ends = span[0].Split('-');
-                if (span.Length > 1 && Minutes(ends[0]) <= start && start <= Minutes(ends[1]))
-                    return (int.Parse(span[1]), null);
-            }
-            return (0, null);
+            var span = Spans(v.Runs.GetValueOrDefault(dayType)).FirstOrDefault(s => s.Every != null && s.First <= start && start <= s.Last);
+            return (span.Every ?? 0, null);
         }
     }
 }
