@@ -144,6 +144,9 @@ IEnumerable<StopData> StopsNear(double lat, double lon, double miles)
 
 IResult NotFound(string what) => Results.NotFound(new { Message = what + " not found" });
 
+// Whether one of the texts holds the query, in any case.
+bool Holds(string query, params string[] texts) => texts.Any(t => t?.Contains(query.Trim(), StringComparison.OrdinalIgnoreCase) == true);
+
 // ---- transit API: paths of Constants.API ----
 
 var api = app.MapGroup("/Service.svc");
@@ -367,13 +370,12 @@ api.MapGet("/StopsInArea", (double lat, double lon, double? radiusMiles) =>
 // Routes, stops and places whose names hold the query; stops and places nearest first.
 api.MapGet("/SearchV2", (double lat, double lon, string query) =>
 {
-    bool Has(params string[] texts) => texts.Any(t => t?.Contains(query.Trim(), StringComparison.OrdinalIgnoreCase) == true);
     return Results.Json(new
     {
-        Places = data.Places.Where(p => Has(p.Name, p.Address)).Select(p => new { p.Name, p.Address, p.Lat, p.Lon, Distance = Transit.Miles(lat, lon, p.Lat, p.Lon) })
+        Places = data.Places.Where(p => Holds(query, p.Name, p.Address)).Select(p => new { p.Name, p.Address, p.Lat, p.Lon, Distance = Transit.Miles(lat, lon, p.Lat, p.Lon) })
             .OrderBy(p => p.Distance).Take(20),
-        Routes = data.Routes.Where(r => Has(r.Name, r.LongName)).OrderBy(r => r.Name).Select(RouteJson),
-        Stops = data.Stops.Where(s => Has(s.Name, s.Code)).OrderBy(s => transit.StopMiles(s, lat, lon)).Take(20).Select(StopJson),
+        Routes = data.Routes.Where(r => Holds(query, r.Name, r.LongName)).OrderBy(r => r.Name).Select(RouteJson),
+        Stops = data.Stops.Where(s => Holds(query, s.Name, s.Code)).OrderBy(s => transit.StopMiles(s, lat, lon)).Take(20).Select(StopJson),
     });
 });
 
@@ -388,7 +390,7 @@ api.MapGet("/BicycleStations", () => Results.Json(data.BikeStations.Select(s => 
 
 api.MapGet("/AutocompleteAddress", (string address, double lat, double lon) => Results.Json(new
 {
-    Addresses = data.Places.Where(p => p.Name.Contains(address.Trim(), StringComparison.OrdinalIgnoreCase) || p.Address.Contains(address.Trim(), StringComparison.OrdinalIgnoreCase))
+    Addresses = data.Places.Where(p => Holds(address, p.Name, p.Address))
         .OrderBy(p => Transit.Miles(lat, lon, p.Lat, p.Lon))
         .Select(p => new { FullAddress = p.Address, p.Lat, p.Lon, PlaceId = p.Id, MainText = p.Name }),
     Query = address,
@@ -443,8 +445,7 @@ tech.MapGet("/GetAddress", (double lat, double lon) =>
 
 tech.MapGet("/FindAddress", (string region, string query) =>
 {
-    var results = data.Places.Where(p => string.Equals(p.Region, region, StringComparison.OrdinalIgnoreCase)
-            && (p.Name.Contains(query.Trim(), StringComparison.OrdinalIgnoreCase) || p.Address.Contains(query.Trim(), StringComparison.OrdinalIgnoreCase)))
+    var results = data.Places.Where(p => string.Equals(p.Region, region, StringComparison.OrdinalIgnoreCase) && Holds(query, p.Name, p.Address))
         .Select(p => new { distance = 0.0, formatted_address = p.Address, geometry = new { location = new { lat = p.Lat, lng = p.Lon } } }).ToList();
     return Results.Json(new { results, status = results.Count > 0 ? "OK" : "ZERO_RESULTS" });
 });
