@@ -194,7 +194,7 @@ api.MapGet("/CurrentVehiclesOnDirection", (string directionId, bool includingSch
     var now = DateTime.UtcNow;
     var assigned = transit.Assignments(patterns[0].Route, now);
     var vehicles = new List<object>();
-    foreach (var trip in patterns.SelectMany(p => transit.TripsAround(p, now)).Where(t => t.StartUtc <= now && now <= t.EndUtc).OrderBy(t => t.StartUtc))
+    foreach (var trip in transit.Running(patterns, now))
     {
         var vehicle = assigned.GetValueOrDefault(trip.TripId);
         if (vehicle == null && !includingScheduled)

@@ -172,16 +172,17 @@ namespace SytaRio.Server
             return new[] { day.AddDays(-1), day, day.AddDays(1) }.SelectMany(d => Trips(p, d));
         }
 
+        /// <summary>Trips of the patterns running at a moment, in the order they started.</summary>
+        public IOrderedEnumerable<TripRun> Running(IEnumerable<Pattern> patterns, DateTime nowUtc)
+            => patterns.SelectMany(p => TripsAround(p, nowUtc)).Where(t => t.StartUtc <= nowUtc && nowUtc <= t.EndUtc).OrderBy(t => t.StartUtc);
+
         /// <summary>
         /// Vehicles of a route on the trips running now, in the order the trips started; a trip
         /// with a vehicle is real-time.
         /// </summary>
         public Dictionary<string, VehicleData> Assignments(RouteData route, DateTime nowUtc)
         {
-            var running = Patterns.Where(p => p.Route == route)
-                .SelectMany(p => TripsAround(p, nowUtc))
-                .Where(t => t.StartUtc <= nowUtc && nowUtc <= t.EndUtc)
-                .OrderBy(t => t.StartUtc).ThenBy(t => t.TripId);
+            var running = Running(Patterns.Where(p => p.Route == route), nowUtc).ThenBy(t => t.TripId);
             return running.Zip(Data.Vehicles.Where(v => v.Route == route.Id)).ToDictionary(x => x.First.TripId, x => x.Second);
         }
 
