@@ -102,7 +102,7 @@ object RouteJson(RouteData r)
 object AgencyJson(AgencyData a) => new { OrgAbbr = a.Abbr, OrgId = a.Id, OrgName = a.Name };
 
 /// Route with its directions; each variant's stops carry the times of its next trip.
-object FullRouteJson(RouteData r, DateTime now, Func<DirectionData, bool> keep = null, Func<Pattern, object> arrivals = null)
+object FullRouteJson(RouteData r, DateTime now, Func<DirectionData, bool> keep = null, Func<Pattern, Dictionary<string, VehicleData>, object> arrivals = null)
 {
     var assigned = transit.Assignments(r, now);
     return new
@@ -112,7 +112,7 @@ object FullRouteJson(RouteData r, DateTime now, Func<DirectionData, bool> keep =
         Directions = r.Directions.Where(d => keep == null || keep(d)).Select(d => new
         {
             DirectionId = d.Id,
-            Arrivals = arrivals?.Invoke(new Pattern(r, d, d.Variants[0])),
+            Arrivals = arrivals?.Invoke(new Pattern(r, d, d.Variants[0]), assigned),
             DirectionVariants = d.Variants.Select(v =>
             {
                 var p = new Pattern(r, d, v);
@@ -325,13 +325,10 @@ api.MapGet("/StopArrivals", (string stopId) =>
         return NotFound("Stop");
     var now = DateTime.UtcNow;
     var routes = data.Routes.Where(r => r.Directions.Any(d => d.Variants.Any(v => v.Stops.Contains(stopId))))
-        .Select(r => FullRouteJson(r, now, d => d.Variants.Any(v => v.Stops.Contains(stopId)), p =>
-        {
-            var assigned = transit.Assignments(r, now);
-            return p.Direction.Variants.Where(v => v.Stops.Contains(stopId))
+        .Select(r => FullRouteJson(r, now, d => d.Variants.Any(v => v.Stops.Contains(stopId)), (p, assigned) =>
+            p.Direction.Variants.Where(v => v.Stops.Contains(stopId))
                 .SelectMany(v => transit.VisitsAfter(p with { Variant = v }, v.Stops.IndexOf(stopId), now, assigned))
-                .OrderBy(v => v.Real).Take(3).Select(v => ArrivalJson(v, 0)).ToList();
-        }));
+                .OrderBy(v => v.Real).Take(3).Select(v => ArrivalJson(v, 0)).ToList()));
     return Results.Json(new { StopId = stopId, Stop = StopJson(stop), Routes = routes });
 });
 
