@@ -6,8 +6,8 @@ using Xunit;
 namespace SytaRio.Core.Tests;
 
 /// <summary>
-/// Starts the server stand-in (stubs/Server) on a free loopback port for the tests that need it,
-/// and points the API setting at it.
+/// Starts the server stand-in (stubs/Server) on a free loopback port for the tests that need it;
+/// their start points the app's API and web settings at its Url.
 /// </summary>
 public sealed class ApiServer : IDisposable
 {
