@@ -102,7 +102,7 @@ object RouteJson(RouteData r)
 object AgencyJson(AgencyData a) => new { OrgAbbr = a.Abbr, OrgId = a.Id, OrgName = a.Name };
 
 /// Route with its directions; each variant's stops carry the times of its next trip.
-object FullRouteJson(RouteData r, DateTime now, Func<DirectionData, bool> keep = null, Func<Pattern, object> arrivals = null)
+object FullRouteJson(RouteData r, DateTime now, Func<DirectionData, bool> keep = null, Func<Pattern, Dictionary<string, VehicleData>, object> arrivals = null)
 {
     var assigned = transit.Assignments(r, now);
     return new
@@ -112,7 +112,7 @@ object FullRouteJson(RouteData r, DateTime now, Func<DirectionData, bool> keep =
         Directions = r.Directions.Where(d => keep == null || keep(d)).Select(d => new
         {
             DirectionId = d.Id,
-            Arrivals = arrivals?.Invoke(new Pattern(r, d, d.Variants[0])),
+            Arrivals = arrivals?.Invoke(new Pattern(r, d, d.Variants[0]), assigned),
             DirectionVariants = d.Variants.Select(v =>
             {
                 var p = new Pattern(r, d, v);
@@ -143,6 +143,9 @@ IEnumerable<StopData> StopsNear(double lat, double lon, double miles)
     => data.Stops.Where(s => transit.StopMiles(s, lat, lon) <= miles).OrderBy(s => transit.StopMiles(s, lat, lon));
 
 IResult NotFound(string what) => Results.NotFound(new { Message = what + " not found" });
+
+// Whether one of the texts holds the query, in any case.
+bool Holds(string query, params string[] texts) => texts.Any(t => t?.Contains(query.Trim(), StringComparison.OrdinalIgnoreCase) == true);
 
 // ---- transit API: paths of Constants.API ----
 
@@ -191,7 +194,7 @@ api.MapGet("/CurrentVehiclesOnDirection", (string directionId, bool includingSch
     var now = DateTime.UtcNow;
     var assigned = transit.Assignments(patterns[0].Route, now);
     var vehicles = new List<object>();
-    foreach (var trip in patterns.SelectMany(p => transit.TripsAround(p, now)).Where(t => t.StartUtc <= now && now <= t.EndUtc).OrderBy(t => t.StartUtc))
+    foreach (var trip in transit.Running(patterns, now))
     {
         var vehicle = assigned.GetValueOrDefault(trip.TripId);
         if (vehicle == null && !includingScheduled)
@@ -322,13 +325,10 @@ api.MapGet("/StopArrivals", (string stopId) =>
         return NotFound("Stop");
     var now = DateTime.UtcNow;
     var routes = data.Routes.Where(r => r.Directions.Any(d => d.Variants.Any(v => v.Stops.Contains(stopId))))
-        .Select(r => FullRouteJson(r, now, d => d.Variants.Any(v => v.Stops.Contains(stopId)), p =>
-        {
-            var assigned = transit.Assignments(r, now);
-            return p.Direction.Variants.Where(v => v.Stops.Contains(stopId))
+        .Select(r => FullRouteJson(r, now, d => d.Variants.Any(v => v.Stops.Contains(stopId)), (p, assigned) =>
+            p.Direction.Variants.Where(v => v.Stops.Contains(stopId))
                 .SelectMany(v => transit.VisitsAfter(p with { Variant = v }, v.Stops.IndexOf(stopId), now, assigned))
-                .OrderBy(v => v.Real).Take(3).Select(v => ArrivalJson(v, 0)).ToList();
-        }));
+                .OrderBy(v => v.Real).Take(3).Select(v => ArrivalJson(v, 0)).ToList()));
     return Results.Json(new { StopId = stopId, Stop = StopJson(stop), Routes = routes });
 });
 
@@ -367,13 +367,12 @@ api.MapGet("/StopsInArea", (double lat, double lon, double? radiusMiles) =>
 // Routes, stops and places whose names hold the query; stops and places nearest first.
 api.MapGet("/SearchV2", (double lat, double lon, string query) =>
 {
-    bool Has(params string[] texts) => texts.Any(t => t?.Contains(query.Trim(), StringComparison.OrdinalIgnoreCase) == true);
     return Results.Json(new
     {
-        Places = data.Places.Where(p => Has(p.Name, p.Address)).Select(p => new { p.Name, p.Address, p.Lat, p.Lon, Distance = Transit.Miles(lat, lon, p.Lat, p.Lon) })
+        Places = data.Places.Where(p => Holds(query, p.Name, p.Address)).Select(p => new { p.Name, p.Address, p.Lat, p.Lon, Distance = Transit.Miles(lat, lon, p.Lat, p.Lon) })
             .OrderBy(p => p.Distance).Take(20),
-        Routes = data.Routes.Where(r => Has(r.Name, r.LongName)).OrderBy(r => r.Name).Select(RouteJson),
-        Stops = data.Stops.Where(s => Has(s.Name, s.Code)).OrderBy(s => transit.StopMiles(s, lat, lon)).Take(20).Select(StopJson),
+        Routes = data.Routes.Where(r => Holds(query, r.Name, r.LongName)).OrderBy(r => r.Name).Select(RouteJson),
+        Stops = data.Stops.Where(s => Holds(query, s.Name, s.Code)).OrderBy(s => transit.StopMiles(s, lat, lon)).Take(20).Select(StopJson),
     });
 });
 
@@ -388,7 +387,7 @@ api.MapGet("/BicycleStations", () => Results.Json(data.BikeStations.Select(s => 
 
 api.MapGet("/AutocompleteAddress", (string address, double lat, double lon) => Results.Json(new
 {
-    Addresses = data.Places.Where(p => p.Name.Contains(address.Trim(), StringComparison.OrdinalIgnoreCase) || p.Address.Contains(address.Trim(), StringComparison.OrdinalIgnoreCase))
+    Addresses = data.Places.Where(p => Holds(address, p.Name, p.Address))
         .OrderBy(p => Transit.Miles(lat, lon, p.Lat, p.Lon))
         .Select(p => new { FullAddress = p.Address, p.Lat, p.Lon, PlaceId = p.Id, MainText = p.Name }),
     Query = address,
@@ -443,8 +442,7 @@ tech.MapGet("/GetAddress", (double lat, double lon) =>
 
 tech.MapGet("/FindAddress", (string region, string query) =>
 {
-    var results = data.Places.Where(p => string.Equals(p.Region, region, StringComparison.OrdinalIgnoreCase)
-            && (p.Name.Contains(query.Trim(), StringComparison.OrdinalIgnoreCase) || p.Address.Contains(query.Trim(), StringComparison.OrdinalIgnoreCase)))
+    var results = data.Places.Where(p => string.Equals(p.Region, region, StringComparison.OrdinalIgnoreCase) && Holds(query, p.Name, p.Address))
         .Select(p => new { distance = 0.0, formatted_address = p.Address, geometry = new { location = new { lat = p.Lat, lng = p.Lon } } }).ToList();
     return Results.Json(new { results, status = results.Count > 0 ? "OK" : "ZERO_RESULTS" });
 });
