@@ -49,13 +49,8 @@ namespace MvvmCross.IoC
         object Resolve(Type type);
         bool TryResolve<T>(out T resolved) where T : class;
         bool TryResolve(Type type, out object resolved);
-        T GetSingleton<T>() where T : class;
-        T Create<T>() where T : class;
-        T IoCConstruct<T>() where T : class;
         object IoCConstruct(Type type);
-        object IoCConstruct(Type type, IDictionary<string, object> arguments);
         void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom;
-        void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class;
         void RegisterType(Type tFrom, Type tTo);
         void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class;
         void RegisterSingleton<TInterface>(Func<TInterface> theConstructor) where TInterface : class;
@@ -82,13 +77,6 @@ namespace MvvmCross.IoC
 
             /// <summary>Builds the registered open generic type closed over the asked type's arguments.</summary>
             public object Resolve(Type[] typeArguments) => _owner.IoCConstruct(_type.MakeGenericType(typeArguments));
-        }
-
-        private sealed class FuncResolver : Resolver
-        {
-            private readonly Func<object> _constructor;
-            public FuncResolver(Func<object> constructor) { _constructor = constructor; }
-            public override object Resolve() => _constructor();
         }
 
         private sealed class SingletonResolver : Resolver
@@ -149,19 +137,11 @@ namespace MvvmCross.IoC
             return false;
         }
 
-        public T GetSingleton<T>() where T : class => Resolve<T>();
-
-        public T Create<T>() where T : class => Resolve<T>();
-
-        public T IoCConstruct<T>() where T : class => (T)IoCConstruct(typeof(T));
-
-        public object IoCConstruct(Type type) => IoCConstruct(type, null);
-
         /// <summary>
         /// Builds the type through its public constructor with the most parameters that can all be
-        /// supplied, from the given arguments by name or from the container.
+        /// supplied from the container.
         /// </summary>
-        public object IoCConstruct(Type type, IDictionary<string, object> arguments)
+        public object IoCConstruct(Type type)
         {
             var constructors = type.GetConstructors(BindingFlags.Public | BindingFlags.Instance)
                 .OrderByDescending(c => c.GetParameters().Length);
@@ -173,11 +153,7 @@ namespace MvvmCross.IoC
                 for (var i = 0; i < parameters.Length && ok; i++)
                 {
                     var parameter = parameters[i];
-                    if (arguments != null && arguments.TryGetValue(parameter.Name, out var argument))
-                    {
-                        values[i] = argument;
-                    }
-                    else if (TryResolve(parameter.ParameterType, out var resolved))
+                    if (TryResolve(parameter.ParameterType, out var resolved))
                     {
                         values[i] = resolved;
                     }
@@ -209,8 +185,6 @@ namespace MvvmCross.IoC
 
         public void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom => RegisterType(typeof(TFrom), typeof(TTo));
 
-        public void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class => _resolvers[typeof(TInterface)] = new FuncResolver(constructor);
-
         public void RegisterType(Type tFrom, Type tTo) => _resolvers[tFrom] = new TypeResolver(this, tTo);
 
         public void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class => RegisterSingleton(typeof(TInterface), theObject);
@@ -226,22 +200,11 @@ namespace MvvmCross.IoC
     {
         public static void LazyConstructAndRegisterSingleton<TInterface, TType>(this IMvxIoCProvider ioc)
             where TInterface : class where TType : class, TInterface
-            => ioc.RegisterSingleton<TInterface>(() => ioc.IoCConstruct<TType>());
+            => ioc.RegisterSingleton<TInterface>(() => (TType)ioc.IoCConstruct(typeof(TType)));
 
         public static void LazyConstructAndRegisterSingleton<TInterface>(this IMvxIoCProvider ioc, Func<TInterface> constructor)
             where TInterface : class
             => ioc.RegisterSingleton(constructor);
-
-        public static TType ConstructAndRegisterSingleton<TInterface, TType>(this IMvxIoCProvider ioc)
-            where TInterface : class where TType : class, TInterface
-        {
-            var instance = ioc.IoCConstruct<TType>();
-            ioc.RegisterSingleton<TInterface>(instance);
-            return instance;
-        }
-
-        public static void LazyConstructAndRegisterSingleton(this IMvxIoCProvider ioc, Type tInterface, Type tType)
-            => ioc.RegisterSingleton(tInterface, () => ioc.IoCConstruct(tType));
     }
 
     /// <summary>
@@ -281,38 +244,9 @@ namespace MvvmCross.IoC
         public static IEnumerable<Type> EndingWith(this IEnumerable<Type> types, string endingWith)
             => types.Where(t => t.Name.EndsWith(endingWith, StringComparison.Ordinal));
 
-        public static IEnumerable<Type> StartingWith(this IEnumerable<Type> types, string startingWith)
-            => types.Where(t => t.Name.StartsWith(startingWith, StringComparison.Ordinal));
-
-        public static IEnumerable<Type> Containing(this IEnumerable<Type> types, string containing)
-            => types.Where(t => t.Name.Contains(containing, StringComparison.Ordinal));
-
-        public static IEnumerable<Type> InNamespace(this IEnumerable<Type> types, string namespaceBase)
-            => types.Where(t => t.Namespace != null && t.Namespace.StartsWith(namespaceBase, StringComparison.Ordinal));
-
-        public static IEnumerable<Type> Inherits<TBase>(this IEnumerable<Type> types)
-            => types.Where(t => typeof(TBase).IsAssignableFrom(t));
-
         public static IEnumerable<ServiceTypeAndImplementationTypePair> AsInterfaces(this IEnumerable<Type> types)
             => types.Select(t => new ServiceTypeAndImplementationTypePair(
                 t.GetInterfaces().Where(i => !i.ContainsGenericParameters).ToList(), t));
-
-        public static IEnumerable<ServiceTypeAndImplementationTypePair> AsTypes(this IEnumerable<Type> types)
-            => types.Select(t => new ServiceTypeAndImplementationTypePair(new List<Type> { t }, t));
-
-        public static void RegisterAsDynamic(this IEnumerable<ServiceTypeAndImplementationTypePair> pairs)
-            => RegisterAsDynamic(pairs, Mvx.IoCProvider);
-
-        public static void RegisterAsDynamic(this IEnumerable<ServiceTypeAndImplementationTypePair> pairs, IMvxIoCProvider iocProvider)
-        {
-            foreach (var pair in pairs)
-            {
-                foreach (var serviceType in pair.ServiceTypes)
-                {
-                    iocProvider.RegisterType(serviceType, pair.ImplementationType);
-                }
-            }
-        }
 
         public static void RegisterAsLazySingleton(this IEnumerable<ServiceTypeAndImplementationTypePair> pairs)
             => RegisterAsLazySingleton(pairs, Mvx.IoCProvider);
