@@ -5,7 +5,6 @@ namespace MvvmCross.Base
     public interface IMvxMainThreadDispatcher
     {
         bool RequestMainThreadAction(Action action, bool maskExceptions = true);
-        bool IsOnMainThread { get; }
     }
 
     public interface IMvxMainThreadAsyncDispatcher
@@ -16,8 +15,6 @@ namespace MvvmCross.Base
 
     public class MvxMainThreadAsyncDispatcher : IMvxMainThreadDispatcher, IMvxMainThreadAsyncDispatcher
     {
-        public virtual bool IsOnMainThread => true;
-
         public virtual bool RequestMainThreadAction(Action action, bool maskExceptions = true)
         {
             try

@@ -945,14 +945,7 @@ namespace MvvmCross.Binding.Bindings
         public void Execute(object parameter) => _wrapped.Execute(_commandParameter);
     }
 
-    public interface IMvxBinder
-    {
-        IEnumerable<IMvxUpdateableBinding> Bind(object source, object target, string bindingText);
-        IEnumerable<IMvxUpdateableBinding> Bind(object source, object target, IEnumerable<MvxBindingDescription> bindingDescriptions);
-        IMvxUpdateableBinding BindSingle(MvxBindingRequest bindingRequest);
-    }
-
-    public class MvxFromTextBinder : IMvxBinder
+    public class MvxFromTextBinder
     {
         public IEnumerable<IMvxUpdateableBinding> Bind(object source, object target, string bindingText)
             => Bind(source, target, MvxBindingSingletonCache.BindingDescriptionParser.Parse(bindingText));
@@ -969,7 +962,6 @@ namespace MvvmCross.Binding.Parse.Binding
     public interface IMvxBindingDescriptionParser
     {
         IEnumerable<MvxBindingDescription> Parse(string text);
-        IEnumerable<MvxBindingDescription> LanguageParse(string text);
     }
 
     public interface IMvxBindingParser
@@ -1101,12 +1093,7 @@ namespace MvvmCross.Binding.Parse.Binding
         private static IMvxBindingParser Parser
             => Mvx.IoCProvider.TryResolve<IMvxBindingParser>(out var parser) ? parser : new MvxSwissBindingParser();
 
-        private static Lang.IMvxLanguageBindingParser LanguageParser
-            => Mvx.IoCProvider.TryResolve<Lang.IMvxLanguageBindingParser>(out var parser) ? parser : new Lang.MvxLanguageBindingParser();
-
         public IEnumerable<MvxBindingDescription> Parse(string text) => ParseWith(Parser, text);
-
-        public IEnumerable<MvxBindingDescription> LanguageParse(string text) => ParseWith(LanguageParser, text);
 
         private static IEnumerable<MvxBindingDescription> ParseWith(IMvxBindingParser parser, string text)
         {
@@ -1170,11 +1157,8 @@ namespace MvvmCross.Binding.BindingContext
 
     public interface IMvxBindingContext : IMvxDataConsumer
     {
-        event EventHandler DataContextChanged;
         void DelayBind(Action action);
         void RegisterBinding(object target, IMvxUpdateableBinding binding);
-        void RegisterBindingsWithClearKey(object clearKey, IEnumerable<KeyValuePair<object, IMvxUpdateableBinding>> bindings);
-        void ClearBindings(object target);
         void ClearAllBindings();
     }
 
@@ -1196,8 +1180,6 @@ namespace MvvmCross.Binding.BindingContext
         public MvxBindingContext() { }
 
         public MvxBindingContext(object dataContext) { _dataContext = dataContext; }
-
-        public event EventHandler DataContextChanged;
 
         public object DataContext
         {
@@ -1221,8 +1203,6 @@ namespace MvvmCross.Binding.BindingContext
                     _delayedActions.Clear();
                     actions.ForEach(action => action());
                 }
-
-                DataContextChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -1240,23 +1220,6 @@ namespace MvvmCross.Binding.BindingContext
 
         public void RegisterBinding(object target, IMvxUpdateableBinding binding) => _bindings.Add(new(target, binding));
 
-        public void RegisterBindingsWithClearKey(object clearKey, IEnumerable<KeyValuePair<object, IMvxUpdateableBinding>> bindings)
-        {
-            foreach (var binding in bindings)
-            {
-                _bindings.Add(new(clearKey, binding.Value));
-            }
-        }
-
-        public void ClearBindings(object target)
-        {
-            foreach (var binding in _bindings.Where(b => Equals(b.Key, target)).ToList())
-            {
-                binding.Value.Dispose();
-                _bindings.Remove(binding);
-            }
-        }
-
         public virtual void ClearAllBindings()
         {
             _bindings.ForEach(binding => binding.Value.Dispose());
@@ -1273,8 +1236,6 @@ namespace MvvmCross.Binding.BindingContext
         public static void DelayBind(this IMvxBindingContextOwner owner, Action action) => owner.BindingContext.DelayBind(action);
 
         public static void ClearAllBindings(this IMvxBindingContextOwner owner) => owner.BindingContext.ClearAllBindings();
-
-        public static void ClearBindings(this IMvxBindingContextOwner owner, object target) => owner.BindingContext.ClearBindings(target);
 
         /// <summary>
         /// Binds the target by a binding text against the owner's data context, and keeps the
@@ -1402,12 +1363,6 @@ namespace MvvmCross.Binding.BindingContext
         public MvxFluentBindingDescription<TTarget, TSource> WithConversion<TValueConverter>(object converterParameter = null) where TValueConverter : IMvxValueConverter, new()
             => WithConversion(new TValueConverter(), converterParameter);
 
-        public MvxFluentBindingDescription<TTarget, TSource> WithFallback(object fallback)
-        {
-            Description.Source.FallbackValue = fallback;
-            return this;
-        }
-
         public MvxFluentBindingDescription<TTarget, TSource> CommandParameter(object parameter)
         {
             CommandParameterValue = parameter;
@@ -1426,8 +1381,6 @@ namespace MvvmCross.Binding.BindingContext
         public MvxFluentBindingDescription<TTarget, TSource> TwoWay() => Mode(MvxBindingMode.TwoWay);
 
         public MvxFluentBindingDescription<TTarget, TSource> OneTime() => Mode(MvxBindingMode.OneTime);
-
-        public MvxFluentBindingDescription<TTarget, TSource> OneWayToSource() => Mode(MvxBindingMode.OneWayToSource);
     }
 
     /// <summary>

@@ -37,13 +37,8 @@ namespace MvvmCross.Plugin.Messenger
     {
         MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage;
         MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage;
-        MvxSubscriptionToken SubscribeOnThreadPoolThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage;
         void Unsubscribe<TMessage>(MvxSubscriptionToken subscriptionToken) where TMessage : MvxMessage;
-        bool HasSubscriptionsFor<TMessage>() where TMessage : MvxMessage;
-        int CountSubscriptionsFor<TMessage>() where TMessage : MvxMessage;
         void Publish<TMessage>(TMessage message) where TMessage : MvxMessage;
-        void Publish(MvxMessage message);
-        void Publish(MvxMessage message, Type messageType);
     }
 
     public class MvxMessengerHub : IMvxMessenger
@@ -66,9 +61,6 @@ namespace MvvmCross.Plugin.Messenger
                     deliveryAction((TMessage)m);
                 }
             });
-
-        public MvxSubscriptionToken SubscribeOnThreadPoolThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage
-            => Add<TMessage>(m => Task.Run(() => deliveryAction((TMessage)m)));
 
         private MvxSubscriptionToken Add<TMessage>(Action<object> action)
         {
@@ -105,21 +97,9 @@ namespace MvvmCross.Plugin.Messenger
             }
         }
 
-        public bool HasSubscriptionsFor<TMessage>() where TMessage : MvxMessage => CountSubscriptionsFor<TMessage>() > 0;
-
-        public int CountSubscriptionsFor<TMessage>() where TMessage : MvxMessage
-        {
-            lock (_lock)
-            {
-                return _subscriptions.TryGetValue(typeof(TMessage), out var byId) ? byId.Count : 0;
-            }
-        }
-
         public void Publish<TMessage>(TMessage message) where TMessage : MvxMessage => Publish(message, typeof(TMessage));
 
-        public void Publish(MvxMessage message) => Publish(message, message.GetType());
-
-        public void Publish(MvxMessage message, Type messageType)
+        private void Publish(MvxMessage message, Type messageType)
         {
             if (message == null)
             {

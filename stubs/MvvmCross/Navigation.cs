@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross.Navigation and the view presenter it hands requests to. The navigation
-// service builds the view model through the IoC container, runs Init, Start, Prepare and Initialize, and asks
+// service builds the view model through the IoC container, runs Start, Prepare and Initialize, and asks
 // the presenter to show it; closing asks the presenter to close it and completes a waiting result.
 using MvvmCross.Presenters;
 using MvvmCross.Presenters.Hints;
@@ -45,7 +45,6 @@ namespace MvvmCross.Presenters
     public class MvxPresentationAttributeAction
     {
         public Func<Type, MvxBasePresentationAttribute, MvxViewModelRequest, Task<bool>> ShowAction { get; set; }
-        public Func<IMvxViewModel, MvxBasePresentationAttribute, Task<bool>> CloseAction { get; set; }
     }
 
     public interface IMvxViewPresenter
@@ -153,7 +152,6 @@ namespace MvvmCross.Navigation
 
         private static void RunLifecycle(IMvxViewModel viewModel, Action prepare)
         {
-            viewModel.Init(new MvxBundle());
             viewModel.Start();
             viewModel.Prepare();
             prepare?.Invoke();

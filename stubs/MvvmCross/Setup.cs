@@ -32,7 +32,6 @@ namespace MvvmCross.Plugin
     public interface IMvxPluginManager
     {
         void EnsurePluginLoaded<TPlugin>(bool forceLoad = false) where TPlugin : IMvxPlugin;
-        bool IsPluginLoaded<TPlugin>() where TPlugin : IMvxPlugin;
     }
 
     public class MvxPluginManager : IMvxPluginManager
@@ -46,8 +45,6 @@ namespace MvvmCross.Plugin
                 ((IMvxPlugin)Mvx.IoCProvider.IoCConstruct(typeof(TPlugin))).Load();
             }
         }
-
-        public bool IsPluginLoaded<TPlugin>() where TPlugin : IMvxPlugin => _loaded.Contains(typeof(TPlugin));
     }
 }
 
@@ -261,12 +258,5 @@ namespace MvvmCross.Core
         protected virtual void FillBindingNames(IMvxBindingNameRegistry registry)
         {
         }
-    }
-
-    public abstract class MvxSetup<TApplication> : MvxSetup where TApplication : class, IMvxApplication
-    {
-        protected override IMvxApplication CreateApp(IMvxIoCProvider iocProvider) => (IMvxApplication)iocProvider.IoCConstruct(typeof(TApplication));
-
-        public override IEnumerable<Assembly> GetViewModelAssemblies() => new[] { typeof(TApplication).Assembly };
     }
 }

@@ -14,13 +14,9 @@ namespace MvvmCross.ViewModels
         Task RaisePropertyChanged(string whichProperty);
     }
 
-    public abstract class MvxNotifyPropertyChanged : MvxMainThreadDispatchingObject, IMvxNotifyPropertyChanged, INotifyPropertyChanging
+    public abstract class MvxNotifyPropertyChanged : MvxMainThreadDispatchingObject, IMvxNotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
-
-        public event PropertyChangingEventHandler PropertyChanging;
-
-        public bool ShouldAlwaysRaiseInpcOnUserInterfaceThread { get; set; } = true;
 
         public Task RaisePropertyChanged<T>(Expression<Func<T>> property)
         {
@@ -46,7 +42,6 @@ namespace MvvmCross.ViewModels
                 return false;
             }
 
-            PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
             storage = value;
             RaisePropertyChanged(propertyName);
             return true;
@@ -89,35 +84,30 @@ namespace MvvmCross.ViewModels
     }
 
     /// <summary>
-    /// Wraps a started task and keeps its outcome, so a failed Initialize doesn't go unobserved.
+    /// Wraps a started task and observes its outcome, so a failed Initialize doesn't go unobserved.
     /// </summary>
     public sealed class MvxNotifyTask
     {
-        private MvxNotifyTask(Task task, Action<Exception> onException)
+        private MvxNotifyTask(Task task)
         {
             Task = task;
-            TaskCompleted = Watch(task, onException);
+            _ = Watch(task);
         }
 
         public Task Task { get; }
-        public Task TaskCompleted { get; }
-        public bool IsCompleted => Task.IsCompleted;
-        public bool IsFaulted => Task.IsFaulted;
-        public Exception InnerException => Task.Exception?.InnerException;
 
-        private static async Task Watch(Task task, Action<Exception> onException)
+        private static async Task Watch(Task task)
         {
             try
             {
                 await task.ConfigureAwait(false);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                onException?.Invoke(ex);
             }
         }
 
-        public static MvxNotifyTask Create(Func<Task> task, Action<Exception> onException = null)
+        public static MvxNotifyTask Create(Func<Task> task)
         {
             Task started;
             try
@@ -129,7 +119,7 @@ namespace MvvmCross.ViewModels
                 started = Task.FromException(ex);
             }
 
-            return new MvxNotifyTask(started, onException);
+            return new MvxNotifyTask(started);
         }
     }
 
@@ -141,10 +131,7 @@ namespace MvvmCross.ViewModels
         void ViewDisappearing();
         void ViewDisappeared();
         void ViewDestroy(bool viewFinishing = true);
-        void Init(IMvxBundle parameters);
-        void ReloadState(IMvxBundle state);
         void Start();
-        void SaveState(IMvxBundle state);
         void Prepare();
         Task Initialize();
         MvxNotifyTask InitializeTask { get; set; }
@@ -173,14 +160,7 @@ namespace MvvmCross.ViewModels
         public virtual void ViewDisappeared() { }
         public virtual void ViewDestroy(bool viewFinishing = true) { }
 
-        public void Init(IMvxBundle parameters) => InitFromBundle(parameters);
-        public void ReloadState(IMvxBundle state) => ReloadFromBundle(state);
         public virtual void Start() { }
-        public void SaveState(IMvxBundle state) => SaveStateToBundle(state);
-
-        protected virtual void InitFromBundle(IMvxBundle parameters) { }
-        protected virtual void ReloadFromBundle(IMvxBundle state) { }
-        protected virtual void SaveStateToBundle(IMvxBundle bundle) { }
 
         public virtual void Prepare() { }
         public virtual Task Initialize() => Task.CompletedTask;
@@ -212,36 +192,16 @@ namespace MvvmCross.ViewModels
         public abstract void Prepare(TParameter parameter);
     }
 
-    /// <summary>
-    /// A view model that receives the logger factory and navigation service by injection.
-    /// </summary>
-    public abstract class MvxNavigationViewModel : MvxViewModel
-    {
-        protected MvxNavigationViewModel(Microsoft.Extensions.Logging.ILoggerFactory logFactory, IMvxNavigationService navigationService)
-        {
-            LoggerFactory = logFactory;
-            NavigationService = navigationService;
-        }
-
-        protected Microsoft.Extensions.Logging.ILoggerFactory LoggerFactory { get; }
-        protected virtual IMvxNavigationService NavigationService { get; }
-    }
-
     public class MvxViewModelRequest
     {
-        public MvxViewModelRequest() { }
-
-        public MvxViewModelRequest(Type viewModelType, IMvxBundle parameterBundle = null, IMvxBundle presentationBundle = null)
+        public MvxViewModelRequest(Type viewModelType)
         {
             ViewModelType = viewModelType;
-            ParameterValues = parameterBundle?.Data;
-            PresentationValues = presentationBundle?.Data;
         }
 
         public static MvxViewModelRequest GetDefaultRequest(Type viewModelType) => new(viewModelType);
 
         public Type ViewModelType { get; set; }
-        public IDictionary<string, string> ParameterValues { get; set; }
         public IDictionary<string, string> PresentationValues { get; set; }
     }
 
@@ -252,8 +212,6 @@ namespace MvvmCross.ViewModels
             ViewModelInstance = viewModelInstance;
         }
 
-        public MvxViewModelInstanceRequest(Type viewModelType) : base(viewModelType) { }
-
         public IMvxViewModel ViewModelInstance { get; set; }
     }
 
@@ -261,7 +219,6 @@ namespace MvvmCross.ViewModels
     {
         void Initialize();
         Task Startup();
-        void Reset();
     }
 
     public class MvxApplication : IMvxApplication
@@ -270,14 +227,7 @@ namespace MvvmCross.ViewModels
 
         public virtual Task Startup() => Task.CompletedTask;
 
-        public virtual void Reset() { }
-
-        protected IEnumerable<Type> CreatableTypes() => CreatableTypes(GetType().Assembly);
-
-        protected IEnumerable<Type> CreatableTypes(System.Reflection.Assembly assembly) => assembly.CreatableTypes();
-
-        protected void RegisterAppStart<TViewModel>() where TViewModel : IMvxViewModel
-            => Mvx.IoCProvider.RegisterSingleton<IMvxAppStart>(new MvxAppStart<TViewModel>(this, Mvx.IoCProvider.Resolve<IMvxNavigationService>()));
+        protected IEnumerable<Type> CreatableTypes() => GetType().Assembly.CreatableTypes();
 
         protected void RegisterCustomAppStart<TMvxAppStart>() where TMvxAppStart : class, IMvxAppStart
             => Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IMvxAppStart, TMvxAppStart>();
@@ -288,7 +238,6 @@ namespace MvvmCross.ViewModels
         void Start(object hint = null);
         Task StartAsync(object hint = null);
         bool IsStarted { get; }
-        void ResetStart();
     }
 
     public abstract class MvxAppStart : IMvxAppStart
@@ -326,18 +275,5 @@ namespace MvvmCross.ViewModels
             await Application.Startup().ConfigureAwait(false);
             return hint;
         }
-
-        public virtual void ResetStart()
-        {
-            Interlocked.Exchange(ref _startHasCommenced, 0);
-            Application.Reset();
-        }
-    }
-
-    public class MvxAppStart<TViewModel> : MvxAppStart where TViewModel : IMvxViewModel
-    {
-        public MvxAppStart(IMvxApplication application, IMvxNavigationService navigationService) : base(application, navigationService) { }
-
-        protected override Task NavigateToFirstViewModel(object hint = null) => NavigationService.Navigate<TViewModel>();
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for MvvmCross.Platforms.Android: the application's globals and the activity on top,
 // which a lifecycle monitor registered with the application keeps as activities are created,
 // resumed and destroyed.
-using System.Reflection;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -10,10 +9,6 @@ namespace MvvmCross.Platforms.Android
 {
     public interface IMvxAndroidGlobals
     {
-        string ExecutableNamespace { get; }
-
-        Assembly ExecutableAssembly { get; }
-
         Context ApplicationContext { get; }
     }
 

@@ -25,8 +25,6 @@ namespace MvvmCross.Platforms.Android.Core
 
         public Context ApplicationContext { get; private set; }
 
-        public virtual string ExecutableNamespace => GetType().Namespace;
-
         public virtual Assembly ExecutableAssembly => GetType().Assembly;
 
         public void PlatformInitialize(Application application)

@@ -79,18 +79,16 @@ namespace MvvmCross.Platforms.Ios.Core
             setup.PlatformInitialize(this, Window);
             setup.InitializePrimary();
             setup.InitializeSecondary();
-            RunAppStart(launchOptions);
+            RunAppStart();
             Window.MakeKeyAndVisible();
             return true;
         }
 
-        protected virtual void RunAppStart(object hint = null)
+        protected virtual void RunAppStart()
         {
             if (Mvx.IoCProvider.TryResolve<IMvxAppStart>(out var appStart) && !appStart.IsStarted)
-                appStart.Start(GetAppStartHint(hint));
+                appStart.Start();
         }
-
-        protected virtual object GetAppStartHint(object hint = null) => null;
 
         protected abstract MvxIosSetup CreateSetup();
     }

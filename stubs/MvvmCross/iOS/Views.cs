@@ -129,7 +129,6 @@ namespace MvvmCross.Platforms.Ios.Views
         private static IMvxViewModel LoadViewModel(MvxViewModelRequest request)
         {
             var viewModel = (IMvxViewModel)Mvx.IoCProvider.IoCConstruct(request.ViewModelType);
-            viewModel.Init(new MvxBundle(request.ParameterValues));
             viewModel.Start();
             viewModel.Prepare();
             viewModel.InitializeTask = MvxNotifyTask.Create(viewModel.Initialize);
