@@ -150,7 +150,8 @@ namespace MvvmCross.Navigation
         protected virtual IMvxViewModel CreateViewModel(Type viewModelType)
             => (IMvxViewModel)Mvx.IoCProvider.IoCConstruct(viewModelType);
 
-        private static void RunLifecycle(IMvxViewModel viewModel, Action prepare)
+        /// <summary>The calls a new view model gets before it is shown: Start, Prepare (and the parameter's), then Initialize is started.</summary>
+        public static void RunLifecycle(IMvxViewModel viewModel, Action prepare = null)
         {
             viewModel.Start();
             viewModel.Prepare();
@@ -166,7 +167,7 @@ namespace MvvmCross.Navigation
 
         public Task<bool> Navigate(IMvxViewModel viewModel, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
         {
-            RunLifecycle(viewModel, null);
+            RunLifecycle(viewModel);
             return Show(viewModel, presentationBundle);
         }
 

@@ -6,6 +6,7 @@
 using System.Reflection;
 using Foundation;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
 using UIKit;
@@ -129,9 +130,7 @@ namespace MvvmCross.Platforms.Ios.Views
         private static IMvxViewModel LoadViewModel(MvxViewModelRequest request)
         {
             var viewModel = (IMvxViewModel)Mvx.IoCProvider.IoCConstruct(request.ViewModelType);
-            viewModel.Start();
-            viewModel.Prepare();
-            viewModel.InitializeTask = MvxNotifyTask.Create(viewModel.Initialize);
+            MvxNavigationService.RunLifecycle(viewModel);
             return viewModel;
         }
     }
