@@ -105,18 +105,22 @@ namespace MvvmCross.Views
                 ? viewType
                 : throw new MvxException($"View Type not found for {viewModelType.Name}");
 
-        public virtual void AddAll(IEnumerable<Assembly> viewAssemblies)
+        public void AddAll(IEnumerable<Assembly> viewAssemblies)
         {
             foreach (var viewType in viewAssemblies.SelectMany(a => a.GetTypes()).Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(IMvxView).IsAssignableFrom(t)))
             {
-                var viewModelType = viewType.GetCustomAttribute<MvxViewForAttribute>()?.ViewModel
-                    ?? viewType.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IMvxView<>))?.GetGenericArguments()[0];
+                var viewModelType = ViewModelTypeOf(viewType);
                 if (viewModelType != null && viewModelType != typeof(MvxNullViewModel) && !viewModelType.IsInterface && !viewModelType.IsAbstract)
                 {
                     Add(viewModelType, viewType);
                 }
             }
         }
+
+        /// <summary>The view model a view names by MvxViewFor or by its generic view interface, or null.</summary>
+        protected virtual Type ViewModelTypeOf(Type viewType)
+            => viewType.GetCustomAttribute<MvxViewForAttribute>()?.ViewModel
+                ?? viewType.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IMvxView<>))?.GetGenericArguments()[0];
     }
 }
 

@@ -149,16 +149,7 @@ namespace MvvmCross.Platforms.Ios.Views
                 .Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(IMvxViewModel).IsAssignableFrom(t)).ToList();
         }
 
-        public override void AddAll(IEnumerable<Assembly> viewAssemblies)
-        {
-            foreach (var viewType in viewAssemblies.SelectMany(a => a.GetTypes()).Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(IMvxIosView).IsAssignableFrom(t)))
-            {
-                var viewModelType = viewType.GetCustomAttribute<MvxViewForAttribute>()?.ViewModel
-                    ?? viewType.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IMvxView<>))?.GetGenericArguments()[0]
-                    ?? _viewModelTypes.FirstOrDefault(t => t.Name == viewType.Name + "Model");
-                if (viewModelType != null)
-                    Add(viewModelType, viewType);
-            }
-        }
+        protected override Type ViewModelTypeOf(Type viewType)
+            => base.ViewModelTypeOf(viewType) ?? _viewModelTypes.FirstOrDefault(t => t.Name == viewType.Name + "Model");
     }
 }
