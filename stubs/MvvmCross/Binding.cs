@@ -136,6 +136,63 @@ namespace MvvmCross.Binding.Extensions
         public static object ElementAt(this System.Collections.IEnumerable items, int index)
             => items is System.Collections.IList list ? list[index] : Enumerable.ElementAt(items.Cast<object>(), index);
     }
+
+    /// <summary>Keeps the items of a list, table or collection and says when they are replaced or their contents change.</summary>
+    public sealed class MvxItemsSourceHolder
+    {
+        private readonly Action _changed;
+        private System.Collections.IEnumerable _items;
+
+        public MvxItemsSourceHolder(Action changed)
+        {
+            _changed = changed;
+        }
+
+        public System.Collections.IEnumerable Items
+        {
+            get => _items;
+            set
+            {
+                if (_items is INotifyCollectionChanged oldCollection)
+                {
+                    oldCollection.CollectionChanged -= OnCollectionChanged;
+                }
+
+                _items = value;
+                if (_items is INotifyCollectionChanged newCollection)
+                {
+                    newCollection.CollectionChanged += OnCollectionChanged;
+                }
+
+                _changed();
+            }
+        }
+
+        /// <summary>The item at the index, or null past the end.</summary>
+        public object ItemAt(int index) => _items != null && index >= 0 && index < _items.Count() ? _items.ElementAt(index) : null;
+
+        /// <summary>The cell made for the item, with the item as its data context.</summary>
+        public static TCell Bound<TCell>(TCell cell, object item)
+        {
+            if (cell is Base.IMvxDataConsumer consumer)
+            {
+                consumer.DataContext = item;
+            }
+
+            return cell;
+        }
+
+        /// <summary>Runs the selection command with the tapped item, if it can.</summary>
+        public static void Select(ICommand command, object item)
+        {
+            if (command?.CanExecute(item) == true)
+            {
+                command.Execute(item);
+            }
+        }
+
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => _changed();
+    }
 }
 
 namespace MvvmCross.Binding.Bindings.Target

@@ -7,7 +7,6 @@
 // item template (local:MvxItemTemplate), with the item as the data context of the item's binding
 // context, and lay out again when the items change; a tapped item runs the item click command.
 using System.Collections;
-using System.Collections.Specialized;
 using System.Globalization;
 using System.Windows.Input;
 using Android.Content;
@@ -16,6 +15,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Binding.Extensions;
 using MvvmCross.Binding.Bindings;
 using MvvmCross.Binding.Bindings.Target;
 using MvvmCross.Converters;
@@ -234,23 +234,10 @@ namespace MvvmCross.Platforms.Android.Binding
 
 namespace MvvmCross.Platforms.Android.Binding.Views
 {
-    /// <summary>The items of an adapter: a new list is watched for changes instead of the old one.</summary>
-    internal static class MvxItemsSource
-    {
-        public static IEnumerable Replace(IEnumerable oldItems, IEnumerable newItems, NotifyCollectionChangedEventHandler onChanged)
-        {
-            if (oldItems is INotifyCollectionChanged oldCollection)
-                oldCollection.CollectionChanged -= onChanged;
-            if (newItems is INotifyCollectionChanged newCollection)
-                newCollection.CollectionChanged += onChanged;
-            return newItems;
-        }
-    }
-
     /// <summary>A list adapter over ItemsSource: one view per item, from the item template, bound to the item.</summary>
     public class MvxAdapter : BaseAdapter
     {
-        private IEnumerable _itemsSource;
+        private readonly MvxItemsSourceHolder _items;
 
         public MvxAdapter(Context context) : this(context, null)
         {
@@ -260,10 +247,12 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         {
             Context = context;
             BindingContext = bindingContext;
+            _items = new MvxItemsSourceHolder(NotifyDataSetChanged);
         }
 
         public MvxAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
+            _items = new MvxItemsSourceHolder(NotifyDataSetChanged);
         }
 
         public Context Context { get; }
@@ -278,20 +267,16 @@ namespace MvvmCross.Platforms.Android.Binding.Views
 
         public IEnumerable ItemsSource
         {
-            get => _itemsSource;
-            set
-            {
-                _itemsSource = MvxItemsSource.Replace(_itemsSource, value, OnItemsSourceCollectionChanged);
-                NotifyDataSetChanged();
-            }
+            get => _items.Items;
+            set => _items.Items = value;
         }
 
-        public override int Count => _itemsSource?.Cast<object>().Count() ?? 0;
+        public override int Count => _items.Items.Count();
 
-        public object GetRawItem(int position) => _itemsSource?.Cast<object>().ElementAtOrDefault(position);
+        public object GetRawItem(int position) => _items.ItemAt(position);
 
         /// <summary>The position of the item in ItemsSource, or -1 when it is not there.</summary>
-        public int GetPosition(object value) => _itemsSource?.Cast<object>().ToList().IndexOf(value) ?? -1;
+        public int GetPosition(object value) => _items.Items?.Cast<object>().ToList().IndexOf(value) ?? -1;
 
         public override View GetView(int position, View convertView, ViewGroup parent) => GetBindableView(convertView, GetRawItem(position), parent, ItemTemplateId);
 
@@ -302,8 +287,6 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         protected virtual void JavaFinalize()
         {
         }
-
-        private void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => NotifyDataSetChanged();
     }
 
     /// <summary>A list of its adapter's items; a tapped item runs ItemClick with the item.</summary>
@@ -317,12 +300,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         {
             adapter.ItemTemplateId = MvxBindingViewFactory.ReadItemTemplateId(attrs);
             Adapter = adapter;
-            base.ItemClick += (sender, e) =>
-            {
-                var item = Adapter?.GetRawItem(e.Position);
-                if (ItemClick?.CanExecute(item) == true)
-                    ItemClick.Execute(item);
-            };
+            base.ItemClick += (sender, e) => MvxItemsSourceHolder.Select(ItemClick, Adapter?.GetRawItem(e.Position));
         }
 
         public new MvxAdapter Adapter
@@ -420,7 +398,7 @@ namespace MvvmCross.DroidX.RecyclerView
     /// <summary>A recycler adapter over ItemsSource: a holder per item from the layout of its view type (the item template); a tap runs ItemClick with the item.</summary>
     public class MvxRecyclerAdapter : RecyclerView.Adapter, IMvxRecyclerAdapter
     {
-        private IEnumerable _itemsSource;
+        private readonly MvxItemsSourceHolder _items;
 
         public MvxRecyclerAdapter() : this(null)
         {
@@ -429,6 +407,7 @@ namespace MvvmCross.DroidX.RecyclerView
         public MvxRecyclerAdapter(IMvxAndroidBindingContext bindingContext)
         {
             BindingContext = bindingContext;
+            _items = new MvxItemsSourceHolder(NotifyDataSetChanged);
         }
 
         public IMvxAndroidBindingContext BindingContext { get; }
@@ -441,17 +420,13 @@ namespace MvvmCross.DroidX.RecyclerView
 
         public IEnumerable ItemsSource
         {
-            get => _itemsSource;
-            set
-            {
-                _itemsSource = MvxItemsSource.Replace(_itemsSource, value, OnItemsSourceCollectionChanged);
-                NotifyDataSetChanged();
-            }
+            get => _items.Items;
+            set => _items.Items = value;
         }
 
-        public override int ItemCount => _itemsSource?.Cast<object>().Count() ?? 0;
+        public override int ItemCount => _items.Items.Count();
 
-        public object GetItem(int position) => _itemsSource?.Cast<object>().ElementAtOrDefault(position);
+        public object GetItem(int position) => _items.ItemAt(position);
 
         /// <summary>The view type of an item is the layout its view is inflated from: the item template.</summary>
         public override int GetItemViewType(int position) => ItemTemplateId;
@@ -460,11 +435,7 @@ namespace MvvmCross.DroidX.RecyclerView
         {
             var itemBindingContext = new MvxAndroidBindingContext(parent.Context, null);
             var holder = new MvxRecyclerViewHolder(InflateViewForHolder(parent, viewType, itemBindingContext), itemBindingContext);
-            holder.ItemView.Click += (sender, e) =>
-            {
-                if (ItemClick?.CanExecute(holder.DataContext) == true)
-                    ItemClick.Execute(holder.DataContext);
-            };
+            holder.ItemView.Click += (sender, e) => MvxItemsSourceHolder.Select(ItemClick, holder.DataContext);
             return holder;
         }
 
@@ -472,8 +443,6 @@ namespace MvvmCross.DroidX.RecyclerView
             => bindingContext.BindingInflate(viewType, parent, false);
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position) => ((MvxRecyclerViewHolder)holder).DataContext = GetItem(position);
-
-        private void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => NotifyDataSetChanged();
     }
 
     /// <summary>A recycler view of an MvxRecyclerAdapter; ItemsSource, ItemTemplateId and the item commands are its adapter's.</summary>

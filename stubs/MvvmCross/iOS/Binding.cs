@@ -4,7 +4,6 @@
 // (from the cell registered for their identifier), reload when the items change, and run the
 // selection command with the tapped item.
 using System.Collections;
-using System.Collections.Specialized;
 using System.Windows.Input;
 using Foundation;
 using MvvmCross.Base;
@@ -92,52 +91,6 @@ namespace MvvmCross.Platforms.Ios.Binding.Views
         public IMvxBindingContext BindingContext { get; set; } = new MvxBindingContext();
 
         public object DataContext { get => BindingContext.DataContext; set => BindingContext.DataContext = value; }
-    }
-
-    /// <summary>Keeps a list of items and says when it is replaced or its contents change.</summary>
-    internal sealed class MvxItemsSourceHolder
-    {
-        private readonly Action _changed;
-        private IEnumerable _items;
-
-        public MvxItemsSourceHolder(Action changed)
-        {
-            _changed = changed;
-        }
-
-        public IEnumerable Items
-        {
-            get => _items;
-            set
-            {
-                if (_items is INotifyCollectionChanged oldCollection)
-                    oldCollection.CollectionChanged -= OnCollectionChanged;
-                _items = value;
-                if (_items is INotifyCollectionChanged newCollection)
-                    newCollection.CollectionChanged += OnCollectionChanged;
-                _changed();
-            }
-        }
-
-        /// <summary>The item at the index, or null past the end.</summary>
-        public object ItemAt(int index) => _items != null && index >= 0 && index < _items.Count() ? _items.ElementAt(index) : null;
-
-        /// <summary>The cell made for the item, with the item as its data context.</summary>
-        public static TCell Bound<TCell>(TCell cell, object item)
-        {
-            if (cell is IMvxDataConsumer consumer)
-                consumer.DataContext = item;
-            return cell;
-        }
-
-        /// <summary>Runs the selection command with the tapped item, if it can.</summary>
-        public static void Select(ICommand command, object item)
-        {
-            if (command?.CanExecute(item) == true)
-                command.Execute(item);
-        }
-
-        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => _changed();
     }
 
     /// <summary>A table source over ItemsSource: one row per item, whose cell's data context is the item; a tapped row runs SelectionChangedCommand with its item.</summary>
