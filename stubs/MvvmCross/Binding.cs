@@ -124,6 +124,23 @@ namespace MvvmCross.Binding
             }
         }
     }
+
+    internal static class MvxTypeExtensions
+    {
+        /// <summary>The type, its base types nearest first, then its interfaces: the order a registry looks a type up in.</summary>
+        public static IEnumerable<Type> SelfBasesAndInterfaces(this Type type)
+        {
+            for (var current = type; current != null; current = current.BaseType)
+            {
+                yield return current;
+            }
+
+            foreach (var implemented in type.GetInterfaces())
+            {
+                yield return implemented;
+            }
+        }
+    }
 }
 
 namespace MvvmCross.Binding.Extensions
@@ -485,20 +502,10 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
                 return null;
             }
 
-            for (var type = target.GetType(); type != null; type = type.BaseType)
+            var factory = target.GetType().SelfBasesAndInterfaces().Select(type => _factories.GetValueOrDefault((type, targetName))).FirstOrDefault(f => f != null);
+            if (factory != null)
             {
-                if (_factories.TryGetValue((type, targetName), out var factory))
-                {
-                    return factory.CreateBinding(target, targetName);
-                }
-            }
-
-            foreach (var type in target.GetType().GetInterfaces())
-            {
-                if (_factories.TryGetValue((type, targetName), out var factory))
-                {
-                    return factory.CreateBinding(target, targetName);
-                }
+                return factory.CreateBinding(target, targetName);
             }
 
             var property = target.GetType().GetProperty(targetName, BindingFlags.Public | BindingFlags.Instance);
@@ -544,18 +551,7 @@ namespace MvvmCross.Binding.Binders
 
         public void AddOrOverwrite(Type type, string name) => _names[type] = name;
 
-        public string DefaultFor(Type type)
-        {
-            for (var current = type; current != null; current = current.BaseType)
-            {
-                if (_names.TryGetValue(current, out var name))
-                {
-                    return name;
-                }
-            }
-
-            return type.GetInterfaces().Select(i => _names.GetValueOrDefault(i)).FirstOrDefault(n => n != null);
-        }
+        public string DefaultFor(Type type) => type.SelfBasesAndInterfaces().Select(t => _names.GetValueOrDefault(t)).FirstOrDefault(n => n != null);
     }
 }
 
