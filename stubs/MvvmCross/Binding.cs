@@ -62,6 +62,18 @@ namespace MvvmCross.Binding
 
         public static IMvxBindingDescriptionParser BindingDescriptionParser => Get<IMvxBindingDescriptionParser>(() => new MvxBindingDescriptionParser());
 
+        /// <summary>The converter of that name; a name with none is warned of.</summary>
+        internal static IMvxValueConverter FindConverter(string converterName)
+        {
+            var converter = ValueConverterLookup.Find(converterName);
+            if (converter == null)
+            {
+                Warn(null, "Could not find named converter {0}", converterName);
+            }
+
+            return converter;
+        }
+
         internal static void Warn(Exception exception, string message, params object[] args)
         {
             if (Mvx.IoCProvider.TryResolve<ILoggerFactory>(out var factory))
@@ -1068,11 +1080,7 @@ namespace MvvmCross.Binding.Parse.Binding
 
             if (converterName != null)
             {
-                description.Source.Converter = MvxBindingSingletonCache.ValueConverterLookup.Find(converterName);
-                if (description.Source.Converter == null)
-                {
-                    MvxBindingSingletonCache.Warn(null, "Could not find named converter {0}", converterName);
-                }
+                description.Source.Converter = MvxBindingSingletonCache.FindConverter(converterName);
             }
 
             return true;
@@ -1396,12 +1404,7 @@ namespace MvvmCross.Binding.BindingContext
 
         public MvxFluentBindingDescription<TTarget, TSource> WithConversion(string converterName, object converterParameter = null)
         {
-            Description.Source.Converter = MvxBindingSingletonCache.ValueConverterLookup.Find(converterName);
-            if (Description.Source.Converter == null)
-            {
-                MvxBindingSingletonCache.Warn(null, "Could not find named converter {0}", converterName);
-            }
-
+            Description.Source.Converter = MvxBindingSingletonCache.FindConverter(converterName);
             Description.Source.ConverterParameter = converterParameter;
             return this;
         }
