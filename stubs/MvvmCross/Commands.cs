@@ -76,19 +76,13 @@ namespace MvvmCross.Commands
             _canExecute = canExecute;
         }
 
-        public bool CanExecute(object parameter) => _canExecute == null || _canExecute(Cast(parameter));
+        public bool CanExecute(object parameter) => CanExecute(Cast(parameter));
 
         public bool CanExecute() => CanExecute(null);
 
         public bool CanExecute(T parameter) => _canExecute == null || _canExecute(parameter);
 
-        public void Execute(object parameter)
-        {
-            if (CanExecute(parameter))
-            {
-                _execute(Cast(parameter));
-            }
-        }
+        public void Execute(object parameter) => Execute(Cast(parameter));
 
         public void Execute() => Execute(null);
 
@@ -197,20 +191,23 @@ namespace MvvmCross.Commands
             _canExecute = canExecute;
         }
 
-        public bool CanExecute(object parameter) => CanExecute(parameter is T typed ? typed : default);
+        public bool CanExecute(object parameter) => CanExecute(Typed(parameter));
 
         public bool CanExecute() => CanExecute(null);
 
         public bool CanExecute(T parameter) => CanRunNow() && (_canExecute == null || _canExecute(parameter));
 
-        public async void Execute(object parameter) => await ExecuteAsync(parameter is T typed ? typed : default);
+        public void Execute(object parameter) => Execute(Typed(parameter));
 
         public void Execute() => Execute(null);
 
-        public void Execute(T parameter) => Execute((object)parameter);
+        public async void Execute(T parameter) => await ExecuteAsync(parameter);
 
         public Task ExecuteAsync(T parameter) => CanExecute(parameter) ? Run(token => _execute(parameter, token)) : Task.CompletedTask;
 
-        public Task ExecuteAsync(object parameter = null) => ExecuteAsync(parameter is T typed ? typed : default);
+        public Task ExecuteAsync(object parameter = null) => ExecuteAsync(Typed(parameter));
+
+        /// <summary>The parameter when it is a T, else T's default.</summary>
+        private static T Typed(object parameter) => parameter is T typed ? typed : default;
     }
 }
