@@ -1309,9 +1309,6 @@ namespace MvvmCross.Binding.BindingContext
                 owner.BindingContext.RegisterBinding(target, binding);
             }
         }
-
-        public static void AddBinding(this IMvxBindingContextOwner owner, object target, IMvxUpdateableBinding binding)
-            => owner.BindingContext.RegisterBinding(target, binding);
     }
 
     public interface IMvxApplicable

@@ -114,8 +114,6 @@ namespace MvvmCross.Commands
 
         public bool IsRunning => _running > 0;
 
-        protected CancellationToken CancelToken => _cancellation?.Token ?? CancellationToken.None;
-
         public void Cancel() => _cancellation?.Cancel();
 
         protected bool CanRunNow() => _allowConcurrentExecutions || _running == 0;
