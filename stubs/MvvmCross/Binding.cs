@@ -62,6 +62,18 @@ namespace MvvmCross.Binding
 
         public static IMvxBindingDescriptionParser BindingDescriptionParser => Get<IMvxBindingDescriptionParser>(() => new MvxBindingDescriptionParser());
 
+        /// <summary>The converter of that name; a name with none is warned of.</summary>
+        internal static IMvxValueConverter FindConverter(string converterName)
+        {
+            var converter = ValueConverterLookup.Find(converterName);
+            if (converter == null)
+            {
+                Warn(null, "Could not find named converter {0}", converterName);
+            }
+
+            return converter;
+        }
+
         internal static void Warn(Exception exception, string message, params object[] args)
         {
             if (Mvx.IoCProvider.TryResolve<ILoggerFactory>(out var factory))
@@ -124,6 +136,23 @@ namespace MvvmCross.Binding
             }
         }
     }
+
+    internal static class MvxTypeExtensions
+    {
+        /// <summary>The type, its base types nearest first, then its interfaces: the order a registry looks a type up in.</summary>
+        public static IEnumerable<Type> SelfBasesAndInterfaces(this Type type)
+        {
+            for (var current = type; current != null; current = current.BaseType)
+            {
+                yield return current;
+            }
+
+            foreach (var implemented in type.GetInterfaces())
+            {
+                yield return implemented;
+            }
+        }
+    }
 }
 
 namespace MvvmCross.Binding.Extensions
@@ -135,6 +164,63 @@ namespace MvvmCross.Binding.Extensions
 
         public static object ElementAt(this System.Collections.IEnumerable items, int index)
             => items is System.Collections.IList list ? list[index] : Enumerable.ElementAt(items.Cast<object>(), index);
+    }
+
+    /// <summary>Keeps the items of a list, table or collection and says when they are replaced or their contents change.</summary>
+    public sealed class MvxItemsSourceHolder
+    {
+        private readonly Action _changed;
+        private System.Collections.IEnumerable _items;
+
+        public MvxItemsSourceHolder(Action changed)
+        {
+            _changed = changed;
+        }
+
+        public System.Collections.IEnumerable Items
+        {
+            get => _items;
+            set
+            {
+                if (_items is INotifyCollectionChanged oldCollection)
+                {
+                    oldCollection.CollectionChanged -= OnCollectionChanged;
+                }
+
+                _items = value;
+                if (_items is INotifyCollectionChanged newCollection)
+                {
+                    newCollection.CollectionChanged += OnCollectionChanged;
+                }
+
+                _changed();
+            }
+        }
+
+        /// <summary>The item at the index, or null past the end.</summary>
+        public object ItemAt(int index) => _items != null && index >= 0 && index < _items.Count() ? _items.ElementAt(index) : null;
+
+        /// <summary>The cell made for the item, with the item as its data context.</summary>
+        public static TCell Bound<TCell>(TCell cell, object item)
+        {
+            if (cell is Base.IMvxDataConsumer consumer)
+            {
+                consumer.DataContext = item;
+            }
+
+            return cell;
+        }
+
+        /// <summary>Runs the selection command with the tapped item, if it can.</summary>
+        public static void Select(ICommand command, object item)
+        {
+            if (command?.CanExecute(item) == true)
+            {
+                command.Execute(item);
+            }
+        }
+
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => _changed();
     }
 }
 
@@ -428,20 +514,10 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
                 return null;
             }
 
-            for (var type = target.GetType(); type != null; type = type.BaseType)
+            var factory = target.GetType().SelfBasesAndInterfaces().Select(type => _factories.GetValueOrDefault((type, targetName))).FirstOrDefault(f => f != null);
+            if (factory != null)
             {
-                if (_factories.TryGetValue((type, targetName), out var factory))
-                {
-                    return factory.CreateBinding(target, targetName);
-                }
-            }
-
-            foreach (var type in target.GetType().GetInterfaces())
-            {
-                if (_factories.TryGetValue((type, targetName), out var factory))
-                {
-                    return factory.CreateBinding(target, targetName);
-                }
+                return factory.CreateBinding(target, targetName);
             }
 
             var property = target.GetType().GetProperty(targetName, BindingFlags.Public | BindingFlags.Instance);
@@ -487,18 +563,7 @@ namespace MvvmCross.Binding.Binders
 
         public void AddOrOverwrite(Type type, string name) => _names[type] = name;
 
-        public string DefaultFor(Type type)
-        {
-            for (var current = type; current != null; current = current.BaseType)
-            {
-                if (_names.TryGetValue(current, out var name))
-                {
-                    return name;
-                }
-            }
-
-            return type.GetInterfaces().Select(i => _names.GetValueOrDefault(i)).FirstOrDefault(n => n != null);
-        }
+        public string DefaultFor(Type type) => type.SelfBasesAndInterfaces().Select(t => _names.GetValueOrDefault(t)).FirstOrDefault(n => n != null);
     }
 }
 
@@ -945,14 +1010,7 @@ namespace MvvmCross.Binding.Bindings
         public void Execute(object parameter) => _wrapped.Execute(_commandParameter);
     }
 
-    public interface IMvxBinder
-    {
-        IEnumerable<IMvxUpdateableBinding> Bind(object source, object target, string bindingText);
-        IEnumerable<IMvxUpdateableBinding> Bind(object source, object target, IEnumerable<MvxBindingDescription> bindingDescriptions);
-        IMvxUpdateableBinding BindSingle(MvxBindingRequest bindingRequest);
-    }
-
-    public class MvxFromTextBinder : IMvxBinder
+    public class MvxFromTextBinder
     {
         public IEnumerable<IMvxUpdateableBinding> Bind(object source, object target, string bindingText)
             => Bind(source, target, MvxBindingSingletonCache.BindingDescriptionParser.Parse(bindingText));
@@ -969,7 +1027,6 @@ namespace MvvmCross.Binding.Parse.Binding
     public interface IMvxBindingDescriptionParser
     {
         IEnumerable<MvxBindingDescription> Parse(string text);
-        IEnumerable<MvxBindingDescription> LanguageParse(string text);
     }
 
     public interface IMvxBindingParser
@@ -1023,11 +1080,7 @@ namespace MvvmCross.Binding.Parse.Binding
 
             if (converterName != null)
             {
-                description.Source.Converter = MvxBindingSingletonCache.ValueConverterLookup.Find(converterName);
-                if (description.Source.Converter == null)
-                {
-                    MvxBindingSingletonCache.Warn(null, "Could not find named converter {0}", converterName);
-                }
+                description.Source.Converter = MvxBindingSingletonCache.FindConverter(converterName);
             }
 
             return true;
@@ -1101,12 +1154,7 @@ namespace MvvmCross.Binding.Parse.Binding
         private static IMvxBindingParser Parser
             => Mvx.IoCProvider.TryResolve<IMvxBindingParser>(out var parser) ? parser : new MvxSwissBindingParser();
 
-        private static Lang.IMvxLanguageBindingParser LanguageParser
-            => Mvx.IoCProvider.TryResolve<Lang.IMvxLanguageBindingParser>(out var parser) ? parser : new Lang.MvxLanguageBindingParser();
-
         public IEnumerable<MvxBindingDescription> Parse(string text) => ParseWith(Parser, text);
-
-        public IEnumerable<MvxBindingDescription> LanguageParse(string text) => ParseWith(LanguageParser, text);
 
         private static IEnumerable<MvxBindingDescription> ParseWith(IMvxBindingParser parser, string text)
         {
@@ -1170,11 +1218,8 @@ namespace MvvmCross.Binding.BindingContext
 
     public interface IMvxBindingContext : IMvxDataConsumer
     {
-        event EventHandler DataContextChanged;
         void DelayBind(Action action);
         void RegisterBinding(object target, IMvxUpdateableBinding binding);
-        void RegisterBindingsWithClearKey(object clearKey, IEnumerable<KeyValuePair<object, IMvxUpdateableBinding>> bindings);
-        void ClearBindings(object target);
         void ClearAllBindings();
     }
 
@@ -1196,8 +1241,6 @@ namespace MvvmCross.Binding.BindingContext
         public MvxBindingContext() { }
 
         public MvxBindingContext(object dataContext) { _dataContext = dataContext; }
-
-        public event EventHandler DataContextChanged;
 
         public object DataContext
         {
@@ -1221,8 +1264,6 @@ namespace MvvmCross.Binding.BindingContext
                     _delayedActions.Clear();
                     actions.ForEach(action => action());
                 }
-
-                DataContextChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -1239,23 +1280,6 @@ namespace MvvmCross.Binding.BindingContext
         }
 
         public void RegisterBinding(object target, IMvxUpdateableBinding binding) => _bindings.Add(new(target, binding));
-
-        public void RegisterBindingsWithClearKey(object clearKey, IEnumerable<KeyValuePair<object, IMvxUpdateableBinding>> bindings)
-        {
-            foreach (var binding in bindings)
-            {
-                _bindings.Add(new(clearKey, binding.Value));
-            }
-        }
-
-        public void ClearBindings(object target)
-        {
-            foreach (var binding in _bindings.Where(b => Equals(b.Key, target)).ToList())
-            {
-                binding.Value.Dispose();
-                _bindings.Remove(binding);
-            }
-        }
 
         public virtual void ClearAllBindings()
         {
@@ -1274,8 +1298,6 @@ namespace MvvmCross.Binding.BindingContext
 
         public static void ClearAllBindings(this IMvxBindingContextOwner owner) => owner.BindingContext.ClearAllBindings();
 
-        public static void ClearBindings(this IMvxBindingContextOwner owner, object target) => owner.BindingContext.ClearBindings(target);
-
         /// <summary>
         /// Binds the target by a binding text against the owner's data context, and keeps the
         /// bindings with the owner.
@@ -1287,9 +1309,6 @@ namespace MvvmCross.Binding.BindingContext
                 owner.BindingContext.RegisterBinding(target, binding);
             }
         }
-
-        public static void AddBinding(this IMvxBindingContextOwner owner, object target, IMvxUpdateableBinding binding)
-            => owner.BindingContext.RegisterBinding(target, binding);
     }
 
     public interface IMvxApplicable
@@ -1382,12 +1401,7 @@ namespace MvvmCross.Binding.BindingContext
 
         public MvxFluentBindingDescription<TTarget, TSource> WithConversion(string converterName, object converterParameter = null)
         {
-            Description.Source.Converter = MvxBindingSingletonCache.ValueConverterLookup.Find(converterName);
-            if (Description.Source.Converter == null)
-            {
-                MvxBindingSingletonCache.Warn(null, "Could not find named converter {0}", converterName);
-            }
-
+            Description.Source.Converter = MvxBindingSingletonCache.FindConverter(converterName);
             Description.Source.ConverterParameter = converterParameter;
             return this;
         }
@@ -1401,12 +1415,6 @@ namespace MvvmCross.Binding.BindingContext
 
         public MvxFluentBindingDescription<TTarget, TSource> WithConversion<TValueConverter>(object converterParameter = null) where TValueConverter : IMvxValueConverter, new()
             => WithConversion(new TValueConverter(), converterParameter);
-
-        public MvxFluentBindingDescription<TTarget, TSource> WithFallback(object fallback)
-        {
-            Description.Source.FallbackValue = fallback;
-            return this;
-        }
 
         public MvxFluentBindingDescription<TTarget, TSource> CommandParameter(object parameter)
         {
@@ -1426,8 +1434,6 @@ namespace MvvmCross.Binding.BindingContext
         public MvxFluentBindingDescription<TTarget, TSource> TwoWay() => Mode(MvxBindingMode.TwoWay);
 
         public MvxFluentBindingDescription<TTarget, TSource> OneTime() => Mode(MvxBindingMode.OneTime);
-
-        public MvxFluentBindingDescription<TTarget, TSource> OneWayToSource() => Mode(MvxBindingMode.OneWayToSource);
     }
 
     /// <summary>

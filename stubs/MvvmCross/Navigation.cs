@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross.Navigation and the view presenter it hands requests to. The navigation
-// service builds the view model through the IoC container, runs Init, Start, Prepare and Initialize, and asks
+// service builds the view model through the IoC container, runs Start, Prepare and Initialize, and asks
 // the presenter to show it; closing asks the presenter to close it and completes a waiting result.
 using MvvmCross.Presenters;
 using MvvmCross.Presenters.Hints;
@@ -45,7 +45,6 @@ namespace MvvmCross.Presenters
     public class MvxPresentationAttributeAction
     {
         public Func<Type, MvxBasePresentationAttribute, MvxViewModelRequest, Task<bool>> ShowAction { get; set; }
-        public Func<IMvxViewModel, MvxBasePresentationAttribute, Task<bool>> CloseAction { get; set; }
     }
 
     public interface IMvxViewPresenter
@@ -151,9 +150,9 @@ namespace MvvmCross.Navigation
         protected virtual IMvxViewModel CreateViewModel(Type viewModelType)
             => (IMvxViewModel)Mvx.IoCProvider.IoCConstruct(viewModelType);
 
-        private static void RunLifecycle(IMvxViewModel viewModel, Action prepare)
+        /// <summary>The calls a new view model gets before it is shown: Start, Prepare (and the parameter's), then Initialize is started.</summary>
+        public static void RunLifecycle(IMvxViewModel viewModel, Action prepare = null)
         {
-            viewModel.Init(new MvxBundle());
             viewModel.Start();
             viewModel.Prepare();
             prepare?.Invoke();
@@ -168,7 +167,7 @@ namespace MvvmCross.Navigation
 
         public Task<bool> Navigate(IMvxViewModel viewModel, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
         {
-            RunLifecycle(viewModel, null);
+            RunLifecycle(viewModel);
             return Show(viewModel, presentationBundle);
         }
 

@@ -6,6 +6,7 @@
 using System.Reflection;
 using Foundation;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
 using UIKit;
@@ -129,10 +130,7 @@ namespace MvvmCross.Platforms.Ios.Views
         private static IMvxViewModel LoadViewModel(MvxViewModelRequest request)
         {
             var viewModel = (IMvxViewModel)Mvx.IoCProvider.IoCConstruct(request.ViewModelType);
-            viewModel.Init(new MvxBundle(request.ParameterValues));
-            viewModel.Start();
-            viewModel.Prepare();
-            viewModel.InitializeTask = MvxNotifyTask.Create(viewModel.Initialize);
+            MvxNavigationService.RunLifecycle(viewModel);
             return viewModel;
         }
     }
@@ -151,16 +149,7 @@ namespace MvvmCross.Platforms.Ios.Views
                 .Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(IMvxViewModel).IsAssignableFrom(t)).ToList();
         }
 
-        public override void AddAll(IEnumerable<Assembly> viewAssemblies)
-        {
-            foreach (var viewType in viewAssemblies.SelectMany(a => a.GetTypes()).Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(IMvxIosView).IsAssignableFrom(t)))
-            {
-                var viewModelType = viewType.GetCustomAttribute<MvxViewForAttribute>()?.ViewModel
-                    ?? viewType.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IMvxView<>))?.GetGenericArguments()[0]
-                    ?? _viewModelTypes.FirstOrDefault(t => t.Name == viewType.Name + "Model");
-                if (viewModelType != null)
-                    Add(viewModelType, viewType);
-            }
-        }
+        protected override Type ViewModelTypeOf(Type viewType)
+            => base.ViewModelTypeOf(viewType) ?? _viewModelTypes.FirstOrDefault(t => t.Name == viewType.Name + "Model");
     }
 }
