@@ -14,6 +14,10 @@ public class ArrivalsViewModelTests
         _server = server;
     }
 
+    /// <summary>
+    /// The arrivals' grouping, which the tracking job test (the screen opened with its arrivals)
+    /// doesn't check: in time order, a row per hour holding that hour's times.
+    /// </summary>
     [Fact]
     public async Task ReviewedStopsArrivalsAreListedInTimeOrderGroupedByHour()
     {

@@ -14,6 +14,10 @@ public class BeaconHealthCommonServiceTests
         _server = server;
     }
 
+    /// <summary>
+    /// The beacon readings kept and cleared, which the beacon health job test (the readings reach
+    /// the server) doesn't reach: stored readings survive a restart and are cleared once sent.
+    /// </summary>
     [Fact]
     public async Task StoredReadingsSurviveARestartAndAreClearedOnceTheServerTakesThem()
     {

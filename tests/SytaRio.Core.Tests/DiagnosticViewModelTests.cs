@@ -15,6 +15,10 @@ public class DiagnosticViewModelTests
         _server = server;
     }
 
+    /// <summary>
+    /// The diagnostic screen's rules on the day's log, which the menu's job test (the log as the app
+    /// writes it) doesn't reach: newest first, a line that is not JSON skipped, filtered by type.
+    /// </summary>
     [Fact]
     public async Task TodaysLogIsListedNewestFirstAndFilteredByTypeSkippingBadLines()
     {
@@ -28,8 +32,7 @@ public class DiagnosticViewModelTests
             ioc.Resolve<IFileService>().SaveFile($"info-log{DateTime.Today:yyyyMMdd}", text);
         }
 
-        await ioc.Resolve<IMvxNavigationService>().Navigate<MenuViewModel>();
-        await ((MenuViewModel)TestPlatform.Presenter.Stack[^1]).ShowDiagnostic.ExecuteAsync();
+        await ioc.Resolve<IMvxNavigationService>().Navigate<DiagnosticViewModel>();
         var diagnostic = Assert.IsType<DiagnosticViewModel>(TestPlatform.Presenter.Stack[^1]);
         await TestPlatform.Until(() => diagnostic.FilteredLog != null);
 

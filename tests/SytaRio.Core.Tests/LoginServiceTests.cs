@@ -13,17 +13,10 @@ public class LoginServiceTests
         _login = TestPlatform.Start(server).Resolve<ILoginService>();
     }
 
-    [Fact]
-    public async Task SignInWithThePasswordGetsTokensAndAWrongPasswordIsRefused()
-    {
-        Assert.False(await _login.Login("rider@example.com", "wrong"));
-        Assert.Null(_login.AccessToken);
-
-        Assert.True(await _login.Login("rider@example.com", "ride2work"));
-        Assert.NotNull(_login.AccessToken);
-        Assert.True(_login.AccessExpiration > DateTime.UtcNow);
-    }
-
+    /// <summary>
+    /// The token refresh, which no job test reaches (the fare test's tokens don't expire), and the
+    /// log out forgetting the refresh token.
+    /// </summary>
     [Fact]
     public async Task RefreshGivesNewTokensAndSignOutForgetsThem()
     {

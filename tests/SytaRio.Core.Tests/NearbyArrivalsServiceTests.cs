@@ -14,6 +14,10 @@ public class NearbyArrivalsServiceTests
         _server = server;
     }
 
+    /// <summary>
+    /// The nearby order, which the home job tests don't check: the route last viewed first, then
+    /// the others by name.
+    /// </summary>
     [Fact]
     public async Task RoutesNearbyArePublishedLastViewedFirstThenByName()
     {

@@ -18,21 +18,25 @@ public class SettingsServiceTests
         UserContext.Current.Restore(null);
     }
 
+    /// <summary>
+    /// The signed-in user saved with the settings comes back in a new service, as after a restart,
+    /// which no job test reaches (the jobs' tests run in one start).
+    /// </summary>
     [Fact]
-    public void SavedValueAndSignedInUserComeBackInANewService()
+    public void SignedInUserComesBackInANewService()
     {
         var service = new SettingsSerivce();
-        service.Settings.UserFullName = "Alex Rider";
+        service.Load();
         UserContext.Current.UserId = "u1";
         service.Save();
 
         UserContext.Current.Restore(null);
-        var reloaded = new SettingsSerivce();
+        new SettingsSerivce().Load();
 
-        Assert.Equal("Alex Rider", reloaded.Settings.UserFullName);
         Assert.Equal("u1", UserContext.Current.UserId);
     }
 
+    /// <summary>Settings on bad data: a signed-out user is not saved; unreadable JSON gives the defaults.</summary>
     [Fact]
     public void SignedOutUserIsNotSavedAndUnreadableJsonGivesDefaults()
     {

@@ -14,6 +14,11 @@ public class UrlSchemeServiceTests
         _server = server;
     }
 
+    /// <summary>
+    /// The link's parsing (a percent-encoded query, as a browser hands it on) and the iOS home map's
+    /// branch that plans a pending link once the map is ready, which the Android link test (the
+    /// trip planner opened by the launch intent) doesn't reach.
+    /// </summary>
     [Fact]
     public async Task LinkToPlanATripIsPlannedOnceTheMapIsReady()
     {
