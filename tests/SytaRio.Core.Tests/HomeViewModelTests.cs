@@ -16,6 +16,12 @@ public class HomeViewModelTests
         _server = server;
     }
 
+    /// <summary>
+    /// The iOS home map's trip to a fare card store (its info window tapped), which the iOS trip test
+    /// (planned from the address screen, up to the trips found) doesn't reach: the journey's steps,
+    /// its tracking once confirmed, and the close that asks while it is tracked: kept tracking, the
+    /// details stay open; confirmed, the tracking stops.
+    /// </summary>
     [Fact]
     public async Task TripToAFareCardStoreOpensWithItsStepsIsTrackedAndClosesBackToTheTripsFound()
     {
@@ -34,12 +40,13 @@ public class HomeViewModelTests
         Assert.True(home.TripSteps[0].IsStartDestination);
         Assert.Equal("1 Hillcrest Rd", home.TripSteps[^1].StopName);
 
-        await home.TrackItineraryCommand.ExecuteAsync();
+        await TestPlatform.Answer("Confirm", home.TrackItineraryCommand.ExecuteAsync());
         Assert.True(home.IsTrackItineraryOn);
         Assert.Contains(ActivityThread.Services, s => s is ItineraryTrackingService);
 
-        // Closing the details while the journey is tracked asks first, then stops the tracking.
-        await home.CloseJourneyDetailsCommand.ExecuteAsync();
+        await TestPlatform.Answer("Continue", home.CloseJourneyDetailsCommand.ExecuteAsync());
+        Assert.True(home.TripRequest.TripDetailsVisible);
+        await TestPlatform.Answer("Confirm", home.CloseJourneyDetailsCommand.ExecuteAsync());
         Assert.DoesNotContain(ActivityThread.Services, s => s is ItineraryTrackingService);
         Assert.False(home.TripRequest.TripDetailsVisible);
         Assert.True(home.TripRequest.TripResultsVisible);

@@ -1,5 +1,4 @@
 using ALVETRA.Xamarin.Android.Services;
-using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -24,12 +23,7 @@ public static class TestPlatform
 {
     public static MvxStackViewPresenter Presenter { get; private set; }
 
-    public static TestDialogs Dialogs { get; private set; }
-
     public static TestDevice Device { get; private set; }
-
-    /// <summary>The screen in front, which a web page or the store is opened from.</summary>
-    public static Activity Screen { get; private set; }
 
     /// <summary>
     /// Waits for work the program starts without awaiting it.
@@ -47,7 +41,7 @@ public static class TestPlatform
     /// <summary>
     /// The app freshly installed and started (TransitApplication, its Setup and the core's App),
     /// with the API setting pointed at the server stand-in; the device grants every permission.
-    /// The view models are shown on a stack, not on screens, and the user answers the dialogs.
+    /// The view models are shown on a stack, not on screens; the app's own dialogs wait for the user.
     /// </summary>
     public static IMvxIoCProvider Start(ApiServer server)
     {
@@ -66,52 +60,21 @@ public static class TestPlatform
 
         var ioc = Mvx.IoCProvider;
         ioc.RegisterSingleton<IMvxViewPresenter>(Presenter = new MvxStackViewPresenter());
-        ioc.RegisterSingleton<IDialogService>(Dialogs = new TestDialogs());
-        ioc.RegisterSingleton<IPersistentDialogService>(Dialogs);
-        ActivityContext.ResetContext(Screen = new Activity());
+        // The screen in front, which a web page or the store is opened from.
+        ActivityContext.ResetContext(new Activity());
         return ioc;
     }
 
-    /// <summary>The web pages the app opened over the screen in front.</summary>
-    public static IEnumerable<string> Opened => Screen.StartedActivities.Where(i => i.Action == Intent.ActionView).Select(i => i.Data.ToString());
-}
-
-/// <summary>
-/// Records each message shown and answers every question with the first button.
-/// </summary>
-public class TestDialogs : IDialogService, IPersistentDialogService
-{
-    public Task Select(string message, string title, bool isCancel, Func<int, bool, Task> buttonClicked, params string[] buttons)
+    /// <summary>
+    /// The user answers the app's dialog in front with its button of that text, as Ui.Answer does;
+    /// then the work that asked goes on to its end.
+    /// </summary>
+    public static async Task Answer(string text, Task asking = null)
     {
-        Shown.Add(message);
-        return Task.CompletedTask;
-    }
-
-    public Task CloseSelect() => Task.CompletedTask;
-
-    public List<string> Shown { get; } = new();
-
-    public Task Show(string message, string title = "Information", string okText = null)
-    {
-        Shown.Add(message);
-        return Task.CompletedTask;
-    }
-
-    public Task<bool> Confirm(string message, string title = "Question", string buttonOk = null, string buttonCancel = null)
-    {
-        Shown.Add(message);
-        return Task.FromResult(true);
-    }
-
-    public Task<int> Select(string message, string title, bool isCancel, params string[] buttons)
-    {
-        Shown.Add(message);
-        return Task.FromResult(0);
-    }
-
-    public Task<int> Select(string title, string cancel, string preferredAction = null, string destructiveAction = null, params string[] buttons)
-    {
-        Shown.Add(title);
-        return Task.FromResult(0);
+        await Until(() => Dialog.Showing.Count > 0);
+        var dialog = Dialog.Showing.OfType<AlertDialog>().Last();
+        new[] { DialogButtonType.Positive, DialogButtonType.Negative }.Select(b => dialog.GetButton((int)b)).First(b => b?.Text == text).PerformClick();
+        await (asking ?? Task.CompletedTask);
     }
 }
+

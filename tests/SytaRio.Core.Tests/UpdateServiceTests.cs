@@ -1,3 +1,4 @@
+using Android.App;
 using SytaRio.Core.Localization;
 using SytaRio.Core.Services;
 using Xunit;
@@ -14,24 +15,25 @@ public class UpdateServiceTests
         _update = TestPlatform.Start(server).Resolve<IUpdateService>();
     }
 
+    /// <summary>
+    /// The update gate's branches, which the start tests (on the current version) don't reach: each
+    /// status the server gives for an old or unknown version asks for its update in the app's
+    /// dialog; the update tapped closes it only where the update is recommended, not required.
+    /// </summary>
     [Theory]
-    [InlineData("1.0.0", nameof(AppStrings.UpdatePopupRequired))]
-    [InlineData("2.0.0", nameof(AppStrings.UpdatePopupRecommended))]
-    [InlineData("9.9.9", nameof(AppStrings.UpdatePopupApiNotFound))]
-    public async Task VersionGateAsksForTheUpdateTheServerGives(string version, string message)
+    [InlineData("1.0.0", nameof(AppStrings.UpdatePopupRequired), true)]
+    [InlineData("2.0.0", nameof(AppStrings.UpdatePopupRecommended), false)]
+    [InlineData("9.9.9", nameof(AppStrings.UpdatePopupApiNotFound), true)]
+    public async Task VersionGateAsksForTheUpdateTheServerGives(string version, string message, bool staysShown)
     {
         TestPlatform.Device.AppVersion = version;
 
-        await _update.CheckForUpdate();
+        _ = _update.CheckForUpdate();
+        await TestPlatform.Until(() => Dialog.Showing.Count > 0);
+        var dialog = (AlertDialog)Assert.Single(Dialog.Showing);
+        Assert.Equal(AppStrings.ResourceManager.GetString(message), dialog.Message);
 
-        Assert.Equal(AppStrings.ResourceManager.GetString(message), Assert.Single(TestPlatform.Dialogs.Shown));
-    }
-
-    [Fact]
-    public async Task CurrentVersionPassesTheGate()
-    {
-        await _update.CheckForUpdate();
-
-        Assert.Empty(TestPlatform.Dialogs.Shown);
+        await TestPlatform.Answer(AppStrings.Update);
+        Assert.Equal(staysShown, dialog.IsShowing);
     }
 }
