@@ -302,18 +302,20 @@ api.MapGet("/Routes", (string orgId) => RoutesOf(orgId, _ => true));
 api.MapGet("/ActiveRoutes", (string orgId) => RoutesOf(orgId, r =>
     transit.Patterns.Any(p => p.Route == r && transit.Trips(p, transit.LocalDay(DateTime.UtcNow)).Any())));
 
-// Arrivals of a route's direction at a stop from the given time to the end of that service day.
+// Arrivals of a route's direction at a stop from the given time to the end of that service day;
+// a service date (a local midnight) gives the whole of that day's service, its own trips only.
 api.MapGet("/StopSchedule", (string stopId, string routeId, string cardinalDirection, string serviceDate, bool? realtimeOnly) =>
 {
     if (!transit.StopsById.TryGetValue(stopId, out var stop) || !transit.RoutesById.TryGetValue(routeId, out var route))
         return NotFound("Stop or route");
     var from = transit.ParseTime(serviceDate) ?? DateTime.UtcNow;
     var day = transit.LocalDay(from);
+    var wholeDay = transit.ToLocal(from).TimeOfDay == TimeSpan.Zero;
     var assigned = transit.Assignments(route, DateTime.UtcNow);
     var arrivals = route.Directions.Where(d => string.Equals(d.Cardinal, cardinalDirection, StringComparison.OrdinalIgnoreCase))
         .SelectMany(d => d.Variants.Where(v => v.Stops.Contains(stopId)).Select(v => new Pattern(route, d, v)))
-        .SelectMany(p => transit.VisitsAfter(p, p.Variant.Stops.IndexOf(stopId), from, assigned))
-        .Where(v => v.Trip.Day <= day && (realtimeOnly != true || v.IsRealtime))
+        .SelectMany(p => transit.VisitsAfter(p, p.Variant.Stops.IndexOf(stopId), wholeDay ? transit.DayStartUtc(day) : from, assigned))
+        .Where(v => (wholeDay ? v.Trip.Day == day : v.Trip.Day <= day) && (realtimeOnly != true || v.IsRealtime))
         .OrderBy(v => v.Real).Select(v => ArrivalJson(v, 0));
     return Results.Json(arrivals);
 });
