@@ -3,6 +3,7 @@ using Android.App;
 using Android.Content;
 using Android.Graphics;
 using Android.Locations;
+using Android.Widget;
 using Xunit;
 using static SytaRio.Droid.Tests.Ui;
 
@@ -119,6 +120,20 @@ public class TransitJobTests
         using var server = Start();
         Tap("tab_menu");
         Assert.Contains("- 10 Hill St - Wharf to Hillcrest", TapText("Route schedules"));
+        TapItem("routesRecyclerView", "R1 Red Line");
+        Ui.Views(Front.ContentView).OfType<TextView>().First(t => t.Text == "Southbound (Hillcrest Station - Riverside Station)").PerformClick();
+        Settle();
+        var weekday = Timetable();
+        Back();
+        TapText("Southbound (Hillcrest Station - Riverside Station)");
+        Assert.NotEqual(weekday, Timetable());
+        Back();
+        Back();
+        TapItem("routesRecyclerView", "P5 Northgate Park & Ride Express");
+        TapText("Inbound (Northgate Park & Ride - Main St & 11th St)");
+        Assert.Contains(Timetable(), t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^\d{1,2}:\d\d"));
+        Back();
+        Back();
         TapText("Filter all routes");
         TapItem("pickerRecyclerView", "Local Bus");
         var routes = Menu("action_done");
@@ -127,14 +142,9 @@ public class TransitJobTests
 
         TapItem("routesRecyclerView", "10 Hill St - Wharf to Hillcrest");
         Assert.StartsWith("ScheduleView", TapText("Northbound (Hill St & Wharf Rd - Hill St & Hillcrest Rd)"));
-        Canvas canvas = null;
-        Until(() =>
-        {
-            View("scheduleCanvas").Draw(canvas = new Canvas());
-            return canvas.Texts.Count > 0;
-        });
-        Assert.Equal("Hill St & Wharf Rd", canvas.Texts[0]);
-        Assert.Contains(canvas.Texts, t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^\d{1,2}:\d\d"));
+        var timetable = Timetable();
+        Assert.Equal("Hill St & Wharf Rd", timetable[0]);
+        Assert.Contains(timetable, t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^\d{1,2}:\d\d"));
 
         for (var i = 0; i < 3; i++)
             Front.OnBackPressed();
@@ -170,6 +180,18 @@ public class TransitJobTests
         var locations = (LocationManager)Application.Context.GetSystemService(Context.LocationService);
         locations.ReportLocation(new Location(LocationManager.GpsProvider) { Latitude = at.GetProperty("Lat").GetDouble(), Longitude = at.GetProperty("Lon").GetDouble() });
         Settle();
+    }
+
+    /// <summary>The texts the schedule screen's timetable draws, once it has drawn any.</summary>
+    private static List<string> Timetable()
+    {
+        Canvas canvas = null;
+        Until(() =>
+        {
+            View("scheduleCanvas").Draw(canvas = new Canvas());
+            return canvas.Texts.Count > 0;
+        });
+        return canvas.Texts;
     }
 
     private static IEnumerable<Notification> Posted() => ((NotificationManager)Application.Context.GetSystemService(Context.NotificationService)).Posted.Values;

@@ -256,7 +256,8 @@ namespace SytaRio.Core.ViewModels
 
         /// <summary>
         /// The variant's stops come from the full route info and the times of each from its stop
-        /// schedule, from now on; a trip that does not reach a stop shows "-" there.
+        /// schedule for the whole of the next date from today on the picked service's days; a trip
+        /// that does not reach a stop shows "-" there.
         /// </summary>
         private async Task LoadSchedule(Parameter parameter)
         {
@@ -266,11 +267,16 @@ namespace SytaRio.Core.ViewModels
                 .SelectMany(d => d.DirectionVariants)
                 .FirstOrDefault(v => v.DirectionVariantId == parameter.DirectionVariantId)?.Stops
                 .Select(s => s.Stop).ToList() ?? new List<Stop>();
+            var calendar = (await ApiHelpers.ProcessApiRequest(() => _apiService.GetScheduleRouteInfo(parameter.RouteId)))?.Directions
+                .SelectMany(d => d.DirectionVariants).SelectMany(v => v.Services).FirstOrDefault(s => s.ServiceId == parameter.ServiceId)?.Calendar;
+            // A date with no zone and no time of day: the server reads it as that whole service date.
+            var serviceDate = Enumerable.Range(0, 7).Select(n => DateOnly.FromDateTime(DateTime.Today).AddDays(n).ToDateTime(TimeOnly.MinValue))
+                .First(d => calendar == null || (bool)typeof(Calendar).GetProperty(d.DayOfWeek.ToString()).GetValue(calendar));
 
             var arrivals = new List<Arrival>();
             foreach (var stop in stops)
             {
-                var stopArrivals = await ApiHelpers.ProcessApiRequest(() => _apiService.GetStopSchedule(stop.StopId, parameter.RouteId, parameter.DirectionName, DateTime.UtcNow));
+                var stopArrivals = await ApiHelpers.ProcessApiRequest(() => _apiService.GetStopSchedule(stop.StopId, parameter.RouteId, parameter.DirectionName, serviceDate));
                 arrivals.AddRange(stopArrivals?.Where(a => a.DirectionVariantId == parameter.DirectionVariantId) ?? Enumerable.Empty<Arrival>());
             }
 
