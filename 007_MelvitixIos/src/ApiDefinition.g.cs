@@ -1,7 +1,8 @@
 // Generator output the first commit lacks: the classes of the API-definition types that the other
 // generated classes name (as base, property, parameter or block argument types). Each is made from
 // its interface in the API definitions with the members that code here calls; the base classes
-// also get the constructors their generated subclasses call.
+// also get the constructors their generated subclasses call, and BLUBattery, which the SDK hands
+// out, the one the runtime makes the managed object of a native one with.
 using System.ComponentModel;
 using Foundation;
 using ObjCRuntime;
@@ -35,6 +36,13 @@ namespace Melvitix.Ios {
 
 		public override NativeHandle ClassHandle {
 			get { return class_ptr; }
+		}
+
+		[BindingImpl (BindingImplOptions.GeneratedCode | BindingImplOptions.Optimizable)]
+		[EditorBrowsable (EditorBrowsableState.Advanced)]
+		protected internal BLUBattery (NativeHandle handle) : base (handle)
+		{
+			IsDirectBinding = GetType ().Assembly == Messaging.this_assembly;
 		}
 
 		// @property (readonly, nonatomic) float voltage;

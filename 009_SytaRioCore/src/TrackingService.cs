@@ -54,9 +54,9 @@ public abstract class TrackingService : ITrackingService
 	public virtual bool IsBluetoothScanGranted => true;
 	public virtual bool IsMonitoringGranted => IsBackgroundLocationGranted;
 	/// <summary>
-	/// Beacons are scanned for their health only where tracking mode is offered.
+	/// Beacons are scanned for their health in the Houston build only, as the Android service does.
 	/// </summary>
-	public bool IsBeaconHealthScanAllowed => IsTrackingModeAvailable && IsBluetoothScanGranted;
+	public bool IsBeaconHealthScanAllowed => AppBrand.IsHouston && IsBluetoothScanGranted;
 	public bool IsAppActive { get; private set; }
 	public bool IsTrackingModeAvailable => AppBrand.IsFenbedex;
 	public ItinerarySettings Itinerary { get; private set; } = new();

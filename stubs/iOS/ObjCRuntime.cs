@@ -1,7 +1,10 @@
 // Stand-in for ObjCRuntime (.NET for iOS) and the Objective-C runtime under it: native handles,
 // selectors and classes by name, the managed peers of handles, blocks and their trampolines, the
 // attributes bindings carry. No Objective-C runtime runs here: a message a binding sends through
-// LibObjC reaches no native object, does nothing and answers the default (zero, false, nil).
+// LibObjC reaches the native side stubs/iOS gives a class it replaces (a NativeObject named as the
+// class, such as the Melvitix beacon manager); any other does nothing and answers the default
+// (zero, false, nil).
+using System.Reflection;
 using System.Runtime.InteropServices;
 using Foundation;
 
@@ -92,6 +95,13 @@ namespace ObjCRuntime
             }
         }
 
+        /// <summary>The name a selector's or class's handle was handed out for ("sel:..." or "class:..."), or null.</summary>
+        internal static string NameOf(NativeHandle handle)
+        {
+            lock (Names)
+                return Names.FirstOrDefault(pair => pair.Value == handle).Key;
+        }
+
         /// <summary>A fresh handle for a newly allocated object.</summary>
         internal static NativeHandle NewHandle() => new IntPtr(Interlocked.Increment(ref _lastHandle));
 
@@ -107,14 +117,28 @@ namespace ObjCRuntime
                 Peers.Remove(handle);
         }
 
-        /// <summary>The managed object of a handle, or null for nil or a handle no object has.</summary>
+        /// <summary>
+        /// The managed object of a handle, or null for nil or a handle no object has. A native object
+        /// with none yet gets one, of the class registered under its class's name (made with its
+        /// handle constructor).
+        /// </summary>
         public static NSObject GetNSObject(NativeHandle handle)
         {
             if (handle == NativeHandle.Zero)
                 return null;
             lock (Peers)
-                return Peers.TryGetValue(handle, out var peer) && peer.TryGetTarget(out var target) ? target : null;
+            {
+                if (Peers.TryGetValue(handle, out var peer) && peer.TryGetTarget(out var target))
+                    return target;
+            }
+            var type = LibObjC.ClassOf(handle) is { } name ? Registered(name) : null;
+            return type is null ? null : (NSObject)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { handle }, null);
         }
+
+        /// <summary>The managed class registered under an Objective-C class name, in the assemblies bound to this one.</summary>
+        private static Type Registered(string name)
+            => AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(r => r.Name == typeof(Runtime).Assembly.GetName().Name))
+                .SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.GetCustomAttribute<RegisterAttribute>(false)?.Name == name);
 
         public static T GetNSObject<T>(NativeHandle handle) where T : NSObject => GetNSObject(handle) as T;
 
@@ -152,22 +176,76 @@ namespace ObjCRuntime
     }
 
     /// <summary>
+    /// The native side of an Objective-C class that stubs/iOS replaces, named as the class: its methods
+    /// exported under a selector answer that message (its static ones, the message to the class).
+    /// </summary>
+    public abstract class NativeObject
+    {
+        internal NativeHandle _handle;
+
+        /// <summary>The object's handle: its managed peer's, or, for one made on the native side, a fresh one.</summary>
+        public NativeHandle Handle => _handle == NativeHandle.Zero ? LibObjC.Add(this, Runtime.NewHandle()) : _handle;
+    }
+
+    /// <summary>
     /// libobjc's message sends, which generated bindings call through their Messaging entry points.
-    /// No native object receives them here: a send does nothing and answers the default.
+    /// A message to an object or class that stubs/iOS replaces reaches its native side (the first
+    /// message to an object the app allocated makes it); any other does nothing and answers the
+    /// default. With no native classes here, a message to the superclass goes the same way.
     /// </summary>
     public static class LibObjC
     {
-        public static void objc_msgSend(IntPtr receiver, IntPtr selector, params object[] arguments)
+        private static readonly Dictionary<string, Type> Replaced = typeof(LibObjC).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(NativeObject))).ToDictionary(t => t.Name);
+        private static readonly Dictionary<IntPtr, NativeObject> Objects = new();
+
+        public static void objc_msgSend(IntPtr receiver, IntPtr selector, params object[] arguments) => Send(receiver, selector, arguments);
+
+        public static T objc_msgSend<T>(IntPtr receiver, IntPtr selector, params object[] arguments) => Send(receiver, selector, arguments) is T answer ? answer : default;
+
+        public static void objc_msgSendSuper(IntPtr superclass, IntPtr selector, params object[] arguments) => Send(superclass, selector, arguments);
+
+        public static T objc_msgSendSuper<T>(IntPtr superclass, IntPtr selector, params object[] arguments) => objc_msgSend<T>(superclass, selector, arguments);
+
+        /// <summary>The class name of the native object of a handle, or null where none is.</summary>
+        internal static string ClassOf(NativeHandle handle)
         {
+            lock (Objects)
+                return Objects.TryGetValue(handle, out var native) ? native.GetType().Name : null;
         }
 
-        public static T objc_msgSend<T>(IntPtr receiver, IntPtr selector, params object[] arguments) => default;
-
-        public static void objc_msgSendSuper(IntPtr superclass, IntPtr selector, params object[] arguments)
+        internal static NativeHandle Add(NativeObject native, NativeHandle handle)
         {
+            lock (Objects)
+                Objects[handle] = native;
+            return native._handle = handle;
         }
 
-        public static T objc_msgSendSuper<T>(IntPtr superclass, IntPtr selector, params object[] arguments) => default;
+        private static object Send(IntPtr receiver, IntPtr selector, object[] arguments)
+        {
+            var (type, target) = Receiver(receiver);
+            var name = Runtime.NameOf(selector)?["sel:".Length..];
+            var method = type?.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+                .FirstOrDefault(m => m.IsStatic == (target is null) && m.GetCustomAttribute<ExportAttribute>()?.Selector == name);
+            return method?.Invoke(target, arguments);
+        }
+
+        /// <summary>The replaced class a message goes to, and the native object (null for a message to the class).</summary>
+        private static (Type Type, NativeObject Target) Receiver(IntPtr receiver)
+        {
+            lock (Objects)
+            {
+                if (Objects.TryGetValue(receiver, out var native))
+                    return (native.GetType(), native);
+            }
+            if (Runtime.NameOf(receiver) is { } name && name.StartsWith("class:"))
+                return (Replaced.GetValueOrDefault(name["class:".Length..]), null);
+            var peerClass = Runtime.NameOf(Runtime.GetNSObject(receiver)?.ClassHandle ?? NativeHandle.Zero);
+            if (peerClass is null || !Replaced.TryGetValue(peerClass["class:".Length..], out var type))
+                return (null, null);
+            var created = (NativeObject)Activator.CreateInstance(type);
+            Add(created, receiver);
+            return (type, created);
+        }
     }
 
     /// <summary>An Objective-C block: the function to invoke and the managed delegate it calls.</summary>

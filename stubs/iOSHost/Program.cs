@@ -3,16 +3,19 @@
 // location CoreLocation reports), runs the app's entry point, Application.Main, whose
 // UIApplication.Main makes the AppDelegate and launches it (with the link that opened the app, if
 // one is given), hands the delegate a local notification tapped while the app runs, or one of its
-// actions, as iOS does, and prints each screen the app shows until the app settles.
+// actions, as iOS does, and prints each screen the app shows until the app settles. With a beacon
+// put in range (--beacon, a Melvitix S beacon: its identifier in hex and its battery voltage), it
+// then waits for the beacon health scan to end.
 //
 //   dotnet run --project stubs/iOSHost -- [--lat 38.91476] [--lon -77.0544] [--link <uri>]
 //       [--notification StopId=1005,RouteId=10,Cardinal=Northbound [--action ReviewArrivalsActionId]]
-//       [--location-permission granted|denied|undetermined]
+//       [--location-permission granted|denied|undetermined] [--beacon 1005:2.75]
 using System.Globalization;
 using System.Reflection;
 using System.Text;
 using CoreLocation;
 using Foundation;
+using Melvitix.Native;
 using Microsoft.Maui.Devices;
 using UIKit;
 
@@ -24,6 +27,8 @@ public static class Host
     {
         Start(args);
         WaitUntilSettled(Console.Out.Write);
+        if (args.Contains("--beacon"))
+            Thread.Sleep(SytaRio.Core.Common.Constants.Settings.BeaconHealthTrackingTimeout);
     }
 
     /// <summary>
@@ -39,6 +44,9 @@ public static class Host
         SytaRio.Core.Tests.TestDevice.Install().Permit(permission).Platform = DevicePlatform.iOS;
         if (permission != "undetermined")
             CLLocationManager.ReportAuthorization(permission == "granted" ? CLAuthorizationStatus.AuthorizedWhenInUse : CLAuthorizationStatus.Denied);
+        // The Melvitix beacon in range of the device, if any.
+        if (Option("--beacon", null)?.Split(':') is [var identifier, var voltage])
+            BLUBeaconManager.PutInRange(new BLUSBeacon(ulong.Parse(identifier, NumberStyles.HexNumber), new BLUBattery(float.Parse(voltage, CultureInfo.InvariantCulture))));
 
         // The entry point of the app's executable, as the system runs it, launching the app with the
         // link that opened it, if any.

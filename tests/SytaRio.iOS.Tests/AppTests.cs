@@ -1,7 +1,9 @@
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Foundation;
+using Melvitix.Native;
 using MvvmCross;
 using SytaRio.Core;
+using SytaRio.Core.Common;
 using SytaRio.Core.Tests;
 using SytaRio.iOSHost;
 using UIKit;
@@ -107,5 +109,29 @@ public class AppTests(ApiServer server)
         screen = IosApp.TapBarButton(item => item.RightBarButtonItem);
         Assert.StartsWith("HomeView > AdditionalView\n", screen.ReplaceLineEndings("\n"));
         Assert.True(Mvx.IoCProvider.Resolve<ISettingsService<AppSettings>>().Settings.TutorialWasShown);
+    }
+
+    /// <summary>
+    /// In the brand that monitors beacons, with location allowed, the scan finds the beacons in
+    /// range and their battery readings reach the server when it ends.
+    /// </summary>
+    [Fact]
+    public void BeaconHealthScanSendsTheBatteryReadingsOfTheBeaconsInRange()
+    {
+        var beacon = new BLUSBeacon(0x1005, new BLUBattery(2.75f));
+        Constants.AppBrand.Current = Constants.AppBrand.Houston;
+        Constants.Settings.BeaconHealthTrackingTimeout = TimeSpan.FromSeconds(1);
+        BLUBeaconManager.PutInRange(beacon);
+        try
+        {
+            IosApp.Start(server, "--location-permission", "granted");
+            Assert.True(SpinWait.SpinUntil(() => server.Output.Contains("  beacon Ho414/1005: battery 2.75"), TimeSpan.FromSeconds(10)));
+        }
+        finally
+        {
+            BLUBeaconManager.TakeOutOfRange(beacon);
+            Constants.AppBrand.Current = Constants.AppBrand.Fenbedex;
+            Constants.Settings.BeaconHealthTrackingTimeout = TimeSpan.FromSeconds(30);
+        }
     }
 }

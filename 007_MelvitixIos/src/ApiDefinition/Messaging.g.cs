@@ -1,6 +1,7 @@
 // Generator output the first commit lacks, written from its callers in the bound classes: the
 // objc_msgSend entry points of this binding. The generator declares them as P/Invokes into libobjc;
-// with no Objective-C runtime here they go through the iOS stand-in's LibObjC, which answers nothing.
+// with no Objective-C runtime here they go through the iOS stand-in's LibObjC, which hands them to the
+// native side it gives the SDK's classes (see stubs/iOS/Melvitix.cs).
 using System;
 using System.Reflection;
 using ObjCRuntime;
