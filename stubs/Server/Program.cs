@@ -1,8 +1,8 @@
 // Stand-in for the servers the app talks to, which can't be had here: the transit API (the paths of
 // SytaRio.Core.Common.Constants.API under Service.svc/ and TechDataService.svc/), the sign-in
 // token endpoint the LoginService calls (connect/token), and the fare web pages (the Init page paths: fare, account, ...).
-// Answers are computed from transit.json beside the program and from the request.
-// Start: dotnet run --project stubs/Server -- --port 5080   (or SYTARIO_SERVER_PORT; default 5080)
+// Answers are computed from transit.json beside the program (or the data file --data names) and from the request.
+// Start: dotnet run --project stubs/Server -- --port 5080 [--data <file>]   (or SYTARIO_SERVER_PORT; default 5080)
 using System.Collections.Concurrent;
 using SytaRio.Server;
 using RouteData = SytaRio.Server.RouteData;
@@ -25,7 +25,8 @@ app.Use((context, next) =>
     return next(context);
 });
 
-var transit = new Transit(Path.Combine(AppContext.BaseDirectory, "transit.json"));
+var dataArg = Array.IndexOf(args, "--data");
+var transit = new Transit(dataArg >= 0 && dataArg + 1 < args.Length ? args[dataArg + 1] : Path.Combine(AppContext.BaseDirectory, "transit.json"));
 var data = transit.Data;
 var itineraries = new ConcurrentDictionary<string, object>();
 var hubRegistrations = new ConcurrentDictionary<string, HubRegistration>();

@@ -1,7 +1,8 @@
 // Stand-in for the application level of UIKit (.NET for iOS): UIApplication.Main makes the
 // application and its delegate and launches it, with the launch options the host sets; the
 // application keeps its windows (in one scene), the local notifications scheduled, and the URLs it
-// was asked to open; a window shows its root controller. The device (UIDevice, UIScreen) answers what the host sets.
+// was asked to open; a window shows its root controller; an alert view shows (UIAlertView.Showing)
+// until it is dismissed. The device (UIDevice, UIScreen) answers what the host sets.
 using CoreGraphics;
 using Foundation;
 using ObjCRuntime;
@@ -103,18 +104,20 @@ namespace UIKit
         /// <summary>The URLs the app asked the system to open, oldest first.</summary>
         public NSUrl[] OpenedUrls => _opened.ToArray();
 
-        /// <summary>The URL schemes the device has an app for; the host adds the ones its device has.</summary>
-        public ISet<string> OpenableUrlSchemes { get; } = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "http", "https", "tel", "mailto" };
+        /// <summary>The URL schemes the device has an app for (browser, phone, mail, the store); the host adds the ones its device has.</summary>
+        public ISet<string> OpenableUrlSchemes { get; } = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "http", "https", "tel", "mailto", "itms" };
 
         /// <summary>
         /// Starts the app as iOS does: makes the application delegate of the given type, then runs its
         /// launching (WillFinishLaunching, FinishedLaunching) with the launch options, hands it the link
         /// it was opened with (OpenUrl), and activates it (OnActivated), after which its visible windows
         /// show their controllers. With no run loop here, it then returns; the host goes on from there.
+        /// A launch is a new process of the app: no alert view of an earlier one shows.
         /// </summary>
         public static void Main(string[] args, string principalClassName, Type delegateType)
         {
             var application = SharedApplication;
+            UIAlertView.EndAll();
             var options = LaunchOptions;
             var appDelegate = (UIApplicationDelegate)Activator.CreateInstance(delegateType);
             application.Delegate = appDelegate;
@@ -432,9 +435,10 @@ namespace UIKit
     {
     }
 
-    /// <summary>An alert with buttons, the cancel button first; the host or a test taps a button (Tap), which raises Clicked, then dismisses the alert with it (DismissWithClickedButtonIndex), which raises Dismissed.</summary>
+    /// <summary>An alert with buttons, the cancel button first, listed in Showing from Show until it is dismissed; the host or a test taps a button (Tap), which raises Clicked, then dismisses the alert with it (DismissWithClickedButtonIndex), which raises Dismissed.</summary>
     public class UIAlertView : UIView
     {
+        private static readonly List<UIAlertView> ShowingViews = new();
         private readonly List<string> _buttons = new();
 
         public UIAlertView(string title, string message, IUIAlertViewDelegate del, string cancelButtonTitle, params string[] otherButtons)
@@ -461,14 +465,42 @@ namespace UIKit
 
         public bool Visible { get; private set; }
 
+        /// <summary>The alert views shown and not yet dismissed, oldest first.</summary>
+        public static IReadOnlyList<UIAlertView> Showing
+        {
+            get
+            {
+                lock (ShowingViews)
+                    return ShowingViews.ToList();
+            }
+        }
+
+        public nint ButtonCount => _buttons.Count;
+
         public string ButtonTitle(nint index) => _buttons[(int)index];
 
-        public virtual void Show() => Visible = true;
+        public virtual void Show()
+        {
+            if (Visible)
+                return;
+            Visible = true;
+            lock (ShowingViews)
+                ShowingViews.Add(this);
+        }
 
         public virtual void DismissWithClickedButtonIndex(nint index, bool animated)
         {
             Visible = false;
+            lock (ShowingViews)
+                ShowingViews.Remove(this);
             Dismissed?.Invoke(this, new UIButtonEventArgs(index));
+        }
+
+        /// <summary>A launch is a new process of the app: the alert views of the one before are gone.</summary>
+        internal static void EndAll()
+        {
+            lock (ShowingViews)
+                ShowingViews.Clear();
         }
 
         /// <summary>Done by the host or a test: the button at the index is tapped.</summary>

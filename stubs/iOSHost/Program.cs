@@ -87,7 +87,8 @@ public static class Host
 
     /// <summary>
     /// What the key window shows: its controller in front (the top of a navigation stack, then
-    /// what is presented over it), each with its title, bar buttons and views.
+    /// what is presented over it), each with its title, bar buttons and views; then the alert views
+    /// shown, with their titles, messages and buttons.
     /// </summary>
     public static string Screen()
     {
@@ -96,6 +97,9 @@ public static class Host
         {
             for (var controller = UIApplication.SharedApplication.KeyWindow?.RootViewController; controller != null; controller = controller.PresentedViewController)
                 Describe(controller, "", text);
+            // The alert views shown over them.
+            foreach (var alert in UIAlertView.Showing)
+                text.AppendLine($"{alert.GetType().Name} \"{alert.Title}\"\n  {alert.Message} [{string.Join(", ", Enumerable.Range(0, (int)alert.ButtonCount).Select(i => alert.ButtonTitle(i)))}]");
         }
         catch (InvalidOperationException)
         {

@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.Json.Nodes;
 using Xunit;
 
 namespace SytaRio.Core.Tests;
@@ -14,7 +15,11 @@ public sealed class ApiServer : IDisposable
     private readonly Process _process;
     private readonly List<string> _output = new();
 
-    public ApiServer()
+    public ApiServer() : this(null)
+    {
+    }
+
+    private ApiServer(Action<JsonNode> changeData)
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -29,7 +34,16 @@ public sealed class ApiServer : IDisposable
         }
 
         var server = Path.Combine(root.FullName, "stubs", "Server", "bin", output.Parent!.Name, output.Name, "SytaRio.Server.dll");
-        _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{server}\" --port {Port}") { UseShellExecute = false, RedirectStandardOutput = true })!;
+        var data = "";
+        if (changeData != null)
+        {
+            var json = JsonNode.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(server)!, "transit.json")))!;
+            changeData(json);
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, json.ToJsonString());
+            data = $" --data \"{file}\"";
+        }
+        _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{server}\" --port {Port}{data}") { UseShellExecute = false, RedirectStandardOutput = true })!;
         _process.OutputDataReceived += (_, e) =>
         {
             lock (_output)
@@ -53,6 +67,9 @@ public sealed class ApiServer : IDisposable
             }
         }
     }
+
+    /// <summary>A server whose data is the stand-in's data file changed as given.</summary>
+    public static ApiServer WithData(Action<JsonNode> change) => new(change);
 
     public int Port { get; }
 

@@ -134,4 +134,22 @@ public class AppTests(ApiServer server)
             Constants.Settings.BeaconHealthTrackingTimeout = TimeSpan.FromSeconds(30);
         }
     }
+
+    /// <summary>
+    /// With the server's data asking iOS users for a newer version, the update check's alert shows
+    /// from the start with the server's message; its button opens the app's page in the store and,
+    /// as the update is required, leaves the alert open.
+    /// </summary>
+    [Fact]
+    public void AnUpdateRequiredShowsTheServersMessageAndOpensTheStore()
+    {
+        using var updating = ApiServer.WithData(data => data["apps"]!.AsArray().Single(app => (string)app!["platform"] == "Ios")!["minimum"] = "3.0.0");
+        var alert = "PersistentAlertView \"App Update Required\"\n  A newer version of the app is in the App Store. [Update]";
+        Assert.Contains(alert, IosApp.Start(updating).ReplaceLineEndings("\n"));
+
+        var screen = IosApp.TapAlert("Update");
+
+        Assert.Equal("itms://itunes.apple.com/us/app/apple-store/idYOUR_APP_STORE_ID?mt=8", UIApplication.SharedApplication.OpenedUrls[^1].AbsoluteString);
+        Assert.Contains(alert, screen.ReplaceLineEndings("\n"));
+    }
 }

@@ -47,10 +47,16 @@ public static class IosApp
         return Settle();
     }
 
+    /// <summary>Taps the button of the alert in front: the last alert view shown, else the alert controller on top.</summary>
     public static string TapAlert(string action)
     {
-        var alert = (UIAlertController)Top;
-        alert.Tap(alert.Actions.First(a => a.Title == action));
+        if (UIAlertView.Showing.LastOrDefault() is { } view)
+            view.Tap(Enumerable.Range(0, (int)view.ButtonCount).First(i => view.ButtonTitle(i) == action));
+        else
+        {
+            var alert = (UIAlertController)Top;
+            alert.Tap(alert.Actions.First(a => a.Title == action));
+        }
         return Settle();
     }
 
