@@ -1,7 +1,9 @@
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Foundation;
+using Melvitix.Native;
 using MvvmCross;
 using SytaRio.Core;
+using SytaRio.Core.Common;
 using SytaRio.Core.Tests;
 using SytaRio.iOSHost;
 using UIKit;
@@ -107,5 +109,47 @@ public class AppTests(ApiServer server)
         screen = IosApp.TapBarButton(item => item.RightBarButtonItem);
         Assert.StartsWith("HomeView > AdditionalView\n", screen.ReplaceLineEndings("\n"));
         Assert.True(Mvx.IoCProvider.Resolve<ISettingsService<AppSettings>>().Settings.TutorialWasShown);
+    }
+
+    /// <summary>
+    /// In the brand that monitors beacons, with location allowed, the scan finds the beacons in
+    /// range and their battery readings reach the server when it ends.
+    /// </summary>
+    [Fact]
+    public void BeaconHealthScanSendsTheBatteryReadingsOfTheBeaconsInRange()
+    {
+        var beacon = new BLUSBeacon(0x1005, new BLUBattery(2.75f));
+        Constants.AppBrand.Current = Constants.AppBrand.Houston;
+        Constants.Settings.BeaconHealthTrackingTimeout = TimeSpan.FromSeconds(1);
+        BLUBeaconManager.PutInRange(beacon);
+        try
+        {
+            IosApp.Start(server, "--location-permission", "granted");
+            Assert.True(SpinWait.SpinUntil(() => server.Output.Contains("  beacon Ho414/1005: battery 2.75"), TimeSpan.FromSeconds(10)));
+        }
+        finally
+        {
+            BLUBeaconManager.TakeOutOfRange(beacon);
+            Constants.AppBrand.Current = Constants.AppBrand.Fenbedex;
+            Constants.Settings.BeaconHealthTrackingTimeout = TimeSpan.FromSeconds(30);
+        }
+    }
+
+    /// <summary>
+    /// With the server's data asking iOS users for a newer version, the update check's alert shows
+    /// from the start with the server's message; its button opens the app's page in the store and,
+    /// as the update is required, leaves the alert open.
+    /// </summary>
+    [Fact]
+    public void AnUpdateRequiredShowsTheServersMessageAndOpensTheStore()
+    {
+        using var updating = ApiServer.WithData(data => data["apps"]!.AsArray().Single(app => (string)app!["platform"] == "Ios")!["minimum"] = "3.0.0");
+        var alert = "PersistentAlertView \"App Update Required\"\n  A newer version of the app is in the App Store. [Update]";
+        Assert.Contains(alert, IosApp.Start(updating).ReplaceLineEndings("\n"));
+
+        var screen = IosApp.TapAlert("Update");
+
+        Assert.Equal("itms://itunes.apple.com/us/app/apple-store/idYOUR_APP_STORE_ID?mt=8", UIApplication.SharedApplication.OpenedUrls[^1].AbsoluteString);
+        Assert.Contains(alert, screen.ReplaceLineEndings("\n"));
     }
 }
