@@ -6,13 +6,16 @@ namespace SytaRio.Droid
 {
     /// <summary>
     /// Counts the started activities of the app; when the first one starts, the app has come to the
-    /// foreground and AppEntersForeground is raised.
+    /// foreground and AppEntersForeground is raised; when the last one stops, it has gone to the
+    /// background and AppEntersBackground is raised.
     /// </summary>
     public class ForegroundObserver : Java.Lang.Object, Application.IActivityLifecycleCallbacks
     {
         private int _startedActivities;
 
         public event Action AppEntersForeground;
+
+        public event Action AppEntersBackground;
 
         public void OnActivityStarted(Activity activity)
         {
@@ -24,7 +27,10 @@ namespace SytaRio.Droid
 
         public void OnActivityStopped(Activity activity)
         {
-            _startedActivities = Math.Max(0, _startedActivities - 1);
+            if (_startedActivities > 0 && --_startedActivities == 0)
+            {
+                AppEntersBackground?.Invoke();
+            }
         }
 
         public void OnActivityCreated(Activity activity, Bundle savedInstanceState)

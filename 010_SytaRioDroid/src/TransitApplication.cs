@@ -35,6 +35,9 @@ namespace SytaRio.Droid
                     _ = Task.Run(barcodeService.CacheVirtualCards);
                 }
             };
+            // The tracking service shows a stop's arrival in the app while the app is in front.
+            _foregroundObserver.AppEntersForeground += () => Mvx.IoCProvider.Resolve<ITrackingService>().SetAppActive(true);
+            _foregroundObserver.AppEntersBackground += () => Mvx.IoCProvider.Resolve<ITrackingService>().SetAppActive(false);
             RegisterActivityLifecycleCallbacks(_foregroundObserver);
         }
     }

@@ -213,7 +213,14 @@ namespace Android.App
 
         public void PerformCreate(Bundle savedInstanceState) => OnCreate(savedInstanceState);
 
-        public void PerformStart() => OnStart();
+        /// <summary>Whether the activity is started (shown), from its start to its stop.</summary>
+        internal bool IsStarted { get; private set; }
+
+        public void PerformStart()
+        {
+            IsStarted = true;
+            OnStart();
+        }
 
         /// <summary>The activity resumes, then its options menu is built, as its action bar does.</summary>
         public void PerformResume()
@@ -224,7 +231,11 @@ namespace Android.App
 
         public void PerformPause() => OnPause();
 
-        public void PerformStop() => OnStop();
+        public void PerformStop()
+        {
+            IsStarted = false;
+            OnStop();
+        }
 
         public void PerformDestroy() => OnDestroy();
 
@@ -261,7 +272,8 @@ namespace Android.App
     /// after pausing the one it covers, which then stops (with ClearTask, the activities it covers
     /// are finished). A finished activity is paused, the one below it resumes, then the finished one
     /// stops and is destroyed. An intent for a service of the app creates it once and hands it the
-    /// start command; stopping it destroys it. The work is done in order, one piece at a time, after
+    /// start command; stopping it destroys it. The home button stops the activity in front, and the
+    /// app brought back starts it again. The work is done in order, one piece at a time, after
     /// the lifecycle call that asked for it returns, as the main thread's message queue does.
     /// </summary>
     public static class ActivityThread
@@ -300,6 +312,27 @@ namespace Android.App
         }
 
         internal static void Finish(Activity activity) => Post(() => Destroy(activity));
+
+        /// <summary>
+        /// Done by the host or a test: the home button. The activity in front is paused and stopped;
+        /// the app's task stays as it is, in the background.
+        /// </summary>
+        public static void PressHome() => Post(() =>
+        {
+            if (Activities.LastOrDefault() is not { IsStarted: true } front)
+                return;
+            front.PerformPause();
+            front.PerformStop();
+        });
+
+        /// <summary>Done by the host or a test: the app brought back to the front (from the recent apps); the activity in front is started and resumed.</summary>
+        public static void BringToFront() => Post(() =>
+        {
+            if (Activities.LastOrDefault() is not { IsStarted: false } front)
+                return;
+            front.PerformStart();
+            front.PerformResume();
+        });
 
         internal static void StartService(Intent intent)
         {
@@ -394,13 +427,15 @@ namespace Android.App
             var activity = (Activity)Create(type);
             activity.Intent = intent;
             var covered = Activities;
-            covered.LastOrDefault()?.PerformPause();
+            // The one in front is paused and stopped; in the background it was already.
+            var front = covered.LastOrDefault() is { IsStarted: true } shown ? shown : null;
+            front?.PerformPause();
             lock (Lock)
                 BackStack.Add(activity);
             activity.PerformCreate(null);
             activity.PerformStart();
             activity.PerformResume();
-            covered.LastOrDefault()?.PerformStop();
+            front?.PerformStop();
             if (intent.Flags.HasFlag(ActivityFlags.ClearTask))
             {
                 foreach (var old in covered)
@@ -414,7 +449,8 @@ namespace Android.App
             bool wasOnTop;
             lock (Lock)
             {
-                wasOnTop = BackStack.LastOrDefault() == activity;
+                // One finished in the background leaves the one below stopped.
+                wasOnTop = BackStack.LastOrDefault() == activity && activity.IsStarted;
                 if (!BackStack.Remove(activity))
                     return;
                 below = wasOnTop ? BackStack.LastOrDefault() : null;

@@ -3,10 +3,10 @@
 // storage; and the location, handed to the core's location service, where the app reads it),
 // creates the application class the manifest names and calls OnCreate, starts the manifest's
 // launcher activity with the launch intent (a link given on the command line is its data), and
-// prints each screen the app shows until the app settles.
+// prints each screen the app shows, with the dialogs over it, until the app settles.
 //
 //   dotnet run --project stubs/AndroidHost -- [--lat 38.91476] [--lon -77.0544] [--link <uri>]
-//       [--location-permission granted|denied|undetermined]
+//       [--location-permission granted|denied|undetermined] [--app-version 2.1.0]
 using System.Text;
 using System.Xml.Linq;
 using Android.App;
@@ -38,6 +38,7 @@ public static class Host
         // The device's answers (app version, device, network on line, secure storage in memory), as
         // the tests hand them, and its permissions (see TestDevice.Permit).
         var device = SytaRio.Core.Tests.TestDevice.Install().Permit(Option("--location-permission", "granted"));
+        device.AppVersion = Option("--app-version", device.AppVersion);
 
         // Each start is a new process of the app (the application object), freshly installed.
         var manifest = ApkAssets.Manifest.Root;
@@ -76,7 +77,8 @@ public static class Host
 
     /// <summary>
     /// The activity, its fragments, and their views: each one that has a text, or an id and no
-    /// children, with its text and visibility; each list with its items' texts.
+    /// children, with its text and visibility; each list with its items' texts; then the dialogs
+    /// shown over it.
     /// </summary>
     public static string Screen(Activity activity)
     {
@@ -86,6 +88,16 @@ public static class Host
         text.AppendLine(activity.GetType().Name);
         var fragments = (activity as FragmentActivity)?.SupportFragmentManager.Fragments.Where(f => f.View != null).ToDictionary(f => f.View) ?? new();
         Describe(activity.ContentView, fragments, "  ", text);
+        // The dialogs in front of it: their title, message, items and buttons.
+        foreach (var dialog in Dialog.Showing.OfType<AlertDialog>())
+        {
+            text.AppendLine($"  {dialog.GetType().Name}: {dialog.Title}");
+            if (!string.IsNullOrEmpty(dialog.Message))
+                text.AppendLine($"    {dialog.Message.ReplaceLineEndings("\n    ")}");
+            Describe(dialog.ListView, fragments, "    ", text);
+            var buttons = new[] { DialogButtonType.Positive, DialogButtonType.Negative }.Select(b => dialog.GetButton((int)b)?.Text).Where(b => b != null);
+            text.AppendLine($"    [{string.Join(", ", buttons)}]");
+        }
         return text.AppendLine().ToString();
     }
 

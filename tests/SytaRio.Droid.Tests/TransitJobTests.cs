@@ -42,7 +42,14 @@ public class TransitJobTests
 
         TapText("Track");
         Assert.Contains(ActivityThread.Services, s => s is BusStopTrackingService);
-        ReportLocationAt(server, schedule.Split("stopId=")[1].Split('&')[0]);
+        // With the app in front, the stop's arrival shows in the app; in the background, as a notification.
+        var stopId = schedule.Split("stopId=")[1].Split('&')[0];
+        Assert.Contains("[Tracking review arrivals, Dismiss]", ReportLocationAt(server, stopId));
+        Assert.Empty(Posted());
+        Answer("Dismiss");
+        TapText("Track");
+        ActivityThread.PressHome();
+        ReportLocationAt(server, stopId);
         var notification = Posted().Single();
         notification.Actions.Single(a => a.Title == "Tracking review arrivals").ActionIntent.Send();
         var arrivalsView = Settle();
@@ -105,6 +112,7 @@ public class TransitJobTests
         TapText("Tracking track itinerary");
         Answer("Confirm");
         Assert.Contains(ActivityThread.Services, s => s is ItineraryTrackingService);
+        ActivityThread.PressHome();
         ReportLocationAt(server, "1005");
         var notification = Posted().Single();
         Assert.Contains("Market Square", notification.Text);
@@ -163,13 +171,13 @@ public class TransitJobTests
     }
 
     /// <summary>The device's location is at the stop, as the location manager reports it.</summary>
-    private static void ReportLocationAt(Core.Tests.ApiServer server, string stopId)
+    private static string ReportLocationAt(Core.Tests.ApiServer server, string stopId)
     {
         using var stop = JsonDocument.Parse(new HttpClient().GetStringAsync(server.Url + "Service.svc/StopArrivals?stopId=" + stopId).Result);
         var at = stop.RootElement.GetProperty("Stop");
         var locations = (LocationManager)Application.Context.GetSystemService(Context.LocationService);
         locations.ReportLocation(new Location(LocationManager.GpsProvider) { Latitude = at.GetProperty("Lat").GetDouble(), Longitude = at.GetProperty("Lon").GetDouble() });
-        Settle();
+        return Settle();
     }
 
     private static IEnumerable<Notification> Posted() => ((NotificationManager)Application.Context.GetSystemService(Context.NotificationService)).Posted.Values;
