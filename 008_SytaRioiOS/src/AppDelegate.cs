@@ -11,8 +11,9 @@ namespace SytaRio.iOS
 {
     /// <summary>
     /// The application delegate Application.Main names: runs the Setup and the app's start as the
-    /// app launches, and hands the system's launch options, links, local notifications and push
-    /// registrations to the services that handle them.
+    /// app launches, and hands the system's launch options, links, local notifications, push
+    /// registrations and the app's coming to the front or going to the background to the services
+    /// that handle them.
     /// </summary>
     [Register("AppDelegate")]
     public class AppDelegate : MvxApplicationDelegate<Setup<App>, App>
@@ -30,6 +31,22 @@ namespace SytaRio.iOS
             // services exist.
             TrackingService?.HandleLaunching(launchOptions);
             return result;
+        }
+
+        /// <summary>
+        /// The app in front: the tracking service shows a tracked stop's arrival in the app.
+        /// </summary>
+        public override void OnActivated(UIApplication application)
+        {
+            TrackingService?.SetAppActive(true);
+        }
+
+        /// <summary>
+        /// The app in the background: the tracking service posts its notifications instead.
+        /// </summary>
+        public override void DidEnterBackground(UIApplication application)
+        {
+            TrackingService?.SetAppActive(false);
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 // Stand-in for the application level of UIKit (.NET for iOS): UIApplication.Main makes the
 // application and its delegate and launches it, with the launch options the host sets; the
 // application keeps its windows (in one scene), the local notifications scheduled, and the URLs it
-// was asked to open; a window shows its root controller. The device (UIDevice, UIScreen) answers what the host sets.
+// was asked to open; the host or a test sends it to the background and back, as the home button
+// does; a window shows its root controller. The device (UIDevice, UIScreen) answers what the host sets.
 using CoreGraphics;
 using Foundation;
 using ObjCRuntime;
@@ -21,6 +22,10 @@ namespace UIKit
         public virtual bool FinishedLaunching(UIApplication application, NSDictionary launchOptions) => true;
 
         public virtual void OnActivated(UIApplication application)
+        {
+        }
+
+        public virtual void DidEnterBackground(UIApplication application)
         {
         }
 
@@ -126,6 +131,23 @@ namespace UIKit
             appDelegate.OnActivated(application);
             foreach (var window in application.Windows.Where(window => !window.Hidden))
                 window.RootViewController?.Appear(false);
+        }
+
+        /// <summary>
+        /// Done by the host or a test: the home button. The app goes to the background
+        /// (DidEnterBackground); its controllers stay as they are.
+        /// </summary>
+        public void EnterBackground()
+        {
+            ApplicationState = UIApplicationState.Background;
+            ((UIApplicationDelegate)Delegate).DidEnterBackground(this);
+        }
+
+        /// <summary>Done by the host or a test: the app brought back to the front, active again (OnActivated).</summary>
+        public void EnterForeground()
+        {
+            ApplicationState = UIApplicationState.Active;
+            ((UIApplicationDelegate)Delegate).OnActivated(this);
         }
 
         public void SetStatusBarStyle(UIStatusBarStyle statusBarStyle, bool animated) => StatusBarStyle = statusBarStyle;

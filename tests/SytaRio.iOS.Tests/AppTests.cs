@@ -1,4 +1,5 @@
 using ALVETRA.Xamarin.Core.Services.Interfaces;
+using CoreLocation;
 using Foundation;
 using MvvmCross;
 using SytaRio.Core;
@@ -52,6 +53,32 @@ public class AppTests(ApiServer server)
         screen = IosApp.TapAlert("32 Eastbound");
         Assert.Contains("RouteNameLabel: 32 Main St Crosstown", screen);
         Assert.DoesNotContain("RouteInfoPanel (hidden)", screen);
+    }
+
+    /// <summary>
+    /// The stop of a route viewed is a recent stop; with background vibrations on in the settings
+    /// and the location always allowed, its beacon's region entered while the app is in the
+    /// background posts the stop's notification.
+    /// </summary>
+    [Fact]
+    public void ARecentStopsBeaconInTheBackgroundPostsItsNotification()
+    {
+        IosApp.Start(server);
+        IosApp.TapRow("arrivalsTableView", 0);
+        IosApp.TapAlert("10 Northbound");
+        CLLocationManager.ReportAuthorization(CLAuthorizationStatus.AuthorizedAlways);
+        var tabBar = Host.Find<UITabBar>(IosApp.Top, "TabBar");
+        tabBar.TapItem(tabBar.Items.First(item => item.Title == "Menu"));
+        IosApp.Settle();
+        IosApp.TapRow("TableView", 1, section: 2);
+        var offlineVibration = Host.Find<UISwitch>(IosApp.Top, "swOfflineVibrartion");
+        offlineVibration.On = true;
+        offlineVibration.SendActionForControlEvents(UIControlEvent.ValueChanged);
+
+        UIApplication.SharedApplication.EnterBackground();
+        CLLocationManager.ReportRegionState("SB1005", CLRegionState.Inside);
+
+        Assert.True(SpinWait.SpinUntil(() => UIApplication.SharedApplication.ScheduledLocalNotifications.Any(n => n.AlertTitle.Contains("11005")), 10000));
     }
 
     /// <summary>
