@@ -1026,6 +1026,12 @@ namespace Android.App
                 _posted[id] = notification;
         }
 
+        public void Cancel(int id)
+        {
+            lock (_posted)
+                _posted.Remove(id);
+        }
+
         public void CancelAll()
         {
             lock (_posted)

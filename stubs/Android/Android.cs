@@ -1,6 +1,7 @@
 // Stand-in for the small Mono.Android namespaces the code calls: Android (framework resource ids
 // and permission names), Android.Runtime (Java interop), Android.Util (sizes, the log) and
-// Android.Bluetooth (an adapter the host turns on or off; none at first).
+// Android.Bluetooth (an adapter the host turns on or off, none at first; the beacons in range of the
+// device, which whoever plays the device puts there and the beacon scanners read).
 namespace Android
 {
     public static class Resource
@@ -158,6 +159,55 @@ namespace Android.Bluetooth
         public const string ActionRequestEnable = "android.bluetooth.adapter.action.REQUEST_ENABLE";
 
         public bool IsEnabled { get; set; }
+    }
+
+    /// <summary>
+    /// A beacon near the device, as its advertisements tell it: its iBeacon frame (proximity UUID,
+    /// major, minor), the Melvitix S-beacon frame where it sends one (its identifier and battery
+    /// reading), and how far it is in meters. The beacons in range are one list on the device: a host
+    /// or a test puts one in range and takes it out; the scanners are told as it changes.
+    /// </summary>
+    public sealed class BluetoothBeacon
+    {
+        private static readonly List<BluetoothBeacon> Range = new();
+
+        public string ProximityUuid { get; init; }
+
+        public int Major { get; init; }
+
+        public int Minor { get; init; }
+
+        public long? SBeaconId { get; init; }
+
+        public double BatteryVoltage { get; init; }
+
+        public double Distance { get; init; } = 1;
+
+        /// <summary>Told of each beacon that comes into range (true) or goes out of it (false).</summary>
+        public static event Action<BluetoothBeacon, bool> RangeChanged;
+
+        public static List<BluetoothBeacon> InRange()
+        {
+            lock (Range)
+                return Range.ToList();
+        }
+
+        public static void PutInRange(BluetoothBeacon beacon)
+        {
+            lock (Range)
+                Range.Add(beacon);
+            RangeChanged?.Invoke(beacon, true);
+        }
+
+        public static void TakeOutOfRange(BluetoothBeacon beacon)
+        {
+            lock (Range)
+            {
+                if (!Range.Remove(beacon))
+                    return;
+            }
+            RangeChanged?.Invoke(beacon, false);
+        }
     }
 
     /// <summary>The device's Bluetooth; null adapter means the device has none, as this host at first.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Android Melvitix beacon SDK (Com.Melvitix.Sdk.*), whose binding is not in the
-// repository: its scanner reports to its listener the beacons the host has put in range (found when
-// scanning starts or when they come in range, lost when they leave), until scanning stops.
+// repository: its scanner reports to its listener the S-beacons among the beacons in range of the
+// device (Android.Bluetooth.BluetoothBeacon): found when scanning starts or when they come in range,
+// lost when they leave, until scanning stops.
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
@@ -47,10 +48,8 @@ namespace Com.Melvitix.Sdk.Beacons
 
     public class BeaconManager : Java.Lang.Object
     {
-        private static readonly List<Beacon> Range = new();
-        private static readonly List<BeaconManager> Scanning = new();
-
         private readonly IBeaconListener _listener;
+        private bool _scanning;
 
         public BeaconManager(Context context, IBeaconListener listener)
         {
@@ -68,48 +67,31 @@ namespace Com.Melvitix.Sdk.Beacons
             void OnScanningFail(int errorCode);
         }
 
-        /// <summary>A beacon comes in range: the managers scanning now find it.</summary>
-        public static void PutInRange(Beacon beacon)
-        {
-            List<BeaconManager> scanning;
-            lock (Range)
-            {
-                Range.Add(beacon);
-                scanning = Scanning.ToList();
-            }
-            scanning.ForEach(m => m._listener.OnFound(beacon));
-        }
-
-        /// <summary>A beacon leaves range: the managers scanning now lose it.</summary>
-        public static void TakeOutOfRange(Beacon beacon)
-        {
-            List<BeaconManager> scanning;
-            lock (Range)
-            {
-                if (!Range.Remove(beacon))
-                    return;
-                scanning = Scanning.ToList();
-            }
-            scanning.ForEach(m => m._listener.OnLost(beacon));
-        }
-
         public void StartScanning()
         {
-            List<Beacon> inRange;
-            lock (Range)
-            {
-                if (Scanning.Contains(this))
-                    return;
-                Scanning.Add(this);
-                inRange = Range.ToList();
-            }
-            inRange.ForEach(_listener.OnFound);
+            if (_scanning)
+                return;
+            _scanning = true;
+            Android.Bluetooth.BluetoothBeacon.RangeChanged += Report;
+            Android.Bluetooth.BluetoothBeacon.InRange().ForEach(b => Report(b, true));
         }
 
         public void StopScanning()
         {
-            lock (Range)
-                Scanning.Remove(this);
+            _scanning = false;
+            Android.Bluetooth.BluetoothBeacon.RangeChanged -= Report;
+        }
+
+        /// <summary>A beacon that sends the S-beacon frame is found as it comes in range, lost as it leaves.</summary>
+        private void Report(Android.Bluetooth.BluetoothBeacon beacon, bool inRange)
+        {
+            if (beacon.SBeaconId is not { } id)
+                return;
+            var found = new SBeacon(id, new Battery(beacon.BatteryVoltage));
+            if (inRange)
+                _listener.OnFound(found);
+            else
+                _listener.OnLost(found);
         }
     }
 }

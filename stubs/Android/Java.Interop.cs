@@ -1,9 +1,10 @@
 // Stand-in for the Java.Interop and Android.Runtime JNI members that generated bindings call:
 // peer member tables, JNI references and argument values, the JNIEnv calls, the Register and
-// Export attributes and the runtime hooks. No Java runs here: a call into Java does nothing and answers
-// the default (zero, false, a null handle), so a bound Java method returns null or 0; no Java object is
-// made, so a call on a bound object throws ObjectDisposedException, as Java.Interop does for a peer
-// without a valid reference.
+// Export attributes and the runtime hooks. A call into Java reaches the Java side (JavaSide): the
+// replacement of the Java class, where it has one, makes the object and answers. A Java class with no
+// replacement runs nothing: its call answers the default (zero, false, a null handle), so a bound Java
+// method returns null or 0; no Java object of it is made, so a call on a bound object throws
+// ObjectDisposedException, as Java.Interop does for a peer without a valid reference.
 namespace Java.Interop
 {
     public static class JavaObjectExtensions
@@ -40,10 +41,12 @@ namespace Java.Interop
         public IntPtr Handle { get; }
     }
 
-    /// <summary>An argument of a Java call; no Java reads it here.</summary>
+    /// <summary>An argument of a Java call: a primitive's value or an object's handle.</summary>
     public readonly struct JniArgumentValue
     {
         private readonly long _value;
+
+        internal long Value => _value;
 
         public JniArgumentValue(bool value) => _value = value ? 1 : 0;
 
@@ -120,7 +123,7 @@ namespace Java.Interop
 
         public string Name { get; }
 
-        /// <summary>The Java class; none is loaded here.</summary>
+        /// <summary>The Java class; none is loaded here (its replacement is found by its name).</summary>
         public JniObjectReference PeerReference => default;
     }
 
@@ -131,8 +134,9 @@ namespace Java.Interop
         {
             JniPeerType = new JniType(jniPeerTypeName);
             ManagedPeerType = managedPeerType;
-            InstanceMethods = new JniInstanceMethods();
-            StaticMethods = new JniStaticMethods();
+            InstanceMethods = new JniInstanceMethods(jniPeerTypeName);
+            StaticMethods = new JniStaticMethods(jniPeerTypeName);
+            JavaSide.AddPeerType(jniPeerTypeName, managedPeerType);
         }
 
         public JniType JniPeerType { get; }
@@ -145,43 +149,64 @@ namespace Java.Interop
 
         public unsafe sealed class JniInstanceMethods
         {
-            /// <summary>The default answer; a call on an object whose Java peer was never made (or was released) fails.</summary>
-            private static T Answer<T>(IJavaPeerable self)
+            private readonly string _typeName;
+
+            internal JniInstanceMethods(string typeName)
+            {
+                _typeName = typeName;
+            }
+
+            /// <summary>
+            /// The replacement's answer; where there is none, the default answer, and a call on an
+            /// object whose Java peer was never made (or was released) fails.
+            /// </summary>
+            private T Answer<T>(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
             {
                 if (self.PeerReference.Handle == IntPtr.Zero)
                     throw new ObjectDisposedException(self.GetType().FullName);
-                return default;
+                if (!JavaSide.TryInvoke(_typeName, encodedMember, self.PeerReference.Handle, parameters, out var result))
+                    return default;
+                return typeof(T) == typeof(JniObjectReference) ? (T)(object)new JniObjectReference(JavaSide.HandleOf(result)) : (T)result;
             }
 
-            /// <summary>Creates the Java object; none is made here, so the reference is null.</summary>
-            public JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters) => default;
+            /// <summary>Creates the Java object: the replacement's, where the class has one; else the reference is null.</summary>
+            public JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters)
+                => new(JavaSide.New(_typeName, parameters));
 
             public void FinishCreateInstance(string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters)
             {
             }
 
-            public void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<object>(self);
+            public void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<object>(encodedMember, self, parameters);
 
-            public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<JniObjectReference>(self);
+            public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<JniObjectReference>(encodedMember, self, parameters);
 
-            public bool InvokeVirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<bool>(self);
+            public bool InvokeVirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<bool>(encodedMember, self, parameters);
 
-            public int InvokeVirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<int>(self);
+            public int InvokeVirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<int>(encodedMember, self, parameters);
 
-            public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<object>(self);
+            public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<object>(encodedMember, self, parameters);
 
-            public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<JniObjectReference>(self);
+            public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<JniObjectReference>(encodedMember, self, parameters);
 
-            public bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<bool>(self);
+            public bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<bool>(encodedMember, self, parameters);
 
-            public double InvokeNonvirtualDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<double>(self);
+            public double InvokeNonvirtualDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<double>(encodedMember, self, parameters);
 
-            public long InvokeNonvirtualInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<long>(self);
+            public long InvokeNonvirtualInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Answer<long>(encodedMember, self, parameters);
         }
 
         public unsafe sealed class JniStaticMethods
         {
-            public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters) => default;
+            private readonly string _typeName;
+
+            internal JniStaticMethods(string typeName)
+            {
+                _typeName = typeName;
+            }
+
+            public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters)
+                => JavaSide.TryInvoke(_typeName, encodedMember, IntPtr.Zero, parameters, out var result) ? new(JavaSide.HandleOf(result)) : default;
         }
     }
 }
@@ -274,9 +299,10 @@ namespace Android.Runtime
 
         public static IntPtr ToLocalJniHandle(IJavaObject value) => value?.Handle ?? IntPtr.Zero;
 
-        public static IntPtr NewString(string text) => IntPtr.Zero;
+        /// <summary>A Java string of the text, on the Java side.</summary>
+        public static IntPtr NewString(string text) => JavaSide.HandleOf(text);
 
-        public static string GetString(IntPtr value, JniHandleOwnership transfer) => null;
+        public static string GetString(IntPtr value, JniHandleOwnership transfer) => JavaSide.Get(value) as string;
 
         public static IntPtr GetMethodID(IntPtr kls, string name, string signature) => IntPtr.Zero;
 
@@ -416,10 +442,10 @@ namespace Android.Runtime
         public static IntPtr ToLocalJniHandle(Java.Lang.ICharSequence value) => JNIEnv.ToLocalJniHandle(value);
     }
 
-    /// <summary>A Java collection seen as a .NET one; none comes from Java here.</summary>
+    /// <summary>A Java collection seen as a .NET one: its items as they are now, as peers.</summary>
     public static class JavaCollection<T>
     {
-        public static ICollection<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
+        public static ICollection<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => (ICollection<T>)JavaSide.ToManaged(JavaSide.Get(handle), typeof(ICollection<T>));
 
         public static IntPtr ToLocalJniHandle(ICollection<T> items) => IntPtr.Zero;
     }
@@ -432,12 +458,43 @@ namespace Android.Runtime
         public static IntPtr ToLocalJniHandle(IDictionary<K, V> items) => IntPtr.Zero;
     }
 
-    /// <summary>A Java list seen as a .NET one; none comes from Java here.</summary>
-    public static class JavaList<T>
+    /// <summary>A Java list seen as a .NET one: its items as peers; what is added, set or removed changes the Java list.</summary>
+    public sealed class JavaList<T> : System.Collections.ObjectModel.Collection<T>
     {
-        public static IList<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
+        private readonly System.Collections.IList _java;
+
+        private JavaList(System.Collections.IList java) : base((IList<T>)JavaSide.ToManaged(java, typeof(IList<T>)))
+        {
+            _java = java;
+        }
+
+        public static IList<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => JavaSide.Get(handle) is System.Collections.IList java ? new JavaList<T>(java) : null;
 
         public static IntPtr ToLocalJniHandle(IList<T> items) => IntPtr.Zero;
+
+        protected override void InsertItem(int index, T item)
+        {
+            _java.Insert(index, JavaSide.ToJava(item));
+            base.InsertItem(index, item);
+        }
+
+        protected override void SetItem(int index, T item)
+        {
+            _java[index] = JavaSide.ToJava(item);
+            base.SetItem(index, item);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            _java.RemoveAt(index);
+            base.RemoveItem(index);
+        }
+
+        protected override void ClearItems()
+        {
+            _java.Clear();
+            base.ClearItems();
+        }
     }
 
     /// <summary>Marks an int parameter or result that stands for a Java enum's value.</summary>

@@ -6,8 +6,9 @@ namespace Java.Lang
     using Java.Interop;
 
     /// <summary>
-    /// A Java peer. It keeps the handle it was given; no Java runs here, so what it asks of Java
-    /// through the JNI stand-in comes back as null.
+    /// A Java peer. One made in .NET is its own Java object, under a new handle; one of a bound
+    /// class keeps the handle of the Java object it was given, which the Java side (JavaSide) holds
+    /// where the class has a replacement. What else it asks of Java comes back as null.
     /// </summary>
     public class Object : IJavaObject, IJavaPeerable, IDisposable
     {
@@ -18,6 +19,7 @@ namespace Java.Lang
 
         public Object()
         {
+            SetHandle(JavaSide.NewHandle(), JniHandleOwnership.DoNotTransfer);
         }
 
         public Object(IntPtr handle, JniHandleOwnership transfer)
@@ -47,13 +49,22 @@ namespace Java.Lang
                 Peers[value] = new WeakReference<Object>(this);
         }
 
-        /// <summary>The peer that holds this handle; null for a null handle or one no peer holds.</summary>
+        /// <summary>
+        /// The peer that holds this handle; else, for a Java-side object, a new peer of it; null for
+        /// a null handle or one that holds nothing.
+        /// </summary>
         public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
         {
             if (handle == IntPtr.Zero)
                 return null;
+            return PeerOf(handle) as T ?? JavaSide.Peer(handle, typeof(T)) as T;
+        }
+
+        /// <summary>The peer that holds this handle, or null.</summary>
+        internal static Object PeerOf(IntPtr handle)
+        {
             lock (Peers)
-                return Peers.TryGetValue(handle, out var peer) && peer.TryGetTarget(out var target) ? target as T : null;
+                return Peers.TryGetValue(handle, out var peer) && peer.TryGetTarget(out var target) ? target : null;
         }
 
         public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject

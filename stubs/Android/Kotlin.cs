@@ -1,5 +1,6 @@
 // Stand-in for the Kotlin standard library binding (Kotlin.Coroutines) that bindings of Kotlin
-// libraries call: a suspend function takes a continuation, which is resumed with its result.
+// libraries call: a suspend function takes a continuation, which is resumed with its result, or with
+// a failure (Kotlin.Result.Failure) holding the exception it ended with.
 namespace Kotlin.Coroutines
 {
     using Android.Runtime;
@@ -23,5 +24,24 @@ namespace Kotlin.Coroutines
         }
 
         public static EmptyCoroutineContext Instance { get; } = new EmptyCoroutineContext();
+    }
+}
+
+namespace Kotlin
+{
+    public static class Result
+    {
+        /// <summary>The result of a call that failed: the exception it ended with.</summary>
+        public sealed class Failure : Java.Lang.Object
+        {
+            public Failure(Java.Lang.Throwable exception)
+            {
+                Exception = exception;
+            }
+
+            public Java.Lang.Throwable Exception { get; }
+
+            public override string ToString() => $"Failure({Exception.Message})";
+        }
     }
 }

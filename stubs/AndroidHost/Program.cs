@@ -76,7 +76,7 @@ public static class Host
 
     /// <summary>
     /// The activity, its fragments, and their views: each one that has a text, or an id and no
-    /// children, with its text and visibility; each list with its items' texts.
+    /// children, with its text and visibility (a tip over the activity with its title); each list with its items' texts.
     /// </summary>
     public static string Screen(Activity activity)
     {
@@ -99,7 +99,8 @@ public static class Host
             indent += "  ";
         }
         var name = ApkAssets.NameOf(view.Id);
-        var value = (view as TextView)?.Text ?? (view as AndroidX.AppCompat.Widget.Toolbar)?.Title ?? (view as Android.Webkit.WebView)?.Text;
+        var value = (view as TextView)?.Text ?? (view as AndroidX.AppCompat.Widget.Toolbar)?.Title ?? (view as Android.Webkit.WebView)?.Text
+            ?? Com.Getrenrevan.Taptargetview.TapTargetView.TitleOf(view);
         var state = view.Visibility == ViewStates.Visible ? "" : $" ({view.Visibility.ToString().ToLowerInvariant()})";
         if (view is RecyclerView or AdapterView)
         {

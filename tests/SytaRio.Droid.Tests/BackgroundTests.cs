@@ -1,6 +1,6 @@
 using Android.App;
 using Android.Content;
-using Com.Melvitix.Sdk.Beacons;
+using Android.Bluetooth;
 using Firebase.Messaging;
 using SytaRio.Core.Common;
 using SytaRio.Droid.Services.Notifications;
@@ -41,10 +41,10 @@ public class BackgroundTests
     [Fact]
     public void BeaconHealthScanSendsTheBatteryReadingsOfTheBeaconsInRange()
     {
-        var beacon = new SBeacon(0x1005, new Battery(2.75));
+        var beacon = new BluetoothBeacon { SBeaconId = 0x1005, BatteryVoltage = 2.75 };
         Constants.AppBrand.Current = Constants.AppBrand.Houston;
         Constants.Settings.BeaconHealthTrackingTimeout = TimeSpan.FromSeconds(1);
-        BeaconManager.PutInRange(beacon);
+        BluetoothBeacon.PutInRange(beacon);
         try
         {
             using var server = Start("--location-permission", "granted");
@@ -52,7 +52,7 @@ public class BackgroundTests
         }
         finally
         {
-            BeaconManager.TakeOutOfRange(beacon);
+            BluetoothBeacon.TakeOutOfRange(beacon);
             Constants.AppBrand.Current = Constants.AppBrand.Fenbedex;
             Constants.Settings.BeaconHealthTrackingTimeout = TimeSpan.FromSeconds(30);
         }

@@ -37,18 +37,19 @@ public class FareTests
     }
 
     /// <summary>
-    /// The virtual card SDK's Java side is not here: its calls fail, and the card screen shows
-    /// what it shows then.
+    /// The virtual card service answers as for an account with no card: the card screen says so,
+    /// and its create button's request is refused, which the screen shows as an error.
     /// </summary>
     [Fact]
-    public void VirtualCardShowsTheErrorWhereTheSdkCannotAnswerAndHowTicketsWork()
+    public void VirtualCardShowsTheNoCardMessageThenTheCreateRefusalAndHowTicketsWork()
     {
         using var server = Start();
         Tap("tab_fare");
         SignIn("ride2work");
         var card = Menu("myQr");
         Assert.Contains("BarcodeView", card);
-        Assert.Contains("TextView: Error", card);
+        Assert.Contains("TextView: No card message", card);
+        Assert.Contains("TextView: Error", TapText("Create transfer card"));
         Assert.Contains("TextView: How ticket works view info", TapText("How it works"));
     }
 
