@@ -133,7 +133,7 @@ public static class Ui
 
     public static List<string> Texts(View view) => Views(view).Where(v => v.Visibility != ViewStates.Gone).OfType<TextView>().Select(t => t.Text).ToList();
 
-    private static string Tap(View view)
+    public static string Tap(View view)
     {
         view.PerformClick();
         return Settle();
