@@ -24,7 +24,7 @@ namespace Org.Altbeacon.Beacon
         private readonly List<object> _parsers = new() { new BeaconParser().SetBeaconLayout("m:2-3=beac,i:4-19,i:20-21,i:22-23,p:24-24,d:25-25") };
         private readonly List<Region> _monitored = new();
         private readonly List<Region> _ranged = new();
-        private readonly HashSet<Region> _inside = new();
+        private readonly HashSet<string> _inside = new();
         private readonly List<Java.Lang.Object> _monitorNotifiers = new();
         private readonly List<Java.Lang.Object> _rangeNotifiers = new();
         private int _foregroundNotificationId;
@@ -68,10 +68,10 @@ namespace Org.Altbeacon.Beacon
 
         public void DisableForegroundServiceScanning() => Notifications.Cancel(_foregroundNotificationId);
 
-        /// <summary>Monitors the region, in place of one of the same unique id.</summary>
+        /// <summary>Monitors the region, in place of one of the same unique id, whose state it keeps.</summary>
         public void StartMonitoring(Region region)
         {
-            StopMonitoring(_monitored.FirstOrDefault(r => r.GetUniqueId() == region.GetUniqueId()));
+            _monitored.RemoveAll(r => r.GetUniqueId() == region.GetUniqueId());
             _monitored.Add(region);
             Scan();
         }
@@ -79,7 +79,7 @@ namespace Org.Altbeacon.Beacon
         public void StopMonitoring(Region region)
         {
             _monitored.Remove(region);
-            _inside.Remove(region);
+            _inside.Remove(region.GetUniqueId());
         }
 
         public void RequestStateForRegion(Region region)
@@ -109,12 +109,8 @@ namespace Org.Altbeacon.Beacon
             foreach (var region in _monitored.ToList())
             {
                 var inside = detected.Any(region.Matches);
-                if (inside == _inside.Contains(region))
+                if (inside ? !_inside.Add(region.GetUniqueId()) : !_inside.Remove(region.GetUniqueId()))
                     continue;
-                if (inside)
-                    _inside.Add(region);
-                else
-                    _inside.Remove(region);
                 foreach (var notifier in _monitorNotifiers.ToList())
                 {
                     JavaSide.Call(notifier, inside ? "didEnterRegion" : "didExitRegion", region);

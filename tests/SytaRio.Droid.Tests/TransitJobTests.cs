@@ -1,5 +1,6 @@
 using System.Text.Json;
 using Android.App;
+using Android.Bluetooth;
 using Android.Content;
 using Android.Graphics;
 using Android.Locations;
@@ -40,15 +41,23 @@ public class TransitJobTests
         var schedule = server.Output.Last(l => l.Contains("/StopSchedule?"));
         Assert.Contains("routeId=Ho414_10&cardinalDirection=Southbound", schedule);
 
-        TapText("Track");
-        Assert.Contains(ActivityThread.Services, s => s is BusStopTrackingService);
-        ReportLocationAt(server, schedule.Split("stopId=")[1].Split('&')[0]);
-        var notification = Posted().Single();
-        notification.Actions.Single(a => a.Title == "Tracking review arrivals").ActionIntent.Send();
-        var arrivalsView = Settle();
-        Assert.StartsWith("ArrivalsView", arrivalsView);
-        Assert.DoesNotContain(": 0 items", arrivalsView);
-        Assert.Empty(Posted());
+        // The stop (Market Square) has a beacon; the device is in its range.
+        var beacon = new BluetoothBeacon { ProximityUuid = "f33d12a0-67cd-4cca-9ad8-3ce5f389b492", Major = 1005, Minor = 1 };
+        BluetoothBeacon.PutInRange(beacon);
+        try
+        {
+            TapText("Track");
+            var notification = Posted().Single(n => n.Actions.Count > 0);
+            notification.Actions.Single(a => a.Title == "Tracking review arrivals").ActionIntent.Send();
+            var arrivalsView = Settle();
+            Assert.StartsWith("ArrivalsView", arrivalsView);
+            Assert.DoesNotContain(": 0 items", arrivalsView);
+            Assert.Empty(Posted());
+        }
+        finally
+        {
+            BluetoothBeacon.TakeOutOfRange(beacon);
+        }
     }
 
     [Fact]
