@@ -1,5 +1,6 @@
 using System.Text.Json;
 using Android.App;
+using Android.Bluetooth;
 using Android.Content;
 using Android.Graphics;
 using Android.Locations;
@@ -41,17 +42,25 @@ public class TransitJobTests
         var schedule = server.Output.Last(l => l.Contains("/StopSchedule?"));
         Assert.Contains("routeId=Ho414_10&cardinalDirection=Southbound", schedule);
 
-        TapText("Track");
-        Assert.Contains(ActivityThread.Services, s => s is BusStopTrackingService);
-        // With the app in front, the stop's arrival shows in the app; in the background, as a notification.
-        var stopId = schedule.Split("stopId=")[1].Split('&')[0];
-        Assert.Contains("[Tracking review arrivals, Dismiss]", ReportLocationAt(server, stopId));
-        Assert.Empty(Posted());
-        Answer("Dismiss");
+        // The stop (Market Square) has a beacon: in its range, with the app in front, tracking finds the
+        // stop by it and shows its arrival in the app; in the background, the arrival is a notification.
+        var beacon = new BluetoothBeacon { ProximityUuid = "f33d12a0-67cd-4cca-9ad8-3ce5f389b492", Major = 1005, Minor = 1 };
+        BluetoothBeacon.PutInRange(beacon);
+        try
+        {
+            TapText("Track");
+            Assert.Contains("[Tracking review arrivals, Dismiss]", Settle());
+            Assert.DoesNotContain(Posted(), n => n.Actions.Count > 0);
+            Answer("Dismiss");
+        }
+        finally
+        {
+            BluetoothBeacon.TakeOutOfRange(beacon);
+        }
         TapText("Track");
         ActivityThread.PressHome();
-        ReportLocationAt(server, stopId);
-        var notification = Posted().Single();
+        ReportLocationAt(server, schedule.Split("stopId=")[1].Split('&')[0]);
+        var notification = Posted().Single(n => n.Actions.Count > 0);
         notification.Actions.Single(a => a.Title == "Tracking review arrivals").ActionIntent.Send();
         var arrivalsView = Settle();
         Assert.StartsWith("ArrivalsView", arrivalsView);
