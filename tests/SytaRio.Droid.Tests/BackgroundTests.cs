@@ -29,7 +29,7 @@ public class BackgroundTests
             new RemoteMessage.Notification("Service alert", "Route 10 detoured")));
         Settle();
         var notification = Dialog.Showing.OfType<AlertDialog>().Single();
-        Assert.Equal("Route 10 detoured", notification.Message);
+        Assert.Equal(($"Push notification in app title: {Constants.AppBrand.ApplicationName}", "Route 10 detoured"), (notification.Title, notification.Message));
         Answer("Push notification open url");
         Assert.Equal((Intent.ActionView, "https://transit-redirect.example/?id=5"), (Front.StartedActivities[^1].Action, Front.StartedActivities[^1].Data.ToString()));
     }
