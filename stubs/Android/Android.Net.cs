@@ -110,11 +110,15 @@ namespace Android.Net
         /// <summary>The network in use, Wi-Fi first; null when offline.</summary>
         public Network ActiveNetwork => ActiveNetworkInfo is { } info ? new Network(info.Type) : null;
 
-        /// <summary>Null for no network, or one whose capabilities the host has not told.</summary>
+        /// <summary>
+        /// Null for no network; else the capabilities the host told for it, or those of a connected
+        /// network of its type (on the internet, validated, Wi-Fi not metered; no signal strength given).
+        /// </summary>
         public NetworkCapabilities GetNetworkCapabilities(Network network)
         {
             lock (_networks)
-                return network != null && _capabilities.TryGetValue(network.Type, out var capabilities) ? capabilities : null;
+                return network == null ? null : _capabilities.TryGetValue(network.Type, out var capabilities) ? capabilities
+                    : new NetworkCapabilities(int.MinValue, network.Type == ConnectivityType.Wifi ? new[] { NetCapability.Internet, NetCapability.Validated, NetCapability.NotMetered } : new[] { NetCapability.Internet, NetCapability.Validated });
         }
 
         public void SetNetworkInfo(NetworkInfo network)
