@@ -1,4 +1,4 @@
-// Stand-in for Android.OS (Mono.Android): device facts (the device here is this machine, at the API
+// Stand-in for Android.OS (Mono.Android): device facts (the device the host plays, at the API
 // level the host sets, 34 at first), bundles that keep their values, the vibrator (keeps what it
 // was asked to play), the process, and handlers whose posted actions run after their delay on a
 // thread of the pool (the host has no looper thread).
@@ -13,15 +13,16 @@ namespace Android.OS
         UpsideDownCake = 34,
     }
 
+    /// <summary>The device the app runs on: its maker, model and system version, as the host (who plays it) sets them.</summary>
     public static class Build
     {
         public static string Manufacturer { get; set; } = string.Empty;
 
-        public static string Model { get; set; } = System.Environment.MachineName;
+        public static string Model { get; set; }
 
         public static class VERSION
         {
-            public static string Release { get; set; } = System.Environment.OSVersion.Version.ToString();
+            public static string Release { get; set; }
 
             public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.UpsideDownCake;
         }

@@ -45,8 +45,9 @@ public static class Host
             IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
         // The app is installed, at the version the device reports.
         application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
-        // The same device as the Android system reports it: on line over Wi-Fi, its display's size,
-        // Bluetooth on, and notifications and Bluetooth allowed.
+        // The same device as the Android system reports it: its maker, model and version, on line over
+        // Wi-Fi, its display's size, Bluetooth on, and notifications and Bluetooth allowed.
+        (Android.OS.Build.Manufacturer, Android.OS.Build.Model, Android.OS.Build.VERSION.Release) = (DeviceInfo.Manufacturer, DeviceInfo.Model, DeviceInfo.VersionString);
         ((Android.Net.ConnectivityManager)application.GetSystemService(Context.ConnectivityService)).SetNetworkInfo(new Android.Net.NetworkInfo(Android.Net.ConnectivityType.Wifi, Android.Net.NetworkInfo.State.Connected));
         ((Android.Bluetooth.BluetoothManager)application.GetSystemService(Context.BluetoothService)).Adapter = new Android.Bluetooth.BluetoothAdapter { IsEnabled = true };
         foreach (var permission in new[] { Android.Manifest.Permission.PostNotifications, Android.Manifest.Permission.BluetoothScan, Android.Manifest.Permission.BluetoothConnect })

@@ -34,9 +34,10 @@ public static class Host
     {
         string Option(string name, string fallback) => Array.IndexOf(args, name) is var i and >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
         // The device's answers (app version, device, network on line, secure storage in memory), as
-        // the tests hand them, on iOS, and its permissions (see TestDevice.Permit).
+        // the tests hand them, on iOS, at the bundle's version (Info.plist), and its permissions (see TestDevice.Permit).
         var permission = Option("--location-permission", "granted");
-        SytaRio.Core.Tests.TestDevice.Install().Permit(permission).Platform = DevicePlatform.iOS;
+        var device = SytaRio.Core.Tests.TestDevice.Install().Permit(permission);
+        (device.Platform, device.AppVersion) = (DevicePlatform.iOS, NSBundle.MainBundle.ObjectForInfoDictionary("CFBundleShortVersionString").ToString());
         if (permission != "undetermined")
             CLLocationManager.ReportAuthorization(permission == "granted" ? CLAuthorizationStatus.AuthorizedWhenInUse : CLAuthorizationStatus.Denied);
 

@@ -71,7 +71,7 @@ public class MenuTests
         TapText("Send feedback");
         var mail = Front.StartedActivities[^1];
         Assert.Equal((Intent.ActionSend, "message/rfc822"), (mail.Action, mail.Type));
-        Assert.Contains(": 2340x1080", mail.GetStringExtra(Intent.ExtraText));
+        Assert.Contains($"{Microsoft.Maui.Devices.DeviceInfo.Model.ToUpper()}: 2340x1080", mail.GetStringExtra(Intent.ExtraText));
         Assert.Contains("Connection Type: Wi-Fi", mail.GetStringExtra(Intent.ExtraText));
     }
 
