@@ -2,8 +2,8 @@
 // One app runs per process: its package record, resources, preferences, files and system
 // services are shared by all its contexts. Its package (ApkAssets) is the app assembly with its
 // manifest and resource files embedded; the resources are read from it. Preferences live in memory
-// for the process; files are kept under the temp folder of this machine; a started activity is
-// recorded; an activity or service of the app is started by the system (ActivityThread); nothing
+// for the process; files are kept in the installed app's data folder, a new one under the temp
+// folder of this machine each time the app is installed; a started activity is recorded; an activity or service of the app is started by the system (ActivityThread); nothing
 // is shown.
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -33,6 +33,7 @@ namespace Android.Content
         private static readonly Dictionary<string, ISharedPreferences> Preferences = new();
         private static readonly Dictionary<string, Java.Lang.Object> Services = new();
         private static readonly Resources.Theme AppTheme = new();
+        private static string _dataFolder = NewDataFolder();
 
         private readonly List<Intent> _startedActivities = new();
 
@@ -78,11 +79,27 @@ namespace Android.Content
         /// <summary>True when a service of that component was running.</summary>
         public bool StopService(Intent name) => Android.App.ActivityThread.StopService(name);
 
-        /// <summary>The app's data (its preferences) is wiped, as on a fresh install.</summary>
+        /// <summary>The app's data (its preferences and its data folder) is wiped, as on a fresh install.</summary>
         internal static void ClearData()
         {
             lock (Preferences)
+            {
                 Preferences.Clear();
+                Directory.Delete(_dataFolder, true);
+                _dataFolder = NewDataFolder();
+            }
+        }
+
+        /// <summary>
+        /// A new data folder for the app, with its files folder, which is the process's home, as
+        /// Android sets it: the app's local application data (its SQLite databases) is in it too.
+        /// </summary>
+        private static string NewDataFolder()
+        {
+            var folder = Directory.CreateTempSubdirectory("android-app-").FullName;
+            Environment.SetEnvironmentVariable("HOME", Directory.CreateDirectory(Path.Combine(folder, "files")).FullName);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
+            return folder;
         }
 
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
@@ -129,9 +146,8 @@ namespace Android.Content
         {
             get
             {
-                var path = Path.Combine(Path.GetTempPath(), "android-host", PackageName ?? "app", "files");
-                Directory.CreateDirectory(path);
-                return new Java.IO.File(path);
+                lock (Preferences)
+                    return new Java.IO.File(Path.Combine(_dataFolder, "files"));
             }
         }
 

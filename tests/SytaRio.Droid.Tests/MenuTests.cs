@@ -75,7 +75,7 @@ public class MenuTests
         Assert.Contains("Connection Type: Wi-Fi", mail.GetStringExtra(Intent.ExtraText));
     }
 
-    /// <summary>A QA build writes the day's info-log; the diagnostic screen shows it (written every ten seconds).</summary>
+    /// <summary>A QA build writes the day's info-log; the diagnostic screen shows this install's (written every ten seconds).</summary>
     [Fact]
     public void DiagnosticsShowTodaysLogAsTheAppWritesIt()
     {
@@ -90,7 +90,10 @@ public class MenuTests
             var request = $"GET {server.Url}Service.svc/Arrivals";
             for (var i = 0; i < 15 && !Settle().Contains(request); i++)
                 Front.PerformOptionsItemSelected(reload);
-            Assert.Contains(request, Settle());
+            var screen = Settle();
+            Assert.Contains(request, screen);
+            // This install's log only: no request of another run.
+            Assert.All(System.Text.RegularExpressions.Regex.Matches(screen, @"GET http\S*"), m => Assert.StartsWith($"GET {server.Url}", m.Value));
         }
         finally
         {
