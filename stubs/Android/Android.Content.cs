@@ -309,8 +309,9 @@ namespace Android.Content
     }
 
     /// <summary>Keeps its action, data, type, flags, component and extras.</summary>
-    public class Intent : Java.Lang.Object
+    public class Intent : Java.Lang.Object, Android.OS.IParcelable
     {
+        public const string ActionChooser = "android.intent.action.CHOOSER";
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionMyPackageReplaced = "android.intent.action.MY_PACKAGE_REPLACED";
         public const string ActionView = "android.intent.action.VIEW";
@@ -321,6 +322,9 @@ namespace Android.Content
         public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
+        public const string ExtraIntent = "android.intent.extra.INTENT";
+        public const string ExtraStream = "android.intent.extra.STREAM";
+        public const string ExtraTitle = "android.intent.extra.TITLE";
 
         private readonly Android.OS.Bundle _extras = new();
 
@@ -421,6 +425,13 @@ namespace Android.Content
         public Intent PutExtra(string name, string value) => Put(name, value);
 
         public Intent PutExtra(string name, string[] value) => Put(name, value);
+
+        public Intent PutExtra(string name, Android.OS.IParcelable value) => Put(name, value);
+
+        /// <summary>A chooser of the apps that take the target intent, with its title.</summary>
+        public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).Put(ExtraIntent, target).Put(ExtraTitle, title);
+
+        public Java.Lang.Object GetParcelableExtra(string name) => _extras.Get(name) as Java.Lang.Object;
 
         public int GetIntExtra(string name, int defaultValue) => _extras.Get(name) is int i ? i : defaultValue;
 

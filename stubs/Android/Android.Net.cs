@@ -2,7 +2,7 @@
 // the networks the host tells it of, none at first (offline), and their capabilities.
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object
+    public class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         private readonly string _text;
 

@@ -63,6 +63,11 @@ namespace Android.OS
     }
 
     /// <summary>Keeps values by key, in the order they were put.</summary>
+    /// <summary>An object an intent or bundle can carry.</summary>
+    public interface IParcelable
+    {
+    }
+
     public class Bundle : Java.Lang.Object
     {
         private readonly Dictionary<string, object> _values = new();

@@ -38,6 +38,8 @@ public static class Host
         // The device's answers (app version, device, network on line, secure storage in memory), as
         // the tests hand them, and its permissions (see TestDevice.Permit).
         var device = SytaRio.Core.Tests.TestDevice.Install().Permit(Option("--location-permission", "granted"));
+        // Its share sheet (see ShareSheet).
+        Microsoft.Maui.ApplicationModel.DataTransfer.Share.SetDefault(new ShareSheet());
 
         // Each start is a new process of the app (the application object), freshly installed.
         var manifest = ApkAssets.Manifest.Root;
@@ -131,4 +133,19 @@ public static class Host
     private static IEnumerable<string> Texts(View view)
         => view.Visibility == ViewStates.Gone ? Enumerable.Empty<string>()
             : (view is TextView { Text: { Length: > 0 } text } ? new[] { text } : Enumerable.Empty<string>()).Concat(Children(view).SelectMany(Texts));
+
+    /// <summary>
+    /// The device's share sheet, as the package shares a file on Android: a send intent for the
+    /// file, in a chooser started from the activity in front; printed.
+    /// </summary>
+    private class ShareSheet : Microsoft.Maui.ApplicationModel.DataTransfer.IShare
+    {
+        public Task RequestAsync(Microsoft.Maui.ApplicationModel.DataTransfer.ShareFileRequest request)
+        {
+            var send = new Intent(Intent.ActionSend).SetType("application/octet-stream").PutExtra(Intent.ExtraStream, Android.Net.Uri.Parse(new Uri(request.File.FullPath).AbsoluteUri));
+            ActivityThread.Activities.Last().StartActivity(Intent.CreateChooser(send, ""));
+            Console.WriteLine($"Share: {send.Action} {send.Type} {send.GetParcelableExtra(Intent.ExtraStream)}, in a chooser");
+            return Task.CompletedTask;
+        }
+    }
 }

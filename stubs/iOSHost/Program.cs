@@ -38,6 +38,8 @@ public static class Host
         var permission = Option("--location-permission", "granted");
         var device = SytaRio.Core.Tests.TestDevice.Install().Permit(permission);
         (device.Platform, device.AppVersion) = (DevicePlatform.iOS, NSBundle.MainBundle.ObjectForInfoDictionary("CFBundleShortVersionString").ToString());
+        // Its share sheet (see ShareSheet).
+        Microsoft.Maui.ApplicationModel.DataTransfer.Share.SetDefault(new ShareSheet());
         if (permission != "undetermined")
             CLLocationManager.ReportAuthorization(permission == "granted" ? CLAuthorizationStatus.AuthorizedWhenInUse : CLAuthorizationStatus.Denied);
 
@@ -214,6 +216,16 @@ public static class Host
                 yield return (property.Name, property.GetValue(controller) as NSObject);
             foreach (var field in type.GetFields(members).Where(f => !f.Name.Contains('<') && typeof(NSObject).IsAssignableFrom(f.FieldType)))
                 yield return (field.Name.TrimStart('_'), field.GetValue(controller) as NSObject);
+        }
+    }
+
+    /// <summary>The device's share sheet: it offers the file to the apps that take it; printed.</summary>
+    private class ShareSheet : Microsoft.Maui.ApplicationModel.DataTransfer.IShare
+    {
+        public Task RequestAsync(Microsoft.Maui.ApplicationModel.DataTransfer.ShareFileRequest request)
+        {
+            Console.WriteLine($"Share: {request.File.FullPath}");
+            return Task.CompletedTask;
         }
     }
 }

@@ -75,7 +75,7 @@ public class MenuTests
         Assert.Contains("Connection Type: Wi-Fi", mail.GetStringExtra(Intent.ExtraText));
     }
 
-    /// <summary>A QA build writes the day's info-log; the diagnostic screen shows this install's (written every ten seconds).</summary>
+    /// <summary>A QA build writes the day's info-log; the diagnostic screen shows this install's (written every ten seconds) and shares it.</summary>
     [Fact]
     public void DiagnosticsShowTodaysLogAsTheAppWritesIt()
     {
@@ -86,7 +86,8 @@ public class MenuTests
             Tap("tab_menu");
             TapText("Diagnostic");
             var menu = Front.OptionsMenu;
-            var reload = Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Single(i => i.TitleFormatted.ToString() == "Reload");
+            IMenuItem Item(string title) => Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Single(i => i.TitleFormatted.ToString() == title);
+            var reload = Item("Reload");
             var request = $"GET {server.Url}Service.svc/Arrivals";
             for (var i = 0; i < 15 && !Settle().Contains(request); i++)
                 Front.PerformOptionsItemSelected(reload);
@@ -94,6 +95,13 @@ public class MenuTests
             Assert.Contains(request, screen);
             // This install's log only: no request of another run.
             Assert.All(System.Text.RegularExpressions.Regex.Matches(screen, @"GET http\S*"), m => Assert.StartsWith($"GET {server.Url}", m.Value));
+
+            // Shared: the log file goes in a send intent, through the chooser of the apps that take it.
+            Front.PerformOptionsItemSelected(Item("Share"));
+            var chooser = Front.StartedActivities[^1];
+            var send = (Intent)chooser.GetParcelableExtra(Intent.ExtraIntent);
+            Assert.Equal((Intent.ActionChooser, Intent.ActionSend), (chooser.Action, send.Action));
+            Assert.EndsWith($"/files/info-log{DateTime.Today:yyyyMMdd}", send.GetParcelableExtra(Intent.ExtraStream).ToString());
         }
         finally
         {
