@@ -1,6 +1,7 @@
 // Stand-in for Google Maps for iOS (Google.Maps; no registry here serves it): a map view keeps its
 // camera, settings, style and padding, and the overlays (markers, circles, polylines) put on it; moving
-// the camera tells the map's CameraPositionIdle handlers where it came to rest. Nothing is drawn.
+// the camera tells the map's CameraPositionIdle handlers where it came to rest (once the map is in a
+// window, as it is drawn then). Nothing is drawn.
 // The host or a test taps a marker, a marker's info window or the my-location button, or long-presses
 // a coordinate (TapMarker, TapInfoWindow, TapMyLocationButton, LongPress).
 using CoreGraphics;
@@ -113,6 +114,7 @@ namespace Google.Maps
     {
         private readonly List<Overlay> _overlays = new();
         private CameraPosition _camera;
+        private bool _moved;
 
         public MapView(CGRect frame) : base(frame)
         {
@@ -126,15 +128,28 @@ namespace Google.Maps
 
         public static MapView FromCamera(CGRect frame, CameraPosition camera) => new MapView(frame) { _camera = camera };
 
-        /// <summary>Where the camera looks; setting it moves the camera there, and the map reports where it came to rest.</summary>
+        /// <summary>
+        /// Where the camera looks; setting it moves the camera there, and the map reports where it
+        /// came to rest once it is drawn: at once in a window, else when it comes into one.
+        /// </summary>
         public CameraPosition Camera
         {
             get => _camera;
             set
             {
                 _camera = value;
-                CameraPositionIdle?.Invoke(this, new GMSCameraEventArgs(value));
+                _moved = true;
+                if (Window is not null)
+                    MovedToWindow();
             }
+        }
+
+        public override void MovedToWindow()
+        {
+            if (!_moved)
+                return;
+            _moved = false;
+            CameraPositionIdle?.Invoke(this, new GMSCameraEventArgs(_camera));
         }
 
         public UISettings Settings { get; } = new UISettings();

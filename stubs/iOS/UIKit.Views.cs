@@ -132,6 +132,19 @@ namespace UIKit
             view.RemoveFromSuperview();
             _subviews.Insert((int)Math.Min(atIndex, _subviews.Count), view);
             view.Superview = this;
+            if (Window is not null)
+                MovedToWindow(view);
+
+            static void MovedToWindow(UIView moved)
+            {
+                moved.MovedToWindow();
+                moved._subviews.ForEach(MovedToWindow);
+            }
+        }
+
+        /// <summary>Told when the view comes into a window (with a superview that does).</summary>
+        public virtual void MovedToWindow()
+        {
         }
 
         public virtual void InsertSubviewBelow(UIView view, UIView siblingSubview)

@@ -15,13 +15,15 @@ public class AppTests(ApiServer server)
 {
     /// <summary>
     /// The app starts as iOS starts it: the tabs AppStart opens give their place to the home map,
-    /// alone on the navigation stack, with the routes near the device's location; the tabs' start
-    /// work has run (the push registration).
+    /// alone on the navigation stack, with the routes near the device's location (where the map
+    /// settles when the location is denied); the tabs' start work has run (the push registration).
     /// </summary>
-    [Fact]
-    public void AppStartsOnTheHomeMapWithTheRoutesNearby()
+    [Theory]
+    [InlineData("granted")]
+    [InlineData("denied")]
+    public void AppStartsOnTheHomeMapWithTheRoutesNearby(string locationPermission)
     {
-        var screen = IosApp.Start(server, "--lat", "38.91476", "--lon", "-77.0544");
+        var screen = IosApp.Start(server, "--lat", "38.91476", "--lon", "-77.0544", "--location-permission", locationPermission);
 
         Assert.StartsWith("HomeView\n", screen.ReplaceLineEndings("\n"));
         Assert.Contains("arrivalsTableView: 4 rows\n      - 10\n      - 32\n      - P5\n      - R1", screen.ReplaceLineEndings("\n"));
