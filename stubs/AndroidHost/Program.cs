@@ -39,6 +39,8 @@ public static class Host
         // the tests hand them, and its permissions (see TestDevice.Permit).
         var device = SytaRio.Core.Tests.TestDevice.Install().Permit(Option("--location-permission", "granted"));
         device.AppVersion = Option("--app-version", device.AppVersion);
+        // Its share sheet (see ShareSheet).
+        Microsoft.Maui.ApplicationModel.DataTransfer.Share.SetDefault(new ShareSheet());
 
         // Each start is a new process of the app (the application object), freshly installed.
         var manifest = ApkAssets.Manifest.Root;
@@ -46,8 +48,9 @@ public static class Host
             IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
         // The app is installed, at the version the device reports.
         application.PackageManager.AddPackage(new PackageInfo { PackageName = application.PackageName, VersionName = device.AppVersion, ApplicationInfo = application.ApplicationInfo });
-        // The same device as the Android system reports it: on line over Wi-Fi, its display's size,
-        // Bluetooth on, and notifications and Bluetooth allowed.
+        // The same device as the Android system reports it: its maker, model and version, on line over
+        // Wi-Fi, its display's size, Bluetooth on, and notifications and Bluetooth allowed.
+        (Android.OS.Build.Manufacturer, Android.OS.Build.Model, Android.OS.Build.VERSION.Release) = (DeviceInfo.Manufacturer, DeviceInfo.Model, DeviceInfo.VersionString);
         ((Android.Net.ConnectivityManager)application.GetSystemService(Context.ConnectivityService)).SetNetworkInfo(new Android.Net.NetworkInfo(Android.Net.ConnectivityType.Wifi, Android.Net.NetworkInfo.State.Connected));
         ((Android.Bluetooth.BluetoothManager)application.GetSystemService(Context.BluetoothService)).Adapter = new Android.Bluetooth.BluetoothAdapter { IsEnabled = true };
         foreach (var permission in new[] { Android.Manifest.Permission.PostNotifications, Android.Manifest.Permission.BluetoothScan, Android.Manifest.Permission.BluetoothConnect })
@@ -143,4 +146,19 @@ public static class Host
     private static IEnumerable<string> Texts(View view)
         => view.Visibility == ViewStates.Gone ? Enumerable.Empty<string>()
             : (view is TextView { Text: { Length: > 0 } text } ? new[] { text } : Enumerable.Empty<string>()).Concat(Children(view).SelectMany(Texts));
+
+    /// <summary>
+    /// The device's share sheet, as the package shares a file on Android: a send intent for the
+    /// file, in a chooser started from the activity in front; printed.
+    /// </summary>
+    private class ShareSheet : Microsoft.Maui.ApplicationModel.DataTransfer.IShare
+    {
+        public Task RequestAsync(Microsoft.Maui.ApplicationModel.DataTransfer.ShareFileRequest request)
+        {
+            var send = new Intent(Intent.ActionSend).SetType("application/octet-stream").PutExtra(Intent.ExtraStream, Android.Net.Uri.Parse(new Uri(request.File.FullPath).AbsoluteUri));
+            ActivityThread.Activities.Last().StartActivity(Intent.CreateChooser(send, ""));
+            Console.WriteLine($"Share: {send.Action} {send.Type} {send.GetParcelableExtra(Intent.ExtraStream)}, in a chooser");
+            return Task.CompletedTask;
+        }
+    }
 }

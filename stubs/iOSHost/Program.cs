@@ -39,9 +39,12 @@ public static class Host
     {
         string Option(string name, string fallback) => Array.IndexOf(args, name) is var i and >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
         // The device's answers (app version, device, network on line, secure storage in memory), as
-        // the tests hand them, on iOS, and its permissions (see TestDevice.Permit).
+        // the tests hand them, on iOS, at the bundle's version (Info.plist), and its permissions (see TestDevice.Permit).
         var permission = Option("--location-permission", "granted");
-        SytaRio.Core.Tests.TestDevice.Install().Permit(permission).Platform = DevicePlatform.iOS;
+        var device = SytaRio.Core.Tests.TestDevice.Install().Permit(permission);
+        (device.Platform, device.AppVersion) = (DevicePlatform.iOS, NSBundle.MainBundle.ObjectForInfoDictionary("CFBundleShortVersionString").ToString());
+        // Its share sheet (see ShareSheet).
+        Microsoft.Maui.ApplicationModel.DataTransfer.Share.SetDefault(new ShareSheet());
         if (permission != "undetermined")
             CLLocationManager.ReportAuthorization(permission == "granted" ? CLAuthorizationStatus.AuthorizedWhenInUse : CLAuthorizationStatus.Denied);
         // The Melvitix beacon in range of the device, if any.
@@ -225,6 +228,16 @@ public static class Host
                 yield return (property.Name, property.GetValue(controller) as NSObject);
             foreach (var field in type.GetFields(members).Where(f => !f.Name.Contains('<') && typeof(NSObject).IsAssignableFrom(f.FieldType)))
                 yield return (field.Name.TrimStart('_'), field.GetValue(controller) as NSObject);
+        }
+    }
+
+    /// <summary>The device's share sheet: it offers the file to the apps that take it; printed.</summary>
+    private class ShareSheet : Microsoft.Maui.ApplicationModel.DataTransfer.IShare
+    {
+        public Task RequestAsync(Microsoft.Maui.ApplicationModel.DataTransfer.ShareFileRequest request)
+        {
+            Console.WriteLine($"Share: {request.File.FullPath}");
+            return Task.CompletedTask;
         }
     }
 }

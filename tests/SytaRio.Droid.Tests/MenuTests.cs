@@ -71,11 +71,11 @@ public class MenuTests
         TapText("Send feedback");
         var mail = Front.StartedActivities[^1];
         Assert.Equal((Intent.ActionSend, "message/rfc822"), (mail.Action, mail.Type));
-        Assert.Contains(": 2340x1080", mail.GetStringExtra(Intent.ExtraText));
+        Assert.Contains($"{Microsoft.Maui.Devices.DeviceInfo.Model.ToUpper()}: 2340x1080", mail.GetStringExtra(Intent.ExtraText));
         Assert.Contains("Connection Type: Wi-Fi", mail.GetStringExtra(Intent.ExtraText));
     }
 
-    /// <summary>A QA build writes the day's info-log; the diagnostic screen shows it (written every ten seconds).</summary>
+    /// <summary>A QA build writes the day's info-log; the diagnostic screen shows this install's (written every ten seconds) and shares it.</summary>
     [Fact]
     public void DiagnosticsShowTodaysLogAsTheAppWritesIt()
     {
@@ -86,11 +86,22 @@ public class MenuTests
             Tap("tab_menu");
             TapText("Diagnostic");
             var menu = Front.OptionsMenu;
-            var reload = Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Single(i => i.TitleFormatted.ToString() == "Reload");
+            IMenuItem Item(string title) => Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Single(i => i.TitleFormatted.ToString() == title);
+            var reload = Item("Reload");
             var request = $"GET {server.Url}Service.svc/Arrivals";
             for (var i = 0; i < 15 && !Settle().Contains(request); i++)
                 Front.PerformOptionsItemSelected(reload);
-            Assert.Contains(request, Settle());
+            var screen = Settle();
+            Assert.Contains(request, screen);
+            // This install's log only: no request of another run.
+            Assert.All(System.Text.RegularExpressions.Regex.Matches(screen, @"GET http\S*"), m => Assert.StartsWith($"GET {server.Url}", m.Value));
+
+            // Shared: the log file goes in a send intent, through the chooser of the apps that take it.
+            Front.PerformOptionsItemSelected(Item("Share"));
+            var chooser = Front.StartedActivities[^1];
+            var send = (Intent)chooser.GetParcelableExtra(Intent.ExtraIntent);
+            Assert.Equal((Intent.ActionChooser, Intent.ActionSend), (chooser.Action, send.Action));
+            Assert.EndsWith($"/files/info-log{DateTime.Today:yyyyMMdd}", send.GetParcelableExtra(Intent.ExtraStream).ToString());
         }
         finally
         {
