@@ -469,7 +469,7 @@ namespace SytaRio.Core.ViewModels
         /// </summary>
         private bool CanFindItinerary()
         {
-            var isUserLocationSet = SettingsService.Settings.UserLocation != null;
+            var isUserLocationSet = AppStateService.AppState.UserLocation != null;
             return !IsLoading && (
                 (IsFromSet && IsToSet) || (isUserLocationSet && (IsFromSet || IsToSet))
             );
@@ -481,12 +481,12 @@ namespace SytaRio.Core.ViewModels
             using (new TracedJobsScope(nameof(OnFindItinerary)))
             {
                 await RaiseLoadingChanged();
-                // The missing end is filled from the stored user location before the request. If
-                // From is unset it takes that location, otherwise To does. With no stored
+                // The missing end is filled from the user location before the request. If
+                // From is unset it takes that location, otherwise To does. With no known
                 // location, GetTripOptions runs with the missing coordinate as it is.
                 if (!IsFromSet || !IsToSet)
                 {
-                    var coordinate = SettingsService.Settings.UserLocation;
+                    var coordinate = AppStateService.AppState.UserLocation;
                     if (coordinate != null)
                     {
                         if (!IsFromSet)
