@@ -1,6 +1,8 @@
 // Stand-in for Android.Locations (Mono.Android): a location keeps its coordinates, accuracy and
 // altitude; the location manager keeps the listeners asking for updates and hands them each fix
-// the host reports.
+// the host reports, a listener that asks the provider's last fix at once (the provider goes on
+// reporting where the device is; asking again replaces the listener's request); an app without the location permission is refused, as Android
+// refuses it (SecurityException), so it gets nothing.
 using Android.OS;
 using Android.Runtime;
 
@@ -73,11 +75,21 @@ namespace Android.Locations
         public const string PassiveProvider = "passive";
 
         private readonly List<(string Provider, ILocationListener Listener)> _listeners = new();
+        private readonly Dictionary<string, Location> _lastFixes = new();
 
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
+            if (Android.App.Application.Context.PackageManager.CheckPermission(Android.Manifest.Permission.AccessFineLocation) != Android.Content.PM.Permission.Granted)
+                throw new Java.Lang.SecurityException();
+            Location lastFix;
             lock (_listeners)
+            {
+                _listeners.RemoveAll(l => l.Listener == listener);
                 _listeners.Add((provider, listener));
+                lastFix = _lastFixes.GetValueOrDefault(provider);
+            }
+            if (lastFix != null)
+                listener.OnLocationChanged(lastFix);
         }
 
         public void RemoveUpdates(ILocationListener listener)
@@ -91,7 +103,10 @@ namespace Android.Locations
         {
             List<ILocationListener> listeners;
             lock (_listeners)
+            {
+                _lastFixes[location.Provider] = location;
                 listeners = _listeners.Where(l => l.Provider == location.Provider).Select(l => l.Listener).ToList();
+            }
             foreach (var listener in listeners)
                 listener.OnLocationChanged(location);
         }

@@ -1,6 +1,6 @@
 // The host example of the Android app: it does the Android system's part and no more. It plays the
 // device (the answers of the MAUI stand-in: app version, device, network, permissions, secure
-// storage; and the location, handed to the core's location service, where the app reads it),
+// storage; and the location, reported through the location manager that the app asks),
 // creates the application class the manifest names and calls OnCreate, starts the manifest's
 // launcher activity with the launch intent (a link given on the command line is its data), and
 // prints each screen the app shows until the app settles.
@@ -51,16 +51,18 @@ public static class Host
         ((Android.Bluetooth.BluetoothManager)application.GetSystemService(Context.BluetoothService)).Adapter = new Android.Bluetooth.BluetoothAdapter { IsEnabled = true };
         foreach (var permission in new[] { Android.Manifest.Permission.PostNotifications, Android.Manifest.Permission.BluetoothScan, Android.Manifest.Permission.BluetoothConnect })
             application.PackageManager.SetPermission(permission, true);
+        // The location permission behind the MAUI one (undetermined: the user allows it when asked).
+        application.PackageManager.SetPermission(Android.Manifest.Permission.AccessFineLocation, Option("--location-permission", "granted") != "denied");
         var display = ((IWindowManager)application.GetSystemService(Context.WindowService)).DefaultDisplay;
         (display.Width, display.Height) = ((int)DeviceDisplay.Current.MainDisplayInfo.Width, (int)DeviceDisplay.Current.MainDisplayInfo.Height);
         application.OnCreate();
 
-        // The device's location, where the app reads it.
-        MvvmCross.Mvx.IoCProvider.Resolve<SytaRio.Core.ILocationService>().CurrentLocation = new SytaRio.Core.Coordinates
+        // The device's location, as its GPS reports it to the location manager.
+        ((Android.Locations.LocationManager)application.GetSystemService(Context.LocationService)).ReportLocation(new Android.Locations.Location(Android.Locations.LocationManager.GpsProvider)
         {
             Latitude = double.Parse(Option("--lat", "38.91476"), System.Globalization.CultureInfo.InvariantCulture),
             Longitude = double.Parse(Option("--lon", "-77.0544"), System.Globalization.CultureInfo.InvariantCulture),
-        };
+        });
 
         var launcher = manifest.Descendants("activity").First(a => a.Descendants("category").Any(c => (string)c.Attribute(AndroidNs + "name") == "android.intent.category.LAUNCHER"));
         var intent = new Intent(Intent.ActionMain).SetClassName(application.PackageName, (string)launcher.Attribute(AndroidNs + "name"));

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Android.App;
+using Android.Locations;
 using Android.Views;
 using MvvmCross;
 using MvvmCross.Navigation;
@@ -28,6 +29,8 @@ namespace SytaRio.Droid.Views
     /// (ShowStopMessage) opens that stop's arrivals, kept among the recent stops; a search result
     /// (SearchRouteMessage) becomes an end of the trip, or the place whose departures the home tab
     /// lists.
+    /// While the location is permitted and the home is in front, the device's location, from the
+    /// location manager, is the user location and the place whose departures are listed.
     /// </summary>
     [Activity(Name = "sytario.droid.views.HomeView")]
     public class HomeView : BaseActivity<TabsViewModel>
@@ -39,6 +42,7 @@ namespace SytaRio.Droid.Views
         private MvxSubscriptionToken _selectRouteToken;
         private MvxSubscriptionToken _showStopToken;
         private MvxSubscriptionToken _searchRouteToken;
+        private LocationTrackingListener _locationListener;
 
         private static IMvxNavigationService NavigationService => Mvx.IoCProvider.Resolve<IMvxNavigationService>();
         private static ISytaRioApiService ApiService => Mvx.IoCProvider.Resolve<ISytaRioApiService>();
@@ -65,6 +69,10 @@ namespace SytaRio.Droid.Views
         {
             base.OnCreate(bundle);
             SetContentView(Resource.Layout.home_view);
+            // The device's location is asked for first, so the tab and a linked trip start from it.
+            _locationListener = new LocationTrackingListener(LocationManager.GpsProvider);
+            _locationListener.OnLocationChangedEvent += (s, location) => _ = OnLocationChanged(location.ToCoordinates());
+            RequestLocationUpdates();
 
             var bindingSet = this.CreateBindingSet<HomeView, TabsViewModel>();
             bindingSet.Bind(this).For(v => v.SelectedTabIndex).To(vm => vm.DataService.SelectedTabIndex);
@@ -84,6 +92,38 @@ namespace SytaRio.Droid.Views
             _searchRouteToken = messenger.SubscribeOnMainThread<SearchRouteMessage>(m => _ = OnSearchResultChosen(m));
 
             _ = ShowLinkedTrip();
+        }
+
+        /// <summary>Back in front, the location may have been permitted meanwhile.</summary>
+        protected override void OnResume()
+        {
+            base.OnResume();
+            RequestLocationUpdates();
+        }
+
+        protected override void OnPause()
+        {
+            ((LocationManager)GetSystemService(Android.Content.Context.LocationService)).RemoveUpdates(_locationListener);
+            base.OnPause();
+        }
+
+        /// <summary>While the location is permitted, the location manager's fixes come to the home.</summary>
+        private void RequestLocationUpdates()
+        {
+            if (Microsoft.Maui.ApplicationModel.Permissions.CheckStatusAsync<Microsoft.Maui.ApplicationModel.Permissions.LocationWhenInUse>().Result == Microsoft.Maui.ApplicationModel.PermissionStatus.Granted)
+                ((LocationManager)GetSystemService(Android.Content.Context.LocationService)).RequestLocationUpdates(LocationManager.GpsProvider, 0, 0, _locationListener);
+        }
+
+        /// <summary>
+        /// A fix is the user location and the place whose departures are listed, as on the map home
+        /// of the other platform; the first one lists them.
+        /// </summary>
+        private async Task OnLocationChanged(Coordinates location)
+        {
+            var isFirst = AppState.UserLocation == null;
+            AppState.UserLocation = LocationService.CurrentLocation = location;
+            if (isFirst)
+                await Mvx.IoCProvider.Resolve<NearbyArrivalsService>().RefreshRoutes();
         }
 
         /// <summary>The tab's screen takes the place of the one shown before.</summary>
