@@ -1,8 +1,8 @@
 // Stand-in for Android.Locations (Mono.Android): a location keeps its coordinates, accuracy and
-// altitude; the location manager keeps the listeners asking for updates and hands them each fix
-// the host reports, a listener that asks the provider's last fix at once (the provider goes on
-// reporting where the device is; asking again replaces the listener's request); an app without the location permission is refused, as Android
-// refuses it (SecurityException), so it gets nothing.
+// altitude; the location manager keeps the listeners asking for updates (asking again replaces a
+// listener's request) and hands them each fix the host reports, and knows each provider's last
+// fix; an app without the location permission is refused, as Android refuses it
+// (SecurityException), so it gets nothing.
 using Android.OS;
 using Android.Runtime;
 
@@ -79,17 +79,20 @@ namespace Android.Locations
 
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
-            if (Android.App.Application.Context.PackageManager.CheckPermission(Android.Manifest.Permission.AccessFineLocation) != Android.Content.PM.Permission.Granted)
-                throw new Java.Lang.SecurityException();
-            Location lastFix;
+            CheckPermission();
             lock (_listeners)
             {
                 _listeners.RemoveAll(l => l.Listener == listener);
                 _listeners.Add((provider, listener));
-                lastFix = _lastFixes.GetValueOrDefault(provider);
             }
-            if (lastFix != null)
-                listener.OnLocationChanged(lastFix);
+        }
+
+        /// <summary>The provider's last fix, null before its first.</summary>
+        public Location GetLastKnownLocation(string provider)
+        {
+            CheckPermission();
+            lock (_listeners)
+                return _lastFixes.GetValueOrDefault(provider);
         }
 
         public void RemoveUpdates(ILocationListener listener)
@@ -109,6 +112,12 @@ namespace Android.Locations
             }
             foreach (var listener in listeners)
                 listener.OnLocationChanged(location);
+        }
+
+        private static void CheckPermission()
+        {
+            if (Android.App.Application.Context.PackageManager.CheckPermission(Android.Manifest.Permission.AccessFineLocation) != Android.Content.PM.Permission.Granted)
+                throw new Java.Lang.SecurityException();
         }
     }
 }

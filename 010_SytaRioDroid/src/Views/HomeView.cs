@@ -107,11 +107,15 @@ namespace SytaRio.Droid.Views
             base.OnPause();
         }
 
-        /// <summary>While the location is permitted, the location manager's fixes come to the home.</summary>
+        /// <summary>While the location is permitted, the last known fix, then each new one, come to the home.</summary>
         private void RequestLocationUpdates()
         {
-            if (Microsoft.Maui.ApplicationModel.Permissions.CheckStatusAsync<Microsoft.Maui.ApplicationModel.Permissions.LocationWhenInUse>().Result == Microsoft.Maui.ApplicationModel.PermissionStatus.Granted)
-                ((LocationManager)GetSystemService(Android.Content.Context.LocationService)).RequestLocationUpdates(LocationManager.GpsProvider, 0, 0, _locationListener);
+            if (Microsoft.Maui.ApplicationModel.Permissions.CheckStatusAsync<Microsoft.Maui.ApplicationModel.Permissions.LocationWhenInUse>().Result != Microsoft.Maui.ApplicationModel.PermissionStatus.Granted)
+                return;
+            var locationManager = (LocationManager)GetSystemService(Android.Content.Context.LocationService);
+            locationManager.RequestLocationUpdates(LocationManager.GpsProvider, 0, 0, _locationListener);
+            if (locationManager.GetLastKnownLocation(LocationManager.GpsProvider) is { } lastFix)
+                _locationListener.OnLocationChanged(lastFix);
         }
 
         /// <summary>
