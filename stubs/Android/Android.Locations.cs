@@ -1,6 +1,8 @@
 // Stand-in for Android.Locations (Mono.Android): a location keeps its coordinates, accuracy and
-// altitude; the location manager keeps the listeners asking for updates and hands them each fix
-// the host reports.
+// altitude; the location manager keeps the listeners asking for updates (asking again replaces a
+// listener's request) and hands them each fix the host reports, and knows each provider's last
+// fix; an app without the location permission is refused, as Android refuses it
+// (SecurityException), so it gets nothing.
 using Android.OS;
 using Android.Runtime;
 
@@ -73,11 +75,24 @@ namespace Android.Locations
         public const string PassiveProvider = "passive";
 
         private readonly List<(string Provider, ILocationListener Listener)> _listeners = new();
+        private readonly Dictionary<string, Location> _lastFixes = new();
 
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
+            CheckPermission();
             lock (_listeners)
+            {
+                _listeners.RemoveAll(l => l.Listener == listener);
                 _listeners.Add((provider, listener));
+            }
+        }
+
+        /// <summary>The provider's last fix, null before its first.</summary>
+        public Location GetLastKnownLocation(string provider)
+        {
+            CheckPermission();
+            lock (_listeners)
+                return _lastFixes.GetValueOrDefault(provider);
         }
 
         public void RemoveUpdates(ILocationListener listener)
@@ -91,9 +106,18 @@ namespace Android.Locations
         {
             List<ILocationListener> listeners;
             lock (_listeners)
+            {
+                _lastFixes[location.Provider] = location;
                 listeners = _listeners.Where(l => l.Provider == location.Provider).Select(l => l.Listener).ToList();
+            }
             foreach (var listener in listeners)
                 listener.OnLocationChanged(location);
+        }
+
+        private static void CheckPermission()
+        {
+            if (Android.App.Application.Context.PackageManager.CheckPermission(Android.Manifest.Permission.AccessFineLocation) != Android.Content.PM.Permission.Granted)
+                throw new Java.Lang.SecurityException();
         }
     }
 }
