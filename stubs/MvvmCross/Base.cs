@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross.Base: the main-thread dispatcher. There is no UI thread here, so the
-// dispatcher runs the action on the calling thread.
+// dispatcher runs the action on the calling thread, one action at a time, as one main thread would.
 namespace MvvmCross.Base
 {
     public interface IMvxMainThreadDispatcher
@@ -15,11 +15,14 @@ namespace MvvmCross.Base
 
     public class MvxMainThreadAsyncDispatcher : IMvxMainThreadDispatcher, IMvxMainThreadAsyncDispatcher
     {
+        private static readonly object MainThread = new();
+
         public virtual bool RequestMainThreadAction(Action action, bool maskExceptions = true)
         {
             try
             {
-                action();
+                lock (MainThread)
+                    action();
             }
             catch (Exception) when (maskExceptions)
             {

@@ -20,6 +20,9 @@ public class TransitJobTests
     public void DeparturesNearbyRefreshAndTheStopOfOneChosen()
     {
         using var server = Start();
+        // Each direction is listed once, however many refreshes meet.
+        var departures = Settle().Split('\n').Where(l => l.StartsWith("      - ")).ToList();
+        Assert.Equal(departures.Distinct().Count(), departures.Count);
         var arrivals = server.Output.Count(l => l.StartsWith("GET /Service.svc/Arrivals"));
         Menu("refresh");
         Assert.Equal(arrivals + 1, server.Output.Count(l => l.StartsWith("GET /Service.svc/Arrivals")));
