@@ -3,8 +3,8 @@
 // services are shared by all its contexts. Its package (ApkAssets) is the app assembly with its
 // manifest and resource files embedded; the resources are read from it. Preferences live in memory
 // for the process; files are kept in the installed app's data folder, a new one under the temp
-// folder of this machine each time the app is installed; a started activity is recorded; an activity or service of the app is started by the system (ActivityThread); nothing
-// is shown.
+// folder of this machine each time the app is installed; a started activity is recorded; an
+// activity or service of the app is started by the system (ActivityThread); nothing is shown.
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;

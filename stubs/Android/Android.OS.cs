@@ -62,12 +62,12 @@ namespace Android.OS
     {
     }
 
-    /// <summary>Keeps values by key, in the order they were put.</summary>
     /// <summary>An object an intent or bundle can carry.</summary>
     public interface IParcelable
     {
     }
 
+    /// <summary>Keeps values by key, in the order they were put.</summary>
     public class Bundle : Java.Lang.Object
     {
         private readonly Dictionary<string, object> _values = new();

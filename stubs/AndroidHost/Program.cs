@@ -37,7 +37,8 @@ public static class Host
         string Option(string name, string fallback) => Array.IndexOf(args, name) is var i and >= 0 && i + 1 < args.Length ? args[i + 1] : fallback;
         // The device's answers (app version, device, network on line, secure storage in memory), as
         // the tests hand them, and its permissions (see TestDevice.Permit).
-        var device = SytaRio.Core.Tests.TestDevice.Install().Permit(Option("--location-permission", "granted"));
+        var locationPermission = Option("--location-permission", "granted");
+        var device = SytaRio.Core.Tests.TestDevice.Install().Permit(locationPermission);
         device.AppVersion = Option("--app-version", device.AppVersion);
         // Its share sheet (see ShareSheet).
         Microsoft.Maui.ApplicationModel.DataTransfer.Share.SetDefault(new ShareSheet());
@@ -56,7 +57,7 @@ public static class Host
         foreach (var permission in new[] { Android.Manifest.Permission.PostNotifications, Android.Manifest.Permission.BluetoothScan, Android.Manifest.Permission.BluetoothConnect })
             application.PackageManager.SetPermission(permission, true);
         // The location permission behind the MAUI one (undetermined: the user allows it when asked).
-        application.PackageManager.SetPermission(Android.Manifest.Permission.AccessFineLocation, Option("--location-permission", "granted") != "denied");
+        application.PackageManager.SetPermission(Android.Manifest.Permission.AccessFineLocation, locationPermission != "denied");
         var display = ((IWindowManager)application.GetSystemService(Context.WindowService)).DefaultDisplay;
         (display.Width, display.Height) = ((int)DeviceDisplay.Current.MainDisplayInfo.Width, (int)DeviceDisplay.Current.MainDisplayInfo.Height);
         application.OnCreate();
