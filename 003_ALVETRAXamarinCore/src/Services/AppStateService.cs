@@ -83,13 +83,14 @@ namespace ALVETRA.Xamarin.Core.Services
                 var appStateJson = string.Empty;
                 try
                 {
-                    // If serializing fails an empty string is still saved, replacing the
-                    // previously stored JSON.
+                    // If serializing fails nothing is saved, keeping the previously stored
+                    // JSON.
                     appStateJson = JsonConvert.SerializeObject(appState);
                 }
                 catch (Exception ex)
                 {
                     _analyticsService.TrackError(ex, string.Format("Error during serializing AppState [{0}]", key));
+                    return;
                 }
                 SaveAppStateJson(key, appStateJson);
             }
