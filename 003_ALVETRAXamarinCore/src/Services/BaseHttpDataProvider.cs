@@ -98,7 +98,7 @@ namespace ALVETRA.Xamarin.Core.Services
                             content.Headers.ContentType = new MediaTypeHeaderValue("application/octet-stream");
                         }
                         else
-                            content = new StringContent(body, System.Text.Encoding.UTF8, "application/json");
+                            content = new StringContent(body ?? string.Empty, System.Text.Encoding.UTF8, "application/json");
                     }
                 }
 
@@ -167,9 +167,9 @@ namespace ALVETRA.Xamarin.Core.Services
         private async Task<object> ValidateAndGetResponse<TResult>(HttpResponseMessage response)
         {
             // For EmptyResponse the status code is never checked, so a failed call still returns
-            // an empty string.
+            // null.
             if (typeof(TResult) == typeof(EmptyResponse))
-                return string.Empty;
+                return null;
 
             if ((response == null) || (response.Content == null))
             {
