@@ -31,15 +31,15 @@ namespace ALVETRA.Xamarin.Core.Services
 
         public BaseAppSettings BaseSettings
         {
-            get { return _appSettings; }
+            get { return Settings; }
         }
 
         public T Settings
         {
             get
             {
-                // Reading Settings before Save triggers a Load, so unsaved changes to the
-                // constructor's instance are lost.
+                // The first read, also through BaseSettings, loads the stored settings, so edits
+                // are made to the loaded instance and Save keeps them.
                 if (!_settingsLoaded)
                 {
                     Load();
