@@ -89,8 +89,8 @@ namespace SytaRio.iOS
 					break;
 			}
 
-			// Any other direction leaves imageName null and reaches this lookup with it.
-			var image = UIImage.FromBundle(imageName);
+			// Any other direction leaves imageName null and skips this lookup.
+			var image = imageName is null ? null : UIImage.FromBundle(imageName);
 
 			if (image is null)
 			{
