@@ -40,6 +40,7 @@ namespace SytaRio.iOS.Views
 		public override void ViewWillAppear(bool animated)
 		{
 			base.ViewWillAppear(animated);
+			SubscribeToMessages();
 			// The flag is set only in ViewWillDisappear, so the first appearance relies on the
 			// reload done in ConfigureTableViews, and every later return redraws the menu rows
 			// once.
@@ -53,8 +54,8 @@ namespace SytaRio.iOS.Views
 		public override void ViewWillDisappear(bool animated)
 		{
 			// Unsubscribing here means badge updates sent while another page is on top are missed
-			// until the view is loaded again, because SubscribeToMessages is only called from
-			// ViewDidLoad.
+			// until the view appears again, when SubscribeToMessages is called from
+			// ViewWillAppear.
 			_reloadOnOpen = true;
 			UnSubscribeToMessages();
 			base.ViewWillDisappear(animated);
