@@ -958,14 +958,14 @@ namespace SytaRio.iOS.Views
                 else if (_fareCardMarkers.Any(m => m.Handle == marker.Handle))
                 {
                     // The selection and any custom info window are cleared first. The content
-                    // factory then captures this marker's title and snippet, and the marker is
-                    // reselected so its window is built from those.
+                    // factory then builds each window from the shown marker's own title and
+                    // snippet, and the marker is reselected so its window is built from those.
                     _map.SelectedMarker = null;
                     _map.MarkerInfoWindow = null;
 
                     _map.MarkerInfoContents = (currentMap, currentMarker) =>
                     {
-                        return InfoWindowView.Create(marker.Title, marker.Snippet);
+                        return InfoWindowView.Create(currentMarker.Title, currentMarker.Snippet);
                     };
                     _map.SelectedMarker = marker;
                 }
