@@ -93,14 +93,14 @@ namespace SytaRio.iOS.Views
 
             // The tapped row is Y divided by the cell height; at Y = 100 with height 42 that is
             // row 2. A tap below the grid gives a null item, and the command decides whether to
-            // run. Schedule must be set before any tap.
+            // run. Before Schedule is set every tap gives a null item.
             _viewTap = new UITapGestureRecognizer(async (recognizer) =>
             {
                 var point = recognizer.LocationInView(recognizer.View);
                 var row = (int)(point.Y / _cellHeight);
-                var item = Schedule.FirstOrDefault(i => i.Row == row);
+                var item = Schedule?.FirstOrDefault(i => i.Row == row);
 
-                if (this.RowSelectedCommand.CanExecute(item))
+                if (this.RowSelectedCommand?.CanExecute(item) == true)
                 {
                     await this.RowSelectedCommand.ExecuteAsync(item);
                     // Redraws after the command completes so the marker and text show the new
@@ -183,7 +183,7 @@ namespace SytaRio.iOS.Views
 
         private void DrawTimetable()
         {
-            foreach (var item in this.Schedule)
+            foreach (var item in this.Schedule ?? Enumerable.Empty<ScheduleItemViewModel>())
             {
                 var isStopColumn = item.Column == 0;
                 var text = item.Label;
@@ -274,9 +274,9 @@ namespace SytaRio.iOS.Views
             {
                 this._schedule = value;
 
-                if (this._schedule != null)
+                if (this._schedule != null && this._schedule.Count > 0)
                 {
-                    // Max throws on an empty list, so a non-null Schedule needs at least one item.
+                    // Max throws on an empty list, so an empty Schedule takes the branch below.
                     this._columnCount = Schedule.Max(i => i.Column) + 1;
                     this._rowCount = Schedule.Max(i => i.Row) + 1;
                     // Column 0 is the wider stop column, so one cell width is swapped for it. With
