@@ -24,7 +24,11 @@ namespace SytaRio.iOS.Views
         public SytaRio.Core.TripTimeType TripTimeType
         {
             get { return _tripTimeType; }
-            set { _tripTimeType = value; }
+            set
+            {
+                _tripTimeType = value;
+                TimeTypeSwitch.SelectedSegment = (int)value;
+            }
         }
 
         /// <summary>
