@@ -78,6 +78,12 @@ namespace SytaRio.iOS.Views
             ShowLoadingIndicator(false);
         }
 
+        [Export("webView:didFailProvisionalNavigation:withError:")]
+        public void DidFailProvisionalNavigation(WKWebView webView, WKNavigation navigation, NSError error)
+        {
+            ShowLoadingIndicator(false);
+        }
+
         /// <summary>
         /// Only tapped links that the view model calls external, and that iOS can open, leave the
         /// web view; everything else, including redirects and form posts, loads inside it.
