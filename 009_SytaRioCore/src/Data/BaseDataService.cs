@@ -86,7 +86,7 @@ namespace SytaRio.Core.Data
             lock (_syncLock)
             {
                 var item = _connection.Table<T>().Where(x => x.Id == id).FirstOrDefault();
-                return _connection.Delete(item) > 0;
+                return item != null && _connection.Delete(item) > 0;
             }
         }
 
