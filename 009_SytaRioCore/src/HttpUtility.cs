@@ -124,8 +124,15 @@ namespace SytaRio.Core
 					namePosStart = valuePosEnd + 1;
 				}
 				var value = WebUtility.UrlDecode(decoded.Substring(valuePosStart, valuePosEnd - valuePosStart));
-				// A repeated name throws from Dictionary.Add.
-				result.Add(name, value);
+				// A repeated name joins its values with a comma; a segment without a name is skipped.
+				if (name != null)
+				{
+					string existing;
+					if (result.TryGetValue(name, out existing))
+						result[name] = existing + "," + value;
+					else
+						result.Add(name, value);
+				}
 				if (namePosStart == -1)
 					break;
 			}
