@@ -507,6 +507,7 @@ namespace SytaRio.Core.Services
             {
                 Logger.LogAuthentication("Started", nameof(RefreshTokens));
 
+                await RestoreTokens();
                 var refreshToken = RefreshToken;
                 if (!IsTokenValid(refreshToken, RefreshExpiration))
                 {
