@@ -1053,6 +1053,7 @@ public abstract class TrackingService : ITrackingService
 			// The vibration mode is reset so the next stop starts from None and its first band
 			// change starts a new pulse loop.
 			ApplyVibrationMode(true, VibrationType.None);
+			SaveState();
 
 			Log($"[UpdateCurrentItineraryStop] nextIndex: {nextIndex}; StopId: {nextItineraryStop?.StopId}; SBeaconId: {nextItineraryStop?.Beacon?.SBeaconId ?? "No Beacon!"}");
 			Log($"[UpdateCurrentItineraryStop] StopLocation: {nextItineraryStop?.StopLocation?.Latitude},{nextItineraryStop?.StopLocation?.Longitude}");
