@@ -137,10 +137,13 @@ namespace SytaRio.Core.ViewModels
                 {
                     var addresses = await _apiService.GetAutocompleteAddress(query, currentMapView.Center.Latitude, currentMapView.Center.Longitude);
 
+                    // Responses for an older query, or from an inactive scope, are discarded.
+                    if (!scope.IsActive || _currentSearchQuery != query)
+                        return;
+
                     var res = new List<SearchResultItemViewModel>();
-                    // Results are kept only if the scope is still active and the query is still
-                    // the latest; otherwise an empty list replaces them.
-                    if (addresses != null && scope.IsActive && _currentSearchQuery == query)
+                    // A null response leaves an empty list.
+                    if (addresses != null)
                     {
                         var locations = addresses.Addresses.Select(r => new AddressResultItemViewModel(r)).ToList();
                         res.AddRange(locations);
