@@ -117,57 +117,62 @@ namespace SytaRio.Core.ViewModels
 
         private async Task Load()
         {
-            using (new JobsScope(nameof(Load)))
+            try
             {
-                await RaisePropertyChanged(() => IsLoading);
-                LoadCommand.RaiseCanExecuteChanged();
-
-                var fileData = new List<LocalLog>();
-
-                using (var logStream = _fileService.OpenRead(TodaysLogName))
+                using (new JobsScope(nameof(Load)))
                 {
-                    // With no log file for today, loading ends early and the existing list is left
-                    // unchanged.
-                    if (logStream == null)
-                        return;
+                    await RaisePropertyChanged(() => IsLoading);
+                    LoadCommand.RaiseCanExecuteChanged();
 
-                    using (var logReader = new StreamReader(logStream))
+                    var fileData = new List<LocalLog>();
+
+                    using (var logStream = _fileService.OpenRead(TodaysLogName))
                     {
-                        int lineIndex = 0;
-                        string record = null;
+                        // With no log file for today, loading ends early and the existing list is left
+                        // unchanged.
+                        if (logStream == null)
+                            return;
 
-                        // Each line is parsed on its own; a bad line is traced and skipped so one
-                        // corrupt entry does not stop the rest.
-                        while (logReader.Peek() >= 0)
+                        using (var logReader = new StreamReader(logStream))
                         {
-                            try
-                            {
-                                record = await logReader.ReadLineAsync();
-                                lineIndex++;
-                                var item = JsonConvert.DeserializeObject<LocalLog>(record);
+                            int lineIndex = 0;
+                            string record = null;
 
-                                item.Setup();
-                                fileData.Add(item);
-                            }
-                            catch (Exception e)
+                            // Each line is parsed on its own; a bad line is traced and skipped so one
+                            // corrupt entry does not stop the rest.
+                            while (logReader.Peek() >= 0)
                             {
-                                Logger.LogTrace($"Can't read log line {lineIndex}: {record} | {e.GetType()}: {e.Message}");
+                                try
+                                {
+                                    record = await logReader.ReadLineAsync();
+                                    lineIndex++;
+                                    var item = JsonConvert.DeserializeObject<LocalLog>(record);
+
+                                    item.Setup();
+                                    fileData.Add(item);
+                                }
+                                catch (Exception e)
+                                {
+                                    Logger.LogTrace($"Can't read log line {lineIndex}: {record} | {e.GetType()}: {e.Message}");
+                                }
                             }
                         }
                     }
+
+                    Log.Clear();
+                    Log.AddRange(fileData.OrderByDescending(i => i.Timestamp));
+
+                    // Reapplies the current filter so a reload keeps the selected type.
+                    await Filter(CurrentFilter.Key);
                 }
-
-                Log.Clear();
-                Log.AddRange(fileData.OrderByDescending(i => i.Timestamp));
-
-                // Reapplies the current filter so a reload keeps the selected type.
-                await Filter(CurrentFilter.Key);
             }
-
-            // Raised after the job scope is disposed, so IsLoading is already false and the load
-            // command becomes executable again.
-            await RaisePropertyChanged(() => IsLoading);
-            LoadCommand.RaiseCanExecuteChanged();
+            finally
+            {
+                // Raised after the job scope is disposed, so IsLoading is already false and the load
+                // command becomes executable again.
+                await RaisePropertyChanged(() => IsLoading);
+                LoadCommand.RaiseCanExecuteChanged();
+            }
         }
 
         private async Task ShareLog()
