@@ -70,7 +70,7 @@ public class FiltersViewModel : BaseViewModel
         base.ViewCreated();
         // With a single filter the picker opens straight away without a back step, and a pick is
         // applied at once, so the rider skips this screen.
-        if (TotalFiltersCount == 1)
+        if (TotalFiltersCount == 1 && Filters.Count == 1)
         {
             // Showing the picker for the only filter if there it's the only filter.
             var filter = Filters.First();
