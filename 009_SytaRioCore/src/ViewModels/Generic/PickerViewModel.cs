@@ -286,26 +286,31 @@ namespace SytaRio.Core.ViewModels.Generic
             // Also guards direct calls while a reload is still running.
             if (!CanReload()) return;
             
-            await _onLoadLock.WaitAsync(); 
             try
             {
-                IsLoading = true;
-                ReloadCommand.RaiseCanExecuteChanged();
-                
-                SetAllItems(await _onReload(this));
-                
-            }
-            finally 
-            {
-                _onLoadLock.Release();
-            }
+                await _onLoadLock.WaitAsync(); 
+                try
+                {
+                    IsLoading = true;
+                    ReloadCommand.RaiseCanExecuteChanged();
+                    
+                    SetAllItems(await _onReload(this));
+                    
+                }
+                finally 
+                {
+                    _onLoadLock.Release();
+                }
 
-            // Runs after the lock is released because Search takes the same lock and SemaphoreSlim
-            // is not reentrant.
-            await SearchAndSetVisibleItems();
-            
-            IsLoading = false;
-            ReloadCommand.RaiseCanExecuteChanged();
+                // Runs after the lock is released because Search takes the same lock and SemaphoreSlim
+                // is not reentrant.
+                await SearchAndSetVisibleItems();
+            }
+            finally
+            {
+                IsLoading = false;
+                ReloadCommand.RaiseCanExecuteChanged();
+            }
         }
         
         private async Task Cancel()
