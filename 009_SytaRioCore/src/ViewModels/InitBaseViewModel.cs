@@ -90,6 +90,12 @@ namespace SytaRio.Core.ViewModels
             _ = EnsureCameraPermission();
         }
 
+        public override void ViewDisappeared()
+        {
+            base.ViewDisappeared();
+            Connectivity.ConnectivityChanged -= OnConnectivityChanged;
+        }
+
         private async Task EnsureCameraPermission()
         {
             if (!RequestsCameraPermission)
