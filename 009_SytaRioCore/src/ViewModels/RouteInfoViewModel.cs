@@ -105,13 +105,16 @@ namespace SytaRio.Core.ViewModels
 
         private void InitializeFromParameter()
         {
-            // Assumes a parameter with a non-null route; the route's fields are read directly
-            // below.
+            // Assumes a parameter; when it carries no route, the route's fields below are not
+            // read.
             var _parameter = GetParameter<Parameter>();
             ShowAsSheet = _parameter.ShowAsSheet;
             _route = _parameter.Route;
 
             _onCallback = _parameter.OnCallback;
+
+            if (_route is null)
+                return;
 
             // The PDF command is enabled only when the route has a non-empty PDF URL; the
             // command's can-execute reads this flag.
