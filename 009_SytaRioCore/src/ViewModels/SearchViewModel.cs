@@ -145,6 +145,9 @@ namespace SytaRio.Core.ViewModels
 				{
 					var result = await js.Execute(() => _apiService.GetSearch(currentMapView.Center.Latitude, currentMapView.Center.Longitude, query));
 
+					if (query != _currentSearchQuery)
+						return;
+
 					// A fresh collection is assigned before filling so the setter notifies once;
 					// the items added after that reach the view only through the collection's own
 					// change events.
@@ -166,6 +169,8 @@ namespace SytaRio.Core.ViewModels
 							foreach (var vm in result.Places.Select(r => new PlaceResultItemViewModel(r)))
 								Results.Add(vm);
 					}
+
+					RaisePropertyChanged(() => SearchIsEmpty);
 				}
 			});
 		}
