@@ -65,6 +65,7 @@ public class StopViewModel : BaseViewModel
     }
 
     private readonly SemaphoreSlim _loadScheduleSemaphore = new SemaphoreSlim(1, 1);
+    private volatile bool _viewDestroyed;
     private readonly ISytaRioApiService _apiService;
     private readonly ITimerService _stopScheduleTimerService;
 
@@ -109,6 +110,7 @@ public class StopViewModel : BaseViewModel
     {
         base.ViewDestroy(viewFinishing);
         // Stops the timer so ticks no longer reload data for a view that is gone.
+        _viewDestroyed = true;
         _stopScheduleTimerService.Stop();
 
         if (_onCallback is {} onCallback)
@@ -161,6 +163,7 @@ public class StopViewModel : BaseViewModel
     public async Task Reset(Parameter stopParameter)
     {
         _stopScheduleTimerService.Stop();
+        _viewDestroyed = false;
         Prepare(stopParameter);
         await RaiseAllPropertiesChanged();
         await LoadStopSchedule();
@@ -244,9 +247,13 @@ public class StopViewModel : BaseViewModel
                 }
             }
 
-            if (!_stopScheduleTimerService.IsEnabled)
+            if (!_viewDestroyed && !_stopScheduleTimerService.IsEnabled)
             {
                 _stopScheduleTimerService.Start();
+                if (_viewDestroyed)
+                {
+                    _stopScheduleTimerService.Stop();
+                }
             }
         }
         finally
