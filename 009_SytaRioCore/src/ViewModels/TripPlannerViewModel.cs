@@ -600,6 +600,7 @@ namespace SytaRio.Core.ViewModels
 
         private async Task OnSetFirstCoordinate(Coordinates coordinate)
         {
+            var shouldFindItinerary = false;
             using (new TracedJobsScope(nameof(OnSetFirstCoordinate)))
             {
                 await RaiseLoadingChanged();
@@ -643,15 +644,15 @@ namespace SytaRio.Core.ViewModels
                         SetTo(coordinate, addressName);
                     }
 
-                    // FindItinerary.Execute is started without awaiting, while this job is still
-                    // active. CanExecute is checked here before the call.
-                    if (IsFromSet && IsToSet && FindItinerary.CanExecute())
-                    {
-                        FindItinerary.Execute();
-                    }
+                    // The search starts after this job has ended, so CanExecute sees loading finished.
+                    shouldFindItinerary = IsFromSet && IsToSet;
                 }
             }
             await RaiseLoadingChanged();
+            if (shouldFindItinerary && FindItinerary.CanExecute())
+            {
+                await FindItinerary.ExecuteAsync();
+            }
         }
 
         /// <summary>
