@@ -100,26 +100,28 @@ namespace SytaRio.Core.ViewModels
         public TripViewModel()
         {
             // Subscribes to tracking changed event
-            _trackingService.OnTrackingChanged += () =>
-            {
-                // Tracking state is owned by the shared service, so this view model only learns
-                // about changes through this event and has to re-raise the derived flag.
-                RaisePropertyChanged(() => CanTrackItinerary);
-
-                 // Shows tip - Track Trip prompt
-                InvokeOnMainThreadAsync(async () =>
-                {
-                    // The tip is shown on every tracking change; the second argument to
-                    // InvokeOnMainThreadAsync is passed through as true.
-                    await TipService.ShowTip(TipType.TripViewTrackJourney);
-                }, true);
-            };
+            _trackingService.OnTrackingChanged += HandleTrackingChanged;
 
             // Sets commands
             NavigateBack = new MvxAsyncCommand(OnNavigateBack);
             TrackItinerary = new MvxAsyncCommand(OnTrackItinerary);
             CloseTrip = new MvxAsyncCommand(OnCloseTrip);
             TripStepSelected = new MvxCommand<TripStepItemViewModel>(OnTripStepSelected);
+        }
+
+        private void HandleTrackingChanged()
+        {
+            // Tracking state is owned by the shared service, so this view model only learns
+            // about changes through this event and has to re-raise the derived flag.
+            RaisePropertyChanged(() => CanTrackItinerary);
+
+             // Shows tip - Track Trip prompt
+            InvokeOnMainThreadAsync(async () =>
+            {
+                // The tip is shown on every tracking change; the second argument to
+                // InvokeOnMainThreadAsync is passed through as true.
+                await TipService.ShowTip(TipType.TripViewTrackJourney);
+            }, true);
         }
 
         #region async bindings
@@ -152,6 +154,11 @@ namespace SytaRio.Core.ViewModels
         public override void ViewDestroy(bool viewFinishing = true)
         {
             base.ViewDestroy(viewFinishing);
+
+            if (viewFinishing)
+            {
+                _trackingService.OnTrackingChanged -= HandleTrackingChanged;
+            }
 
             // Clears alert
             _onUpdateAlert?.Invoke(this, null);
