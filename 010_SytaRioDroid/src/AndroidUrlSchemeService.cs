@@ -13,6 +13,6 @@ public class AndroidUrlSchemeService : UrlSchemeService
             return null;
         Logger.LogTrace("ParseUrlScheme - uri: {0}", uri.ToString());
         // Only the query string is parsed. Host and path are ignored.
-        return ParseQuery(uri.Query);
+        return ParseQuery(uri.EncodedQuery);
     }
 }

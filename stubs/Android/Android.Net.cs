@@ -17,7 +17,7 @@ namespace Android.Net
         public string Scheme => _text.IndexOf(':') is var i && i > 0 ? _text.Substring(0, i) : null;
 
         /// <summary>The encoded query after '?' and before any '#', or null when there is none.</summary>
-        public string Query
+        public string EncodedQuery
         {
             get
             {
