@@ -136,7 +136,7 @@ namespace SytaRio.Droid
                     Log("Bluetooth is not available on this device - return false");
                     return false;
                 }
-                else if (bluetoothAdapter.IsEnabled)
+                else if (bluetoothAdapter.IsEnabled && PermissionUtils.HasPermissions(context, permissions))
                 {
                     Log("Bluetooth is enabled - return true");
                     return true;
