@@ -36,6 +36,8 @@ namespace Android.Webkit
     public interface IWebResourceRequest : IJavaObject
     {
         Android.Net.Uri Url { get; }
+
+        bool IsForMainFrame { get; }
     }
 
     public class WebResourceError : Java.Lang.Object
@@ -159,9 +161,12 @@ namespace Android.Webkit
                 && ((m.GetCustomAttributes(typeof(Java.Interop.ExportAttribute), true).FirstOrDefault() as Java.Interop.ExportAttribute)?.Name ?? m.Name) == method).Invoke(target, args);
         }
 
+        /// <summary>The page asked to load, so the main frame's own request.</summary>
         private sealed class PageRequest(string url) : Java.Lang.Object, IWebResourceRequest
         {
             public Android.Net.Uri Url => Android.Net.Uri.Parse(url);
+
+            public bool IsForMainFrame => true;
         }
 
         public void SetWebViewClient(WebViewClient client) => WebViewClient = client;

@@ -244,6 +244,9 @@ public class InitWebView : BaseActivity<InitWebViewModel>
 
     void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
     {
+        if (request == null || !request.IsForMainFrame)
+            return;
+
         ShowLoadingIndicator(false);
         // Once set, this flag is never reset here, so back handling stays native for the rest of
         // the activity's life.
