@@ -69,7 +69,7 @@ namespace SytaRio.Droid.Views
             {
                 _schedule = value;
 
-                if (_schedule != null)
+                if (_schedule != null && _schedule.Count > 0)
                 {
                     // Column and row indices are zero-based, so the counts are the maximum plus
                     // one. Max throws on an empty list.
@@ -309,7 +309,11 @@ namespace SytaRio.Droid.Views
 
                 var item = Schedule.FirstOrDefault(i => i.Row == row);
 
-                // If the tap falls below the last row, item is null and this dereference throws.
+                // If the tap falls below the last row, there is no item to select.
+                if (item == null)
+                {
+                    return false;
+                }
                 var announcement = "Stop name is " + item.Stop?.DisplayName;
 
                 TryAnnounceForAccessibility(announcement);
