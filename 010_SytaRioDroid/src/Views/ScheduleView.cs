@@ -55,6 +55,13 @@ namespace SytaRio.Droid.Views
             set.Apply();
         }
 
+        protected override void OnDestroy()
+        {
+            ViewModel.UpdateLayout -= OnUpdateLayout;
+
+            base.OnDestroy();
+        }
+
         private void SetToolbar()
         {
             _toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
