@@ -53,7 +53,7 @@ namespace SytaRio.Droid.Views
 
         /// <summary>
         /// Setting the schedule resizes the view: row count is the highest Row plus one, so rows
-        /// may be sparse. An empty non-null list makes Max throw.
+        /// may be sparse. An empty list gives no rows.
         /// </summary>
         public List<ScheduleItemViewModel> Schedule
         {
@@ -62,7 +62,7 @@ namespace SytaRio.Droid.Views
             {
                 _schedule = value;
 
-                if (_schedule is not null)
+                if (_schedule is not null && _schedule.Count > 0)
                 {
                     // For example, rows 0 to 9 give 10 rows; with a 42dp cell at density 2.0
                     // (84px), the height is 840px.
@@ -246,6 +246,10 @@ namespace SytaRio.Droid.Views
                 // Takes the first item in that row from any column, which identifies the stop for
                 // that row.
                 ScheduleItemViewModel viewModel = Schedule.FirstOrDefault(i => i.Row == row);
+                if (viewModel is null)
+                {
+                    return false;
+                }
 
                 string announcement = "Stop name is " + viewModel.Stop?.DisplayName;
                 TryAnnounceForAccessibility(announcement);
