@@ -91,7 +91,14 @@ namespace SytaRio.Droid.Views
             {
                 // Passes the original request URI to whichever app handles the view action.
                 var intent = new Android.Content.Intent(Android.Content.Intent.ActionView, request.Url);
-                StartActivity(intent);
+                try
+                {
+                    StartActivity(intent);
+                }
+                catch (Android.Content.ActivityNotFoundException)
+                {
+                    // No installed app handles this link; stay on the current page.
+                }
                 return true;
             }
             return null;
