@@ -263,7 +263,14 @@ public class InitWebView : BaseActivity<InitWebViewModel>
         {
             var intent = new Intent(Intent.ActionView, url);
 
-            StartActivity(intent);
+            try
+            {
+                StartActivity(intent);
+            }
+            catch (ActivityNotFoundException)
+            {
+                // No installed app handles this link; stay on the current page.
+            }
             return true;
         }
 

@@ -274,6 +274,9 @@ namespace SytaRio.Droid.Views
 
         private void OnReceivedError(WebView view, IWebResourceRequest? request, WebResourceError? error)
         {
+            if (request == null || !request.IsForMainFrame)
+                return;
+
             ShowLoadingIndicator(false);
 
             // Stays true for the life of this view, so in-page back is declined from then on.
@@ -289,7 +292,14 @@ namespace SytaRio.Droid.Views
             if (ViewModel.IsExternalLink(url?.ToString()))
             {
                 var intent = new Intent(Intent.ActionView, url);
-                StartActivity(intent);
+                try
+                {
+                    StartActivity(intent);
+                }
+                catch (Android.Content.ActivityNotFoundException)
+                {
+                    // No installed app handles this link; stay on the current page.
+                }
 
                 return true;
             }
