@@ -101,13 +101,13 @@ namespace ALVETRA.Xamarin.Core.Services
                 var settingJson = string.Empty;
                 try
                 {
-                    // If serializing fails an empty string is still saved, which overwrites the
-                    // stored settings.
+                    // If serializing fails nothing is saved, keeping the stored settings.
                     settingJson = JsonConvert.SerializeObject(setting);
                 }
                 catch (Exception ex)
                 {
                     _analyticsService.TrackError(ex, string.Format("Error during serializing setting [{0}]", key));
+                    return;
                 }
                 SaveSettingsJson(key, settingJson);
             }
