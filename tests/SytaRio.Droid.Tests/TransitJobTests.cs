@@ -129,6 +129,9 @@ public class TransitJobTests
         ReportLocationAt(server, "1005");
         var notification = Posted().Single();
         Assert.Contains("Market Square", notification.Text);
+        // A restarted app's tracking service loads the stored tracking: the next stop, not Market Square.
+        var restored = new AndroidTrackingService().Itinerary;
+        Assert.Equal(restored.Stops[1].StopId, restored.TrackingStop.StopId);
         notification.Actions.Single(a => a.Title == "Dismiss").ActionIntent.Send();
         Settle();
         Assert.Empty(Posted());
