@@ -24,9 +24,9 @@ public class UrlSchemeServiceTests
     {
         var ioc = TestPlatform.Start(_server);
         var links = ioc.Resolve<IUrlSchemeService>();
-        // As the launcher hands in the link that opened the app.
+        // As the launcher hands in the link that opened the app, here with a trailing '&'.
         links.HandleUrlScheme(Android.Net.Uri.Parse("dallefen://trip?start%5Blatitude%5D=38.8967&start%5Blongitude%5D=-77.0544"
-            + "&destination%5Baddress%5D=Hillcrest&destination%5Blatitude%5D=38.9327&destination%5Blongitude%5D=-77.0544"));
+            + "&destination%5Baddress%5D=Hillcrest&destination%5Blatitude%5D=38.9327&destination%5Blongitude%5D=-77.0544&"));
         Assert.Equal("Hillcrest", links.UrlScheme.EndLocation.Address);
 
         await ioc.Resolve<IMvxNavigationService>().Navigate<HomeViewModel>();
