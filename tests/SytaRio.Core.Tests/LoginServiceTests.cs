@@ -1,3 +1,4 @@
+using MvvmCross;
 using SytaRio.Core.Services;
 using Xunit;
 
@@ -23,6 +24,9 @@ public class LoginServiceTests
         await _login.Login("rider@example.com", "ride2work");
 
         Assert.True(LoginService.IsRefreshSuccessful(await _login.RefreshTokens()));
+        // As after a restart: a new service asked at once to refresh the stored tokens.
+        var restarted = (ILoginService)Mvx.IoCProvider.IoCConstruct(typeof(LoginService));
+        Assert.True(LoginService.IsRefreshSuccessful(await restarted.RefreshTokens()));
 
         await _login.LogOut();
         Assert.Null(_login.RefreshToken);
