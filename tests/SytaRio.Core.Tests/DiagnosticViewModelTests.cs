@@ -39,5 +39,12 @@ public class DiagnosticViewModelTests
         Assert.Equal(new[] { "Error", "Authentication" }, diagnostic.FilteredLog.Select(l => l.PrimaryInfo));
         await diagnostic.FilterCommand.ExecuteAsync(LocalLogType.Authentication.GetStringValue());
         Assert.Equal("Started", Assert.Single(diagnostic.FilteredLog).SecondaryInfo);
+
+        // With no log file for today a reload ends early, and the screen is still told it is done.
+        ioc.Resolve<IFileService>().DeleteFile($"info-log{DateTime.Today:yyyyMMdd}");
+        bool? loading = null;
+        diagnostic.PropertyChanged += (_, e) => loading = e.PropertyName == nameof(diagnostic.IsLoading) ? diagnostic.IsLoading : loading;
+        await diagnostic.LoadCommand.ExecuteAsync();
+        Assert.False(loading);
     }
 }
