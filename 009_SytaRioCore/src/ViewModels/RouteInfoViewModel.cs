@@ -107,11 +107,11 @@ namespace SytaRio.Core.ViewModels
         {
             // Assumes a parameter; when it carries no route, the route's fields below are not
             // read.
-            var _parameter = GetParameter<Parameter>();
-            ShowAsSheet = _parameter.ShowAsSheet;
-            _route = _parameter.Route;
+            var parameter = GetParameter<Parameter>();
+            ShowAsSheet = parameter.ShowAsSheet;
+            _route = parameter.Route;
 
-            _onCallback = _parameter.OnCallback;
+            _onCallback = parameter.OnCallback;
 
             if (_route is null)
                 return;
