@@ -56,9 +56,9 @@ namespace ALVETRA.Xamarin.Android.Services
         public override void Identify()
         {
             base.Identify();
-            var _platform = Mvx.IoCProvider.Resolve<IPlatformService>();
+            var platform = Mvx.IoCProvider.Resolve<IPlatformService>();
 
-            var appVersion = _platform.AppVersion;
+            var appVersion = platform.AppVersion;
             // Users without an id are all reported under the single client id "Anonymous".
             var clientId = !string.IsNullOrWhiteSpace(UserContext.Current.UserId) ? UserContext.Current.UserId : "Anonymous";
 
