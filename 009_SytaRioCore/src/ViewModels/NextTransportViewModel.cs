@@ -114,7 +114,7 @@ namespace SytaRio.Core.ViewModels
 			{
 				var selectedStop = AppStateService.AppState.SelectedStop;
 				Directions.Clear();
-				var DirectionsTmp = new List<DirectionInfoItemViewModel>();
+				var filteredDirections = new List<DirectionInfoItemViewModel>();
 
 				foreach(var route in Routes){
 					foreach (var direction in route.Directions)
@@ -128,13 +128,13 @@ namespace SytaRio.Core.ViewModels
 						// Arrivals are refreshed before filtering so that FirstArrival reflects
 						// current data.
 						direction.UpdateArrivals();
-						DirectionsTmp.Add(direction);
+						filteredDirections.Add(direction);
 					}
 				}
 
 				// Directions without a first arrival are dropped, and the rest are sorted
 				// ascending by real-time arrival. A null real-time value sorts first.
-				Directions.AddRange(DirectionsTmp
+				Directions.AddRange(filteredDirections
 					.Where(d => d?.FirstArrival != null)
 					.OrderBy(d => d?.FirstArrival?.OnStop?.RealTimeUtc));
 			}
