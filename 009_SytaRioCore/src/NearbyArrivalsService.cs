@@ -68,7 +68,7 @@ namespace SytaRio.Core
             var routes = new List<RouteInfoItemViewModel>();
             using (new TracedJobsScope(scope, "GetLocationRoutes"))
             {
-                var res = await ApiService.Arrivals(currentLocation.Latitude, currentLocation.Longitude);
+                var arrivals = await ApiService.Arrivals(currentLocation.Latitude, currentLocation.Longitude);
 
 
                 // Keeps each route's expanded state across refreshes, keyed by route id. A
@@ -81,22 +81,22 @@ namespace SytaRio.Core
                     }
 
                 //LatestViewed 
-                res.Sort((p1, p2) => {
-                    var l1 = LastViewedDataService.Get(l => l.RouteId == p1.RouteId).FirstOrDefault();
-                    var l2 = LastViewedDataService.Get(l => l.RouteId == p2.RouteId).FirstOrDefault();
-                    if (l1 != null && l2 !=null)
+                arrivals.Sort((p1, p2) => {
+                    var lastViewed1 = LastViewedDataService.Get(l => l.RouteId == p1.RouteId).FirstOrDefault();
+                    var lastViewed2 = LastViewedDataService.Get(l => l.RouteId == p2.RouteId).FirstOrDefault();
+                    if (lastViewed1 != null && lastViewed2 !=null)
                     {
-                        return l2.DateUtc.CompareTo(l1.DateUtc);
+                        return lastViewed2.DateUtc.CompareTo(lastViewed1.DateUtc);
                     }
-                    if (l1 == null && l2 == null)
+                    if (lastViewed1 == null && lastViewed2 == null)
                     {
                         return p1.RouteName.CompareTo(p2.RouteName);
                     }
                     // Exactly one side was viewed: the viewed one sorts ahead.
-                    return l1 == null && l2 != null ? 1 : -1;
+                    return lastViewed1 == null && lastViewed2 != null ? 1 : -1;
                 });
 
-                foreach (var item in res)
+                foreach (var item in arrivals)
                 {
                     routes.Add(new RouteInfoItemViewModel(item)
                     {
@@ -105,15 +105,15 @@ namespace SytaRio.Core
                     });
                 }
 
-                RouteArrival aselected = null;
+                RouteArrival topRoute = null;
 
                 CurrentRoutes = routes;
 
-                if (CurrentRoutes.Count > 0 && aselected == null)
-                    aselected = CurrentRoutes[0].Route;
+                if (CurrentRoutes.Count > 0 && topRoute == null)
+                    topRoute = CurrentRoutes[0].Route;
                 // The top route is auto-expanded when it is the only one or its arrival is
                 // real-time; with no routes, nothing is touched.
-                if (CurrentRoutes.Count == 1 || (aselected != null && aselected.Arrival.OnStop.IsRealtime))
+                if (CurrentRoutes.Count == 1 || (topRoute != null && topRoute.Arrival.OnStop.IsRealtime))
                 {
                     if(!routes[0].IsExpanded)
                         routes[0].IsExpanded = true;
