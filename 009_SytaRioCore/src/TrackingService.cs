@@ -546,7 +546,7 @@ public abstract class TrackingService : ITrackingService
 	{
 		var nowUtc = DateTime.UtcNow;
 		var arrivals = await ApiHelpers.ProcessApiRequest(() => _apiService.GetStopSchedule(itineraryStop.StopId, itineraryStop.StopDetails.RouteId, itineraryStop.StopDetails.Cardinal, nowUtc));
-		Log($"[GetBusStopArrivalInfo]. GetStopSchedule(stodId: {itineraryStop.StopId}, routeId: {itineraryStop.StopDetails.RouteId}, cardinalDirection: {itineraryStop.StopDetails.Cardinal}, serviceDate: {nowUtc})");
+		Log($"[GetBusStopArrivalInfo]. GetStopSchedule(stopId: {itineraryStop.StopId}, routeId: {itineraryStop.StopDetails.RouteId}, cardinalDirection: {itineraryStop.StopDetails.Cardinal}, serviceDate: {nowUtc})");
 
 		//Get not passed OnStop 
 		var onStops = arrivals?.Where(a => (a.OnStop.Stop.StopId == itineraryStop.StopId) && (a.OnStop.RealTimeUtc >= nowUtc))

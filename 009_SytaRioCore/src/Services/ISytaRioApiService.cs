@@ -42,7 +42,7 @@ namespace SytaRio.Core.Services
 		/// <summary>
 		/// By default scheduled arrivals are included as well as realtime ones.
 		/// </summary>
-		Task<List<Arrival>> GetStopSchedule(string stodId, string routeId, string cardinalDirection, DateTime serviceDate, bool realtimeOnly = false);
+		Task<List<Arrival>> GetStopSchedule(string stopId, string routeId, string cardinalDirection, DateTime serviceDate, bool realtimeOnly = false);
 
 		/// <summary>
 		/// The radius is in miles and defaults to one mile.

@@ -60,8 +60,8 @@ namespace SytaRio.Core.Services
 
 		public Task<List<Route>> GetActiveRoutes(string orgId) => Get<List<Route>>(API.GetActiveRoutes, orgId);
 
-		public Task<List<Arrival>> GetStopSchedule(string stodId, string routeId, string cardinalDirection, DateTime serviceDate, bool realtimeOnly = false)
-			=> Get<List<Arrival>>(API.GetStopSchedule, stodId, routeId, cardinalDirection, serviceDate, realtimeOnly);
+		public Task<List<Arrival>> GetStopSchedule(string stopId, string routeId, string cardinalDirection, DateTime serviceDate, bool realtimeOnly = false)
+			=> Get<List<Arrival>>(API.GetStopSchedule, stopId, routeId, cardinalDirection, serviceDate, realtimeOnly);
 
 		public Task<List<Stop>> GetStopsInArea(double latitude, double longitude, double radiusMiles = 1.0)
 			=> Get<List<Stop>>(API.GetStopsInArea, latitude, longitude, radiusMiles);
