@@ -57,7 +57,7 @@ namespace SytaRio.Core.ViewModels
 
             LoadCommand = new MvxAsyncCommand(
                 execute: Load,
-                canExecute: CanLaod);
+                canExecute: CanLoad);
 
             ShareLogCommand = new MvxAsyncCommand(
                 execute: ShareLog);
@@ -113,7 +113,7 @@ namespace SytaRio.Core.ViewModels
             await Filter(Filters.First(i => i.Value == filter).Key);
         }
 
-        private bool CanLaod() => !IsLoading;
+        private bool CanLoad() => !IsLoading;
 
         private async Task Load()
         {
