@@ -100,7 +100,7 @@ namespace SytaRio.Core.Common
 			public const string GetZipCars = "Service.svc/ZipCars";
 			public const string GetHertz = "Service.svc/RentalCars";
 			public const string GetCars2Go = "Service.svc/CarsToGo";
-			public const string GetGetCapitalBikes = "Service.svc/BicycleStations";
+			public const string GetCapitalBikes = "Service.svc/BicycleStations";
 
 			public const string GetAutocompleteAddress = "Service.svc/AutocompleteAddress?address={0}&lat={1}&lon={2}";
 

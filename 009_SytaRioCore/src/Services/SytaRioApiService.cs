@@ -76,7 +76,7 @@ namespace SytaRio.Core.Services
 
 		public Task<List<Car2GoItem>> GetCars2Go() => Get<List<Car2GoItem>>(API.GetCars2Go);
 
-		public Task<List<CapitalBikeItem>> GetCapitalBikes() => Get<List<CapitalBikeItem>>(API.GetGetCapitalBikes);
+		public Task<List<CapitalBikeItem>> GetCapitalBikes() => Get<List<CapitalBikeItem>>(API.GetCapitalBikes);
 
 		public Task<AutocompleteAddressResult> GetAutocompleteAddress(string query, double latitude, double longitude)
 			=> Get<AutocompleteAddressResult>(API.GetAutocompleteAddress, query, latitude, longitude);
