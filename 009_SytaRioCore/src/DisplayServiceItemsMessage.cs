@@ -5,12 +5,12 @@ using SytaRio.Core.Entities;
 namespace SytaRio.Core
 {
 	/// <summary>
-	/// Carries the service items for a screen to show; subscribers read the list from SeviceItems.
+	/// Carries the service items for a screen to show; subscribers read the list from ServiceItems.
 	/// </summary>
 	public class DisplayServiceItemsMessage : MvxMessage
 	{
 		public DisplayServiceItemsMessage(object sender) : base(sender) { }
 
-		public List<ServiceItem> SeviceItems { get; set; }
+		public List<ServiceItem> ServiceItems { get; set; }
 	}
 }

@@ -117,7 +117,7 @@ namespace SytaRio.Core.ViewModels.Items
                 // Publishing waits three seconds after all loads finish.
                 await Task.Delay(3000);
 
-                _messengerService.Publish(new DisplayServiceItemsMessage(this) { SeviceItems = ServiceItems });
+                _messengerService.Publish(new DisplayServiceItemsMessage(this) { ServiceItems = ServiceItems });
 
 				_isLoading = false;
 			}, null, "LoadServiceItems");
