@@ -66,7 +66,7 @@ namespace SytaRio.Core.ViewModels
             _scheduleTimes = new ObservableRangeCollection<DateTime>();
             // The service date starts as the device's local time at construction.
             _serviceDate = DateTime.Now;
-            _loadScheduleCommand = new MvxCommand<OnStop>(OnLoadScheduleCommandExecute, LoadScheduleCommandCanexecute);
+            _loadScheduleCommand = new MvxCommand<OnStop>(OnLoadScheduleCommandExecute, LoadScheduleCommandCanExecute);
             _showRouteCommand = new MvxCommand(OnShowRouteCommandExecute, ShowRouteCommandCanExecute);
             RowSelectedCommand = new MvxAsyncCommand<ScheduleItemViewModel>(OnRowSelected, item => item != null);
         }
@@ -359,7 +359,7 @@ namespace SytaRio.Core.ViewModels
             }, null, "OnLoadScheduleCommandExecute");
         }
 
-        private bool LoadScheduleCommandCanexecute(OnStop arg)
+        private bool LoadScheduleCommandCanExecute(OnStop arg)
         {
             // This disallows a new load while the "ScheduleLoad" job is active and when no stop is
             // given.
