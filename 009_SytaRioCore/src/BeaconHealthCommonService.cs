@@ -61,13 +61,13 @@ namespace SytaRio.Core
             // Fire-and-forget: the caller does not wait for it, and errors are only logged.
             Task.Run(async () =>
             {
-                bool isSubmited = false;
+                bool isSubmitted = false;
                 try
                 {
                     // The dictionary is still shared; a reading stored during the call can change
                     // it while it is read.
                     var healthInfoList = healthInfo.Select(r => r.Value).ToList();
-                    isSubmited = await _apiService.SubmitBeaconHealthInfo("Ho414", healthInfoList);
+                    isSubmitted = await _apiService.SubmitBeaconHealthInfo("Ho414", healthInfoList);
                 }
                 catch (Exception e)
                 {
@@ -76,7 +76,7 @@ namespace SytaRio.Core
 
                 // On success all readings are cleared, including any stored after the snapshot was
                 // taken.
-                if (isSubmited)
+                if (isSubmitted)
                 {
                     _beaconHealthInfo = new BeaconHealthInfo();
                     _settingsService.SetSetting<BeaconHealthInfo>("becons_health.v1.0.json", _beaconHealthInfo);
