@@ -661,7 +661,7 @@ namespace SytaRio.Core.ViewModels
         /// </summary>
         private async Task OnShowTrip(JourneyItemViewModel journey)
         {
-            var tmpOnCallback = _onCallback;
+            var savedOnCallback = _onCallback;
             _onCallback = null;
             await ShowViewModel<TripViewModel>(new TripViewModel.Parameter
             {
@@ -674,18 +674,18 @@ namespace SytaRio.Core.ViewModels
                 },
                 OnBack = async (sender, e) =>
                 {
-                    _onCallback = tmpOnCallback;
+                    _onCallback = savedOnCallback;
                     // On Android, returning from the trip re-navigates to this view model with the
                     // callback restored, because the view may need to be shown again there.
                     if (DeviceInfo.Current.Platform == DevicePlatform.Android)
                     {
                         await NavigationService.Navigate(this, new CallbackParameter
                         {
-                            OnCallback = tmpOnCallback
+                            OnCallback = savedOnCallback
                         });
                     }
                 },
-                OnClose = tmpOnCallback
+                OnClose = savedOnCallback
             });
         }
     }
