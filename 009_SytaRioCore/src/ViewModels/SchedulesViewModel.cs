@@ -206,18 +206,18 @@ public class SchedulesViewModel : ScheduleBaseViewModel
         else
         {
             // get routes with selected chips
-            var tmp = AllRoutes.Where(i => _serviceTypes.ToApiValues().Contains(i.Route.ServiceType)).ToList();
+            var filteredRoutes = AllRoutes.Where(i => _serviceTypes.ToApiValues().Contains(i.Route.ServiceType)).ToList();
 
             // only search
             if (!string.IsNullOrEmpty(SearchText?.Trim()))
             {
                 // search within the filtered routes
-                routes = tmp.Where(i => i.Name.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
+                routes = filteredRoutes.Where(i => i.Name.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
             }
             else
             {
                 // get routes with selected chips
-                routes.AddRange(tmp);
+                routes.AddRange(filteredRoutes);
             }
         }
 
