@@ -91,10 +91,10 @@ namespace SytaRio.Core.ViewModels.Items
 				// All four requests start before any is awaited, so they run concurrently.
 				var loadZipCarsTask = LoadZipCarsAsync();
 				var loadHertzCarsTask = LoadHertzCarsAsync();
-				var loadCars2GotTask = LoadCars2GoAsync();
+				var loadCars2GoTask = LoadCars2GoAsync();
 				var loadCapitalBikesTask = LoadCapitalBikesAsync();
 
-                await Task.WhenAll(loadZipCarsTask, loadHertzCarsTask, loadCars2GotTask, loadCapitalBikesTask);
+                await Task.WhenAll(loadZipCarsTask, loadHertzCarsTask, loadCars2GoTask, loadCapitalBikesTask);
 
                 // A new list is built rather than cleared, so any list already published is left
                 // unchanged.
@@ -108,8 +108,8 @@ namespace SytaRio.Core.ViewModels.Items
 				if (loadHertzCarsTask.Result != null)
 					AddServiceItems(loadHertzCarsTask.Result, ServiceItemType.Hertz);
 
-				if (loadCars2GotTask.Result != null)
-					AddServiceItems(loadCars2GotTask.Result, ServiceItemType.Car2Go);
+				if (loadCars2GoTask.Result != null)
+					AddServiceItems(loadCars2GoTask.Result, ServiceItemType.Car2Go);
 
 				if (loadCapitalBikesTask.Result != null)
 					AddServiceItems(loadCapitalBikesTask.Result, ServiceItemType.CapitalBike);
