@@ -12,8 +12,7 @@ namespace ALVETRA.Xamarin.Android
         /// </summary>
         public HttpClientHandler CreateHandler()
         {
-            var handler = new NativeMessageHandler();
-            return handler;
+            return new NativeMessageHandler();
         }
     }
 }

@@ -10,8 +10,7 @@ namespace ALVETRA.Xamarin.Core
     {
         public HttpClientHandler CreateHandler()
         {
-            var result = new HttpClientHandler();
-            return result;
+            return new HttpClientHandler();
         }
     }
 }

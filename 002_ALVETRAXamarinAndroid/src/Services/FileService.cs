@@ -82,8 +82,7 @@ namespace ALVETRA.Xamarin.Android.Services
         public string[] GetFilesInPackage()
         {
             // Lists only names in the app's private files directory.
-            var files = Application.Context.FileList();
-            return files;
+            return Application.Context.FileList();
         }
     }
 }

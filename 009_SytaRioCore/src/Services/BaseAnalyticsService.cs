@@ -10,8 +10,7 @@ namespace SytaRio.Core.Services
 		/// </summary>
 		public override ITrackable TrackEventTime(string eventName, string actionName)
 		{
-			var timingHandler = new TimingTrackableHandle(eventName, actionName, TrackEventTime);
-			return timingHandler;
+			return new TimingTrackableHandle(eventName, actionName, TrackEventTime);
 		}
 	}
 }

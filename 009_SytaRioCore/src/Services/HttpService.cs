@@ -217,9 +217,7 @@ namespace SytaRio.Core.Services
 		{
 			var responseContent = await PostJsonAsync(requestUri, content);
 
-			var deserializedObject = DeserializeObjectSafe<T>(responseContent, requestUri);
-
-			return deserializedObject;
+			return DeserializeObjectSafe<T>(responseContent, requestUri);
 		}
 
 		public async Task<T> PostJsonAsync<T>(Uri requestUri, object content)
@@ -231,9 +229,7 @@ namespace SytaRio.Core.Services
 		{
 			var responseContent = await PostJsonAsync(requestUri, json);
 
-			var deserializedObject = DeserializeObjectSafe<T>(responseContent, requestUri);
-
-			return deserializedObject;
+			return DeserializeObjectSafe<T>(responseContent, requestUri);
 		}
 
 		public async Task<T> PostJsonAsync<T>(Uri requestUri, string json)
@@ -252,9 +248,7 @@ namespace SytaRio.Core.Services
 		{
 			var responseContent = await GetAsync(requestUri);
 
-			var deserializedObject = DeserializeObjectSafe<T>(responseContent, requestUri);
-
-			return deserializedObject;
+			return DeserializeObjectSafe<T>(responseContent, requestUri);
 		}
 
 		public async Task<T> GetJsonAsync<T>(Uri requestUri)

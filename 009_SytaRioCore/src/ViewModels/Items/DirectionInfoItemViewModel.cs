@@ -139,8 +139,7 @@ namespace SytaRio.Core.ViewModels.Items
                 // they are.
                 if (_upcomingArrivals != null && _upcomingArrivals.Count > 3)
                 {
-                    var arrivals = _upcomingArrivals.Take(3).ToList();
-                    return arrivals;
+                    return _upcomingArrivals.Take(3).ToList();
                 }
                 return _upcomingArrivals;
             }
