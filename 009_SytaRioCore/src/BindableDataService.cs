@@ -102,7 +102,7 @@ namespace SytaRio.Core
         /// Moves the map and saves the view as the last one used. Live follow mode is turned off;
         /// the follow flag is only stored in the camera position.
         /// </summary>
-        public void MoveMap(Coordinates coordinate, bool followUserOnMap = true, int zoom = 14,
+        public void MoveMap(Coordinates coordinate, bool followUserOnMap = true, int zoom = Common.Constants.DefaultMapZoom,
             [CallerMemberName] string reason = null)
         {
             FollowUserOnMap = false;

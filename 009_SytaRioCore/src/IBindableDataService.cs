@@ -49,5 +49,5 @@ public interface IBindableDataService : INotifyPropertyChanged
     /// <summary>
     /// Moves the map to new coords.
     /// </summary>
-    void MoveMap(Coordinates coordinate, bool followUserOnMap = true, int zoom = 14, [CallerMemberName] string reason = null!);
+    void MoveMap(Coordinates coordinate, bool followUserOnMap = true, int zoom = Common.Constants.DefaultMapZoom, [CallerMemberName] string reason = null!);
 }

@@ -526,7 +526,7 @@ namespace SytaRio.Core.ViewModels
         {
             // Every programmatic move uses zoom 14; the caller name becomes the reason unless one
             // is passed.
-            MessengerService.Publish(new MoveCameraMessage(this) { Center = value, Zoom = 14, Reason = reason, DisableUserLocationFollow = disableUserLocationFollow });
+            MessengerService.Publish(new MoveCameraMessage(this) { Center = value, Zoom = DefaultMapZoom, Reason = reason, DisableUserLocationFollow = disableUserLocationFollow });
         }
 
         public override void Start()
@@ -582,7 +582,7 @@ namespace SytaRio.Core.ViewModels
             // Without a saved view the map opens on the brand default location at zoom 14.
             if (mapViewSettings == null)
             {
-                mapViewSettings = new MapViewSettings(Branding.DefaultLocation, 14);
+                mapViewSettings = new MapViewSettings(Branding.DefaultLocation, DefaultMapZoom);
             }
             MessengerService.Publish(new MoveCameraMessage(this) { Center = new Coordinates() { Latitude = mapViewSettings.Latitude, Longitude = mapViewSettings.Longitude }, Zoom = mapViewSettings.Zoom, Reason = "OnMapReady" });
             _serviceItemsViewModel.LoadServiceItems();
@@ -681,7 +681,7 @@ namespace SytaRio.Core.ViewModels
         /// </summary>
         private void OnShowMyLocationExecute()
         {
-            MessengerService.Publish(new MoveCameraMessage(this) { Center = UserLocation, Zoom = 14, Reason = "OnShowMyLocation" });
+            MessengerService.Publish(new MoveCameraMessage(this) { Center = UserLocation, Zoom = DefaultMapZoom, Reason = "OnShowMyLocation" });
             IsTrackingUserLocation = true;
         }
 
