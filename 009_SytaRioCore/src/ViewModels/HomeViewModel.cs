@@ -1082,7 +1082,7 @@ namespace SytaRio.Core.ViewModels
             {
                 // Trims to 19 before inserting so the list never exceeds 20; with 20 entries the
                 // oldest is dropped and the new one becomes the 20th.
-                while (list.Count >= 20)
+                while (list.Count >= RecentStopsCount)
                 {
                     list.RemoveAt(list.Count - 1);
                 }
