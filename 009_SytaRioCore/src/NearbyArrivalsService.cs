@@ -130,7 +130,7 @@ namespace SytaRio.Core
             {
                 TimerService.Tick += TimerService_Tick;
                 // Half a minute, that is a 30-second poll.
-                TimerService.Timeout = TimeSpan.FromMinutes(0.5);
+                TimerService.Timeout = TimeSpan.FromMinutes(Common.Constants.ArrivalsAutoRefreshInMinutes);
                 TimerService.Start();
             }
         }
