@@ -100,9 +100,9 @@ namespace SytaRio.iOS
                 _locationManager.Delegate = null;
                 _locationManager = null;
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Logger.LogError($"Fail to DisposeLocationManager, ignore {_ex_}");
+                Logger.LogError($"Fail to DisposeLocationManager, ignore {ex}");
             }
         }
 
@@ -131,9 +131,9 @@ namespace SytaRio.iOS
                 _locationManager!.ActivityType = CLActivityType.Fitness;
                 _locationManager!.StartUpdatingLocation();
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Log($"fail to StartUpdatingLocation, ignore {_ex_}");
+                Log($"fail to StartUpdatingLocation, ignore {ex}");
             }
         }
         private bool ShouldLocationTrackingContinue()
@@ -163,9 +163,9 @@ namespace SytaRio.iOS
                 _locationManager.PausesLocationUpdatesAutomatically = true;
                 _locationManager.StopUpdatingLocation();
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Logger.LogError($"Fail to StopLocationTracking, ignore {_ex_}");
+                Logger.LogError($"Fail to StopLocationTracking, ignore {ex}");
             }
         }
 
@@ -211,9 +211,9 @@ namespace SytaRio.iOS
                     PrepareAndStartMonitoringBeaconRegion(beacon);
                 }
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Log($"fail to start beacon scanning, ignore {_ex_}");
+                Log($"fail to start beacon scanning, ignore {ex}");
             }
         }
         private bool ShouldBeaconTrackingContinue()
@@ -243,9 +243,9 @@ namespace SytaRio.iOS
             {
                 ClearBeaconRegions();
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Logger.LogError($"Fail to stop beacon monitoring, ignore {_ex_}");
+                Logger.LogError($"Fail to stop beacon monitoring, ignore {ex}");
             }
         }
         private void ClearBeaconRegions()
@@ -282,9 +282,9 @@ namespace SytaRio.iOS
                     }
                 }
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Logger.LogError($"Fail to ClearBeaconRegions, ignore {_ex_}");
+                Logger.LogError($"Fail to ClearBeaconRegions, ignore {ex}");
             }
         }
         /// <summary>
@@ -315,9 +315,9 @@ namespace SytaRio.iOS
                     StartMonitoringBeaconRegion(region);
                 }
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Log($"fail to start beacon scanning, ignore {_ex_}");
+                Log($"fail to start beacon scanning, ignore {ex}");
             }
         }
         private void StartMonitoringBeaconRegion(CLRegion region)
@@ -371,9 +371,9 @@ namespace SytaRio.iOS
             {
                 StopRangingBeacons(region);
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Log($"fail RegionLeft, ignore {_ex_}");
+                Log($"fail RegionLeft, ignore {ex}");
             }
         }
         public override void RegionEntered(CLLocationManager manager, CLRegion region)
@@ -386,9 +386,9 @@ namespace SytaRio.iOS
                 StartMonitoringBeaconRegion(region);
                 StartRangingBeacons(region);
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Log($"fail RegionEntered, ignore {_ex_}");
+                Log($"fail RegionEntered, ignore {ex}");
             }
         }
 
@@ -420,9 +420,9 @@ namespace SytaRio.iOS
                     Log($"DidRangeBeacons: beacon is NULL, region: {region}");
                 }
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Log($"fail DidRangeBeacons, ignore {_ex_}");
+                Log($"fail DidRangeBeacons, ignore {ex}");
             }
         }
         /// <summary>
@@ -449,9 +449,9 @@ namespace SytaRio.iOS
                         break;
                 }
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Log($"fail DidRangeBeacons, ignore {_ex_}");
+                Log($"fail DidRangeBeacons, ignore {ex}");
             }
         }
 

@@ -62,9 +62,9 @@ namespace SytaRio.iOS
                     Stop();
                 });
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Log($"fail to start beacon scanning, ignore {_ex_}");
+                Log($"fail to start beacon scanning, ignore {ex}");
             }
         }
 
@@ -82,9 +82,9 @@ namespace SytaRio.iOS
                 _bluBeaconManager.RemoveFilter(_beaconFilter!);
                 _bluBeaconManager.Delegate = null;
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Logger.LogError($"Fail to stop beacon scanning, ignore {_ex_}");
+                Logger.LogError($"Fail to stop beacon scanning, ignore {ex}");
             }
 
             // References are cleared even when stopping throws, so a later Start can create a new
