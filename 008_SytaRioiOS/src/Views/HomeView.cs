@@ -1344,9 +1344,9 @@ namespace SytaRio.iOS.Views
                 else
                 {
                     TypedViewModel.ShowSelectDirectionsDialog = false;
-                    var selectedDriection = tempDirections[result];
-                    if (TypedViewModel.ShowDirectionCommand.CanExecute(selectedDriection))
-                        TypedViewModel.ShowDirectionCommand.Execute(selectedDriection);
+                    var selectedDirection = tempDirections[result];
+                    if (TypedViewModel.ShowDirectionCommand.CanExecute(selectedDirection))
+                        TypedViewModel.ShowDirectionCommand.Execute(selectedDirection);
                 }
             }
         }
