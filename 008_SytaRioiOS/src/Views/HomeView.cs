@@ -45,7 +45,7 @@ namespace SytaRio.iOS.Views
         private const float _arrivalCellHeight = 60;
 
         private ProxyLocationService _proxyLocationService;
-        private bool _cameraMovedProgramatically;
+        private bool _cameraMovedProgrammatically;
         private MapView _map;
         private Circle _areaCircle;
         private readonly List<Marker> _stopDots = new List<Marker>();
@@ -731,12 +731,12 @@ namespace SytaRio.iOS.Views
 
         private void _map_CameraPositionIdle(object sender, GMSCameraEventArgs e)
         {
-            // _cameraMovedProgramatically is set by MoveCamera and cleared by the first idle event
+            // _cameraMovedProgrammatically is set by MoveCamera and cleared by the first idle event
             // that follows. Any idle event without the flag counts as a user pan and turns
             // user-location tracking off. An idle event after a programmatic move turns tracking
             // back on.
-            var isManuallyMoved = !_cameraMovedProgramatically;
-            if (_cameraMovedProgramatically) _cameraMovedProgramatically = false;
+            var isManuallyMoved = !_cameraMovedProgrammatically;
+            if (_cameraMovedProgrammatically) _cameraMovedProgrammatically = false;
 
             var newCameraPosition = e.Position.Target.ToCoordinates();
 
@@ -1285,7 +1285,7 @@ namespace SytaRio.iOS.Views
             {
                 // The flag is set before the camera moves so that the next idle event is
                 // attributed to code rather than to the user.
-                _cameraMovedProgramatically = true;
+                _cameraMovedProgrammatically = true;
                 if (animate)
                 {
                     _map.Camera = CameraPosition.FromCamera(new CLLocationCoordinate2D(latitude, longitude), (float)zoom);
