@@ -184,11 +184,11 @@ public abstract class BaseBackgroundMonitoringService : CLLocationManagerDelegat
         try
         {
             // IBeaconMajorMinor is expected as "major_minor", e.g. "12_345" gives major 12, minor
-            // 345. A value with no underscore throws on splited[1] and the beacon is skipped via
+            // 345. A value with no underscore throws on parts[1] and the beacon is skipped via
             // the catch; values outside 0–65535 fail parsing and are skipped silently.
-            var splited = beacon.IBeaconMajorMinor.Split('_');
-            var isMajor = ushort.TryParse(splited[0], out var major);
-            var isMinor = ushort.TryParse(splited[1], out var minor);
+            var parts = beacon.IBeaconMajorMinor.Split('_');
+            var isMajor = ushort.TryParse(parts[0], out var major);
+            var isMinor = ushort.TryParse(parts[1], out var minor);
 
             if (isMajor && isMinor)
             {
