@@ -27,7 +27,7 @@ namespace SytaRio.iOS.Views
             RootView.BackgroundColor = Theme.AccentColor;
             Title = "Disclaimer / About";
             
-            SetupInstalationView();
+            SetupInstallationView();
 
             var set = this.CreateBindingSet<AboutView, AboutViewModel>();
 
@@ -48,19 +48,19 @@ namespace SytaRio.iOS.Views
         /// A triple tap on the version label runs the command that copies installation info; it has
         /// no visible control.
         /// </summary>
-        private void SetupInstalationView()
+        private void SetupInstallationView()
         {
-            var instalationViewTap = new UITapGestureRecognizer(() =>
+            var installationViewTap = new UITapGestureRecognizer(() =>
             {
                 // Runs the command directly, so any CanExecute check is bypassed.
                 TypedViewModel.CopyInstallationInfo.Execute();
             });
 
-            instalationViewTap.NumberOfTapsRequired = 3;
+            installationViewTap.NumberOfTapsRequired = 3;
             
             // Labels ignore touches by default, so without this the tap recognizer never fires.
             VersionLabel.UserInteractionEnabled = true;
-            VersionLabel.AddGestureRecognizer(instalationViewTap);
+            VersionLabel.AddGestureRecognizer(installationViewTap);
         }
 
         [Outlet]
