@@ -154,20 +154,20 @@ namespace SytaRio.iOS.Views
                 lineHeight));
 
             // Markers
-            var markerDiametre = _markerRadius * 2;
+            var markerDiameter = _markerRadius * 2;
             // Centres the marker in the marker column and in the first row. With width 36 and
             // radius 9, X is 9 and Y is 12.
             var markerX = (_markerColumnWidth / 2) - (_markerRadius);
             var markerY = (_cellHeight / 2) - (_markerRadius);
             // Inner white circle is inset by the line width on each side. With diameter 18 and
             // inset 5 it is 8 across, leaving a ring.
-            var totalMarkerSize = markerDiametre - (_tripLineWidth * 2);
+            var totalMarkerSize = markerDiameter - (_tripLineWidth * 2);
 
             for (var row = 0; row < _rowCount; row++)
             {
                 // Darker border
                 context.SetFillColor(this.Schedule.Any(j => j.Row == row && j.IsSelected) ? Theme.AccentColor.CGColor : Theme.DarkGray.CGColor);
-                context.FillEllipseInRect(new CGRect(markerX, markerY, markerDiametre, markerDiametre));
+                context.FillEllipseInRect(new CGRect(markerX, markerY, markerDiameter, markerDiameter));
 
                 // Inner Circle
                 context.SetFillColor(UIColor.White.CGColor);
