@@ -110,14 +110,14 @@ namespace SytaRio.iOS
         public override void DidFindBeacon(BLUBeaconManager manager, BLUBeacon beacon)
         {
             Log($"DidFindBeacon: {beacon}");
-            if (beacon is BLUSBeacon blueSpoonBeacon)
+            if (beacon is BLUSBeacon sBeacon)
             {
-                var identifier = blueSpoonBeacon.Identifier.UInt64Value;
+                var identifier = sBeacon.Identifier.UInt64Value;
                 // The 64-bit identifier is formatted as uppercase hex without padding, for example
                 // 255 becomes "FF".
                 var sBeaconId = identifier.ToString("X");
                 // A missing battery reading is stored as voltage 0.
-                var batteryVoltage = blueSpoonBeacon.Battery?.Voltage ?? 0;
+                var batteryVoltage = sBeacon.Battery?.Voltage ?? 0;
                 _trackingService!.StoreBeaconHealth(sBeaconId, batteryVoltage);
             }
         }
