@@ -18,10 +18,10 @@ namespace SytaRio.iOS.Views
         {
         }
 
-        public TripJourneysSource(UITableView tableView, TripJourneyLegsCollectionSoure minutesSource)
+        public TripJourneysSource(UITableView tableView, TripJourneyLegsCollectionSoure legsSource)
              : base(tableView, typeof(ItineraryCell), ItineraryCell.Key)
         {
-            this._collectionSource = minutesSource;
+            this._collectionSource = legsSource;
             // Cells come from the nib registered under ItineraryCell.Key, the key also passed to
             // the base constructor.
             tableView.RegisterNibForCellReuse(ItineraryCell.Nib, ItineraryCell.Key);
