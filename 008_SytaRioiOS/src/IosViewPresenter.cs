@@ -67,7 +67,7 @@ namespace SytaRio.iOS
 					.ShowAction(presentationAttribute.ViewType, mvxModalPresentationAttribute, request);
 			}
 
-			if (attribute is MvxChildPresentationAttribute presentationAttribute1)
+			if (attribute is MvxChildPresentationAttribute childAttribute)
 			{
 				// Child screens other than pickers fall through and are pushed on the main stack.
 				if (viewController is PickerView)
@@ -84,10 +84,10 @@ namespace SytaRio.iOS
 					}
 					else
 					{
-						presentationAttribute1.Animated = !noAnimation;
+						childAttribute.Animated = !noAnimation;
 						MvxBasePresentationAttribute attributions;
 						return await GetPresentationAttributeAction(request, out attributions)
-							.ShowAction(attributions.ViewType, presentationAttribute1, request);
+							.ShowAction(attributions.ViewType, childAttribute, request);
 					}
 				}
 			}
