@@ -19,11 +19,11 @@ namespace SytaRio.iOS.Views
         public override nint GetItemsCount(UICollectionView collectionView, nint section)
         {
             int directionIndex = (int)collectionView.Tag;
-            var ret = Directions;
+            var directions = Directions;
 
             // A Tag past the end of Directions yields zero items instead of throwing.
-            if (ret.Count > directionIndex)
-                return ret[directionIndex].UpcomingTop3Arrivals.Count;
+            if (directions.Count > directionIndex)
+                return directions[directionIndex].UpcomingTop3Arrivals.Count;
 
             return 0;
         }
@@ -32,12 +32,12 @@ namespace SytaRio.iOS.Views
         {
             int directionIndex = (int)collectionView.Tag;
             int arrivalIndex = (int)indexPath.Row;
-            var ret = Directions;
+            var directions = Directions;
 
             // arrivalIndex is assumed valid because the count came from the same
             // UpcomingTop3Arrivals list.
-            if (ret.Count > directionIndex)
-                return ret[directionIndex].UpcomingTop3Arrivals[arrivalIndex];
+            if (directions.Count > directionIndex)
+                return directions[directionIndex].UpcomingTop3Arrivals[arrivalIndex];
 
             return null;
         }

@@ -17,12 +17,12 @@ namespace SytaRio.iOS.Views
         public override nint GetItemsCount(UICollectionView collectionView, nint section)
         {
             int journeyIndex = (int)collectionView.Tag;
-            var ret = Journeys;
+            var journeys = Journeys;
 
             // A Tag past the end of Journeys yields no cells rather than throwing, so stale views
             // show empty.
-            if (ret.Count > journeyIndex)
-                return ret[journeyIndex].Legs.Count;
+            if (journeys.Count > journeyIndex)
+                return journeys[journeyIndex].Legs.Count;
 
             return 0;
         }
@@ -31,10 +31,10 @@ namespace SytaRio.iOS.Views
         {
             int journeyIndex = (int)collectionView.Tag;
             int legIndex = (int)indexPath.Row;
-            var ret = Journeys;
+            var journeys = Journeys;
 
-            if (ret.Count > journeyIndex)
-                return ret[journeyIndex].Legs[legIndex];
+            if (journeys.Count > journeyIndex)
+                return journeys[journeyIndex].Legs[legIndex];
 
             return null;
         }
