@@ -79,7 +79,7 @@ namespace SytaRio.iOS.Views
         private readonly List<Polyline> _journeyPolylines = new List<Polyline>();
         private readonly Dictionary<nint, string> _routeMarkersToStopMapping = new Dictionary<nint, string>();
         private readonly UpcomingScheduleMinutesSource _upcomingScheduleMinutesSource = new UpcomingScheduleMinutesSource();
-        private readonly TripJourneyLegsCollectionSoure _journeyLegsCollectionSource = new TripJourneyLegsCollectionSoure();
+        private readonly TripJourneyLegsCollectionSource _journeyLegsCollectionSource = new TripJourneyLegsCollectionSource();
         private UIImageView _mapTilerLogoView;
 
         private ArrivalsTableSource _arrivalsSource;

@@ -11,14 +11,14 @@ namespace SytaRio.iOS.Views
     /// </summary>
     public class TripJourneysSource : MvxSimpleTableViewSource
     {
-        TripJourneyLegsCollectionSoure _collectionSource;
+        TripJourneyLegsCollectionSource _collectionSource;
 
         public TripJourneysSource(IntPtr handle)
             : base(handle)
         {
         }
 
-        public TripJourneysSource(UITableView tableView, TripJourneyLegsCollectionSoure legsSource)
+        public TripJourneysSource(UITableView tableView, TripJourneyLegsCollectionSource legsSource)
              : base(tableView, typeof(ItineraryCell), ItineraryCell.Key)
         {
             this._collectionSource = legsSource;

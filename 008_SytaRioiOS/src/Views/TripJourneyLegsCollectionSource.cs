@@ -10,7 +10,7 @@ namespace SytaRio.iOS.Views
     /// <summary>
     /// Legs of one journey; each nested collection view carries its journey index in Tag.
     /// </summary>
-    public class TripJourneyLegsCollectionSoure : PassThroughCollectionViewSource
+    public class TripJourneyLegsCollectionSource : PassThroughCollectionViewSource
     {
         public ObservableRangeCollection<JourneyItemViewModel> Journeys { get; set; }
 
