@@ -257,16 +257,16 @@ public class NextTransportView : BaseFragment<NextTransportViewModel>
 
     private class GlobalLayoutListener : Java.Lang.Object, ViewTreeObserver.IOnGlobalLayoutListener
     {
-        private NextTransportView pl;
+        private NextTransportView _view;
 
         public GlobalLayoutListener(NextTransportView view)
         {
-            pl = view;
+            _view = view;
         }
         
         public void OnGlobalLayout()
         {
-            pl.MeasureHeights();
+            _view.MeasureHeights();
         }
     }
 }
