@@ -68,7 +68,7 @@ public class LinkerPleaseInclude
     {
         command.CanExecuteChanged += (s, e) => { if (command.CanExecute(null)) command.Execute(null); };
     }
-    public void Incude(ImageButton imgButton)
+    public void Include(ImageButton imgButton)
     {
         imgButton.Click += (object sender, EventArgs e) =>
         {
