@@ -24,20 +24,20 @@ namespace SytaRio.Droid
                 var intent = new Intent(Intent.ActionView, uri);
                 ActivityContext.Current.StartActivity(intent);
             }
-            catch (ActivityNotFoundException exp)
+            catch (ActivityNotFoundException ex)
             {
-                Logger.LogTrace("ActivityNotFoundException: {0}", exp.ToString());
+                Logger.LogTrace("ActivityNotFoundException: {0}", ex.ToString());
                 try
                 {
                     var uri = Uri.Parse("https://play.google.com/store/apps/details?id=" + "org.branetix.qticketing");
                     var intent = new Intent(Intent.ActionView, uri);
                     ActivityContext.Current.StartActivity(intent);
                 }
-                catch (Exception exp1)
+                catch (Exception fallbackEx)
                 {
                     // If the browser fallback also fails, the failure is only logged, and the
                     // caller gets no signal.
-                    Logger.LogTrace("Exception: {0}", exp1.ToString());
+                    Logger.LogTrace("Exception: {0}", fallbackEx.ToString());
                 }
             }
         }
