@@ -36,17 +36,17 @@ namespace SytaRio.Droid.Views
 
 		protected override View InflateViewForHolder(ViewGroup parent, int viewType, IMvxAndroidBindingContext bindingContext)
 		{
-			var rtn = base.InflateViewForHolder(parent, viewType, bindingContext);
+			var view = base.InflateViewForHolder(parent, viewType, bindingContext);
 			// The handler is attached once, when the holder is inflated, not at bind time. This
 			// means recycled rows never stack extra handlers. A template without the button is
 			// still allowed.
-			var button = rtn.FindViewById<MaterialButton>(_buttonId);
+			var button = view.FindViewById<MaterialButton>(_buttonId);
 			if (button != null)
 			{
 				button.Click += ButtonClick;
 			}
 
-			return rtn;
+			return view;
 		}
 
 		protected virtual void ButtonClick(object sender, EventArgs e)
