@@ -204,9 +204,9 @@ namespace SytaRio.Droid
             {
                 try
                 {
-                    var mm = b.IBeaconMajorMinor.Split('_');
-                    var major = mm[0];
-                    var minor = mm[1];
+                    var parts = b.IBeaconMajorMinor.Split('_');
+                    var major = parts[0];
+                    var minor = parts[1];
 
                     if (!(string.IsNullOrWhiteSpace(major) || string.IsNullOrWhiteSpace(minor)))
                     {
@@ -364,9 +364,9 @@ namespace SytaRio.Droid
                 var regions = _beaconManager.MonitoredRegions;
                 // The regions are copied into an array first, so that stopping them does not
                 // iterate the live collection.
-                if (regions?.ToArray() is var rr and { Length: > 0 })
+                if (regions?.ToArray() is var regionArray and { Length: > 0 })
                 {
-                    foreach (var region in rr)
+                    foreach (var region in regionArray)
                     {
                         if (region is not null)
                             _beaconManager.StopMonitoring(region);
@@ -436,14 +436,14 @@ namespace SytaRio.Droid
             {
                 // UniqueId is the SBeaconId given when the region was built, so it identifies the
                 // recent stop.
-                var sId = region.UniqueId;
-                Log("BeaconFound. sId: " + sId);
+                var sBeaconId = region.UniqueId;
+                Log("BeaconFound. sId: " + sBeaconId);
 
                 // log every scan, but it shouldn't be too often due to permanent stop
                 var fbService = Mvx.IoCProvider.Resolve<IFirebaseService>();
-                fbService.TrackBeacon(sId, "track_recent_stop");
+                fbService.TrackBeacon(sBeaconId, "track_recent_stop");
 
-                _trackingService.ShowRecentBusStopNotification(sId);
+                _trackingService.ShowRecentBusStopNotification(sBeaconId);
             }
         }
 
