@@ -13,7 +13,7 @@ namespace SytaRio.Droid.Converters
     /// </summary>
     public class BusToIconConverter : MvxValueConverter<string, int>
     {
-        #region Bus icons dictionaris 
+        #region Bus icons dictionaries 
 
         /// <summary>
         /// Every scheme must keep a string.Empty entry, because lookups fall back to it and would
