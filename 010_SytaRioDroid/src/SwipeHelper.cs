@@ -82,8 +82,7 @@ namespace SytaRio.Droid
             {
                 try
                 {
-                    Field field = clazz.GetDeclaredField(name);
-                    return field;
+                    return clazz.GetDeclaredField(name);
                 }
                 catch (Java.Lang.NoSuchFieldException)
                 {

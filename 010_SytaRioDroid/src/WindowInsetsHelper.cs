@@ -29,8 +29,7 @@ public static class WindowInsetsHelper
             const int defaultValue = 24; // dp
             // Falls back to a fixed dp value scaled by density and truncated by the cast, e.g. 24
             // dp at density 2.75 gives 66 px.
-            int defaultValuePix = (int)(defaultValue * activity.Resources.DisplayMetrics.Density);
-            return defaultValuePix;
+            return (int)(defaultValue * activity.Resources.DisplayMetrics.Density);
         }
     }
     // Method using WindowInsets
@@ -52,8 +51,7 @@ public static class WindowInsetsHelper
             // Obtain value in DPs
             const int defaultValue = 48; // dp
             // Same fallback for the navigation bar, e.g. 48 dp at density 3.0 gives 144 px.
-            int defaultValuePix = (int)(defaultValue * activity.Resources.DisplayMetrics.Density);
-            return defaultValuePix;
+            return (int)(defaultValue * activity.Resources.DisplayMetrics.Density);
         }
     }
 }

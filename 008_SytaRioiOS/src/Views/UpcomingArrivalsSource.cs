@@ -20,8 +20,7 @@ namespace SytaRio.iOS.Views
 
         public override UICollectionReusableView GetViewForSupplementaryElement(UICollectionView collectionView, NSString elementKind, NSIndexPath indexPath)
         {
-            var view = collectionView.DequeueReusableSupplementaryView(elementKind, "UpcomingLegendView", indexPath);
-            return view;
+            return collectionView.DequeueReusableSupplementaryView(elementKind, "UpcomingLegendView", indexPath);
         }
     }
 }

@@ -66,8 +66,7 @@ namespace SytaRio.Droid.Services
         {
             try
             {
-                var hasVirtualCard = await GetMobileVarioSdk().HasVirtualCard(_loginService.AccessToken);
-                return hasVirtualCard;
+                return await GetMobileVarioSdk().HasVirtualCard(_loginService.AccessToken);
             }
             catch (Exception e)
             {
