@@ -380,7 +380,7 @@ namespace SytaRio.Droid
                 float width = rect.Width() / 2 - textRect.Width() / 2f - textRect.Left;
                 float y = height / 2 + textRect.Height() / 2f - textRect.Bottom;
 
-                canvas.DrawText(_text, (float)rect.Left + width, (float)rect.Top + y, paint);
+                canvas.DrawText(_text, rect.Left + width, rect.Top + y, paint);
             }
         }
 
