@@ -1279,7 +1279,7 @@ namespace SytaRio.iOS.Views
             _journeyPolylines.Clear();
         }
 
-        private void MoveCamera(double latitude, double longitude, bool animate = true, double zoom = 14)
+        private void MoveCamera(double latitude, double longitude, bool animate = true, double zoom = Constants.DefaultMapZoom)
         {
             if (_map != null)
             {

@@ -149,7 +149,7 @@ namespace SytaRio.Droid.Views
         /// <summary>The search looks around the map's centre, which is where the home's departures are.</summary>
         private Task ShowSearch()
         {
-            AppState.CurrentMapView = new MapViewSettings(LocationService.CurrentLocation, 14);
+            AppState.CurrentMapView = new MapViewSettings(LocationService.CurrentLocation, Constants.DefaultMapZoom);
             return NavigationService.Navigate<SearchViewModel>();
         }
 
