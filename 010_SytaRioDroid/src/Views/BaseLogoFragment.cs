@@ -32,9 +32,8 @@ namespace SytaRio.Droid.Views
 		protected virtual void CenterLogoInToolbar()
 		{
 			var width = DeviceDisplay.Current.MainDisplayInfo.Width;
-			// This uses the literal 175 dp, so it must match LogoWidthDp and the logo's width in
-			// the layout, or the logo goes off centre.
-			var toolbarLogoWidth = TypedValue.ApplyDimension(ComplexUnitType.Dip, 175,
+			// LogoWidthDp must match the logo's width in the layout, or the logo goes off centre.
+			var toolbarLogoWidth = TypedValue.ApplyDimension(ComplexUnitType.Dip, LogoWidthDp,
 				Context.Resources.DisplayMetrics);
 
 			// The inset on the left pushes the logo so its left edge sits at (screen width − logo
