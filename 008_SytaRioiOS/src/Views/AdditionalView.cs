@@ -44,7 +44,7 @@ namespace SytaRio.iOS.Views
 			// The flag is set only in ViewWillDisappear, so the first appearance relies on the
 			// reload done in ConfigureTableViews, and every later return redraws the menu rows
 			// once.
-			if (_reloadOnOpen) // DT #20641 - make sure that menu is reloaded each time it is modified or opened
+			if (_reloadOnOpen) // make sure that menu is reloaded each time it is modified or opened
 			{
 				_reloadOnOpen = false;
 				TableView.ReloadData();
