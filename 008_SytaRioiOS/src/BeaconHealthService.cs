@@ -62,9 +62,9 @@ namespace SytaRio.iOS
                     Stop();
                 });
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Log($"fail to start beacon scanning, ignore {_ex_}");
+                Log($"fail to start beacon scanning, ignore {ex}");
             }
         }
 
@@ -82,9 +82,9 @@ namespace SytaRio.iOS
                 _bluBeaconManager.RemoveFilter(_beaconFilter!);
                 _bluBeaconManager.Delegate = null;
             }
-            catch (Exception _ex_)
+            catch (Exception ex)
             {
-                Logger.LogError($"Fail to stop beacon scanning, ignore {_ex_}");
+                Logger.LogError($"Fail to stop beacon scanning, ignore {ex}");
             }
 
             // References are cleared even when stopping throws, so a later Start can create a new
@@ -110,14 +110,14 @@ namespace SytaRio.iOS
         public override void DidFindBeacon(BLUBeaconManager manager, BLUBeacon beacon)
         {
             Log($"DidFindBeacon: {beacon}");
-            if (beacon is BLUSBeacon blueSpoonBeacon)
+            if (beacon is BLUSBeacon sBeacon)
             {
-                var identifier = blueSpoonBeacon.Identifier.UInt64Value;
+                var identifier = sBeacon.Identifier.UInt64Value;
                 // The 64-bit identifier is formatted as uppercase hex without padding, for example
                 // 255 becomes "FF".
                 var sBeaconId = identifier.ToString("X");
                 // A missing battery reading is stored as voltage 0.
-                var batteryVoltage = blueSpoonBeacon.Battery?.Voltage ?? 0;
+                var batteryVoltage = sBeacon.Battery?.Voltage ?? 0;
                 _trackingService!.StoreBeaconHealth(sBeaconId, batteryVoltage);
             }
         }

@@ -45,7 +45,7 @@ namespace SytaRio.iOS.Views
         private const float _arrivalCellHeight = 60;
 
         private ProxyLocationService _proxyLocationService;
-        private bool _cameraMovedProgramatically;
+        private bool _cameraMovedProgrammatically;
         private MapView _map;
         private Circle _areaCircle;
         private readonly List<Marker> _stopDots = new List<Marker>();
@@ -79,7 +79,7 @@ namespace SytaRio.iOS.Views
         private readonly List<Polyline> _journeyPolylines = new List<Polyline>();
         private readonly Dictionary<nint, string> _routeMarkersToStopMapping = new Dictionary<nint, string>();
         private readonly UpcomingScheduleMinutesSource _upcomingScheduleMinutesSource = new UpcomingScheduleMinutesSource();
-        private readonly TripJourneyLegsCollectionSoure _journeyLegsCollectionSource = new TripJourneyLegsCollectionSoure();
+        private readonly TripJourneyLegsCollectionSource _journeyLegsCollectionSource = new TripJourneyLegsCollectionSource();
         private UIImageView _mapTilerLogoView;
 
         private ArrivalsTableSource _arrivalsSource;
@@ -731,12 +731,12 @@ namespace SytaRio.iOS.Views
 
         private void _map_CameraPositionIdle(object sender, GMSCameraEventArgs e)
         {
-            // _cameraMovedProgramatically is set by MoveCamera and cleared by the first idle event
+            // _cameraMovedProgrammatically is set by MoveCamera and cleared by the first idle event
             // that follows. Any idle event without the flag counts as a user pan and turns
             // user-location tracking off. An idle event after a programmatic move turns tracking
             // back on.
-            var isManuallyMoved = !_cameraMovedProgramatically;
-            if (_cameraMovedProgramatically) _cameraMovedProgramatically = false;
+            var isManuallyMoved = !_cameraMovedProgrammatically;
+            if (_cameraMovedProgrammatically) _cameraMovedProgrammatically = false;
 
             var newCameraPosition = e.Position.Target.ToCoordinates();
 
@@ -1279,13 +1279,13 @@ namespace SytaRio.iOS.Views
             _journeyPolylines.Clear();
         }
 
-        private void MoveCamera(double latitude, double longitude, bool animate = true, double zoom = 14)
+        private void MoveCamera(double latitude, double longitude, bool animate = true, double zoom = Constants.DefaultMapZoom)
         {
             if (_map != null)
             {
                 // The flag is set before the camera moves so that the next idle event is
                 // attributed to code rather than to the user.
-                _cameraMovedProgramatically = true;
+                _cameraMovedProgrammatically = true;
                 if (animate)
                 {
                     _map.Camera = CameraPosition.FromCamera(new CLLocationCoordinate2D(latitude, longitude), (float)zoom);
@@ -1344,9 +1344,9 @@ namespace SytaRio.iOS.Views
                 else
                 {
                     TypedViewModel.ShowSelectDirectionsDialog = false;
-                    var selectedDriection = tempDirections[result];
-                    if (TypedViewModel.ShowDirectionCommand.CanExecute(selectedDriection))
-                        TypedViewModel.ShowDirectionCommand.Execute(selectedDriection);
+                    var selectedDirection = tempDirections[result];
+                    if (TypedViewModel.ShowDirectionCommand.CanExecute(selectedDirection))
+                        TypedViewModel.ShowDirectionCommand.Execute(selectedDirection);
                 }
             }
         }

@@ -11,17 +11,17 @@ namespace SytaRio.iOS.Views
     /// </summary>
     public class TripJourneysSource : MvxSimpleTableViewSource
     {
-        TripJourneyLegsCollectionSoure _collectionSource;
+        TripJourneyLegsCollectionSource _collectionSource;
 
         public TripJourneysSource(IntPtr handle)
             : base(handle)
         {
         }
 
-        public TripJourneysSource(UITableView tableView, TripJourneyLegsCollectionSoure minutesSource)
+        public TripJourneysSource(UITableView tableView, TripJourneyLegsCollectionSource legsSource)
              : base(tableView, typeof(ItineraryCell), ItineraryCell.Key)
         {
-            this._collectionSource = minutesSource;
+            this._collectionSource = legsSource;
             // Cells come from the nib registered under ItineraryCell.Key, the key also passed to
             // the base constructor.
             tableView.RegisterNibForCellReuse(ItineraryCell.Nib, ItineraryCell.Key);
