@@ -476,7 +476,7 @@ namespace SytaRio.iOS.Views
 
         private void ConfigureMapView()
         {
-            var camera = CameraPosition.FromCamera(Branding.DefaultLocation.Latitude, Branding.DefaultLocation.Longitude, 14f);
+            var camera = CameraPosition.FromCamera(Branding.DefaultLocation.Latitude, Branding.DefaultLocation.Longitude, Constants.DefaultMapZoom);
             // The map starts at the branding default location at zoom 14. MoveCamera uses the same
             // zoom by default.
             _map = MapView.FromCamera(CGRect.Empty, camera);
