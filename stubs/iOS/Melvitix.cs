@@ -1,5 +1,5 @@
 // Stand-in for the native side of the Melvitix iOS beacon SDK, the Objective-C library that
-// 007_MelvitixIos binds and that is not in the repository: the classes whose messages the app's calls
+// Melvitix.Ios binds and that is not in the repository: the classes whose messages the app's calls
 // send through 007's bound classes (see LibObjC). The beacon manager keeps its delegate and the filters
 // added to it, tells its delegate of the Bluetooth state (on: the device's Bluetooth is on) and, while
 // it scans, of each beacon the host has put in range (found when scanning starts or when it comes in
