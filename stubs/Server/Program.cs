@@ -119,7 +119,7 @@ object FullRouteJson(RouteData r, DateTime now, Func<DirectionData, bool> keep =
                 var p = new Pattern(r, d, v);
                 var distances = transit.Distances(v);
                 // The stops of the variant's next trip, in the coming week (a weekday route at the weekend too).
-                var next = Enumerable.Range(0, 8).SelectMany(d => transit.TripsAround(p, now.AddDays(d))).Where(t => t.EndUtc >= now).OrderBy(t => t.StartUtc).FirstOrDefault();
+                var next = Enumerable.Range(-1, 10).SelectMany(k => transit.Trips(p, transit.LocalDay(now).AddDays(k))).Where(t => t.EndUtc >= now).OrderBy(t => t.StartUtc).FirstOrDefault();
                 var visits = next == null ? new List<Visit>() : v.Stops.Select((_, i) => transit.VisitAt(next, i, assigned)).ToList();
                 return new
                 {
