@@ -58,8 +58,8 @@ public class SchedulesViewModel : ScheduleBaseViewModel
     public string SearchText
     {
         get => _searchText;
-        // Each keystroke starts a background filtering pass, so several passes can run at once;
-        // whichever finishes last decides VisibleRoutes.
+        // Each keystroke starts a background filtering pass; the passes run one at a time, each
+        // with the search text of its turn, so the last one decides VisibleRoutes.
         set => SetProperty(ref _searchText, value, () => Task.Run(async () => await SearchAndSetVisibleRoutes()));
     }
 
@@ -148,19 +148,28 @@ public class SchedulesViewModel : ScheduleBaseViewModel
 
     async Task LoadRoutes()
     {
-        AllRoutes.Clear();
-
-        // Without an agency id there is nothing to query, so the route lists stay empty;
-        // VisibleRoutes keeps its previous contents because the search pass is skipped.
-        if (SelectedAgencyId == null)
-            return;
-
-        var routes = await ApiHelpers.ProcessApiRequest(() => _apiService.GetRoutes(SelectedAgencyId));
-        if (routes != null)
+        await _onSearchLock.WaitAsync();
+        try
         {
-            AllRoutes.AddRange(routes.Select(i => new ScheduleRouteViewModel(i)));
+            AllRoutes.Clear();
+
+            // Without an agency id there is nothing to query, so the route lists stay empty;
+            // VisibleRoutes keeps its previous contents because the search pass is skipped.
+            if (SelectedAgencyId == null)
+                return;
+
+            var routes = await ApiHelpers.ProcessApiRequest(() => _apiService.GetRoutes(SelectedAgencyId));
+            if (routes != null)
+            {
+                AllRoutes.AddRange(routes.Select(i => new ScheduleRouteViewModel(i)));
+            }
+        }
+        finally
+        {
+            _onSearchLock.Release();
         }
 
+        // After the lock is released, as the search takes it too.
         await SearchAndSetVisibleRoutes();
     }
 
@@ -184,47 +193,55 @@ public class SchedulesViewModel : ScheduleBaseViewModel
 
     async Task SearchAndSetVisibleRoutes()
     {
-        List<ScheduleRouteViewModel> routes = [];
-
-        // All routes
-        if (!_serviceTypes.Any())
+        await _onSearchLock.WaitAsync();
+        try
         {
-            // A search text of only whitespace counts as empty, so it never narrows the list; the
-            // comparison trims and lowercases both sides, making the match case-insensitive and
-            // ignoring surrounding spaces.
-            if (!string.IsNullOrEmpty(SearchText?.Trim()))
-            {
-                // only search
-                routes = AllRoutes.Where(i => i.Name.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
-            }
-            else
-            {
-                // get all routes
-                routes.AddRange(AllRoutes);
-            }
-        }
-        else
-        {
-            // get routes with selected chips
-            var filteredRoutes = AllRoutes.Where(i => _serviceTypes.ToApiValues().Contains(i.Route.ServiceType)).ToList();
+            List<ScheduleRouteViewModel> routes = [];
 
-            // only search
-            if (!string.IsNullOrEmpty(SearchText?.Trim()))
+            // All routes
+            if (!_serviceTypes.Any())
             {
-                // search within the filtered routes
-                routes = filteredRoutes.Where(i => i.Name.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
+                // A search text of only whitespace counts as empty, so it never narrows the list; the
+                // comparison trims and lowercases both sides, making the match case-insensitive and
+                // ignoring surrounding spaces.
+                if (!string.IsNullOrEmpty(SearchText?.Trim()))
+                {
+                    // only search
+                    routes = AllRoutes.Where(i => i.Name.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
+                }
+                else
+                {
+                    // get all routes
+                    routes.AddRange(AllRoutes);
+                }
             }
             else
             {
                 // get routes with selected chips
-                routes.AddRange(filteredRoutes);
-            }
-        }
+                var filteredRoutes = AllRoutes.Where(i => _serviceTypes.ToApiValues().Contains(i.Route.ServiceType)).ToList();
 
-        // VisibleRoutes is replaced in one Reset on the main thread because this method also runs
-        // from Task.Run when SearchText changes, and bound collections must be changed on the UI
-        // thread.
-        InvokeOnMainThread(() => VisibleRoutes.Reset(routes));
+                // only search
+                if (!string.IsNullOrEmpty(SearchText?.Trim()))
+                {
+                    // search within the filtered routes
+                    routes = filteredRoutes.Where(i => i.Name.ToLowerInvariant().Trim().Contains(SearchText?.ToLowerInvariant().Trim())).ToList();
+                }
+                else
+                {
+                    // get routes with selected chips
+                    routes.AddRange(filteredRoutes);
+                }
+            }
+
+            // VisibleRoutes is replaced in one Reset on the main thread because this method also runs
+            // from Task.Run when SearchText changes, and bound collections must be changed on the UI
+            // thread.
+            InvokeOnMainThread(() => VisibleRoutes.Reset(routes));
+        }
+        finally
+        {
+            _onSearchLock.Release();
+        }
     }
 
     async Task OnShowFilters()
