@@ -48,9 +48,8 @@ public static class ImageHelper
     public static BitmapDescriptor GetVectorBitmapDescriptor(int id)
     {
         var bitmap = GetVectorBitmap(id);
+        // The bitmap is not recycled: the descriptor keeps using it until the marker is made.
         var bitmapDescriptor = BitmapDescriptorFactory.FromBitmap(bitmap);
-        // The bitmap is recycled right after the descriptor is built from it.
-        bitmap.Recycle();
         return bitmapDescriptor;
     }
 
