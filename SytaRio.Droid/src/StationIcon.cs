@@ -22,10 +22,8 @@ namespace SytaRio.Droid
                     break;
                 case "Bus":
                 default:
-                    // In this branch Icon is the selected marker and SelectedIcon the plain one,
-                    // the reverse of the other cases.
-                    Icon = Resource.Drawable.map_marker_selected;
-                    SelectedIcon = Resource.Drawable.map_marker;
+                    Icon = Resource.Drawable.map_marker;
+                    SelectedIcon = Resource.Drawable.map_marker_selected;
                     break;
             }
         }
