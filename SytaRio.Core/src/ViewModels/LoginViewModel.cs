@@ -45,23 +45,28 @@ public class LoginViewModel : BaseViewModel
             return;
         }
         IsLoggingIn = true;
-        if (!await LoginService.Login(Email, Password))
+        try
         {
-            await DialogService.Show(AppStrings.LoginViewLoginError, "Information", "OK");
-        }
-        else
-        {
-            // Virtual cards are cached before navigating back, so the previous screen can read
-            // them once it is shown again.
-            await Mvx.IoCProvider.Resolve<IBarcodeService>().CacheVirtualCards();
-            if (NavigateBack.CanExecute())
+            if (!await LoginService.Login(Email, Password))
             {
-                await NavigateBack.ExecuteAsync();
+                await DialogService.Show(AppStrings.LoginViewLoginError, "Information", "OK");
+            }
+            else
+            {
+                // Virtual cards are cached before navigating back, so the previous screen can read
+                // them once it is shown again.
+                await Mvx.IoCProvider.Resolve<IBarcodeService>().CacheVirtualCards();
+                if (NavigateBack.CanExecute())
+                {
+                    await NavigateBack.ExecuteAsync();
+                }
             }
         }
-        // Reached only when nothing above throws. An exception leaves IsLoggingIn true, and every
-        // later login then returns at once.
-        IsLoggingIn = false;
+        finally
+        {
+            // Also when something above throws, so a later login can start.
+            IsLoggingIn = false;
+        }
     }
     private async Task OnForgotPassword()
     {
