@@ -47,4 +47,26 @@ public class DiagnosticViewModelTests
         await diagnostic.LoadCommand.ExecuteAsync();
         Assert.False(loading);
     }
+
+    /// <summary>
+    /// The file service that the log is read through keeps what it saves byte for byte, as an image
+    /// must be kept.
+    /// </summary>
+    [Fact]
+    public void SavedFileKeepsItsBytes()
+    {
+        var ioc = TestPlatform.Start(_server);
+        byte[] image = [0x89, 0x50, 0x4E, 0x47, 0xFF, 0x00, 0xC3];
+        using (var source = new MemoryStream(image))
+        {
+            ioc.Resolve<IFileService>().SaveFile("image.png", source);
+        }
+
+        using var saved = new MemoryStream();
+        using (var file = ioc.Resolve<IFileService>().OpenRead("image.png"))
+        {
+            file.CopyTo(saved);
+        }
+        Assert.Equal(image, saved.ToArray());
+    }
 }

@@ -3,7 +3,6 @@ using Microsoft.Extensions.Logging;
 using MvvmCross;
 using ALVETRA.Xamarin.Core.Services.Interfaces;
 using Java.IO;
-using StreamReader = System.IO.StreamReader;
 using Stream = System.IO.Stream;
 
 namespace ALVETRA.Xamarin.Android.Services
@@ -20,7 +19,7 @@ namespace ALVETRA.Xamarin.Android.Services
         public static string RootFolder => Application.Context.FilesDir.AbsolutePath;
 
         /// <summary>
-        /// Stores the file in the app's private files directory, reading the whole stream as text.
+        /// Stores the file in the app's private files directory, copying the stream's bytes as they are.
         /// </summary>
         public void SaveFile(string fileName, Stream source)
         {
@@ -29,13 +28,10 @@ namespace ALVETRA.Xamarin.Android.Services
             // content.
             file.CreateNewFile();
 
-            using (var writer = new FileWriter(file))
+            using (var writer = System.IO.File.Create(file.AbsolutePath))
             {
-                using (var content = new StreamReader(source))
-                {
-                    writer.Write(content.ReadToEnd());
-                    writer.Flush();
-                }
+                source.CopyTo(writer);
+                writer.Flush();
             }
         }
 

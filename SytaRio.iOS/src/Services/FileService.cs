@@ -17,8 +17,8 @@ namespace SytaRio.iOS.Services
         public void SaveFile(string fileName, Stream source)
         {
             Directory.CreateDirectory(RootFolder);
-            using var content = new StreamReader(source);
-            File.WriteAllText(NativePath(fileName), content.ReadToEnd());
+            using var file = File.Create(NativePath(fileName));
+            source.CopyTo(file);
         }
 
         public void DeleteFile(string fileName)
