@@ -858,18 +858,19 @@ namespace SytaRio.Core.ViewModels
         /// Runs on the main thread through its subscription; a partial refresh keeps the list but
         /// renews arrivals, then re-selects the open route so its panel picks up the new data.
         /// </summary>
-        private void OnArrivalsUpdated(NearbyArrivalsService.NearbyArrivalsUpdatedMessage obj)
+        private async void OnArrivalsUpdated(NearbyArrivalsService.NearbyArrivalsUpdatedMessage obj)
         {
             // Don't replace the routes while we're updating due to pan
             if (!JobsScope.IsJobActive("UpdateRoutes"))
             {
-                RefreshNearbyRoutes(CurrentCoordinates, true);
+                // Awaited, so the route is re-selected with the renewed arrivals.
+                await ALVETRA.Xamarin.Core.Helpers.ActionHelper.SafeExecute(() => RefreshNearbyRoutes(CurrentCoordinates, true), methodName: nameof(OnArrivalsUpdated));
 
                 if (SelectedRoute != null && SelectedDirection != null) // If a selected route comes in
                 {
                     // The match is by Id because the list may hold different objects than the
                     // selected ones.
-                    RouteInfoItemViewModel routeItem = CurrentRoutes.FirstOrDefault(r => r.Id == SelectedRoute.Id);
+                    RouteInfoItemViewModel routeItem = CurrentRoutes?.FirstOrDefault(r => r.Id == SelectedRoute.Id);
 
                     if (routeItem != null) // And we find the corresponding route
                     {
